@@ -1,0 +1,677 @@
+namespace RetainMaster {
+    
+    
+    /// <summary>
+    /// MainWindow
+    /// </summary>
+    public partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector {
+        
+        /// <summary>
+        /// Initializes the ResultsReportPropertiesGrid control and properties.
+        /// </summary>
+        private void InitializeResultsReportPropertiesGrid() {
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsReportPropertiesGrid != null) {
+                this.resultsReportPropertiesGrid = null;
+            }
+
+            // Create the ResultsReportPropertiesGrid with 3 columns and 10 rows
+            this.resultsReportPropertiesGrid = new ResultsPropertiesGrid(3, 10);
+
+            // Call the InitializeResultsPropertiesGrid() method of ResultsReportPropertiesGrid
+            this.resultsReportPropertiesGrid.InitializeResultsPropertiesGrid();
+        }
+        
+        /// <summary>
+        /// Initializes the ResultsReportHeelSoilGridBorder.
+        /// </summary>
+        private void InitializeResultsReportHeelSoilGridBorder() {
+            // Attempt to clean up the border in case it was first initialized before
+            if (this.resultsReportHeelSoilGridBorder != null) {
+                this.resultsReportHeelSoilGridBorder = null;
+            }
+
+            // Create the border
+            this.resultsReportHeelSoilGridBorder = this.CreateBorder(System.Windows.Media.Brushes.Black, 0, 0, 0.25, 0, 0, 0, 0, 0);
+        }
+        
+        /// <summary>
+        /// Initializes the ResultsReportHeelSoilGrid control and properties.
+        /// </summary>
+        private void InitializeResultsReportHeelSoilGrid() {
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsReportHeelSoilGrid != null) {
+                this.resultsReportHeelSoilGrid = null;
+            }
+
+            // Create the ResultsReportHeelSoilGrid with 3 columns and 13 rows
+            this.resultsReportHeelSoilGrid = new ResultsHeelSoilGrid(3, 13);
+            
+            // Call the InitializeResultsHeelSoilGrid() method of ResultsReportHeelSoilGrid
+            this.resultsReportHeelSoilGrid.InitializeResultsHeelSoilGrid( 7, 10);
+        }
+        
+        /// <summary>
+        /// Initializes the ResultsReportToeSoilGridBorder.
+        /// </summary>
+        private void InitializeResultsReportToeSoilGridBorder() {
+            // Attempt to clean up the border in case it was first initialized before
+            if (this.resultsReportToeSoilGridBorder != null) {
+                this.resultsReportToeSoilGridBorder = null;
+            }
+
+            // Create the border
+            this.resultsReportToeSoilGridBorder = this.CreateBorder(System.Windows.Media.Brushes.Black, 0, 0, 0, 0, 0, 0, 0, 0);
+        }
+        
+        /// <summary>
+        /// Initializes the ResultsReportToeSoilGrid control and properties.
+        /// </summary>
+        private void InitializeResultsReportToeSoilGrid() {
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsReportToeSoilGrid != null) {
+                this.resultsReportToeSoilGrid = null;
+            }
+
+            // Create the ResultsReportToeSoilGrid with 3 columns and 8 rows
+            this.resultsReportToeSoilGrid = new ResultsToeSoilGrid(3, 8);
+            
+            // Call the InitializeResultsToeSoilGrid() method of ResultsReportToeSoilGrid
+            this.resultsReportToeSoilGrid.InitializeResultsToeSoilGrid( 5, 2);
+        }
+        
+        /// <summary>
+        /// Initializes the ResultsReportStabilityGridBorder.
+        /// </summary>
+        private void InitializeResultsReportStabilityGridBorder() {
+            // Attempt to clean up the border in case it was first initialized before
+            if (this.resultsReportStabilityGridBorder != null) {
+                this.resultsReportStabilityGridBorder = null;
+            }
+
+            // Create the border
+            this.resultsReportStabilityGridBorder = this.CreateBorder(System.Windows.Media.Brushes.Black, 0.25, 0.25, 0.25, 0.25, 0, 0, 0, 0);
+        }
+        
+        /// <summary>
+        /// Initializes the ResultsReportOtmGridBorder.
+        /// </summary>
+        private void InitializeResultsReportOtmGridBorder() {
+            // Attempt to clean up the border in case it was first initialized before
+            if (this.resultsReportOtmGridBorder != null) {
+                this.resultsReportOtmGridBorder = null;
+            }
+
+            // Create the border
+            this.resultsReportOtmGridBorder = this.CreateBorder(System.Windows.Media.Brushes.Black, 0, 0, 0.25, 0, 0, 0, 0, 0);
+        }
+
+        /// <summary>
+        /// Initializes the ResultsReportOtmGrid control and properties.
+        /// </summary>
+        private void InitializeResultsReportOtmGrid() {
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsReportOtmGrid != null) {
+                this.resultsReportOtmGrid = null;
+            }
+
+            // Create the ResultsReportOtmGrid
+            this.resultsReportOtmGrid = new ResultsOtmGrid(4, 12);
+
+            // Call the InitializeResultsOtmGrid() method of ResultsReportOtmGrid
+            this.resultsReportOtmGrid.InitializeResultsOtmGrid();
+        }
+        
+        /// <summary>
+        /// Initializes the ResultsReportRmGridBorder.
+        /// </summary>
+        private void InitializeResultsReportRmGridBorder() {
+            // Attempt to clean up the border in case it was first initialized before
+            if (this.resultsReportRmGridBorder != null) {
+                this.resultsReportRmGridBorder = null;
+            }
+
+            // Create the border
+            this.resultsReportRmGridBorder = this.CreateBorder(System.Windows.Media.Brushes.Black, 0, 0, 0.25, 0, 0, 0, 0, 0);
+        }
+
+        /// <summary>
+        /// Initializes the ResultsReportRmGrid control and properties.
+        /// </summary>
+        private void InitializeResultsReportRmGrid() {
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsReportRmGrid != null) {
+                this.resultsReportRmGrid = null;
+            }
+
+            // Create the ResultsReportRmGrid
+            this.resultsReportRmGrid = new ResultsRmGrid(4, 17);
+
+            // Call the InitializeResultsRmGrid() method of ResultsReportRmGrid
+            this.resultsReportRmGrid.InitializeResultsRmGrid();
+        }
+        
+        /// <summary>
+        /// Initializes the ResultsReportMomentGridBorder.
+        /// </summary>
+        private void InitializeResultsReportMomentGridBorder() {
+            // Attempt to clean up the border in case it was first initialized before
+            if (this.resultsReportMomentGridBorder != null) {
+                this.resultsReportMomentGridBorder = null;
+            }
+
+            // Create the border
+            this.resultsReportMomentGridBorder = this.CreateBorder(System.Windows.Media.Brushes.Black, 0, 0, 0.25, 0, 0, 0, 0, 0);
+        }
+
+        /// <summary>
+        /// Initializes the ResultsReportMomentGrid control and properties.
+        /// </summary>
+        private void InitializeResultsReportMomentGrid() {
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsReportMomentGrid != null) {
+                this.resultsReportMomentGrid = null;
+            }
+
+            // Create the ResultsReportMomentGrid
+            this.resultsReportMomentGrid = new ResultsMomentGrid(5, 18);
+
+            // Call the InitializeResultsMomentGrid() method of ResultsReportMomentGrid
+            this.resultsReportMomentGrid.InitializeResultsMomentGrid();
+        }
+        
+        /// <summary>
+        /// Initializes the ResultsReportSfGridBorder.
+        /// </summary>
+        private void InitializeResultsReportSfGridBorder() {
+            // Attempt to clean up the border in case it was first initialized before
+            if (this.resultsReportSfGridBorder != null) {
+                this.resultsReportSfGridBorder = null;
+            }
+
+            // Create the border
+            this.resultsReportSfGridBorder = this.CreateBorder(System.Windows.Media.Brushes.Black, 0, 0, 0, 0, 0, 0, 0, 0);
+        }
+
+        /// <summary>
+        /// Initializes the ResultsReportSfGrid control and properties.
+        /// </summary>
+        private void InitializeResultsReportSfGrid() {
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsReportSfGrid != null) {
+                this.resultsReportSfGrid = null;
+            }
+
+            // Create the ResultsReportSfGrid
+            this.resultsReportSfGrid = new ResultsSfGrid(3, 19);
+
+            // Call the InitializeResultsSfGrid() method of ResultsReportSfGrid
+            this.resultsReportSfGrid.InitializeResultsSfGrid(15, 5);
+        }
+        
+        /// <summary>
+        /// Initializes the ResultsSummaryStabilityGrid control and properties.
+        /// </summary>
+        private void InitializeResultsSummaryStabilityGrid() {
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsSummaryStabilityGrid != null) {
+                this.resultsSummaryStabilityGrid = null;
+            }
+
+            // Create the ResultsSummaryStabilityGrid with 8 columns and 3 rows
+            this.resultsSummaryStabilityGrid = new ResultsSummaryStabilityGrid(8, 3);
+            
+            // Call the InitializeResultsSummaryStabilityGrid() method of ResultsSummaryStabilityGrid
+            this.resultsSummaryStabilityGrid.InitializeResultsSummaryStabilityGrid(this);
+        }
+        
+        /// <summary>
+        /// Initializes the ResultsConcreteGrid control.
+        /// </summary>
+        private void InitializeResultsConcreteGrid() {
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsConcreteGrid != null) {
+                this.resultsConcreteGrid = null;
+            }
+
+            // Create the ResultsConcreteGrid with 10 rows and 5 columns
+            this.resultsConcreteGrid = new ResultsConcreteGrid(10, 5);
+
+            // Call the InitializeResultsCocreteGrid() method of ResultsConcreteGrid
+            this.resultsConcreteGrid.InitializeResultsConcreteGrid(this, 2, 3, 4, 5);
+        }
+        
+        /// <summary>
+        /// InitializeResultsReportConcreteGrid control.
+        /// </summary>
+        private void InitializeResultsReportConcreteGrid() {
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsReportConcreteGrid != null) {
+                this.resultsReportConcreteGrid = null;
+            }
+
+            // Create the ResultsConcreteGrid with 10 rows and 5 columns
+            this.resultsReportConcreteGrid = new ResultsConcreteGrid(10, 5);
+
+            // Call the InitializeResultsCocreteGrid() method of ResultsConcreteGrid
+            this.resultsReportConcreteGrid.InitializeResultsConcreteGrid(this, 2, 3, 4, 5);
+        }
+        
+        private void InitializeResultsMasonryGridTitle() {
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsMasonryGridTitle != null) {
+                this.resultsMasonryGridTitle = null;
+            }
+
+            this.resultsMasonryGridTitle = this.CreateTextBlock(Properties.Resources.ResultsMasonryGridTitle, System.Windows.FontWeights.Bold, 14, "Calibri", 0, 16, 0, 4);
+
+            if (this.ShowMasonryGrid()) {
+                this.resultsMasonryGridTitle.Visibility = System.Windows.Visibility.Visible;
+            } else {
+                this.resultsMasonryGridTitle.Visibility = System.Windows.Visibility.Collapsed;
+            }
+        }
+        
+        private void InitializeResultsMasonryGridBorder() {
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsMasonryGridBorder != null) {
+                this.resultsMasonryGridBorder = null;
+            }
+
+            this.resultsMasonryGridBorder = this.CreateBorder(System.Windows.Media.Brushes.Black, 0.25, 0.25, 0.25, 0.25, 0, 0, 0, 0);
+
+            if (this.ShowMasonryGrid()) {
+                this.resultsMasonryGridBorder.Visibility = System.Windows.Visibility.Visible;
+            } else {
+                this.resultsMasonryGridBorder.Visibility = System.Windows.Visibility.Collapsed;
+            }
+        }
+
+        private void InitializeResultsMasonryGrid() {
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsMasonryGrid != null) {
+                this.resultsMasonryGrid = null;
+            }
+            
+            // Create the ResultsMasonryGrid
+            this.resultsMasonryGrid = new ResultsMasonryGrid(15, 2);
+
+            // Call the InitializeResultsMasonryGrid() method of ResultsMasonryGrid
+            this.resultsMasonryGrid.InitializeResultsMasonryGrid(this);
+            
+            // Determine if the Masonry grid should be hidden or shown
+            if (this.ShowMasonryGrid()) {
+                this.resultsMasonryGrid.GetGrid().Visibility = System.Windows.Visibility.Visible;
+            } else {
+                this.resultsMasonryGrid.GetGrid().Visibility = System.Windows.Visibility.Collapsed;
+            }
+        }
+        
+        private void InitializeResultsReportMasonryGridTitle() {
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsReportMasonryGridTitle != null) {
+                this.resultsReportMasonryGridTitle = null;
+            }
+
+            this.resultsReportMasonryGridTitle = this.CreateTextBlock(Properties.Resources.ResultsMasonryGridTitle, System.Windows.FontWeights.Bold, 14, "Calibri", 0, 16, 0, 4);
+
+            if (this.ShowMasonryGrid()) {
+                this.resultsReportMasonryGridTitle.Visibility = System.Windows.Visibility.Visible;
+            } else {
+                this.resultsReportMasonryGridTitle.Visibility = System.Windows.Visibility.Collapsed;
+            }
+        }
+        
+        private void InitializeResultsReportMasonryGridBorder() {
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsReportMasonryGridBorder != null) {
+                this.resultsReportMasonryGridBorder = null;
+            }
+
+            this.resultsReportMasonryGridBorder = this.CreateBorder(System.Windows.Media.Brushes.Black, 0.25, 0.25, 0.25, 0.25, 0, 0, 0, 0);
+
+            if (this.ShowMasonryGrid()) {
+                this.resultsReportMasonryGridBorder.Visibility = System.Windows.Visibility.Visible;
+            } else {
+                this.resultsReportMasonryGridBorder.Visibility = System.Windows.Visibility.Collapsed;
+            }
+        }
+
+        private void InitializeResultsReportMasonryGrid() {
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsReportMasonryGrid != null) {
+                this.resultsReportMasonryGrid = null;
+            }
+            
+            // Create the ResultsMasonryGrid
+            this.resultsReportMasonryGrid = new ResultsMasonryGrid(15, 2);
+
+            // Call the InitializeResultsMasonryGrid() method of ResultsMasonryGrid
+            this.resultsReportMasonryGrid.InitializeResultsMasonryGrid(this);
+            
+            // Determine if the Masonry grid should be hidden or shown
+            if (this.ShowMasonryGrid()) {
+                this.resultsReportMasonryGrid.GetGrid().Visibility = System.Windows.Visibility.Visible;
+            } else {
+                this.resultsReportMasonryGrid.GetGrid().Visibility = System.Windows.Visibility.Collapsed;
+            }
+        }
+        
+        private bool ShowMasonryGrid() {
+            bool showGrid = false;
+
+            for (int i = 0; i < stemList.Count; i++ ) {
+                if (stemList[i].GetStemMaterialType() == 1) {
+                    showGrid = true;
+                    break;
+                }
+            }
+
+            return showGrid;
+        }
+        
+        public void InitializeResultsSummaryReportRebarSpacingGrid() {
+            bool showGrid = true;
+            int maximumStemCount = 3;
+
+            // Determine if the Rebar Spacing Grid should be hidden or shown
+            this.GetMaximumStemCountAndShowGrid(ref maximumStemCount, ref showGrid, this.resultsSummaryFixedDocument);
+
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsRebarSpacingGrid != null) {
+                this.resultsRebarSpacingGrid = null;
+            }
+
+            // Create the Rebar Spacing Grid
+            this.resultsRebarSpacingGrid = new ResultsRebarSpacingGrid(4, 5);
+
+            // Call the InitializeResultsRebarSpacingGrid() method of ResultsRebarSpacingGrid
+            this.resultsRebarSpacingGrid.InitializeResultsRebarSpacingGrid(this, maximumStemCount, false, 2, 3, 4, 5);
+        }
+
+        private void InitializeResultsSummaryReportRebarSpacingGridTitle2() {
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsRebarSpacingGridTitle2 != null) {
+                this.resultsRebarSpacingGridTitle2 = null;
+            }
+
+            this.resultsRebarSpacingGridTitle2 = this.CreateTextBlock(Properties.Resources.ResultsRebarSpacingGridTitle + Properties.Resources.ResultsContinuedTitle, System.Windows.FontWeights.Bold, 14, "Calibri", 0, 16, 0, 4);
+        }
+        
+        private void InitializeResultsSummaryReportRebarSpacingGridAsInputError() {
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsRebarSpacingGridAsInputError != null) {
+                this.resultsRebarSpacingGridAsInputError = null;
+            }
+
+            this.resultsRebarSpacingGridAsInputError = this.CreateTextBlock(Properties.Resources.AsInputError, System.Windows.FontWeights.Normal, 14, "Calibri", 0, 0, 0, 0);
+        }
+
+        private void InitializeResultsSummaryReportRebarSpacingGridAsInputError2() {
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsRebarSpacingGridAsInputError2 != null) {
+                this.resultsRebarSpacingGridAsInputError2 = null;
+            }
+
+            this.resultsRebarSpacingGridAsInputError2 = this.CreateTextBlock(Properties.Resources.AsInputError, System.Windows.FontWeights.Normal, 14, "Calibri", 0, 0, 0, 0);
+        }
+
+        private void InitializeResultsSummaryReportRebarSpacingGridBorder2() {
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsRebarSpacingGridBorder2 != null) {
+                this.resultsRebarSpacingGridBorder2 = null;
+            }
+
+            this.resultsRebarSpacingGridBorder2 = CreateBorder(System.Windows.Media.Brushes.Black, 0.25, 0.25, 0.25, 0.25, 0, 0, 0, 0);
+        }
+
+        public void InitializeResultsSummaryReportRebarSpacingGrid2() {
+            bool showGrid = false;
+            int maximumStemCount = 3;
+
+            // Determine if the Rebar Spacing Grid should be hidden or shown
+            this.GetMaximumStemCountAndShowGrid(ref maximumStemCount, ref showGrid, this.resultsSummaryFixedDocument);
+
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsRebarSpacingGrid2 != null) {
+                this.resultsRebarSpacingGrid2 = null;
+            }
+
+            // Create the Rebar Spacing Grid
+            this.resultsRebarSpacingGrid2 = new ResultsRebarSpacingGrid(4, 5);
+
+            // Call the InitializeResultsRebarSpacingGrid() method of ResultsRebarSpacingGrid
+            this.resultsRebarSpacingGrid2.InitializeResultsRebarSpacingGrid(this, maximumStemCount, true, 2, 3, 4, 5);
+
+            if (showGrid) {
+                this.resultsRebarSpacingGridTitle2.Visibility = System.Windows.Visibility.Visible;
+                this.resultsRebarSpacingGridBorder2.Visibility = System.Windows.Visibility.Visible;
+                this.resultsRebarSpacingGrid2.GetGrid().Visibility = System.Windows.Visibility.Visible;
+            }
+            else {
+                this.resultsRebarSpacingGridTitle2.Visibility = System.Windows.Visibility.Collapsed;
+                this.resultsRebarSpacingGridBorder2.Visibility = System.Windows.Visibility.Collapsed;
+                this.resultsRebarSpacingGrid2.GetGrid().Visibility = System.Windows.Visibility.Collapsed;
+            }
+        }
+        
+        public void InitializeResultsReportRebarSpacingGrid() {
+            bool showGrid = true;
+            int maximumStemCount = 1;
+
+            // Determine if the Rebar Spacing Grid should be hidden or shown
+            this.GetMaximumStemCountAndShowGrid(ref maximumStemCount, ref showGrid, this.resultsReportFixedDocument);
+
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsReportRebarSpacingGrid != null) {
+                this.resultsReportRebarSpacingGrid = null;
+            }
+
+            // Create the Rebar Spacing Grid
+            this.resultsReportRebarSpacingGrid = new ResultsRebarSpacingGrid(4, 5);
+            
+            // Call the InitializeResultsRebarSpacingGrid() method of ResultsRebarSpacingGrid
+            this.resultsReportRebarSpacingGrid.InitializeResultsRebarSpacingGrid(this, maximumStemCount, false, 2, 3, 4, 5);
+        }
+        
+        private void InitializeResultsReportRebarSpacingGridAsInputError() {
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsReportRebarSpacingGridAsInputError != null) {
+                this.resultsReportRebarSpacingGridAsInputError = null;
+            }
+
+            this.resultsReportRebarSpacingGridAsInputError = this.CreateTextBlock(Properties.Resources.AsInputError, System.Windows.FontWeights.Normal, 14, "Calibri", 0, 0, 0, 0);
+        }
+        
+        private void InitializeResultsReportRebarSpacingGridAsInputError2() {
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsReportRebarSpacingGridAsInputError2 != null) {
+                this.resultsReportRebarSpacingGridAsInputError2 = null;
+            }
+
+            this.resultsReportRebarSpacingGridAsInputError2 = this.CreateTextBlock(Properties.Resources.AsInputError, System.Windows.FontWeights.Normal, 14, "Calibri", 0, 0, 0, 0);
+        }
+        
+        private void InitializeResultsReportRebarSpacingGridTitle2() {
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsReportRebarSpacingGridTitle2 != null) {
+                this.resultsReportRebarSpacingGridTitle2 = null;
+            }
+
+            this.resultsReportRebarSpacingGridTitle2 = this.CreateTextBlock(Properties.Resources.ResultsRebarSpacingGridTitle + Properties.Resources.ResultsContinuedTitle, System.Windows.FontWeights.Bold, 14, "Calibri", 0, 16, 0, 4);
+        }
+        
+        private void InitializeResultsReportRebarSpacingGridBorder2() {
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsReportRebarSpacingGridBorder2 != null) {
+                this.resultsReportRebarSpacingGridBorder2 = null;
+            }
+
+            this.resultsReportRebarSpacingGridBorder2 = CreateBorder(System.Windows.Media.Brushes.Black, 0.25, 0.25, 0.25, 0.25, 0, 0, 0, 0);
+        }
+
+        public void InitializeResultsReportRebarSpacingGrid2() {
+            bool showGrid = false;
+            int maximumStemCount = 1;
+
+            // Determine if the Rebar Spacing Grid should be hidden or shown
+            this.GetMaximumStemCountAndShowGrid(ref maximumStemCount, ref showGrid, this.resultsReportFixedDocument);
+            
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsReportRebarSpacingGrid2 != null) {
+                this.resultsReportRebarSpacingGrid2 = null;
+            }
+
+            // Create the Rebar Spacing Grid
+            this.resultsReportRebarSpacingGrid2 = new ResultsRebarSpacingGrid(4, 5);
+
+            // Call the InitializeResultsRebarSpacingGrid() method of ResultsRebarSpacingGrid
+            this.resultsReportRebarSpacingGrid2.InitializeResultsRebarSpacingGrid(this, maximumStemCount, true, 2, 3, 4, 5);
+
+            if (showGrid) {
+                this.resultsReportRebarSpacingGridTitle2.Visibility = System.Windows.Visibility.Visible;
+                this.resultsReportRebarSpacingGridBorder2.Visibility = System.Windows.Visibility.Visible;
+                this.resultsReportRebarSpacingGrid2.GetGrid().Visibility = System.Windows.Visibility.Visible;
+            }
+            else {
+                this.resultsReportRebarSpacingGridTitle2.Visibility = System.Windows.Visibility.Collapsed;
+                this.resultsReportRebarSpacingGridBorder2.Visibility = System.Windows.Visibility.Collapsed;
+                this.resultsReportRebarSpacingGrid2.GetGrid().Visibility = System.Windows.Visibility.Collapsed;
+            }
+        }
+
+        private void GetMaximumStemCountAndShowGrid(ref int maximumStemCount, ref bool showGrid, System.Windows.Documents.FixedDocument document) {
+            int numberOfStems = stemList.Count;
+            int soilAnalysisType = this.loads.GetSoilAnalysisType(true);
+
+            // Determine if the Rebar Spacing Grid should be hidden or shown
+            if (numberOfStems > maximumStemCount || (soilAnalysisType == 1 || soilAnalysisType == 2) && numberOfStems >= maximumStemCount) {
+                // Must break to a new page
+                showGrid = true;
+                maximumStemCount--;
+            } else {
+                showGrid = false;
+            }
+        }
+        
+        public int InitializeResultsReportEmbedmentGrid() {
+            bool showGrid = true;
+            int maximumStemCount = 3;
+
+            // Determine if the Embedment Grid should be hidden or shown
+            this.GetMaximumStemCountAndShowGrid(ref maximumStemCount, ref showGrid, this.resultsReportFixedDocument);
+
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsReportEmbedmentGrid != null) {
+                this.resultsReportEmbedmentGrid = null;
+            }
+
+            // Create the Embedment Grid
+            this.resultsReportEmbedmentGrid = new ResultsEmbedmentGrid(4, 4);
+            
+            // Call the InitializeResultsEmbedmentGrid() method of ResultsEmbedmentGrid
+            this.resultsReportEmbedmentGrid.InitializeResultsEmbedmentGrid(this, maximumStemCount, false, 1, 2, 3, 4);
+
+            return maximumStemCount;
+        }
+
+        public void InitializeResultsReportEmbedmentGrid2() {
+            bool showGrid = true;
+            int maximumStemCount = 3;
+
+            // Determine if the Embedment Grid should be hidden or shown
+            this.GetMaximumStemCountAndShowGrid(ref maximumStemCount, ref showGrid, this.resultsReportFixedDocument);
+            
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsReportEmbedmentGrid2 != null) {
+                this.resultsReportEmbedmentGrid2 = null;
+            }
+
+            // Create the Embedment Grid
+            this.resultsReportEmbedmentGrid2 = new ResultsEmbedmentGrid(4, 4);
+
+            // Call the InitializeResultsEmbedmentGrid() method of ResultsEmbedmentGrid
+            this.resultsReportEmbedmentGrid2.InitializeResultsEmbedmentGrid(this, maximumStemCount, true, 1, 2, 3, 4);
+        }
+        
+        /// <summary>
+        /// Initializes the ResultsReportLoadCombinationsGrid control and properties.
+        /// </summary>
+        public void InitializeResultsReportLoadCombinationsGrid() {
+            // Attempt to clean up the grid in case it was first initialized before
+            if (this.resultsReportLoadCombinationsGrid != null) {
+                this.resultsReportLoadCombinationsGrid = null;
+            }
+
+            // Create the ResultsReportLoadCombinationsGrid
+            this.resultsReportLoadCombinationsGrid = new ResultsLoadCombinationsGrid(3, 1);
+
+            // Call the InitializeResultsLoadCombinationsGrid() method of ResultsReportLoadCombinationsGrid
+            this.resultsReportLoadCombinationsGrid.InitializeResultsLoadCombinationsGrid(this);
+        }
+
+        private void TweakResultsViewPropertiesHeelToeSoilWidths() {
+            double totalRegionWidth = 0;
+            double desiredBorderWidth = 0;
+            double adjustedDesiredBorderWidth = 0;
+            double propertiesBorderWidth = 0;
+            double heelBorderWidth = 0;
+            double toeBorderWidth = 0;
+
+            totalRegionWidth = this.resultsReportPropertiesToeHeelSoilGridBorder.ActualWidth;
+
+            // Get the width of the properties grid
+            propertiesBorderWidth = this.resultsReportPropertiesGridBorder.ActualWidth;
+
+            // Get the width of the heel grid
+            heelBorderWidth = this.resultsReportHeelSoilGridBorder.ActualWidth;
+
+            // Get the width of the toe grid
+            toeBorderWidth = this.resultsReportToeSoilGridBorder.ActualWidth;
+
+            // Calculate the desired width of the border
+            desiredBorderWidth = (totalRegionWidth - (propertiesBorderWidth + heelBorderWidth + toeBorderWidth)) / 3.0;
+
+            if (desiredBorderWidth > 0) {
+                adjustedDesiredBorderWidth = this.resultsReportPropertiesGridBorder.ActualWidth + desiredBorderWidth;
+                this.resultsReportPropertiesGridBorder.Width = adjustedDesiredBorderWidth;
+                
+                adjustedDesiredBorderWidth = this.resultsReportHeelSoilGridBorder.ActualWidth + desiredBorderWidth;
+                this.resultsReportHeelSoilGridBorder.Width = adjustedDesiredBorderWidth;
+
+                adjustedDesiredBorderWidth = this.resultsReportToeSoilGridBorder.ActualWidth + desiredBorderWidth;
+                this.resultsReportToeSoilGridBorder.Width = adjustedDesiredBorderWidth;
+            }
+        }
+
+        public void TweakResultsViewOtmRmMomentWidths() {
+            double usableRegionMaximumWidth = 720;
+            double adjustedOtmBorderWidth = 0;
+            double adjustedRmBorderWidth = 0;
+            double adjustedMomentBorderWidth = 0;
+            double adjustedSfBorderWidth = 0;
+            double borderSpacerWidth = 10;
+
+            if (this.wallRestraint.GetUseWallRestraint() == false) {
+                adjustedOtmBorderWidth = 0.7 * usableRegionMaximumWidth / 2.0;
+                adjustedRmBorderWidth = adjustedOtmBorderWidth + borderSpacerWidth;
+                adjustedSfBorderWidth = usableRegionMaximumWidth - adjustedOtmBorderWidth - adjustedRmBorderWidth;
+
+                this.resultsReportOtmGridBorder.Width = adjustedOtmBorderWidth;
+                this.resultsReportRmGridBorder.Width = adjustedRmBorderWidth;
+                this.resultsReportSfGridBorder.Width = adjustedSfBorderWidth;
+                this.resultsReportMomentGridBorder.Width = 0;
+
+            } else {
+                adjustedMomentBorderWidth = 0.7 * usableRegionMaximumWidth;
+                adjustedSfBorderWidth = usableRegionMaximumWidth - adjustedMomentBorderWidth;
+
+                this.resultsReportMomentGridBorder.Width = adjustedMomentBorderWidth;
+                this.resultsReportSfGridBorder.Width = adjustedSfBorderWidth;
+                this.resultsReportOtmGridBorder.Width = 0;
+                this.resultsReportRmGridBorder.Width = 0;
+            }
+        }
+
+    }
+}

@@ -1,0 +1,411 @@
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace RetainMaster
+{
+    /// <summary>
+    /// Concrete strength table: columns 0 and 1 hold the label and unit, then one value column
+    /// follows per quantity, with one row per concrete stem below the footing rows.
+    /// </summary>
+    public class ResultsConcreteGrid : ResultsViewGrid
+    {
+        private int resultsConcreteToeRow;
+        private int resultsConcreteHeelRow;
+        private int resultsConcreteKeyRow;
+        private int resultsConcreteFirstStemRow;
+
+        public ResultsConcreteGrid(int numColumns, int numRows)
+            : base(numColumns, numRows)
+        {
+            return;
+        }
+
+        public void InitializeResultsConcreteGrid(MainWindow mainWindow,
+                                                  int resultsConcreteToeRow,
+                                                  int resultsConreteHeelRow,
+                                                  int resultsConcreteKeyRow,
+                                                  int resultsConcreteFirstStemRow)
+        {
+            double l = 0;
+            double r = 0;
+            double t = .25;
+            double b = 0;
+            FontWeight w = FontWeights.Normal;
+            HorizontalAlignment h = HorizontalAlignment.Right;
+
+            this.resultsConcreteToeRow = resultsConcreteToeRow;
+            this.resultsConcreteHeelRow = resultsConreteHeelRow;
+            this.resultsConcreteKeyRow = resultsConcreteKeyRow;
+            this.resultsConcreteFirstStemRow = resultsConcreteFirstStemRow;
+
+            // Only concrete stems get rows here; masonry stems are not listed in this table.
+            foreach (Stem stem in mainWindow.GetStemList())
+            {
+                if (stem.GetStemMaterialType() == (int)MaterialType.Concrete)
+                {
+                    numRows = numRows + 1;
+                }
+            }
+
+            grid.RowDefinitions.Clear();
+            grid.ColumnDefinitions.Clear();
+            grid.Children.Clear();
+            grid.FocusVisualStyle = null;
+
+            for (int ii = 0; ii < numColumns; ii++)
+            {
+                grid.ColumnDefinitions.Add(new ColumnDefinition());
+            }
+
+            for (int ii = 0; ii < numRows; ii++)
+            {
+                grid.RowDefinitions.Add(new RowDefinition());
+            }
+
+            for (int ii = 0; ii < numColumns; ii++)
+            {
+                if (ii == (numColumns - 1))
+                {
+                    t = 0;
+                }
+                else
+                {
+                    t = .25;
+                }
+
+                for (int jj = 0; jj < numRows; jj++)
+                {
+                    // Rows 0 and 1 are headings and are centred; labels and units are left aligned
+                    // and numbers right aligned.
+                    if (jj < 2)
+                    {
+                        h = HorizontalAlignment.Center;
+                    }
+                    else if ((ii == 0) || (ii == 1))
+                    {
+                        h = HorizontalAlignment.Left;
+                    }
+                    else
+                    {
+                        h = HorizontalAlignment.Right;
+                    }
+
+                    // Row 0 and the last row have no bottom rule, so the heading rows read as a
+                    // block and the table has no lower edge rule.
+                    if ((jj > 0) && (jj < numRows - 1))
+                    {
+                        b = .25;
+                    }
+                    else
+                    {
+                        b = 0;
+                    }
+                    CreateResultsViewGridCell(jj, ii, 1, w, h, l, r, t, b,
+                                              4.0, 0.0, 4.0, 0.0);
+                }
+            }
+            // Spans and borders depend on the current results, so they are set once the cells
+            // exist.
+            SetResultsConcreteColumnWidths(mainWindow);
+            return;
+        }
+
+        /// <summary>
+        /// Merges the value cells of footing or stem rows that failed, starting at column 2 (index
+        /// 2 * numRows + row) and spanning numColumns - 2, so a message can fill them, and removes
+        /// the borders beneath.
+        /// </summary>
+        private void SetResultsConcreteColumnWidths(MainWindow mainWindow)
+        {
+            int jj;
+            int dCount = 0;
+            double marginTop;
+            double marginLeft;
+            int toeError = 0;
+            int stemError = 0;
+            Border cell;
+            List<ControllingStemDesignIndex> concreteStemDesignIndexList =
+                                             mainWindow.GetCalculateNow().GetControllingConcreteStemDesignIndexList();
+            int concreteStemCount = concreteStemDesignIndexList.Count;
+            bool footingUseKey = mainWindow.GetFooting().GetFootingUseKey();
+            int kk = 0;
+
+            jj = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(
+                                               (int)ControllingLoadTypes.FtgToeGov);
+            // toeError holds a footing-level error from the toe's governing combination, or else
+            // from the heel's; it is not a toe-only error.
+            toeError = mainWindow.GetLoadCombinationsList(2)[jj].GetFootingCalculationError();
+            if (toeError == 0)
+            {
+                jj = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgHeelGov);
+                toeError = mainWindow.GetLoadCombinationsList(2)[jj].GetFootingCalculationError();
+            }
+
+            /* If there is an error in the load calculation, indicate that here */
+            if (toeError != 0)
+            {
+                // One footing error merges the toe, heel and key rows together.
+                grid.Children[2 * numRows + resultsConcreteToeRow].SetValue(Grid.ColumnSpanProperty,
+                                                                         numColumns - 2);
+                grid.Children[2 * numRows + resultsConcreteHeelRow].SetValue(Grid.ColumnSpanProperty,
+                                                                          numColumns - 2);
+                grid.Children[2 * numRows + resultsConcreteKeyRow].SetValue(Grid.ColumnSpanProperty,
+                                                                          numColumns - 2);
+            }
+            else
+            {
+                grid.Children[2 * numRows + resultsConcreteToeRow].SetValue(Grid.ColumnSpanProperty,
+                                                                            1);
+                grid.Children[2 * numRows + resultsConcreteHeelRow].SetValue(Grid.ColumnSpanProperty,
+                                                                            1);
+                grid.Children[2 * numRows + resultsConcreteKeyRow].SetValue(Grid.ColumnSpanProperty,
+                                                                          1);
+            }
+
+            kk = -1;
+            for (int ii = 0; ii < concreteStemCount; ii++)
+            {
+                kk = kk + 1;
+                // This uses ii as both the controlling-list position and the stem-load index, so
+                // it assumes the concrete stems come first and in stem order.
+                stemError = mainWindow.GetLoadCombinationsList(2)[concreteStemDesignIndexList[ii].GetLoadCombinationIndex()].GetStemLoadList()[ii].GetCalculationError();
+                // The ReinforcingRequired state still has numbers to show, so it is treated as no
+                // error and the row stays unmerged.
+                if ((stemError == 0) || (stemError == (int)StemErrors.ReinforcingRequired))
+                {
+                    grid.Children[2 * numRows + resultsConcreteFirstStemRow + kk].SetValue(Grid.ColumnSpanProperty,
+                                                                                           1);
+                }
+                else
+                {
+                    grid.Children[2 * numRows + resultsConcreteFirstStemRow + kk].SetValue(Grid.ColumnSpanProperty,
+                                                                                           numColumns - 2);
+                }
+            }
+
+            for (jj = 0; jj < numColumns; jj++)
+            {
+                if (jj == 1)
+                {
+                    // Column 1 (labels) stretches; the other columns fit their content.
+                    grid.ColumnDefinitions[jj].Width = new GridLength(1, GridUnitType.Star);
+                }
+                else
+                {
+                    grid.ColumnDefinitions[jj].Width = GridLength.Auto;
+                }
+
+                for (int ii = resultsConcreteToeRow; ii <= resultsConcreteKeyRow; ii++)
+                {
+                    dCount = jj * numRows + ii;
+                    cell = (Border)(Decorator)grid.Children[dCount];
+                    // Under a merged footing row, column 2 keeps its bottom rule as the visible
+                    // edge of the merged cell; the covered columns get none.
+                    if ((toeError != 0) && (jj > 1) && (jj < numColumns))
+                    {
+                        marginLeft = 0;
+                        if (jj == 2)
+                        {
+                            marginTop = .25;
+                        }
+                        else
+                        {
+                            marginTop = 0;
+                        }
+                    }
+                    else
+                    {
+                        if (jj < (numColumns - 1))
+                        {
+                            marginLeft = .25;
+                        }
+                        else
+                        {
+                            marginLeft = 0;
+                        }
+                        // Without a key, the key row is collapsed, so the heel, one row earlier,
+                        // ends the footing block with no bottom rule.
+                        if ((footingUseKey && (ii < numRows - 1)) ||
+                            (!footingUseKey && (ii < numRows - 2)))
+                        {
+                            // This keeps the bottom rule set when the cells were built.
+                            marginTop = cell.BorderThickness.Bottom;
+                        }
+                        else
+                        {
+                            marginTop = 0;
+                        }
+                    }
+                    cell.BorderThickness = new Thickness(cell.BorderThickness.Left,
+                                                         cell.BorderThickness.Top,
+                                                         marginLeft,
+                                                         marginTop);
+                }
+
+                for (int ii = 0; ii < concreteStemCount; ii++)
+                {
+                    dCount = jj * numRows + ii + resultsConcreteFirstStemRow;
+                    cell = (Border)(Decorator)grid.Children[dCount];
+
+                    stemError = mainWindow.GetLoadCombinationsList(2)[concreteStemDesignIndexList[ii].GetLoadCombinationIndex()].GetStemLoadList()[ii].GetCalculationError();
+                    if ((stemError != 0) && (stemError != (int)StemErrors.ReinforcingRequired) &&
+                        (jj > 1) && (jj < numColumns))
+                    {
+                        marginLeft = 0;
+                        // The last stem row has no bottom rule, even on its merged cell.
+                        if ((jj == 2) && (ii < concreteStemCount - 1))
+                        {
+                            marginTop = .25;
+                        }
+                        else
+                        {
+                            marginTop = 0;
+                        }
+                    }
+                    else
+                    {
+                        if (jj < (numColumns - 1))
+                        {
+                            marginLeft = .25;
+                        }
+                        else
+                        {
+                            marginLeft = 0;
+                        }
+                        marginTop = cell.BorderThickness.Bottom;
+                    }
+                    cell.BorderThickness = new Thickness(cell.BorderThickness.Left,
+                                                         cell.BorderThickness.Top,
+                                                         marginLeft,
+                                                         marginTop);
+                }
+            }
+            return;
+        }
+
+        /// <summary>
+        /// Fills the concrete table: sets the spans, writes the quantity titles down row 0, writes
+        /// the unit labels down row 1, then draws the footing and stem rows from their governing
+        /// combinations.
+        /// </summary>
+        public void DrawResultsConcreteGrid(MainWindow mainWindow)
+        {
+            int jj = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(
+                                                 (int)ControllingLoadTypes.FtgToeGov);
+            List<ControllingStemDesignIndex> concreteStemDesignIndexList =
+                                             mainWindow.GetCalculateNow().GetControllingConcreteStemDesignIndexList();
+            int units = mainWindow.GetUnits();
+            bool footingUseKey = mainWindow.GetFooting().GetFootingUseKey();
+            int rowCount;
+            string s;
+
+            // The spans are set before any text is written, so messages in merged cells use the
+            // full width.
+            SetResultsConcreteColumnWidths(mainWindow);
+            /* Create Labels for rows */
+            rowCount = 2 * numRows;
+            s = RetainMaster.Properties.Resources.ResultsConcreteDTitle;
+            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+
+            rowCount = rowCount + numRows;
+            s = RetainMaster.Properties.Resources.ResultsConcreteMuTitle;
+            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+
+            rowCount = rowCount + numRows;
+            s = RetainMaster.Properties.Resources.ResultsConcreteVuTitle;
+            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+
+            rowCount = rowCount + numRows;
+            s = RetainMaster.Properties.Resources.ResultsConcreteRuTitle;
+            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+
+            rowCount = rowCount + numRows;
+            s = RetainMaster.Properties.Resources.ResultsConcreteAsRequiredTitle;
+            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+
+            rowCount = rowCount + numRows;
+            s = RetainMaster.Properties.Resources.ResultsConcreteAsMaximumTitle;
+            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+
+            rowCount = rowCount + numRows;
+            s = RetainMaster.Properties.Resources.ResultsConcreteVuStressTitle;
+            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+
+            rowCount = rowCount + numRows;
+            s = RetainMaster.Properties.Resources.ResultsConcreteVcStressTitle;
+            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+
+            /* Create 2nd column units labels */
+            rowCount = 2 * numRows + 1;
+            s = Utilities.GetUnitString((int)UnitsString.Length, units, true);
+            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+
+            rowCount = rowCount + numRows;
+            s = Utilities.GetUnitString((int)UnitsString.Moment, units, true);
+            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+
+            rowCount = rowCount + numRows;
+            s = Utilities.GetUnitString((int)UnitsString.Force, units, true);
+            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+
+            rowCount = rowCount + numRows;
+            s = Utilities.GetUnitString((int)UnitsString.Stress, units, true);
+            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+
+            rowCount = rowCount + numRows;
+            s = Utilities.GetUnitString((int)UnitsString.ReinforcingArea, units, true);
+            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+
+            rowCount = rowCount + numRows;
+            s = Utilities.GetUnitString((int)UnitsString.ReinforcingArea, units, true);
+            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+
+            rowCount = rowCount + numRows;
+            s = Utilities.GetUnitString((int)UnitsString.Stress, units, true);
+            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+
+            rowCount = rowCount + numRows;
+            s = Utilities.GetUnitString((int)UnitsString.Stress, units, true);
+            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+
+            // Resets the heel row to Auto height in case it had been collapsed.
+            grid.RowDefinitions[resultsConcreteHeelRow].Height = GridLength.Auto;
+            jj = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgToeGov);
+            mainWindow.GetLoadCombinationsList(2)[jj].DrawResultsConcreteGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Toe,
+                                                                                 0, 0, units, numColumns, numRows,
+                                                                                 resultsConcreteToeRow);
+
+            jj = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgHeelGov);
+            mainWindow.GetLoadCombinationsList(2)[jj].DrawResultsConcreteGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Heel,
+                                                                                 0, 0, units, numColumns, numRows,
+                                                                                 resultsConcreteHeelRow);
+
+            // The key row is collapsed when the footing has no key, which is why the borders above
+            // end the footing block at the heel.
+            if (!footingUseKey)
+            {
+                grid.RowDefinitions[resultsConcreteKeyRow].Height = new GridLength(0);
+            }
+            else
+            {
+                grid.RowDefinitions[resultsConcreteKeyRow].Height = GridLength.Auto;
+                jj = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgKeyGov);
+                mainWindow.GetLoadCombinationsList(2)[jj].DrawResultsConcreteGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Key,
+                                                                                     0, 0, units, numColumns, numRows,
+                                                                                     resultsConcreteKeyRow);
+            }
+
+            // Rows follow the order of the controlling list, not the stem list, so this assumes
+            // that list is in concrete stem order.
+            for (int ii = 0; ii < concreteStemDesignIndexList.Count; ii++)
+            {
+                mainWindow.GetLoadCombinationsList(2)[concreteStemDesignIndexList[ii].GetLoadCombinationIndex()].DrawResultsConcreteGridRow(mainWindow, grid, 0,
+                                                                             concreteStemDesignIndexList[ii].GetStemIndex(),
+                                                                             concreteStemDesignIndexList[ii].GetCalculationValuesIndex(),
+                                                                             units, numColumns, numRows,
+                                                                             resultsConcreteFirstStemRow + ii);
+            }
+        }
+    }
+}
