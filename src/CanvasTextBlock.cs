@@ -1,0 +1,6 @@
+namespace RetainMaster
+{
+    public class CanvasTextBlock : System.Windows.Controls.TextBlock
+    {
+    }
+}

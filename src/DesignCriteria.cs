@@ -1,0 +1,6 @@
+namespace RetainMaster
+{
+    public partial class DesignCriteria
+    {
+    }
+}
