@@ -132,8 +132,8 @@ namespace RetainMaster
         {
             unitsList = new List<Units>
             {
-                new Units(0, Properties.Resources.UnitsEnglishName),
-                new Units(1, Properties.Resources.UnitsSiName)
+                new Units(0, RetainMaster.Properties.Resources.UnitsEnglishName),
+                new Units(1, RetainMaster.Properties.Resources.UnitsSiName)
             };
             
         }
@@ -149,16 +149,16 @@ namespace RetainMaster
         {
             rebarUsList = new List<Rebar>
             {
-                new Rebar(0, Properties.Resources.RebarNameCalc, 0, 0, 0, 0),
-                new Rebar(1, Properties.Resources.RebarName3, 0.375, 0.375, 0.11, 1),
-                new Rebar(2, Properties.Resources.RebarName4, 0.500, 0.500, 0.20, 2),
-                new Rebar(3, Properties.Resources.RebarName5, 0.625, 0.625, 0.31, 2),
-                new Rebar(4, Properties.Resources.RebarName6, 0.750, 0.750, 0.44, 3),
-                new Rebar(5, Properties.Resources.RebarName7, 0.875, 0.875, 0.60, 4),
-                new Rebar(6, Properties.Resources.RebarName8, 1.000, 1.000, 0.79, 4),
-                new Rebar(7, Properties.Resources.RebarName9, 1.125, 1.128, 1.00, 5),
-                new Rebar(8, Properties.Resources.RebarName10, 1.250, 1.270, 1.27, 6),
-                new Rebar(9, Properties.Resources.RebarName11, 1.375, 1.410, 1.56, 6),
+                new Rebar(0, RetainMaster.Properties.Resources.RebarNameCalc, 0, 0, 0, 0),
+                new Rebar(1, RetainMaster.Properties.Resources.RebarName3, 0.375, 0.375, 0.11, 1),
+                new Rebar(2, RetainMaster.Properties.Resources.RebarName4, 0.500, 0.500, 0.20, 2),
+                new Rebar(3, RetainMaster.Properties.Resources.RebarName5, 0.625, 0.625, 0.31, 2),
+                new Rebar(4, RetainMaster.Properties.Resources.RebarName6, 0.750, 0.750, 0.44, 3),
+                new Rebar(5, RetainMaster.Properties.Resources.RebarName7, 0.875, 0.875, 0.60, 4),
+                new Rebar(6, RetainMaster.Properties.Resources.RebarName8, 1.000, 1.000, 0.79, 4),
+                new Rebar(7, RetainMaster.Properties.Resources.RebarName9, 1.125, 1.128, 1.00, 5),
+                new Rebar(8, RetainMaster.Properties.Resources.RebarName10, 1.250, 1.270, 1.27, 6),
+                new Rebar(9, RetainMaster.Properties.Resources.RebarName11, 1.375, 1.410, 1.56, 6),
             }; 
 
             // Here the third argument is the metric size number, whereas in the US list it is a
@@ -166,13 +166,13 @@ namespace RetainMaster
             // rows, for example 0.630 and 0.310 for 15M next to 0.625 and 0.31 for US id 3.
             rebarSiList = new List<Rebar>
             {
-                new Rebar(0, Properties.Resources.RebarNameCalcM, 0, 0, 0, 0),
-                new Rebar(1, Properties.Resources.RebarName10M, 10, 0.445, 0.155, 2),
-                new Rebar(2, Properties.Resources.RebarName15M, 15, 0.630, 0.310, 3),
-                new Rebar(3, Properties.Resources.RebarName20M, 20, 0.768, 0.465, 4),
-                new Rebar(4, Properties.Resources.RebarName25M, 25, 0.992, 0.775, 6),
-                new Rebar(5, Properties.Resources.RebarName30M, 30, 1.177, 1.085, 8),
-                new Rebar(6, Properties.Resources.RebarName35M, 35, 1.406, 1.550, 9),
+                new Rebar(0, RetainMaster.Properties.Resources.RebarNameCalcM, 0, 0, 0, 0),
+                new Rebar(1, RetainMaster.Properties.Resources.RebarName10M, 10, 0.445, 0.155, 2),
+                new Rebar(2, RetainMaster.Properties.Resources.RebarName15M, 15, 0.630, 0.310, 3),
+                new Rebar(3, RetainMaster.Properties.Resources.RebarName20M, 20, 0.768, 0.465, 4),
+                new Rebar(4, RetainMaster.Properties.Resources.RebarName25M, 25, 0.992, 0.775, 6),
+                new Rebar(5, RetainMaster.Properties.Resources.RebarName30M, 30, 1.177, 1.085, 8),
+                new Rebar(6, RetainMaster.Properties.Resources.RebarName35M, 35, 1.406, 1.550, 9),
             };
         }
 
@@ -247,9 +247,9 @@ namespace RetainMaster
         {
             masonryRebarClList = new List<MasonryRebarCl>
             {
-                new MasonryRebarCl(0, Properties.Resources.MasonryRebarClLocationCenter),
-                new MasonryRebarCl(1, Properties.Resources.MasonryRebarClLocationEdge),
-                new MasonryRebarCl(2, Properties.Resources.MasonryRebarClLocationOther),
+                new MasonryRebarCl(0, RetainMaster.Properties.Resources.MasonryRebarClLocationCenter),
+                new MasonryRebarCl(1, RetainMaster.Properties.Resources.MasonryRebarClLocationEdge),
+                new MasonryRebarCl(2, RetainMaster.Properties.Resources.MasonryRebarClLocationOther),
             };
         }
 
@@ -257,9 +257,9 @@ namespace RetainMaster
         {
             masonryBlockWeightList = new List<MasonryBlockWeight>
             {
-                new MasonryBlockWeight(0, Properties.Resources.MasonryBlockWeightLightName),
-                new MasonryBlockWeight(1, Properties.Resources.MasonryBlockWeightMediumName),
-                new MasonryBlockWeight(2, Properties.Resources.MasonryBlockWeightNormalName),
+                new MasonryBlockWeight(0, RetainMaster.Properties.Resources.MasonryBlockWeightLightName),
+                new MasonryBlockWeight(1, RetainMaster.Properties.Resources.MasonryBlockWeightMediumName),
+                new MasonryBlockWeight(2, RetainMaster.Properties.Resources.MasonryBlockWeightNormalName),
             };
         }
 
@@ -316,8 +316,8 @@ namespace RetainMaster
         {
             materialTypesList = new List<MaterialType>
             {
-                new MaterialType(0, Properties.Resources.MaterialTypesConcreteName),
-                new MaterialType(1, Properties.Resources.MaterialTypesMasonryName),
+                new MaterialType(0, RetainMaster.Properties.Resources.MaterialTypesConcreteName),
+                new MaterialType(1, RetainMaster.Properties.Resources.MaterialTypesMasonryName),
             };
         }
 
@@ -325,10 +325,10 @@ namespace RetainMaster
         {
             soilAnalysisTypesList = new List<SoilAnalysisType>
             {
-                new SoilAnalysisType(0, Properties.Resources.SoilAnalysisTypeEpfName),
-                new SoilAnalysisType(1, Properties.Resources.SoilAnalysisTypeCoulombName),
-                new SoilAnalysisType(2, Properties.Resources.SoilAnalysisTypeRankineName),
-                new SoilAnalysisType(3, Properties.Resources.SoilAnalysisTypeAtRestName),
+                new SoilAnalysisType(0, RetainMaster.Properties.Resources.SoilAnalysisTypeEpfName),
+                new SoilAnalysisType(1, RetainMaster.Properties.Resources.SoilAnalysisTypeCoulombName),
+                new SoilAnalysisType(2, RetainMaster.Properties.Resources.SoilAnalysisTypeRankineName),
+                new SoilAnalysisType(3, RetainMaster.Properties.Resources.SoilAnalysisTypeAtRestName),
             };
         }
 
@@ -336,10 +336,10 @@ namespace RetainMaster
         {
             buildingCodeList = new List<BuildingCode>
             {
-                new BuildingCode(0, Properties.Resources.BuildingCodeIbc2009Name),
-                new BuildingCode(1, Properties.Resources.BuildingCodeIbc2012Name),
-                new BuildingCode(2, Properties.Resources.BuildingCodeIbc2015Name),
-                new BuildingCode(3, Properties.Resources.BuildingCodeIbc2018Name)
+                new BuildingCode(0, RetainMaster.Properties.Resources.BuildingCodeIbc2009Name),
+                new BuildingCode(1, RetainMaster.Properties.Resources.BuildingCodeIbc2012Name),
+                new BuildingCode(2, RetainMaster.Properties.Resources.BuildingCodeIbc2015Name),
+                new BuildingCode(3, RetainMaster.Properties.Resources.BuildingCodeIbc2018Name)
             };
         }
 
@@ -351,24 +351,24 @@ namespace RetainMaster
         {
             stabilityLoadCombinationsTypeList = new List<LoadCombinationType>
             {
-                new LoadCombinationType(0, Properties.Resources.StabilityLoadCombinationIbcName),
-                new LoadCombinationType(1, Properties.Resources.StabilityLoadCombinationStandardName),
-                new LoadCombinationType(2, Properties.Resources.StabilityLoadCombinationAlternateName),
-                new LoadCombinationType(3, Properties.Resources.StabilityLoadCombinationAllThreeName),
+                new LoadCombinationType(0, RetainMaster.Properties.Resources.StabilityLoadCombinationIbcName),
+                new LoadCombinationType(1, RetainMaster.Properties.Resources.StabilityLoadCombinationStandardName),
+                new LoadCombinationType(2, RetainMaster.Properties.Resources.StabilityLoadCombinationAlternateName),
+                new LoadCombinationType(3, RetainMaster.Properties.Resources.StabilityLoadCombinationAllThreeName),
             };
 
             masonryLoadCombinationsTypeList = new List<LoadCombinationType>
             {
-                new LoadCombinationType(0, Properties.Resources.MasonryLoadCombinationStandardName),
-                new LoadCombinationType(1, Properties.Resources.MasonryLoadCombinationAlternateName),
-                new LoadCombinationType(2, Properties.Resources.MasonryLoadCombinationBothName),
+                new LoadCombinationType(0, RetainMaster.Properties.Resources.MasonryLoadCombinationStandardName),
+                new LoadCombinationType(1, RetainMaster.Properties.Resources.MasonryLoadCombinationAlternateName),
+                new LoadCombinationType(2, RetainMaster.Properties.Resources.MasonryLoadCombinationBothName),
             };
 
             concreteLoadCombinationsTypeList = new List<LoadCombinationType>
             {
-                new LoadCombinationType(0, Properties.Resources.ConcreteLoadCombinationStandardName),
-                new LoadCombinationType(1, Properties.Resources.ConcreteLoadCombinationAlternateName),
-                new LoadCombinationType(2, Properties.Resources.ConcreteLoadCombinationBothName),
+                new LoadCombinationType(0, RetainMaster.Properties.Resources.ConcreteLoadCombinationStandardName),
+                new LoadCombinationType(1, RetainMaster.Properties.Resources.ConcreteLoadCombinationAlternateName),
+                new LoadCombinationType(2, RetainMaster.Properties.Resources.ConcreteLoadCombinationBothName),
             };
         }
     }
