@@ -14,49 +14,53 @@ namespace RetainMaster
         /// The eight recent-file commands are fixed slots. The list shown can hold at most eight
         /// entries unless more commands and bindings are added.
         /// </summary>
-        public static readonly RoutedUICommand Mru1Command = new RoutedUICommand("Recent File 1", "Mru1", typeof(MainWindow));
-        public static readonly RoutedUICommand Mru2Command = new RoutedUICommand("Recent File 2", "Mru2", typeof(MainWindow));
-        public static readonly RoutedUICommand Mru3Command = new RoutedUICommand("Recent File 3", "Mru3", typeof(MainWindow));
-        public static readonly RoutedUICommand Mru4Command = new RoutedUICommand("Recent File 4", "Mru4", typeof(MainWindow));
-        public static readonly RoutedUICommand Mru5Command = new RoutedUICommand("Recent File 5", "Mru5", typeof(MainWindow));
-        public static readonly RoutedUICommand Mru6Command = new RoutedUICommand("Recent File 6", "Mru6", typeof(MainWindow));
-        public static readonly RoutedUICommand Mru7Command = new RoutedUICommand("Recent File 7", "Mru7", typeof(MainWindow));
-        public static readonly RoutedUICommand Mru8Command = new RoutedUICommand("Recent File 8", "Mru8", typeof(MainWindow));
+        public static readonly RoutedUICommand Mru1Command = MenuCommands.Mru1;
+        public static readonly RoutedUICommand Mru2Command = MenuCommands.Mru2;
+        public static readonly RoutedUICommand Mru3Command = MenuCommands.Mru3;
+        public static readonly RoutedUICommand Mru4Command = MenuCommands.Mru4;
+        public static readonly RoutedUICommand Mru5Command = MenuCommands.Mru5;
+        public static readonly RoutedUICommand Mru6Command = MenuCommands.Mru6;
+        public static readonly RoutedUICommand Mru7Command = MenuCommands.Mru7;
+        public static readonly RoutedUICommand Mru8Command = MenuCommands.Mru8;
         /// <summary>
-        /// Every custom command uses MainWindow as its owner type, and its second argument is the
-        /// command's name. The first argument is the text shown for it in the interface.
+        /// Every custom command is the MenuCommands instance for the same job, so the menus show its
+        /// resource text and its keyboard shortcut reaches the binding made in OnInitialized.
         /// </summary>
-        public static readonly RoutedUICommand ExitCommand = new RoutedUICommand("Exit", "Exit", typeof(MainWindow));
-        public static readonly RoutedUICommand EditPreferencesCommand = new RoutedUICommand("Preferences", "EditPreferences", typeof(MainWindow));
-        public static readonly RoutedUICommand AddStemCommand = new RoutedUICommand("Add Stem", "AddStem", typeof(MainWindow));
-        public static readonly RoutedUICommand EditWallRestraintCommand = new RoutedUICommand("Wall Restraint", "EditWallRestraint", typeof(MainWindow));
-        public static readonly RoutedUICommand EditFootingCommand = new RoutedUICommand("Footing", "EditFooting", typeof(MainWindow));
-        public static readonly RoutedUICommand EditHeelSoilCommand = new RoutedUICommand("Heel Soil", "EditHeelSoil", typeof(MainWindow));
-        public static readonly RoutedUICommand EditToeSoilCommand = new RoutedUICommand("Toe Soil", "EditToeSoil", typeof(MainWindow));
-        public static readonly RoutedUICommand EditVerticalPointLoadsCommand = new RoutedUICommand("Vertical Point Loads", "EditVerticalPointLoads", typeof(MainWindow));
-        public static readonly RoutedUICommand EditMomentLoadsCommand = new RoutedUICommand("Moment Loads", "EditMomentLoads", typeof(MainWindow));
-        public static readonly RoutedUICommand EditHorizontalPointLoadsCommand = new RoutedUICommand("Horizontal Point Loads", "EditHorizontalPointLoads", typeof(MainWindow));
-        public static readonly RoutedUICommand EditHorizontalDistributedLoadsCommand = new RoutedUICommand("Horizontal Distributed Loads", "EditHorizontalDistributedLoads", typeof(MainWindow));
-        public static readonly RoutedUICommand EditHeelSurchargeLoadsCommand = new RoutedUICommand("Heel Surcharge Loads", "EditHeelSurchargeLoads", typeof(MainWindow));
-        public static readonly RoutedUICommand EditToeSurchargeLoadsCommand = new RoutedUICommand("Toe Surcharge Loads", "EditToeSurchargeLoads", typeof(MainWindow));
-        public static readonly RoutedUICommand EditHeadingCommand = new RoutedUICommand("Heading", "EditHeading", typeof(MainWindow));
-        public static readonly RoutedUICommand EditUnitsCommand = new RoutedUICommand("Units", "EditUnits", typeof(MainWindow));
-        public static readonly RoutedUICommand EditMaterialPropertiesCommand = new RoutedUICommand("Material Properties", "EditMaterialProperties", typeof(MainWindow));
-        public static readonly RoutedUICommand EditDesignCriteriaCommand = new RoutedUICommand("Design Criteria", "EditDesignCriteria", typeof(MainWindow));
-        public static readonly RoutedUICommand SelectStabilityLoadCombinationsCommand = new RoutedUICommand("Stability Load Combinations", "SelectStabilityLoadCombinations", typeof(MainWindow));
-        public static readonly RoutedUICommand SelectMasonryLoadCombinationsCommand = new RoutedUICommand("Masonry Load Combinations", "SelectMasonryLoadCombinations", typeof(MainWindow));
-        public static readonly RoutedUICommand SelectConcreteLoadCombinationsCommand = new RoutedUICommand("Concrete Load Combinations", "SelectConcreteLoadCombinations", typeof(MainWindow));
-        public static readonly RoutedUICommand CheckForUpdatesCommand = new RoutedUICommand("Check for Updates", "CheckForUpdates", typeof(MainWindow));
-        public static readonly RoutedUICommand AboutCommand = new RoutedUICommand("About", "About", typeof(MainWindow));
-        public static readonly RoutedUICommand ActivationCommand = new RoutedUICommand("Purchase / Activate", "Activation", typeof(MainWindow));
-        public static readonly RoutedUICommand EditStemCommand = new RoutedUICommand("Edit Stem", "EditStem", typeof(MainWindow));
-        public static readonly RoutedUICommand DeleteStemCommand = new RoutedUICommand("Delete Stem", "DeleteStem", typeof(MainWindow));
+        public static readonly RoutedUICommand ExitCommand = MenuCommands.Exit;
+        public static readonly RoutedUICommand EditPreferencesCommand = MenuCommands.Preferences;
+        public static readonly RoutedUICommand AddStemCommand = MenuCommands.AddStem;
+        public static readonly RoutedUICommand EditWallRestraintCommand = MenuCommands.WallRestraint;
+        public static readonly RoutedUICommand EditFootingCommand = MenuCommands.Footing;
+        public static readonly RoutedUICommand EditHeelSoilCommand = MenuCommands.HeelSoil;
+        public static readonly RoutedUICommand EditToeSoilCommand = MenuCommands.ToeSoil;
+        public static readonly RoutedUICommand EditVerticalPointLoadsCommand = MenuCommands.VerticalPoint;
+        public static readonly RoutedUICommand EditMomentLoadsCommand = MenuCommands.Moment;
+        public static readonly RoutedUICommand EditHorizontalPointLoadsCommand = MenuCommands.HorizontalPoint;
+        public static readonly RoutedUICommand EditHorizontalDistributedLoadsCommand = MenuCommands.HorizontalDistributed;
+        public static readonly RoutedUICommand EditHeelSurchargeLoadsCommand = MenuCommands.HeelSurcharge;
+        public static readonly RoutedUICommand EditToeSurchargeLoadsCommand = MenuCommands.ToeSurcharge;
+        public static readonly RoutedUICommand EditHeadingCommand = MenuCommands.Heading;
+        public static readonly RoutedUICommand EditUnitsCommand = MenuCommands.Units;
+        public static readonly RoutedUICommand EditMaterialPropertiesCommand = MenuCommands.MaterialProperties;
+        public static readonly RoutedUICommand EditDesignCriteriaCommand = MenuCommands.DesignCriteria;
+        public static readonly RoutedUICommand SelectStabilityLoadCombinationsCommand = MenuCommands.SelectStabilityLoadCombinations;
+        public static readonly RoutedUICommand SelectMasonryLoadCombinationsCommand = MenuCommands.SelectMasonryLoadCombinations;
+        public static readonly RoutedUICommand SelectConcreteLoadCombinationsCommand = MenuCommands.SelectConcreteLoadCombinations;
+        public static readonly RoutedUICommand CheckForUpdatesCommand = MenuCommands.CheckForUpdates;
+        public static readonly RoutedUICommand AboutCommand = MenuCommands.About;
+        public static readonly RoutedUICommand ActivationCommand = MenuCommands.PurchaseActivate;
+        public static readonly RoutedUICommand EditStemCommand = MenuCommands.EditStem;
+        public static readonly RoutedUICommand DeleteStemCommand = MenuCommands.DeleteStem;
 
         protected override void OnInitialized(EventArgs e)
         {
             // The base call raises the Initialized event. The subscriptions and bindings below
             // follow it and run once per window instance, so handlers are never attached twice.
             base.OnInitialized(e);
+
+            // Markup names the input canvas GeometryCanvas for the field; the drawing code knows it
+            // as the interactive canvas by this name (Utilities.IsGeometryViewCanvas).
+            GeometryCanvas.Name = Properties.Resources.TabGeometryCanvasName;
 
             // Loaded, Closing and SizeChanged are attached here rather than in markup. Attaching
             // them again elsewhere would make each handler run twice.

@@ -91,7 +91,7 @@ namespace RetainMaster
         /// This text is built once, when MenuCommands is first accessed. Application.Current must
         /// already be an App by then, and later changes to applicationName do not show.
         /// </summary>
-        public static readonly RoutedUICommand About = new RoutedUICommand(Properties.Resources.MenuAboutTitle + ((App)Application.Current).applicationName + "...",
+        public static readonly RoutedUICommand About = new RoutedUICommand(Properties.Resources.MenuAboutTitle + " " + ((App)Application.Current).applicationName + "...",
             "OnAbout", typeof(MenuCommands));
         public static readonly RoutedUICommand CheckForUpdates = new RoutedUICommand(Properties.Resources.MenuCheckForUpdatesTitle + "...",
             "OnCheckForUpdates", typeof(MenuCommands));
