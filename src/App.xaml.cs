@@ -12,6 +12,12 @@ namespace RetainMaster
     /// </summary>
     public partial class App : Application
     {
+        /// <summary>
+        /// Soil analysis type ids (equivalent fluid pressure, Coulomb, at-rest) as Loads compares them.
+        /// </summary>
+        public const int analysisTypeEfp = Constants.soilAnalysisTypeEpfId,
+            analysisTypeCoulomb = Constants.soilAnalysisTypeCoulombId,
+            analysisTypeCtv = Constants.soilAnalysisTypeAtRestId;
         public int applicationVersionMajor;
         public int applicationVersionRelease;
         public string applicationName = "";

@@ -155,7 +155,7 @@ namespace RetainMaster
 
             // Soil loads are worked out at the stem segment found at the soil height, before any
             // resisting or overturning moments.
-            loads.CalculateSoilLoads(app, mainWindow.GetStemAtHeight(loads.GetSoilLoadProperty(Loads.SOIL_LOC)));   
+            loads.CalculateSoilLoads(app, mainWindow.GetStemAtHeight(loads.GetSoilLoadProperty(Constants.soilHeightType)));   
             loads.CalculateRm(app, mainWindow, stemList, wallRestraint, footingWidth, 
                 footingToe, footingHeel, footingHeight, footingTop);
             // Every Rm and Otm step runs before the load combinations below, because
@@ -357,7 +357,7 @@ namespace RetainMaster
             stemCount = stemList.Count;
             for (i = 0; i < stemCount; i++)
             {
-                if (stemList[i].GetStemMaterialType() == Stem.STEM_MATERIAL_TYPE_CONCRETE)
+                if (stemList[i].GetStemMaterialType() == Constants.materialTypesConcreteId)
                 {
                     // Per-stem maxima are reset here. Inside the combination loop they keep
                     // growing across combinations, so each stem is compared against every selected
@@ -575,7 +575,7 @@ namespace RetainMaster
             stemCount = stemList.Count;
             for (i = 0; i < stemCount; i++)
             {
-                if (stemList[i].GetStemMaterialType() == Stem.STEM_MATERIAL_TYPE_MASONRY)
+                if (stemList[i].GetStemMaterialType() == Constants.materialTypesMasonryId)
                 {
                     rspETmpGreaterIncHeel = 0.0;
                     rspEGreater = 0.0;
@@ -604,7 +604,7 @@ namespace RetainMaster
                                 rspETmpGreaterIncKeyTmp = masonryCalculationValuesList[i3].GetMasonryCalculationCalculatedProperty((int)MasonryCalculationValues.CalculatedProperty.RmpKey);
                                 // First() throws InvalidOperationException if a section has no
                                 // rebar spacing entries.
-                                rspETempGreater = masonryCalculationValuesList[i3].GetRebarSpacingList().First().GetRebarSpacingProperty((int)RebarSpacing.RebarSpacingProperty.RebarSpacing);
+                                rspETempGreater = masonryCalculationValuesList[i3].GetRebarSpacingList().First().GetRebarSpacingProperty(Constants.rebarSpacingRebarSpacingType);
                                 // Of the heel, toe and key ratios, only the largest takes part in
                                 // the comparison.
                                 rspETmpGreaterIncHeelTmp = Math.Max(rspETmpGreaterIncHeelTmp, rspETmpGreaterIncToeTmp);

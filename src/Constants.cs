@@ -229,6 +229,7 @@ namespace RetainMaster
     /// </summary>
     public const int toDefaultUnit = 1;
     public const int fromDefaultUnit = 2;
+    public const int eng = englishUnits;
 
     //= Canvas =
     //== Dimensions ==
@@ -251,6 +252,38 @@ namespace RetainMaster
     public const int resultsDiagramsStemHorizontalCount = 1;
     public const int resultsDiagramsStemVerticalCount = 4;
     public const int resultsDiagramsStemVerticalCanvasCount = 2;
+    public const int inputCanvas = geometryViewCanvasId;
+    public const int fullSheetReportCanvas = resultsFullViewCanvasId;
+    /// <summary>
+    /// Geometry view layout. The stem spacings count the text columns beside the wall: the toe
+    /// soil, footing and heel soil texts on the input canvas, the footing text alone elsewhere. The
+    /// soil spacings count the textSpacing gaps before the texts right of the heel, and the
+    /// vertical spacings the rows of footing dimensions below the footing, two with a key.
+    /// </summary>
+    public const int
+      horizontalStemSpacingWhenSoilLoadsDisplayed = 3,
+      horizontalStemSpacingWhenSoilLoadsNotDisplayed = 1,
+      horizontalSoilSpacingWhenSoilLoadsDisplayed = 2,
+      horizontalSoilSpacingWhenSoilLoadsNotDisplayed = 1,
+      soilVerticalSpacingWhenKeyInFooting = 2,
+      soilVerticalSpacingWhenNoKeyInFooting = 1,
+      stemVerticalSpacingWhenKeyInFooting = 2,
+      stemVerticalSpacingWhenNoKeyInFooting = 1;
+    /// <summary>
+    /// Offsets in drawing inches: textSpacing is the 6 inch gap drawn before each text column, and
+    /// textOffsetVertical leaves room above the stem for the vertical load arrows.
+    /// </summary>
+    public const double
+      textOffsetHorizontal = 6,
+      textSpacing = 6,
+      halfTextHeight = 6,
+      textOffsetVertical = 8;
+    /// <summary>
+    /// A diagram canvas takes one of the two columns of the page width; two stem diagrams fit one
+    /// above the other.
+    /// </summary>
+    public const double stemResultsCanvasWidth = resultsPagesDockPanelWidth / resultsDiagramsHorizontalCount;
+    public const int maxStemsForCombinedControllingDiagrams = resultsDiagramsStemVerticalCanvasCount;
 
     //== Fonts ==
     public const double geometryViewCanvasFontSize = 16;
@@ -340,6 +373,8 @@ namespace RetainMaster
     public const int undoRedoMasonryLoadCombinationsType = 11;
     public const int undoRedoConcreteLoadCombinationsType = 12;
     public const int mruMaxCount = 8;
+    public const int undoRedoObjectTypeUnits = undoRedoUnitsType;
+    public const int undoRedoObjectTypeStem = undoRedoStemType;
 
     //= Canvas Components =
     //== Dimensions ==
@@ -351,6 +386,10 @@ namespace RetainMaster
     public const int typeVMDiagramAxisLine = 5;
     public const int typeVMDiagramShearLine = 6;
     public const int typeVMDiagramMomentLine = 7;
+    /// <summary>
+    /// Stem lines: thin dimension lines and thick rebar lines.
+    /// </summary>
+    public enum enumLineWidths { THIN = typeDimensionLine, THICK = typeRebarLine }
     /// <summary>
     /// Horizontal (0 to 2) and vertical (3 to 5) alignments share one range, so a single value
     /// names either kind without ambiguity.
@@ -441,6 +480,20 @@ namespace RetainMaster
     public const int stressUnit = 15;
     public const int asSpacingUnit = 16;
     public const int asUnit = 17;
+    /// <summary>
+    /// Names the footing, stem, dialog and results code uses for the unit types above.
+    /// </summary>
+    public const int
+      typeInch = thicknessDecimalUnit,
+      UnitsInches = thicknessDecimalUnit,
+      UnitsNone = heightUnit,
+      MaterialStrength = stressUnit,
+      MaterialUnitWeight = densityUnit,
+      MaterialSoilBearing = bearingUnit,
+      Moment = momentUnit,
+      forceUnits = verticalHorizontalPointUnit,
+      distanceUnits = thicknessDecimalUnit;
+    public enum enumUnitTypes { LENGTH = heightUnit, SMALLLENGTH = thicknessDecimalUnit }
     public const int minFraction = 16;
 
     //= Unit Conversions Values ==
@@ -478,6 +531,7 @@ namespace RetainMaster
     /// The .0 is needed here: 1 / 12 with two int literals is integer division and gives 0.
     /// </summary>
     public const double inchToFoot = 1 / 12.0;
+    public const double inchesInAFoot = footToInch;
     public const double inchToMm = 25.4;
     public const double mmToInch = 1 / 25.4;
     /// <summary>
@@ -554,6 +608,7 @@ namespace RetainMaster
     public const int errorLTEMinGTMax = 6;
     public const int errorLTMinGTMax = 7;
     public const int errorAtLeastOneChecked = 8;
+    public const int NonNegative = errorLTEZero;
 
     //= Calculation Error Bits ==
     public const int noCalculationError = 0;
@@ -736,6 +791,12 @@ namespace RetainMaster
       masonryRebarSpacingId32 = 3,
       masonryRebarSpacingId40 = 4,
       masonryRebarSpacingId48 = 5;
+    /// <summary>
+    /// Stems look masonry properties up with the solid grout spacing id. UnitsInFoot is the masonry
+    /// spacing id the footing passes with its concrete rebar strings, which never read it.
+    /// </summary>
+    public enum enumMasonryGroutSpacing { SOLID = masonryRebarSpacingId8 }
+    public const int UnitsInFoot = masonryRebarSpacingId8;
 
     //=== Type ===
     public const double
@@ -1121,6 +1182,7 @@ namespace RetainMaster
     public const int
       materialTypesConcreteId = 0,
       materialTypesMasonryId = 1;
+    public enum enumStemMaterialType { CONCRETE = materialTypesConcreteId, MASONRY = materialTypesMasonryId }
 
     //= Load Combinations ==
     public const int
@@ -1486,6 +1548,12 @@ namespace RetainMaster
       vpWind = 3,
       vpSeismic = 4,
       vpEcc = 5;
+    /// <summary>
+    /// The eccentricity is the last slot, so the array holds vpEcc + 1 values.
+    /// </summary>
+    public const int
+      verticalPointLoadID = vpLoadsType,
+      loadCount = vpEcc + 1;
 
     //==== Moment =====
     public const int
@@ -1494,6 +1562,12 @@ namespace RetainMaster
       momentSnow = 2,
       momentWind = 3,
       momentSeismic = 4;
+    public const int
+      DeadLoad = momentDead,
+      LiveLoad = momentLive,
+      SnowLoad = momentSnow,
+      WindLoad = momentWind,
+      SeismicLoad = momentSeismic;
 
     //==== Horizontal Point =====
     public const int
@@ -1615,6 +1689,10 @@ namespace RetainMaster
       footingToeElement = 1,
       footingHeelElement = 2,
       footingKeyElement = 4;
+    public const int
+      ElemFootingToe = footingToeElement,
+      ElemFootingHeel = footingHeelElement,
+      ElemFootingKey = footingKeyElement;
 
     //== Stem Data ==
     public const int
@@ -1685,6 +1763,10 @@ namespace RetainMaster
     /// A distance of 0 goes with the restraint being switched off by default.
     /// </summary>
     public const double wallRestraintDistanceDefault = 0;
+    /// <summary>
+    /// The smallest restraint distance; no dimension is drawn for a distance at or below it.
+    /// </summary>
+    public const double minimum = 0;
 
     //== Soil Data ==
     public const double

@@ -304,24 +304,24 @@ namespace RetainMaster
             // by 12). Thickness, key width and the covers are in inches.
             switch (footingType)
             {
-                case Constants.FootingThickness:
+                case Constants.footingThicknessType:
                     return thickness;
-                case Constants.FootingToeWidth:
+                case Constants.toeWidthType:
                     return toeWidth;
-                case Constants.FootingHeelWidth:
+                case Constants.heelWidthType:
                     return heelWidth;
-                case Constants.FootingToeCover:
+                case Constants.toeRebarClType:
                     return toeRebarCl;
-                case Constants.FootingHeelCover:
+                case Constants.heelRebarClType:
                     return heelRebarCl;
-                case Constants.FootingToeSpacing:
+                case Constants.toeRebarSpacingType:
                     return toeRebarSpacing;
-                case Constants.FootingHeelSpacing:
+                case Constants.heelRebarSpacingType:
                     return heelRebarSpacing;
                 // When the key is turned off, every key property reads as 0.0, even if stored key
                 // values remain. Code that uses this getter sees no key dimensions. Key rebar size
                 // and the key spacing flag are not masked here.
-                case Constants.FootingKeyDepth:
+                case Constants.keyDepthType:
                     if (useKey)
                     {
                         return keyDepth;
@@ -330,7 +330,7 @@ namespace RetainMaster
                     {
                         return 0.0;
                     }
-                case Constants.FootingKeyWidth:
+                case Constants.keyWidthType:
                     if (useKey)
                     {
                         return keyWidth;
@@ -339,7 +339,7 @@ namespace RetainMaster
                     {
                         return 0.0;
                     }
-                case Constants.FootingKeyLocation:
+                case Constants.keyLocationType:
                     if (useKey)
                     {
                         return keyLocation;
@@ -348,7 +348,7 @@ namespace RetainMaster
                     {
                         return 0.0;
                     }
-                case Constants.FootingKeyCover:
+                case Constants.keyRebarClType:
                     if (useKey)
                     {
                         return keyRebarCl;
@@ -357,7 +357,7 @@ namespace RetainMaster
                     {
                         return 0.0;
                     }
-                case Constants.FootingKeySpacing:
+                case Constants.keyRebarSpacingType:
                     if (useKey)
                     {
                         return keyRebarSpacing;
@@ -382,17 +382,17 @@ namespace RetainMaster
             // These values stay 0.0 until CalculateRm has run. An unknown id also returns 0.0.
             switch (footingCalculatedValueType)
             {
-                case Constants.FootingRmLoad:
+                case Constants.footingRmLoadType:
                     return footingRmLoad;
-                case Constants.FootingRmArm:
+                case Constants.footingRmArmType:
                     return footingRmArm;
-                case Constants.FootingRm:
+                case Constants.footingRmType:
                     return footingRm;
-                case Constants.KeyRmLoad:
+                case Constants.keyRmLoadType:
                     return keyRmLoad;
-                case Constants.KeyRmArm:
+                case Constants.keyRmArmType:
                     return keyRmArm;
-                case Constants.KeyRm:
+                case Constants.keyRmType:
                     return keyRm;
                 default:
                     return 0.0;
@@ -536,7 +536,7 @@ namespace RetainMaster
         {
             // The lengths below are in feet, so this weight must be per unit volume in feet for
             // the products to be consistent.
-            double concreteWeight = mainWindow.GetMaterialProperties().GetMaterialPropertiesProperty(Constants.MaterialPropertiesConcreteWeight);
+            double concreteWeight = mainWindow.GetMaterialProperties().GetMaterialPropertiesProperty(Constants.concreteWeightType);
 
             // Footing moments due to dead load
             double length = toeWidth + stemThickness / 12.0 + heelWidth;

@@ -335,7 +335,7 @@ namespace RetainMaster
             }
 
             // Pushed before SetFooting, while the footing still holds its previous values.
-            this.owner.GetUndoRedoStack().AddUndoRedo(this.footing, (int)DataTypes.FOOTING_DATA, (int)UndoRedoOperations.READ, 0, this.owner, false, true);
+            this.owner.GetUndoRedoStack().AddUndoRedo(this.footing, Constants.undoRedoFootingType, Constants.undoRedoEdit, 0, this.owner, false, true);
             this.footing.SetFooting(thickness, toeWidth, heelWidth, toeRebarCl, heelRebarCl, toeRebarSize, heelRebarSize, useToeRebarSpacing, useHeelRebarSpacing, toeRebarSpacing, heelRebarSpacing, useKey, keyDepth, keyWidth, keyLocation, keyRebarCl, keyRebarSize, useKeyRebarSpacing, keyRebarSpacing);
             // Setting DialogResult closes a window opened with ShowDialog.
             this.DialogResult = true;

@@ -44,7 +44,7 @@ namespace RetainMaster
         private void OnOK(object sender, RoutedEventArgs e)
         {
             // Pushed before SetHeading, while the heading still holds its previous values.
-            this.owner.GetUndoRedoStack().AddUndoRedo(this.heading, (int)DataTypes.HEADING_DATA, (int)UndoRedoOperations.READ, 0, this.owner, false, true);
+            this.owner.GetUndoRedoStack().AddUndoRedo(this.heading, Constants.undoRedoHeadingType, Constants.undoRedoEdit, 0, this.owner, false, true);
             this.heading.SetHeading(this.HeadingDate.Text, this.ProjectNumber.Text, this.ProjectTitle.Text, this.CalculationTitle.Text, this.Designer.Text);
             this.DialogResult = true;
         }

@@ -231,7 +231,7 @@ namespace RetainMaster
 
             // This runs before SetHeelSoilLoads, so the undo step is added while loads still hold
             // the values the dialog opened with.
-            owner.GetUndoRedoStack().AddUndoRedo(loads, (int)UndoRedo.UndoRedoType.Load, (int)Loads.LoadType.Soil, 0, owner, false, true);
+            owner.GetUndoRedoStack().AddUndoRedo(loads, Constants.undoRedoLoadsType, Constants.undoRedoEdit, 0, owner, false, true);
             loads.SetHeelSoilLoads(soilHeightAboveFooting, soilSlope, density, analysisType, waterHeightAboveFooting, saturatedSoilDensity, equivalentFluidPressure,
                                    phi, phiSaturated, wallFriction, useVerticalOverturning, useVerticalSliding, useVerticalForBearing);
 

@@ -62,7 +62,7 @@ namespace RetainMaster
             {
                 // Report canvas width comes from the letter page width less the two outer margins,
                 // the load grid and two edge gaps, so it does not depend on window size.
-                currentPixelWidth = Constants.letterWidth - (Constants.outerMarginWidth + resultsReportLoadViewGrid.ActualWidth + 2 * edgeSpacing + Constants.outerMarginWidth);
+                currentPixelWidth = Constants.resultsPagesWidth - (Constants.resultsPagesMarginLeft + resultsReportLoadViewGrid.ActualWidth + 2 * edgeSpacing + Constants.resultsPagesMarginRight);
                 currentPixelHeight = GetMaximumCanvasHeight(canvasId, textHeight, textHeightBold);
             }
             else//stem results
@@ -320,20 +320,20 @@ namespace RetainMaster
 
             // perform calcs and draw results
             calculateNow.DrawResults(this, units);
-            loadCombination = stabilityLoadCombinationsList[calculateNow.GetControllingLoadCombinationIndex(Constants.stabilityRow)];
+            loadCombination = stabilityLoadCombinationsList[calculateNow.GetControllingLoadCombinationIndex(Constants.controllingStabilityLoadCombinationIndexType)];
 
             DrawWallGeometryView(resultsDiagramsControllingGeometryCanvasList[0].GetCanvas(), 0, 0, loadCombination);
             // The key diagram uses slot 1 only when the footing has a key. Otherwise slot 1 is
             // left as it was drawn before.
             if (footing.GetFootingUseKey())
             {
-                loadCombination = concreteLoadCombinationsList[calculateNow.GetControllingLoadCombinationIndex(Constants.keyFootingRow)];
+                loadCombination = concreteLoadCombinationsList[calculateNow.GetControllingLoadCombinationIndex(Constants.controllingConcreteKeyLoadCombinationIndexType)];
                 DrawWallGeometryView(resultsDiagramsControllingGeometryCanvasList[1].GetCanvas(), 0, 1, loadCombination);
             }
-            loadCombination = concreteLoadCombinationsList[calculateNow.GetControllingLoadCombinationIndex(Constants.footingRow)];
+            loadCombination = concreteLoadCombinationsList[calculateNow.GetControllingLoadCombinationIndex(Constants.controllingConcreteToeLoadCombinationIndexType)];
             DrawWallGeometryView(resultsDiagramsControllingGeometryCanvasList[2].GetCanvas(), 1, 0, loadCombination);
 
-            loadCombination = concreteLoadCombinationsList[calculateNow.GetControllingLoadCombinationIndex(Constants.heelFootingRow)];
+            loadCombination = concreteLoadCombinationsList[calculateNow.GetControllingLoadCombinationIndex(Constants.controllingConcreteHeelLoadCombinationIndexType)];
             DrawWallGeometryView(resultsDiagramsControllingGeometryCanvasList[3].GetCanvas(), 1, 1, loadCombination);
 
             verticalDiagramIndex = 0;
@@ -344,7 +344,7 @@ namespace RetainMaster
             // hold one entry per stem of that material.
             for (int i = 0; i < stemList.Count; i++)
             {
-                if (stemList[i].GetStemMaterialType() == Constants.concreteStem)
+                if (stemList[i].GetStemMaterialType() == Constants.materialTypesConcreteId)
                 {
                     concreteCounter++;
                     loadCombination = concreteLoadCombinationsList[GetCalculateNow().GetControllingConcreteStemDesignIndexList()[concreteCounter].GetLoadCombinationIndex()];
@@ -548,7 +548,7 @@ namespace RetainMaster
                     BinaryWriter binaryWriter = new BinaryWriter(outputFileStream);
 
                     binaryWriter.Write(Properties.Resources.ApplicationFileProgramName);
-                    binaryWriter.Write(Constants.fileRetainMasterVersion);
+                    binaryWriter.Write(Constants.fileVersion);
                     binaryWriter.Write(units);
                     Heading.WriteToStream(heading, binaryWriter);
                     MaterialProperties.WriteToStream(materialProperties, binaryWriter);
@@ -599,7 +599,7 @@ namespace RetainMaster
                         // Only a file with the current version is loaded.
                         // InitializeRetainMaster(true) runs before the lists are filled, because
                         // stems and combinations are appended to the lists rather than assigned.
-                        if (fileVersion == Constants.fileRetainMasterVersion)
+                        if (fileVersion == Constants.fileVersion)
                         {
                             InitializeRetainMaster(true);
 
@@ -736,15 +736,15 @@ namespace RetainMaster
             // report. The label takes the tab title followed by the report title.
             switch (DisplayTabs.SelectedIndex)
             {
-                case Constants.resultsSummaryTab:
+                case Constants.tabSummaryId:
                     printLabel += Properties.Resources.TabResultsSummaryTitle + " ";
                     fixedDocument = resultsSummaryFixedDocument;
                     break;
-                case Constants.resultsDiagramsControllingTab:
+                case Constants.tabDiagramsControllingId:
                     printLabel += Properties.Resources.TabResultsDiagramsControllingTitle + " ";
                     fixedDocument = resultsDiagramsControllingFixedDocument;
                     break;
-                case Constants.resultsDiagramsAllTab:
+                case Constants.tabDiagramsAllId:
                     printLabel += Properties.Resources.TabResultsDiagramsAllTitle + " ";
                     fixedDocument = resultsDiagramsAllFixedDocument;
                     break;
@@ -978,51 +978,51 @@ namespace RetainMaster
 
             switch (undoRedoType)
             {
-                case Constants.undoRedoObjectTypePreferences:
+                case Constants.undoRedoPreferencesType:
                     menuText = Properties.Resources.MenuUndoRedoEditPreferencesTitle;
                     break;
-                case Constants.undoRedoObjectTypeHeading:
+                case Constants.undoRedoHeadingType:
                     menuText = Properties.Resources.MenuUndoRedoEditHeadingTitle;
                     break;
                 case Constants.undoRedoObjectTypeUnits:
                     menuText = Properties.Resources.MenuUndoRedoEditUnitsTitle;
                     break;
-                case Constants.undoRedoObjectTypeMaterialProperties:
+                case Constants.undoRedoMaterialPropertiesType:
                     menuText = Properties.Resources.MenuUndoRedoEditMaterialPropertiesTitle;
                     break;
-                case Constants.undoRedoObjectTypeDesignCriteria:
+                case Constants.undoRedoDesignCriteriaType:
                     menuText = Properties.Resources.MenuUndoRedoEditDesignCriteriaTitle;
                     break;
-                case Constants.undoRedoObjectTypeLoads:
+                case Constants.undoRedoLoadsType:
                     menuText = Properties.Resources.MenuUndoRedoEditLoadsTitle;
                     break;
-                case Constants.undoRedoObjectTypeFooting:
+                case Constants.undoRedoFootingType:
                     menuText = Properties.Resources.MenuUndoRedoEditFootingTitle;
                     break;
                 case Constants.undoRedoObjectTypeStem:
                     switch (undoRedoSubType)
                     {
-                        case Constants.undoRedoObjectTypeStemAdd:
+                        case Constants.undoRedoAdd:
                             menuText = Properties.Resources.MenuUndoRedoAddStemTitle;
                             break;
-                        case Constants.undoRedoObjectTypeStemEdit:
+                        case Constants.undoRedoEdit:
                             menuText = Properties.Resources.MenuUndoRedoEditStemTitle;
                             break;
-                        case Constants.undoRedoObjectTypeStemDelete:
+                        case Constants.undoRedoDelete:
                             menuText = Properties.Resources.MenuUndoRedoDeleteStemTitle;
                             break;
                     }
                     break;
-                case Constants.undoRedoObjectTypeWallRestraint:
+                case Constants.undoRedoWallRestraintType:
                     menuText = Properties.Resources.MenuUndoRedoEditWallRestraintTitle;
                     break;
-                case Constants.undoRedoObjectTypeStabilityLoadCombinations:
+                case Constants.undoRedoStabilityLoadCombinationsType:
                     menuText = Properties.Resources.MenuUndoRedoEditStabilityLoadCombinationsTitle;
                     break;
-                case Constants.undoRedoObjectTypeMasonryLoadCombinations:
+                case Constants.undoRedoMasonryLoadCombinationsType:
                     menuText = Properties.Resources.MenuUndoRedoEditMasonryLoadCombinationsTitle;
                     break;
-                case Constants.undoRedoObjectTypeConcreteLoadCombinations:
+                case Constants.undoRedoConcreteLoadCombinationsType:
                     menuText = Properties.Resources.MenuUndoRedoEditConcreteLoadCombinationsTitle;
                     break;
             }
@@ -1039,25 +1039,25 @@ namespace RetainMaster
 
             switch (objectType)
             {
-                case Constants.undoRedoObjectTypePreferences:
+                case Constants.undoRedoPreferencesType:
                     @object = app.preferences;
                     break;
-                case Constants.undoRedoObjectTypeHeading:
+                case Constants.undoRedoHeadingType:
                     @object = heading;
                     break;
                 case Constants.undoRedoObjectTypeUnits:
                     @object = units;
                     break;
-                case Constants.undoRedoObjectTypeMaterialProperties:
+                case Constants.undoRedoMaterialPropertiesType:
                     @object = materialProperties;
                     break;
-                case Constants.undoRedoObjectTypeDesignCriteria:
+                case Constants.undoRedoDesignCriteriaType:
                     @object = designCriteria;
                     break;
-                case Constants.undoRedoObjectTypeLoads:
+                case Constants.undoRedoLoadsType:
                     @object = loads;
                     break;
-                case Constants.undoRedoObjectTypeFooting:
+                case Constants.undoRedoFootingType:
                     @object = footing;
                     break;
                 case Constants.undoRedoObjectTypeStem:
@@ -1067,16 +1067,16 @@ namespace RetainMaster
                     }
                     @object = stemList.ElementAt(listIndex);
                     break;
-                case Constants.undoRedoObjectTypeWallRestraint:
+                case Constants.undoRedoWallRestraintType:
                     @object = wallRestraint;
                     break;
-                case Constants.undoRedoObjectTypeStabilityLoadCombinations:
+                case Constants.undoRedoStabilityLoadCombinationsType:
                     @object = stabilityLoadCombinationsList;
                     break;
-                case Constants.undoRedoObjectTypeMasonryLoadCombinations:
+                case Constants.undoRedoMasonryLoadCombinationsType:
                     @object = masonryLoadCombinationsList;
                     break;
-                case Constants.undoRedoObjectTypeConcreteLoadCombinations:
+                case Constants.undoRedoConcreteLoadCombinationsType:
                     @object = concreteLoadCombinationsList;
                     break;
             }

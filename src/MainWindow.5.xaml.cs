@@ -87,7 +87,7 @@ namespace RetainMaster
                 case (int)objectTypes.STEM:
                     switch (undoRedo.GetAddEditDelete())
                     {
-                        case (int)undoRedoEditMode.ADD:
+                        case Constants.undoRedoAdd:
                             // Undo of an Add removes the last stem, which holds only while an
                             // added stem is always appended at the end of the list, as OnAddStem
                             // does.
@@ -97,14 +97,14 @@ namespace RetainMaster
                                 stemList.Add((Stem)undoRedo.GetUndoRedoObject());
                             break;
 
-                        case (int)undoRedoEditMode.EDIT:
+                        case Constants.undoRedoEdit:
                             // An edit replaces the stem at the recorded index in place, so the
                             // order of stems and their names stay the same.
                             stemList.RemoveAt(index);
                             stemList.Insert(index, (Stem)undoRedo.GetUndoRedoObject());
                             break;
 
-                        case (int)undoRedoEditMode.DELETE:
+                        case Constants.undoRedoDelete:
                             // Undo of a Delete puts the stem back at its recorded index so the
                             // stems below and above keep their positions.
                             if (isUndo == true) // undo-redo Delete
@@ -311,7 +311,7 @@ namespace RetainMaster
             {
                 // The undo entry is recorded before removal because its index comes from the
                 // stem's current position in the list.
-                undoRedoStack.AddUndoRedo(stem, (int)objectTypes.STEM, (int)undoRedoEditMode.DELETE,
+                undoRedoStack.AddUndoRedo(stem, (int)objectTypes.STEM, Constants.undoRedoDelete,
                     GetStemListIndex(stem), this, false, true);
                 stemList.Remove(stem);
                 stem = null;
@@ -324,10 +324,10 @@ namespace RetainMaster
 
         private void SetLoadHeightOnStemChange()
         {
-            double soilHeight = loads.GetSoilLoadProperty((int)soilPressureLateral.HEEL_SOIL_HEIGHT);
-            double waterHeight = loads.GetSoilLoadProperty((int)soilPressureLateral.HEEL_WATER_HEIGHT);
-            double toeSoilHeight = loads.GetSoilLoadProperty((int)soilPressureLateral.TOE_SOIL_HEIGHT);
-            double[] hLatDist = loads.GetLoads((int)loadKind.HORIZONTAL_DISTRIBUTED);
+            double soilHeight = loads.GetSoilLoadProperty(Constants.soilHeightType);
+            double waterHeight = loads.GetSoilLoadProperty(Constants.waterHeightType);
+            double toeSoilHeight = loads.GetSoilLoadProperty(Constants.toeSoilHeightType);
+            double[] hLatDist = loads.GetLoads(Constants.hdLoadsType);
 
             double totalStemHeight = GetTotalStemHeight();
             // Soil height is capped to the stem height and then read back, so the water check
@@ -335,7 +335,7 @@ namespace RetainMaster
             if (soilHeight > totalStemHeight)
             {
                 loads.SetSoilHeight(totalStemHeight);
-                soilHeight = loads.GetSoilLoadProperty((int)soilPressureLateral.HEEL_SOIL_HEIGHT);
+                soilHeight = loads.GetSoilLoadProperty(Constants.soilHeightType);
             }
             // Water on the heel may not rise above heel soil; with stem height 3 and soil 4, soil
             // becomes 3 and water 3.5 becomes 3.
@@ -349,7 +349,7 @@ namespace RetainMaster
             // and From 5, To 6, both become 3.
             if (hLatDist[(int)horizontalDistributed.LATERAL_FROM] > hLatDist[(int)horizontalDistributed.LATERAL_TO])
                 hLatDist[(int)horizontalDistributed.LATERAL_FROM] = hLatDist[(int)horizontalDistributed.LATERAL_TO];
-            SetLoads(hLatDist, (int)loadKind.HORIZONTAL_DISTRIBUTED);
+            SetLoads(hLatDist, Constants.hdLoadsType);
         }
 
         public void CanvasView_EditFooting(object sender, MouseButtonEventArgs e)
@@ -498,7 +498,7 @@ namespace RetainMaster
 
         private void OnEditHeelSurchargeLoads(object sender, RoutedEventArgs e)
         {
-            SurchargeLoadDialog dlg = new SurchargeLoadDialog(this, loads, (int)surchargeLoadKind.HEEL_SURCHARGE);
+            SurchargeLoadDialog dlg = new SurchargeLoadDialog(this, loads, Constants.hsLoadsType);
             if ((bool)dlg.ShowDialog())
             {
                 isDirty = true;
@@ -516,7 +516,7 @@ namespace RetainMaster
 
         private void OnEditToeSurchargeLoads(object sender, RoutedEventArgs e)
         {
-            SurchargeLoadDialog dlg = new SurchargeLoadDialog(this, loads, (int)surchargeLoadKind.TOE_SURCHARGE);
+            SurchargeLoadDialog dlg = new SurchargeLoadDialog(this, loads, Constants.tsLoadsType);
             if ((bool)dlg.ShowDialog())
             {
                 isDirty = true;
@@ -588,7 +588,7 @@ namespace RetainMaster
                 if (rebarSize > 0)
                 {
                     isChanged = true;
-                    SetRebarSiUsChangeSize(newUnits, rebarSize, (int)rebarType.STEM_BOTH_FACES, stem);
+                    SetRebarSiUsChangeSize(newUnits, rebarSize, Constants.stemElement, stem);
                 }
             }
 
@@ -600,7 +600,7 @@ namespace RetainMaster
         private void SetRebarSiUsChangeSize(int newUnits, int currentRebarSize, int element, Stem stem)
         {
             // The footing sections and stems share this helper; the stem argument is used only for
-            // STEM_BOTH_FACES and is null for the footing cases.
+            // stemElement and is null for the footing cases.
             int newRebarSize = app.GetEquivalentUsSiRebarSize(currentRebarSize, newUnits);
             switch (element)
             {
@@ -610,7 +610,7 @@ namespace RetainMaster
                     footing.SetFootingRebar(element, newRebarSize);
                     return;
 
-                case (int)rebarType.STEM_BOTH_FACES:
+                case Constants.stemElement:
                     stem.SetStemRebar(newRebarSize);
                     return;
             }

@@ -14,6 +14,42 @@ namespace RetainMaster
     /// </summary>
     public partial class MainWindow : Window
     {
+        /// <summary>
+        /// Undo object types; each takes its number from the matching Constants.undoRedo*Type.
+        /// </summary>
+        private enum objectTypes
+        {
+            PREFERENCES = Constants.undoRedoPreferencesType,
+            HEADING = Constants.undoRedoHeadingType,
+            UNITS_FOOTING_STEMS = Constants.undoRedoUnitsType,
+            MATERIAL_PROPERTIES = Constants.undoRedoMaterialPropertiesType,
+            DESIGN_CRITERIA = Constants.undoRedoDesignCriteriaType,
+            LOADS = Constants.undoRedoLoadsType,
+            FOOTING = Constants.undoRedoFootingType,
+            STEM = Constants.undoRedoStemType,
+            WALL_RESTRAINT = Constants.undoRedoWallRestraintType,
+            STABILITY_LOAD_COMBINATIONS = Constants.undoRedoStabilityLoadCombinationsType,
+            MASONRY_LOAD_COMBINATIONS = Constants.undoRedoMasonryLoadCombinationsType,
+            CONCRETE_LOAD_COMBINATIONS = Constants.undoRedoConcreteLoadCombinationsType
+        }
+
+        /// <summary>
+        /// Indexes of the top and base locations in the horizontal distributed load array.
+        /// </summary>
+        private enum horizontalDistributed { LATERAL_TO = Constants.hdTop, LATERAL_FROM = Constants.hdBase }
+
+        /// <summary>
+        /// Footing rebar elements: toe, heel and key, the codes Footing.GetFootingRebarSize takes.
+        /// </summary>
+        private enum footingSection { TOE_LEFT = Constants.footingToeElement, HEEL_RIGHT = Constants.footingHeelElement, TOE_RIGHT = Constants.footingKeyElement }
+
+        /// <summary>
+        /// Load combination list indexes, as MainWindow.GetLoadCombinationsList takes them.
+        /// </summary>
+        private const int stabilityComboIndex = Constants.stabilityLoadCombinationsListType,
+            masonryComboIndex = Constants.masonryLoadCombinationsListType,
+            concreteComboIndex = Constants.concreteLoadCombinationsListType;
+
         private bool isActivated;
         private string fileName = "";
         private App app;
@@ -400,7 +436,7 @@ namespace RetainMaster
             DockPanel.SetDock(border, Dock.Top);
             dockPanel.Children.Add(border);
 
-            resultsHeadingGrid = new ResultsHeadingGrid(rows: 3, cols: 5);
+            resultsHeadingGrid = new ResultsHeadingGrid(numColumns: 3, numRows: 5);
             resultsHeadingGrid.InitializeResultsHeadingGrid(this);
             border.Child = resultsHeadingGrid.GetGrid();
             // Kept in the list so every page heading can be updated later, not only the first.
@@ -481,7 +517,7 @@ namespace RetainMaster
                 DockPanel.SetDock(border, Dock.Top);
                 dockPanel.Children.Add(border);
 
-                resultsHeadingGrid = new ResultsHeadingGrid(rows: 3, cols: 5);
+                resultsHeadingGrid = new ResultsHeadingGrid(numColumns: 3, numRows: 5);
                 resultsHeadingGrid.InitializeResultsHeadingGrid(this);
                 border.Child = resultsHeadingGrid.GetGrid();
                 resultsHeadingGridList.Add(resultsHeadingGrid);

@@ -7,6 +7,12 @@ namespace RetainMaster {
 	/// </summary>
 	public class MasonryCalculationValues {
 		
+		/// <summary>
+		/// Ratios CalculateNow compares when rebar spacings tie: the codes of the three stored stress
+		/// ratios (csr, fs csr, fv csr) in GetMasonryCalculationCalculatedProperty.
+		/// </summary>
+		public enum CalculatedProperty { RmpHeel = Constants.csrType, RmpToe = Constants.fsCsrType, RmpKey = Constants.fvCsrType }
+		
 		// Member variables
 		private double axial;
 		private double shear;

@@ -32,7 +32,7 @@ namespace RetainMaster
             hasMasonryStem = false;
             foreach (Stem stem in mainWindow.GetStemList())
             {
-                if (stem.GetStemMaterialType() == (int)RetainMaster.Utilities.MaterialKind.Masonry)
+                if (stem.GetStemMaterialType() == Constants.materialTypesMasonryId)
                 {
                     hasMasonryStem = true;
                     break;

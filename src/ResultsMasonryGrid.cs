@@ -25,7 +25,7 @@ namespace RetainMaster
             // calls keep adding.
             foreach (Stem stem in mainWindow.GetStemList())
             {
-                if (stem.GetStemMaterialType() == (int)RetainMaster.Utilities.MaterialKind.Masonry)
+                if (stem.GetStemMaterialType() == Constants.materialTypesMasonryId)
                 {
                     numRows++;
                 }
@@ -114,7 +114,7 @@ namespace RetainMaster
                 column++;
                 // A stem whose calculation failed has its third-column cell span the rest of the
                 // row, leaving room for one message instead of values.
-                if (mainWindow.GetLoadCombinationsList((int)RetainMaster.Utilities.StemLoadType.Masonry)[controllingMasonryStemDesignIndexList[i].GetLoadCombinationIndex()].GetStemLoadList()[i].GetCalculationError() != (int)RetainMaster.Utilities.StemCalculationError.None)
+                if (mainWindow.GetLoadCombinationsList((int)RetainMaster.Utilities.StemLoadType.Masonry)[controllingMasonryStemDesignIndexList[i].GetLoadCombinationIndex()].GetStemLoadList()[i].GetCalculationError() != Constants.noCalculationError)
                 {
                     // Child 2 * numRows + 2 + column is column 2, data row column, given that
                     // children are stored column by column.
@@ -142,7 +142,7 @@ namespace RetainMaster
                     // Index of column i, data row j; the offset 2 skips the two header rows.
                     ii = i * numRows + j + 2;
                     border = (Border)grid.Children[ii];
-                    if (mainWindow.GetLoadCombinationsList((int)RetainMaster.Utilities.StemLoadType.Masonry)[controllingMasonryStemDesignIndexList[j].GetLoadCombinationIndex()].GetStemLoadList()[j].GetCalculationError() != (int)RetainMaster.Utilities.StemCalculationError.None)
+                    if (mainWindow.GetLoadCombinationsList((int)RetainMaster.Utilities.StemLoadType.Masonry)[controllingMasonryStemDesignIndexList[j].GetLoadCombinationIndex()].GetStemLoadList()[j].GetCalculationError() != Constants.noCalculationError)
                     {
                         // For a failed stem, cells under the spanning cell lose their right
                         // border; only column 2 keeps a bottom border, except on the last stem.

@@ -1065,7 +1065,7 @@ namespace RetainMaster
         /// Adds one bordered text cell. Passing a negative row or column, or a span of 0 or less,
         /// leaves that grid property at its WPF default of row 0, column 0 and span 1.
         /// </summary>
-        public void CreateResultsViewGridCell(int row, int column, int columnSpan, FontWeight fontWeight, HorizontalAlignment horizontalAlignment, double borderLeft, double borderTop, double borderRight, double borderBottom, double borderPaddingLeft, double borderPaddingTop, double borderPaddingRight, double borderPaddingBottom)
+        public void CreateResultsViewGridCell(int row, int column, int columnSpan, FontWeight fontWeight, HorizontalAlignment horizontalAlignment, double borderLeft, double borderTop, double borderRight, double borderBottom, double borderPaddingLeft = 4.0, double borderPaddingTop = 0, double borderPaddingRight = 4.0, double borderPaddingBottom = 0)
         {
             TextBlock textBlock = new TextBlock();
             Border border = new Border();

@@ -13,6 +13,12 @@ namespace RetainMaster
     [Serializable()]
     public class Stem
     {
+        /// <summary>
+        /// Stem calculation error codes. StemMasonry follows the codes 1 to 6
+        /// (Constants.calculation*Error) and StemErrors.ReinforcingRequired (7).
+        /// </summary>
+        public enum CalculationError { None = Constants.noCalculationError, StemMasonry = 8 }
+
         private int materialType;
         private int concreteRebarSize;
         private bool useConcreteRebarSpacing;
@@ -267,7 +273,7 @@ namespace RetainMaster
         {
             if( materialType == (int)Constants.enumStemMaterialType.CONCRETE )
             {
-                return mainWindow.GetMaterialProperties().GetMaterialPropertiesProperty( (int)( Constants.enumMaterialProperties.CONCRETESTUFFWEIGHT ) );
+                return mainWindow.GetMaterialProperties().GetMaterialPropertiesProperty( Constants.concreteWeightType );
             }
             else
             {
@@ -365,15 +371,15 @@ namespace RetainMaster
         {
             switch( stemCalculatedValueType )
             {
-                case (int)Constants.enumStemCalcultedValue.RMLOAD:
+                case Constants.stemRmLoadType:
                 {
                     return rmLoad;
                 }
-                case (int)Constants.enumStemCalcultedValue.RMARM:
+                case Constants.stemRmArmType:
                 {
                     return rmArm;
                 }
-                case (int)Constants.enumStemCalcultedValue.RM:
+                case Constants.stemRmType:
                 {
                     return rm;
                 }
@@ -490,7 +496,7 @@ namespace RetainMaster
             rebarClInchesScaled = GetStemRebarCl() * scale;
             // The stem's front face is offset to the right of the start point by the footing toe
             // thickness, converted from feet to scaled inches.
-            materialHeightInchesScaled = footing.GetFootingProperty( (int)( Constants.enumFootingProperties.TOETHICKNESS ) ) * Constants.inchesInAFoot * scale;
+            materialHeightInchesScaled = footing.GetFootingProperty( Constants.toeWidthType ) * Constants.inchesInAFoot * scale;
             mainHeightInchesScaled = height * Constants.inchesInAFoot * scale;
             baseHeightInchesScaled = baseHeight * Constants.inchesInAFoot * scale;
             baseThicknessInchesScaled = GetStemThickness( true, app ) * scale;
@@ -684,7 +690,7 @@ namespace RetainMaster
                 // The thickness labels sit past the toe plus 12 inches, but never less than 48
                 // inches from the stem. Example: a 2 ft toe gives max(36, 48) = 48 in, which is
                 // then scaled.
-                footingWidthPlusInches = Math.Max( footing.GetFootingProperty( (int)( Constants.enumFootingProperties.TOESIZE ) ) * Constants.inchesInAFoot + 12, 48 ) * scale;
+                footingWidthPlusInches = Math.Max( footing.GetFootingProperty( Constants.toeWidthType ) * Constants.inchesInAFoot + 12, 48 ) * scale;
                 // stem thicknesses dimension
                 x1 = startPoint.X + materialHeightInchesScaled + baseThickness * scale + footingWidthPlusInches + 6.0 * scale;
                 y1 = p3.Y;
@@ -707,7 +713,7 @@ namespace RetainMaster
                 }
                 else // masonry
                 {
-                    if( units == (int)Constants.enumUnitSystems.US )
+                    if( units == Constants.englishUnits )
                     {
                         // In US units the nominal thickness is drawn as a formatted length. In
                         // metric units the value is joined to a unit string as plain text.

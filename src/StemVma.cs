@@ -32,24 +32,24 @@ namespace RetainMaster
         }
 
         /// <summary>
-        /// Keys are StemVmaProperty values cast to int. An unknown key returns 0 rather than
+        /// Keys are the Constants.stemVma*Type values. An unknown key returns 0 rather than
         /// throwing, so a bad key reads as a zero value.
         /// </summary>
         public double GetStemVmaProperty(int stemVmaPropertyType)
         {
             switch (stemVmaPropertyType)
             {
-                case (int)StemVmaProperty.Location:
+                case Constants.stemVmaLocationType:
                     return this.location;
-                case (int)StemVmaProperty.Thickness:
+                case Constants.stemVmaThicknessType:
                     return this.thickness;
-                case (int)StemVmaProperty.DesignDepth:
+                case Constants.stemVmaDType:
                     return this.d;
-                case (int)StemVmaProperty.Axial:
+                case Constants.stemVmaAxialType:
                     return this.axial;
-                case (int)StemVmaProperty.Shear:
+                case Constants.stemVmaShearType:
                     return this.shear;
-                case (int)StemVmaProperty.Moment:
+                case Constants.stemVmaMomentType:
                     return this.moment;
                 default:
                     return 0;

@@ -44,7 +44,7 @@ namespace RetainMaster
                 // Recorded as AllStem before SetUnits, so the snapshot keeps the old units,
                 // footing and stems. The index passed here is ignored for AllStem.
                 this.owner.GetUndoRedoStack().AddUndoRedo(this.Units.SelectedIndex,
-                        (int)ObjectType.AllStem, (int)AddEditDelete.Edit, 0, this.owner, false, true);
+                        (int)ObjectType.AllStem, Constants.undoRedoEdit, 0, this.owner, false, true);
 
                 this.owner.SetUnits(units);
             }

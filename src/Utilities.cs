@@ -12,12 +12,55 @@ namespace RetainMaster
     internal static class Utilities
     {
         /// <summary>
+        /// IsDialogError codes of the heel soil dialog: value &lt;= 0, and value outside min..max.
+        /// </summary>
+        public enum ErrorType { MinError = Constants.errorLTEZero, MinMaxError = Constants.errorLTMinGTMax }
+
+        /// <summary>
+        /// IsDialogError codes of the toe soil dialog: value &lt;= 0, and value outside min..max.
+        /// </summary>
+        public enum Tests { GreaterThanZero = Constants.errorLTEZero, WithinRange = Constants.errorLTMinGTMax }
+
+        /// <summary>
+        /// Unit types of the toe soil dialog; None goes with error checks that show no value.
+        /// </summary>
+        public enum Units
+        {
+            Length = Constants.heightDecimalUnit,
+            UnitWeight = Constants.densityUnit,
+            UnitWeight1 = Constants.efpUnit,
+            Angle = Constants.slopeSymbolUnit,
+            None = 0
+        }
+
+        /// <summary>
+        /// Load combination lists of the results grids: stability, masonry and concrete.
+        /// </summary>
+        public enum StemLoadType
+        {
+            Plain = Constants.stabilityLoadCombinationsListType,
+            Masonry = Constants.masonryLoadCombinationsListType,
+            Seismic = Constants.concreteLoadCombinationsListType
+        }
+
+        /// <summary>
+        /// Unit types of the masonry results grid unit row.
+        /// </summary>
+        public enum UnitsStringType
+        {
+            Length = Constants.thicknessDecimalUnit,
+            ForcePerLength = Constants.shearAxialUnit,
+            MomentPerLength = Constants.momentUnit,
+            Stress = Constants.stressUnit
+        }
+
+        /// <summary>
         /// Shows a message box and returns true when value breaks the rule chosen by error;
         /// otherwise it returns false. Codes: 0 is value &lt;= 0, 1 and 2 are below or at the
         /// minimum, 3 and 4 are above or at the maximum, and 5 to 7 are ranges with different open
         /// ends. Code 8 always reports an error, and an unknown code never does.
         /// </summary>
-        public static bool IsDialogError(int error, double value, double minimum, double maximum, int unitType, int units, string digits)
+        public static bool IsDialogError(int error, double value, double minimum = 0, double maximum = 0, int unitType = 0, int units = 0, string digits = "")
         // Function to check if the given value is valid
         {
             var app = (App)Application.Current;
@@ -119,7 +162,7 @@ namespace RetainMaster
         /// type codes (0 and 2) have no case, so they also give an empty label, or "()" with
         /// parentheses.
         /// </summary>
-        public static string GetUnitString(int unitType, int units, bool useParentheses)
+        public static string GetUnitString(int unitType, int units, bool useParentheses = false)
         // Function to get the abbreviated unit strings
         {
             string unitString = "";
@@ -242,7 +285,7 @@ namespace RetainMaster
         /// 1 converts SI input back. An unlisted unitType or toFromDefault also returns the value
         /// unchanged.
         /// </summary>
-        public static double ConvertUnit(double value, int unitType, int units, int toFromDefault)
+        public static double ConvertUnit(double value, int unitType, int units, int toFromDefault = Constants.toDefaultUnit)
         /* Function to convert between English and SI units
            toFromDefault => 1 = from SI Unit, 2 = to SI Unit */
         {
@@ -259,10 +302,10 @@ namespace RetainMaster
                         switch (toFromDefault)
                         {
                             case 1:
-                                answerValue = value * Constants.metersToFeet;
+                                answerValue = value * Constants.mToFoot;
                                 break;
                             case 2:
-                                answerValue = value * Constants.feetToMeters;
+                                answerValue = value * Constants.footToM;
                                 break;
                         }
                         break;
@@ -283,10 +326,10 @@ namespace RetainMaster
                         switch (toFromDefault)
                         {
                             case 1:
-                                answerValue = value * Constants.knPerMToLbPerFt;
+                                answerValue = value * Constants.kNPerMToLbPerFoot;
                                 break;
                             case 2:
-                                answerValue = value * Constants.lbPerFtToknPerM;
+                                answerValue = value * Constants.lbPerFootToKnPerM;
                                 break;
                         }
                         break;
@@ -296,10 +339,10 @@ namespace RetainMaster
                         switch (toFromDefault)
                         {
                             case 1:
-                                answerValue = value * Constants.kPaToPsf;
+                                answerValue = value * Constants.kpaToPsf;
                                 break;
                             case 2:
-                                answerValue = value * Constants.psfToKPa;
+                                answerValue = value * Constants.psfToKpa;
                                 break;
                         }
                         break;
@@ -308,10 +351,10 @@ namespace RetainMaster
                         switch (toFromDefault)
                         {
                             case 1:
-                                answerValue = value * Constants.knMperMToLbFtPerFt;
+                                answerValue = value * Constants.kNmPerMToLbFootPerFoot;
                                 break;
                             case 2:
-                                answerValue = value * Constants.lbFtPerFtToknMperM;
+                                answerValue = value * Constants.lbFootPerFootToKnmPerM;
                                 break;
                         }
                         break;
@@ -319,10 +362,10 @@ namespace RetainMaster
                         switch (toFromDefault)
                         {
                             case 1:
-                                answerValue = value * Constants.kPaPerMToPsfPerFt;
+                                answerValue = value * Constants.kpaPerMToPsfPerFoot;
                                 break;
                             case 2:
-                                answerValue = value * Constants.psfPerFtToKPaPerM;
+                                answerValue = value * Constants.psfPerFootToKpaPerM;
                                 break;
                         }
                         break;
@@ -342,10 +385,10 @@ namespace RetainMaster
                         switch (toFromDefault)
                         {
                             case 1:
-                                answerValue = value * Constants.radToDeg;
+                                answerValue = value * Constants.radianToDegree;
                                 break;
                             case 2:
-                                answerValue = value * Constants.degToRad;
+                                answerValue = value * Constants.degreeToRadian;
                                 break;
                         }
                         break;
@@ -353,10 +396,10 @@ namespace RetainMaster
                         switch (toFromDefault)
                         {
                             case 1:
-                                answerValue = value * Constants.MPaToPsi;
+                                answerValue = value * Constants.mpaToPsi;
                                 break;
                             case 2:
-                                answerValue = value * Constants.psiToMPa;
+                                answerValue = value * Constants.psiToMpa;
                                 break;
                         }
                         break;
@@ -364,10 +407,10 @@ namespace RetainMaster
                         switch (toFromDefault)
                         {
                             case 1:
-                                answerValue = value * Constants.mm2PerMInch2PerFt;
+                                answerValue = value * Constants.mm2PerMToInch2PerFoot;
                                 break;
                             case 2:
-                                answerValue = value * Constants.inch2PerFtMmm2PerM;
+                                answerValue = value * Constants.inch2PerFootToMm2PerM;
                                 break;
                         }
                         break;
@@ -375,10 +418,10 @@ namespace RetainMaster
                         switch (toFromDefault)
                         {
                             case 1:
-                                answerValue = value * Constants.mm2Toinch2;
+                                answerValue = value * Constants.mm2ToInch2;
                                 break;
                             case 2:
-                                answerValue = value * Constants.inch2Tomm2;
+                                answerValue = value * Constants.inch2ToMm2;
                                 break;
                         }
                         break;
@@ -398,9 +441,9 @@ namespace RetainMaster
             string valueString = "";
 
             //merge feet/inch
-            if (units == Constants.eng && (unitType == Constants.typeFoot || unitType == Constants.typeInch))
+            if (units == Constants.eng && (unitType == Constants.heightDecimalUnit || unitType == Constants.typeInch))
             {
-                if (unitType == Constants.typeFoot)
+                if (unitType == Constants.heightDecimalUnit)
                 {
                     valueString = FracFootString(value);
                 }
@@ -618,11 +661,11 @@ namespace RetainMaster
 
             if (canvasName == Properties.Resources.TabResultsFullGeometryCanvasName)
             {
-                canvasId = Constants.canvasIdFullGeometryView;
+                canvasId = Constants.resultsFullViewCanvasId;
             }
             else if (canvasName.Contains(Properties.Resources.TabResultsDiagramsGeometryName))
             {
-                canvasId = Constants.canvasIdDiagrams;
+                canvasId = Constants.resultsDiagramsViewCanvasId;
             }
 
             return canvasId;
@@ -666,26 +709,26 @@ namespace RetainMaster
 
             switch (horizontalAlignment)
             {
-                case Constants.aligmentCenter:
+                case Constants.alignmentCenter:
                     adjustedLeft = left - textBlock.MeasureText().Width / 2;
                     break;
-                case Constants.aligmentRight:
+                case Constants.alignmentRight:
                     adjustedLeft = left - textBlock.MeasureText().Width;
                     break;
-                case Constants.aligmentLeft:
+                case Constants.alignmentLeft:
                     //default
                     break;
             }
 
             switch (verticalAlignment)
             {
-                case Constants.aligmentMiddle:
+                case Constants.alignmentMiddle:
                     adjustedTop = top - textBlock.MeasureText().Height / 2;
                     break;
-                case Constants.aligmentBottom:
+                case Constants.alignmentBottom:
                     adjustedTop = top - textBlock.MeasureText().Height;
                     break;
-                case Constants.aligmentTop:
+                case Constants.alignmentTop:
                     //default
                     break;
             }
@@ -713,26 +756,26 @@ namespace RetainMaster
 
             switch (horizontalAlignment)
             {
-                case Constants.aligmentCenter:
+                case Constants.alignmentCenter:
                     adjustedLeft = left - textBlock.MeasureText().Width / 2;
                     break;
-                case Constants.aligmentRight:
+                case Constants.alignmentRight:
                     adjustedLeft = left - textBlock.MeasureText().Width;
                     break;
-                case Constants.aligmentLeft:
+                case Constants.alignmentLeft:
                     //default
                     break;
             }
 
             switch (verticalAlignment)
             {
-                case Constants.aligmentMiddle:
+                case Constants.alignmentMiddle:
                     adjustedTop = top - textBlock.MeasureText().Height / 2;
                     break;
-                case Constants.aligmentBottom:
+                case Constants.alignmentBottom:
                     adjustedTop = top - textBlock.MeasureText().Height;
                     break;
-                case Constants.aligmentTop:
+                case Constants.alignmentTop:
                     //default
                     break;
             }
@@ -774,37 +817,37 @@ namespace RetainMaster
 
             switch (lineType)
             {
-                case Constants.lineDim:
+                case Constants.typeDimensionLine:
                     line.Stroke = new SolidColorBrush(Color.FromArgb(Constants.dimLineColor[0], Constants.dimLineColor[1], Constants.dimLineColor[2], Constants.dimLineColor[3]));
                     line.StrokeThickness = 0.5;
                     break;
-                case Constants.lineWater:
+                case Constants.typeWaterLine:
                     line.Stroke = new SolidColorBrush(Color.FromArgb(Constants.waterLineColor[0], Constants.waterLineColor[1], Constants.waterLineColor[2], Constants.waterLineColor[3]));
                     line.StrokeThickness = 1;
                     break;
-                case Constants.lineRebar:
+                case Constants.typeRebarLine:
                     line.Stroke = new SolidColorBrush(Color.FromArgb(Constants.rebarColor[0], Constants.rebarColor[1], Constants.rebarColor[2], Constants.rebarColor[3]));
                     line.StrokeThickness = 2;
                     line.MouseEnter += new System.Windows.Input.MouseEventHandler(mainWindow.SetCursorToHand);
                     line.MouseLeave += new System.Windows.Input.MouseEventHandler(mainWindow.SetCursorToArrow);
                     break;
-                case Constants.lineLoadArror:
+                case Constants.typeLoadArrowLine:
                     line.Stroke = new SolidColorBrush(Color.FromArgb(Constants.loadArrorColor[0], Constants.loadArrorColor[1], Constants.loadArrorColor[2], Constants.loadArrorColor[3]));
                     line.StrokeThickness = 2;
                     break;
-                case Constants.lineLoadArrorHead:
+                case Constants.typeDiagramLoadArrowLine:
                     line.Stroke = new SolidColorBrush(Color.FromArgb(Constants.loadArrorColor[0], Constants.loadArrorColor[1], Constants.loadArrorColor[2], Constants.loadArrorColor[3]));
                     line.StrokeThickness = 1;
                     break;
-                case Constants.lineVMDiagramAxis:
+                case Constants.typeVMDiagramAxisLine:
                     line.Stroke = new SolidColorBrush(Color.FromArgb(Constants.vMDiagramAxisColor[0], Constants.vMDiagramAxisColor[1], Constants.vMDiagramAxisColor[2], Constants.vMDiagramAxisColor[3]));
                     line.StrokeThickness = 0.5;
                     break;
-                case Constants.lineVMDiagramShear:
+                case Constants.typeVMDiagramShearLine:
                     line.Stroke = new SolidColorBrush(Color.FromArgb(Constants.vMDiagramShearColor[0], Constants.vMDiagramShearColor[1], Constants.vMDiagramShearColor[2], Constants.vMDiagramShearColor[3]));
                     line.StrokeThickness = 1;
                     break;
-                case Constants.lineVMDiagramMoment:
+                case Constants.typeVMDiagramMomentLine:
                     line.Stroke = new SolidColorBrush(Color.FromArgb(Constants.vMDiagramMomentColor[0], Constants.vMDiagramMomentColor[1], Constants.vMDiagramMomentColor[2], Constants.vMDiagramMomentColor[3]));
                     line.StrokeThickness = 1;
                     break;

@@ -225,7 +225,7 @@ namespace RetainMaster
 
       // This must come before SetLoads, so the undo entry is made while loads still holds the
       // previous values.
-      owner.GetUndoRedoStack().AddUndoRedo( loads, Constants.LoadCode, Constants.ChangedCode,
+      owner.GetUndoRedoStack().AddUndoRedo( loads, Constants.undoRedoLoadsType, Constants.undoRedoEdit,
         Constants.verticalPointLoadID, owner );
       owner.SetLoads( newLoads, Constants.verticalPointLoadID );
 

@@ -52,7 +52,7 @@ namespace RetainMaster
       // The range check, from the minimum to the total stem height, runs only while the box is
       // enabled. An unchecked restraint still stores the parsed distance.
       if ( Distance.IsEnabled )
-        if ( Utilities.IsDialogError( Constants.rangeError, distance, Constants.minimum, owner.GetTotalStemHeight(),
+        if ( Utilities.IsDialogError( Constants.errorLTMinGTMax, distance, Constants.minimum, owner.GetTotalStemHeight(),
           1, units, "N4" ) )
         {
           // Returning here keeps the dialog open with focus on the out-of-range value.
@@ -62,7 +62,7 @@ namespace RetainMaster
 
       // Added before SetWallRestraint, so the undo entry is made while the object still holds its
       // previous values.
-      owner.GetUndoRedoStack().AddUndoRedo( wallRestraint, Constants.WallRestraintCode, Constants.ChangedCode,
+      owner.GetUndoRedoStack().AddUndoRedo( wallRestraint, Constants.undoRedoWallRestraintType, Constants.undoRedoEdit,
         0, owner );
       wallRestraint.SetWallRestraint( useWallRestraint, distance );
 

@@ -13,6 +13,17 @@ namespace RetainMaster
     /// </summary>
     class DoubleTextBox : TextBox
     {
+        /// <summary>
+        /// Unit types of the heel soil dialog fields.
+        /// </summary>
+        public enum DoubleType
+        {
+            Length = Constants.heightDecimalUnit,
+            Angle = Constants.slopeSymbolUnit,
+            Density = Constants.densityUnit,
+            Weight = Constants.efpUnit
+        }
+
         public DoubleTextBox()
         {
             TextChanged += OnTextChanged;

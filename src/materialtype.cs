@@ -5,6 +5,8 @@ namespace RetainMaster
     /// </summary>
     public class MaterialType
     {
+        public const int Concrete = Constants.materialTypesConcreteId;
+
         private int id;
         private string materialType;
 
