@@ -29,7 +29,7 @@ namespace RetainMaster
             this.loadType = loadType;
 
             // Every load type other than toe gets the heel title.
-            if (loadType == (int)LoadType.ToeSurchargeLoads)
+            if (loadType == Constants.tsLoadsType)
             {
                 this.Title = Properties.Resources.LoadsToeSurchargeLoadsTitle + " - " +
                         Properties.Resources.LoadsToeSurchargeLoadsShortTitle;
@@ -71,16 +71,16 @@ namespace RetainMaster
             double[] loads = new double[(int)SurchargeLoad.Length];
 
             loads[(int)SurchargeLoad.Dead] = Utilities.ConvertUnit(Convert.ToDouble(this.DeadLoad.Text),
-                    (int)UnitsName.LoadPerArea, this.units, (int)UnitConversionType.ToMetric);
+                    (int)UnitsName.LoadPerArea, this.units, Constants.toDefaultUnit);
             loads[(int)SurchargeLoad.Live] = Utilities.ConvertUnit(Convert.ToDouble(this.LiveLoad.Text),
-                    (int)UnitsName.LoadPerArea, this.units, (int)UnitConversionType.ToMetric);
+                    (int)UnitsName.LoadPerArea, this.units, Constants.toDefaultUnit);
             loads[(int)SurchargeLoad.Snow] = Utilities.ConvertUnit(Convert.ToDouble(this.SnowLoad.Text),
-                    (int)UnitsName.LoadPerArea, this.units, (int)UnitConversionType.ToMetric);
+                    (int)UnitsName.LoadPerArea, this.units, Constants.toDefaultUnit);
 
             // Pushed before SetLoads so the undo entry holds the loads as they were before the
             // edit.
             this.owner.GetUndoRedoStack().AddUndoRedo(this.loads, (int)ObjectType.Loads,
-                    (int)AddEditDelete.Edit, 0, owner, false, true);
+                    Constants.undoRedoEdit, 0, owner, false, true);
 
             this.owner.SetLoads(loads, this.loadType);
 

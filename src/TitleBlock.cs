@@ -30,8 +30,8 @@ namespace RetainMaster
             this.titleBlock5 = titleBlock5;
         }
 
-        public void GetTitleBlock(ref string titleBlock1, ref string titleBlock2, ref string titleBlock3,
-                ref string titleBlock4, ref string titleBlock5)
+        public void GetTitleBlock(out string titleBlock1, out string titleBlock2, out string titleBlock3,
+                out string titleBlock4, out string titleBlock5)
         {
             titleBlock1 = this.titleBlock1;
             titleBlock2 = this.titleBlock2;

@@ -162,7 +162,7 @@ namespace RetainMaster {
             else {
                 // The undo entry is recorded before SetToeLoads so that undo restores the loads as
                 // they were before this edit.
-                this.owner.GetUndoRedoStack().AddUndoRedo(this.loads, (int)Loads.Item.Toe, (int)Loads.Item.Soil, 0, this.owner, false, true);
+                this.owner.GetUndoRedoStack().AddUndoRedo(this.loads, Constants.undoRedoLoadsType, Constants.undoRedoEdit, 0, this.owner, false, true);
                 this.loads.SetToeLoads(restrainedFromSliding, soilHeightAboveFooting, heightToIgnore, density, analysisType, equivalentFluidPressure, phi, wallFriction);
 
                 // Setting DialogResult closes the dialog. Failed checks leave it unset.

@@ -31,7 +31,7 @@ namespace RetainMaster
         /// comes before addEditDelete.
         /// </summary>
         public void AddUndoRedo(object undoRedoObject, int objectType, int addEditDelete, int listIndex,
-                MainWindow mainWindow, bool isUpdateDoc, bool isUndo)
+                MainWindow mainWindow, bool isUpdateDoc = false, bool isUndo = true)
         {
             UndoRedo undoRedo = new UndoRedo();
 

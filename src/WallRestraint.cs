@@ -9,7 +9,7 @@ using System.Windows.Input;
 namespace RetainMaster
 {
   /// <summary>
-  /// Whether a restraint is used, and its depth below the top stem's right shape point. The
+  /// Whether a restraint is used, and its depth below the top stem's front top corner. The
   /// distance is kept even while the restraint is off.
   /// </summary>
   [Serializable]
@@ -104,27 +104,27 @@ namespace RetainMaster
       Double scale = mainWindow.GetScale();
       Int32 units = mainWindow.GetUnits();
 
-      Point stemShapePoint = topStem.GetStemShapePoint( Constants.rightPoint );
-      Double xOffset = Constants.WallRestraintOffset * scale;
+      Point stemShapePoint = topStem.GetStemShapePoint( Constants.stemLeftTop );
+      Double xOffset = Constants.wallRestraintWidth * scale;
       Double startX = stemShapePoint.X - xOffset;
 
-      // Canvas Y grows downward, so a larger distance draws lower. If pixelsPerInch times scale is
-      // 2, a distance of 24 lands 48 px below the stem point.
-      Double startY = stemShapePoint.Y + ( distance * Constants.pixelsPerInch * scale );
+      // Canvas Y grows downward, so a larger distance draws lower. The distance is in feet, so with
+      // a scale of 2 a distance of 2 lands 2 * 12 * 2 = 48 px below the stem point.
+      Double startY = stemShapePoint.Y + ( distance * Constants.footToInch * scale );
 
       Polygon polygon = new Polygon();
       Point first = new Point( stemShapePoint.X, startY );
-      Point second = new Point( startX, startY + ( xOffset / Constants.two ) );
-      Point third = new Point( startX, startY - ( xOffset / Constants.two ) );
+      Point second = new Point( startX, startY + ( xOffset / 2 ) );
+      Point third = new Point( startX, startY - ( xOffset / 2 ) );
       PointCollection pointCollection = new PointCollection();
       pointCollection.Add( first );
       pointCollection.Add( second );
       pointCollection.Add( third );
       polygon.Fill = new SolidColorBrush( Color.FromArgb(
-        Constants.restraintColor[Constants.redID],
-        Constants.restraintColor[Constants.greenID],
-        Constants.restraintColor[Constants.blueID],
-        Constants.restraintColor[Constants.alphaID] ) );
+        Constants.restraintColor[0],
+        Constants.restraintColor[1],
+        Constants.restraintColor[2],
+        Constants.restraintColor[3] ) );
       polygon.Points = pointCollection;
       if ( drawGraphics )
       {
@@ -137,7 +137,7 @@ namespace RetainMaster
 
       // No dimension is drawn for a distance at or below the minimum, or on the verification view.
       if ( ( distance > Constants.minimum ) && ( Utilities.GetCanvasId( view.Name ) !=
-        Constants.VerificationView ) )
+        Constants.resultsDiagramsViewCanvasId ) )
       {
         // Draws a horizontal line at the restraint depth running left from startDimensionX. A
         // vertical line runs from the stem point down to it, with dots at both of its ends. The
@@ -154,13 +154,13 @@ namespace RetainMaster
         Double extraDimensionX = middleDimensionX;
         Double extraDimensionY = endDimensionY;
         Utilities.DrawCanvasLine( startDimensionX, startDimensionY, endDimensionX, endDimensionY,
-            Constants.blackColorID, view, mainWindow );
+            Constants.typeDimensionLine, view, mainWindow );
         Utilities.DrawCanvasLine( middleDimensionX, middleDimensionY, extraDimensionX, extraDimensionY,
-          Constants.blackColorID, view, mainWindow );
+          Constants.typeDimensionLine, view, mainWindow );
         Utilities.DrawCanvasDimensionEllipse( middleDimensionX, middleDimensionY, view );
         Utilities.DrawCanvasDimensionEllipse( extraDimensionX, extraDimensionY, view );
         Utilities.DrawCanvasTextBlock( CreateDistanceString( units ), endDimensionX,
-          stemShapePoint.Y - dimLineOffset, Constants.blackColorID, Constants.fontSize, view );
+          stemShapePoint.Y - dimLineOffset, Constants.alignmentLeft, Constants.alignmentBottom, view );
       }
     }
   }

@@ -22,9 +22,9 @@ namespace RetainMaster
                 " - " + Properties.Resources.LoadsMomentLoadsShortTitle;
             this.units = owner.GetUnits();
 
-            // The array is indexed by the load-type constants. The same PreStability category is
+            // The array is indexed by the load-type constants. The same momentLoadsType category is
             // passed back to SetLoads in OnOK.
-            SetValues(loads.GetLoads(Constants.PreStability));
+            SetValues(loads.GetLoads(Constants.momentLoadsType));
         }
 
         private void SetValues(double[] loads)
@@ -144,7 +144,7 @@ namespace RetainMaster
         private void OnOK(object sender, RoutedEventArgs e)
         {
             // Slots outside the five load types stay 0.
-            double[] moment = new double[Constants.NumLoads];
+            double[] moment = new double[5];
 
             moment[Constants.DeadLoad] = Utilities.ConvertUnit(Convert.ToDouble(DeadLoad.Text), Constants.Moment, units, 1);
             moment[Constants.LiveLoad] = Utilities.ConvertUnit(Convert.ToDouble(LiveLoad.Text), Constants.Moment, units, 1);
@@ -176,8 +176,8 @@ namespace RetainMaster
             }
 
             // The undo entry is added before SetLoads changes the loads; keep this order.
-            owner.GetUndoRedoStack().AddUndoRedo(loads, Constants.LoadMoment, Constants.Edit, 0, owner, false, true);
-            owner.SetLoads(moment, Constants.PreStability);
+            owner.GetUndoRedoStack().AddUndoRedo(loads, Constants.undoRedoLoadsType, Constants.undoRedoEdit, 0, owner, false, true);
+            owner.SetLoads(moment, Constants.momentLoadsType);
             
             this.DialogResult = true;
         }
