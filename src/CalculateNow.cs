@@ -42,7 +42,8 @@ namespace RetainMaster
         // Get the controlling load combination index
         public int GetControllingLoadCombinationIndex(int loadCombinationIndexType)
         {
-            // Types with no stored index, DesignForward and DesignReverse among them, return -1.
+            // Types with no stored index, DesignReverse among them, return -1. DesignForward shares the
+            // value 2 with ConcreteToeDesign, so it returns the toe index.
             switch (loadCombinationIndexType)
             {
                 case (int)LoadCombination.LoadCombinationType.Stability:

@@ -1024,6 +1024,9 @@ namespace RetainMaster
 			soilSlopeRmLoad = 0;
 			soilSlopeRmArm = 0;
             soilSlopeRm = 0;
+            toeSoilRmLoad = 0;
+            toeSoilRmArm = 0;
+            toeSoilRm = 0;
 
             double stemStart = 0;
             double stemHeight = 0;
@@ -1090,9 +1093,7 @@ namespace RetainMaster
                             }
                             load = Utilities.TrapezoidArea(trapezoidBottomLength, trapezoidTopLength, trapezoidHeight) * soilDensity;
                             soilRmLoad += load;
-                            // This line assigns to soilRm instead of adding to it, unlike the dry
-                            // branch, so any moment from lower segments is replaced here.
-                            soilRm = load * (toeWidth + topHalfThickness + Utilities.TrapezoidCx(trapezoidTopLength, trapezoidBottomLength, trapezoidBottomLength - trapezoidTopLength));
+                            soilRm += load * (toeWidth + topHalfThickness + Utilities.TrapezoidCx(trapezoidTopLength, trapezoidBottomLength, trapezoidBottomLength - trapezoidTopLength));
                         }
                         bottomThickness = trapezoidTopLength;
                         thickerHalfOfSlopedStem = footingWidth - (toeWidth + bottomHalfThickness);
@@ -1199,8 +1200,7 @@ namespace RetainMaster
                     verticalSaturatedActivePressureRm = verticalSaturatedActivePressureRmLoad * verticalSaturatedActivePressureRmArm;
                 }
             }
-            // If toeSoilHeight is 0 or less, the toe soil results from the previous run are kept
-            // rather than cleared.
+            // If toeSoilHeight is 0 or less, the toe soil results stay cleared.
             if (toeSoilHeight > 0)
             {
                 toeSoilRmLoad = toeSoilHeight * toeSoilDensity * toeWidth;
