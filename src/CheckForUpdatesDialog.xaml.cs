@@ -11,10 +11,10 @@ namespace RetainMaster
     public partial class CheckForUpdatesDialog : Window
     {
         /// <summary>
-        /// Index of the first of three consecutive grid rows (1, 2 and 3 in the XAML) that the
-        /// constructor collapses. Keep it in step with the row layout.
+        /// Index of the first of three consecutive grid rows (2, 3 and 4 in the XAML: critical,
+        /// go to update and website) that the constructor collapses. Keep it in step with the row layout.
         /// </summary>
-        private int criticalGridRow = 1;
+        private int criticalGridRow = 2;
 
         public CheckForUpdatesDialog(MainWindow owner, Boolean isUpdateAvailable, 
                                      Boolean isCritical, int majorVersion)
@@ -31,10 +31,11 @@ namespace RetainMaster
              // placeholders in the resource would make String.Format throw.
              GoToUpdateText.Text = String.Format(title, majorVersion.ToString());
              // Built from three resource strings. They must join into an absolute URI, or the Uri
-             // constructor throws UriFormatException.
-             UpdateWebsite.NavigateUri = new Uri(Properties.Resources.CompanyWebsiteProtocol
-                                    + Properties.Resources.CompanyWebsite
-                                    + Properties.Resources.CompanyWebsiteUpdateUrl);
+             // constructor throws UriFormatException; with no website resource the link stays unset.
+             if (!String.IsNullOrEmpty(Properties.Resources.CompanyWebsite))
+                 UpdateWebsite.NavigateUri = new Uri(Properties.Resources.CompanyWebsiteProtocol
+                                        + Properties.Resources.CompanyWebsite
+                                        + Properties.Resources.CompanyWebsiteUpdateUrl);
              // The shown link text leaves out the protocol, so it differs from NavigateUri.
              UpdateWebsiteText.Text = Properties.Resources.CompanyWebsite
                                     + Properties.Resources.CompanyWebsiteUpdateUrl;
@@ -71,6 +72,12 @@ namespace RetainMaster
             Process.Start(new ProcessStartInfo(e.Uri.AbsoluteUri));
             // Marks the event handled so it goes no further up the element tree.
             e.Handled = true;
+        }
+
+        private void OnOK(object sender, RoutedEventArgs e)
+        {
+            // Setting DialogResult closes a dialog shown with ShowDialog.
+            this.DialogResult = true;
         }
     }
 }

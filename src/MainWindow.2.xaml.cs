@@ -806,7 +806,7 @@ namespace RetainMaster
             Image image = new Image();
 
             // Define the attributes of the Image.
-            image.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(source, UriKind.Relative));
+            if (source != "") image.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(source, UriKind.Relative));
             image.Width = width; 
             image.Height = height;
             image.HorizontalAlignment = horizontalAlignment;
