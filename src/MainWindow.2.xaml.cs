@@ -878,7 +878,7 @@ namespace RetainMaster
             if (isDirty & isActivated)
             {
                 MessageBoxResult messageBoxResult = 
-                    System.Windows.MessageBox.Show(Properties.Resources.SaveDocument, app.applicationName, MessageBoxButton.YesNoCancel);
+                    System.Windows.MessageBox.Show(string.Format(Properties.Resources.SaveDocument, fileName == "" ? Properties.Resources.DefaultFileName : fileName), app.applicationName, MessageBoxButton.YesNoCancel);
                 // Cancel sets e.Cancel, which stops the close, and returns before the window state
                 // is saved. No closes without saving. Yes saves first.
                 if (messageBoxResult != MessageBoxResult.Cancel)

@@ -451,7 +451,7 @@ namespace RetainMaster
         {
             if (isDirty)
             {
-                MessageBoxResult saveDocumentMessageBoxResult = MessageBox.Show(Properties.Resources.SaveDocument, app.applicationName, MessageBoxButton.YesNoCancel);
+                MessageBoxResult saveDocumentMessageBoxResult = MessageBox.Show(string.Format(Properties.Resources.SaveDocument, fileName == "" ? Properties.Resources.DefaultFileName : fileName), app.applicationName, MessageBoxButton.YesNoCancel);
 
                 if (saveDocumentMessageBoxResult == MessageBoxResult.Cancel)
                 {

@@ -306,7 +306,7 @@ namespace RetainMaster
         // Called by MainWindow.OnDeleteStem.
         public bool DoDeleteStem(Stem stem)
         {
-            if (MessageBox.Show(Properties.Resources.DialogDeleteStem, app.applicationName, MessageBoxButton.YesNo)
+            if (MessageBox.Show(string.Format(Properties.Resources.DialogDeleteStem, stem.GetStemName()), app.applicationName, MessageBoxButton.YesNo)
                 == MessageBoxResult.Yes)
             {
                 // The undo entry is recorded before removal because its index comes from the
