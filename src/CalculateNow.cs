@@ -364,6 +364,7 @@ namespace RetainMaster
                     // growing across combinations, so each stem is compared against every selected
                     // combination.
                     cCsrStem = 0.0;
+                    lcStem2 = 0;
                     cAsStemRequiredMaxSave = 0.0;
                     cAsMaxStemMax = 0.0;
                     cAsRequiredToeMax = 0.0;
@@ -684,7 +685,7 @@ namespace RetainMaster
 
             // Results - Page 2
             mainWindow.GetResultsReportControllingStabilityLoadCombinationTitle().Text =
-                Properties.Resources.ControllingStabilityLoadCombinationTitle + mainWindow.GetLoadCombinationsList((int)LoadCombination.LoadCombinationType.Stability).ElementAt(controllingStabilityIndex).GetName();
+                Properties.Resources.ControllingStabilityLoadCombinationTitle + ": " + mainWindow.GetLoadCombinationsList((int)LoadCombination.LoadCombinationType.Stability).ElementAt(controllingStabilityIndex).GetName();
             // Widths are adjusted before either the OTM/RM grids or the moment grid is drawn.
             mainWindow.TweakResultsViewOtmRmMomentWidths();
             if (!mainWindow.GetWallRestraint().GetUseWallRestraint())

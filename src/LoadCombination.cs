@@ -589,13 +589,19 @@ namespace RetainMaster
                     for (int k = 0; k < concreteList.Count; k++)
                     {
                         ConcreteCalculationValues ccv = concreteList[k];
-                        DesignConcrete(ccv, ccv.GetConcreteCalculationProperty((int)ConcreteCalculationValues.ConcreteProperty.Shear),
+                        int error = DesignConcrete(ccv, ccv.GetConcreteCalculationProperty((int)ConcreteCalculationValues.ConcreteProperty.Shear),
                             ccv.GetConcreteCalculationProperty((int)ConcreteCalculationValues.ConcreteProperty.Moment),
                             ccv.GetConcreteCalculationProperty((int)ConcreteCalculationValues.ConcreteProperty.d), stemVmaList[k].GetStemVmaProperty(1),
                             designCriteria.GetDesignCriteriaProperty(Constants.minSteelConcreteWallType),
                             designCriteria.GetDesignCriteriaProperty(Constants.minTsSteelConcreteWallType), stem.GetStemHeight() * 12.0,
                             stem.GetStemRebarSize(), stem.GetStemUseConcreteRebarSpacing() ? stem.GetStemConcreteRebarSpacing() : 0.0,
                             false, materialProperties, app, units);
+                        // A section without a design is the stem's error too (the results merge the row by it),
+                        // unless StemLoad already set one.
+                        if (error != Constants.noCalculationError && stemLoadList[i].GetCalculationError() == Constants.noCalculationError)
+                        {
+                            stemLoadList[i].SetCalculationError(error);
+                        }
                     }
                     continue;
                 }

@@ -961,11 +961,9 @@ namespace RetainMaster
                         break;
 					case 2:  // KP = f( Phi )
 						phiRads = toeSoilPhi * (Math.PI / 180);
-						// Setting the "slope" term to -1 turns the Rankine active form into a
-						// passive one. With a phi of 30, inner is 0.5 and kp = -1 x (-0.5) /
-						// (-1.5), which is about -0.333. This negative value is passed on into
-						// passivePressure as it is.
-						sinOfSoilSlope = -1;
+						// Level toe soil: with the "slope" term 1 this is the Rankine passive form.
+						// With a phi of 30, inner is 0.5 and kp = 1 x 1.5 / 0.5 = 3.
+						sinOfSoilSlope = 1;
 						sinOfReactionAngle = Math.Cos(phiRads);
 						inner = Math.Sqrt(Math.Pow(sinOfSoilSlope, 2) - Math.Pow(sinOfReactionAngle, 2));
 						kp = sinOfSoilSlope * (sinOfSoilSlope + inner) / (sinOfSoilSlope - inner);

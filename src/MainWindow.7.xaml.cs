@@ -157,6 +157,12 @@ namespace RetainMaster
 
             // The viewer shows the new document only once every page has been added.
             ResultsReportDocumentViewer.Document = resultsReportFixedDocument;
+
+            // DrawResultsViews draws before any viewer lays its pages out, and the report canvas takes
+            // its size from the load view grid, the properties grid and the first heading grid (on the
+            // summary page), so both documents are laid out now.
+            ArrangeResultsPages(resultsSummaryFixedDocument);
+            ArrangeResultsPages(resultsReportFixedDocument);
         }
 
         /// <summary>
@@ -294,6 +300,19 @@ namespace RetainMaster
             resultsHeadingGridList.Add(resultsHeadingGrid);
 
             return dockPanel;
+        }
+
+        /// <summary>
+        /// Measures and arranges every page at its own size, which sets the ActualWidth and
+        /// ActualHeight that SetScaleAndStartPoint, GetMaximumCanvasHeight and the Tweak methods read.
+        /// </summary>
+        private static void ArrangeResultsPages(FixedDocument fixedDocument)
+        {
+            foreach (PageContent pageContent in fixedDocument.Pages)
+            {
+                pageContent.Child.Measure(new Size(pageContent.Child.Width, pageContent.Child.Height));
+                pageContent.Child.Arrange(new Rect(0, 0, pageContent.Child.Width, pageContent.Child.Height));
+            }
         }
 
         /// <summary>

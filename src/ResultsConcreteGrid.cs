@@ -167,9 +167,8 @@ namespace RetainMaster
             for (int ii = 0; ii < concreteStemCount; ii++)
             {
                 kk = kk + 1;
-                // This uses ii as both the controlling-list position and the stem-load index, so
-                // it assumes the concrete stems come first and in stem order.
-                stemError = mainWindow.GetLoadCombinationsList(2)[concreteStemDesignIndexList[ii].GetLoadCombinationIndex()].GetStemLoadList()[ii].GetCalculationError();
+                // The stem load is found by the entry's stem index, as the row drawing does.
+                stemError = mainWindow.GetLoadCombinationsList(2)[concreteStemDesignIndexList[ii].GetLoadCombinationIndex()].GetStemLoadList()[concreteStemDesignIndexList[ii].GetStemIndex()].GetCalculationError();
                 // The ReinforcingRequired state still has numbers to show, so it is treated as no
                 // error and the row stays unmerged.
                 if ((stemError == 0) || (stemError == (int)StemErrors.ReinforcingRequired))
@@ -248,7 +247,7 @@ namespace RetainMaster
                     dCount = jj * numRows + ii + resultsConcreteFirstStemRow;
                     cell = (Border)(Decorator)grid.Children[dCount];
 
-                    stemError = mainWindow.GetLoadCombinationsList(2)[concreteStemDesignIndexList[ii].GetLoadCombinationIndex()].GetStemLoadList()[ii].GetCalculationError();
+                    stemError = mainWindow.GetLoadCombinationsList(2)[concreteStemDesignIndexList[ii].GetLoadCombinationIndex()].GetStemLoadList()[concreteStemDesignIndexList[ii].GetStemIndex()].GetCalculationError();
                     if ((stemError != 0) && (stemError != (int)StemErrors.ReinforcingRequired) &&
                         (jj > 1) && (jj < numColumns))
                     {

@@ -104,8 +104,7 @@ namespace RetainMaster
             int ii = 0;
             double br = 0.0, bb = 0.0;
             int column;
-            // Entry i of this list is taken to belong to data row i; it and the masonry stem load
-            // lists must stay aligned with the row count.
+            // Entry i of this list belongs to data row i; its stem index picks the stem load.
             List<ControllingStemDesignIndex> controllingMasonryStemDesignIndexList = mainWindow.GetCalculateNow().GetControllingMasonryStemDesignIndexList();
             int nStems = controllingMasonryStemDesignIndexList.Count;
             column = -1;
@@ -114,7 +113,7 @@ namespace RetainMaster
                 column++;
                 // A stem whose calculation failed has its third-column cell span the rest of the
                 // row, leaving room for one message instead of values.
-                if (mainWindow.GetLoadCombinationsList((int)RetainMaster.Utilities.StemLoadType.Masonry)[controllingMasonryStemDesignIndexList[i].GetLoadCombinationIndex()].GetStemLoadList()[i].GetCalculationError() != Constants.noCalculationError)
+                if (mainWindow.GetLoadCombinationsList((int)RetainMaster.Utilities.StemLoadType.Masonry)[controllingMasonryStemDesignIndexList[i].GetLoadCombinationIndex()].GetStemLoadList()[controllingMasonryStemDesignIndexList[i].GetStemIndex()].GetCalculationError() != Constants.noCalculationError)
                 {
                     // Child 2 * numRows + 2 + column is column 2, data row column, given that
                     // children are stored column by column.
@@ -142,7 +141,7 @@ namespace RetainMaster
                     // Index of column i, data row j; the offset 2 skips the two header rows.
                     ii = i * numRows + j + 2;
                     border = (Border)grid.Children[ii];
-                    if (mainWindow.GetLoadCombinationsList((int)RetainMaster.Utilities.StemLoadType.Masonry)[controllingMasonryStemDesignIndexList[j].GetLoadCombinationIndex()].GetStemLoadList()[j].GetCalculationError() != Constants.noCalculationError)
+                    if (mainWindow.GetLoadCombinationsList((int)RetainMaster.Utilities.StemLoadType.Masonry)[controllingMasonryStemDesignIndexList[j].GetLoadCombinationIndex()].GetStemLoadList()[controllingMasonryStemDesignIndexList[j].GetStemIndex()].GetCalculationError() != Constants.noCalculationError)
                     {
                         // For a failed stem, cells under the spanning cell lose their right
                         // border; only column 2 keeps a bottom border, except on the last stem.

@@ -91,7 +91,9 @@ namespace RetainMaster
             _f[2] = ll1[2];
             _f[3] = ll1[3];
 
-            // Line-load points and segment loads are skipped when this sum is zero.
+            // Segment loads are skipped when this sum is zero. The band points are added whenever a
+            // band load is entered, so every combination has the same points: CalculateNow compares
+            // section indices across combinations.
             double llv = _f[0] + _f[1];
 
             double[] stemLoads = loads.GetLoadCalculatedValue(13);
@@ -247,7 +249,7 @@ namespace RetainMaster
             }
 
             /* add location for lx and ly if there is line load */
-            if (llv != 0.0)
+            if (ll1[0] != 0.0 || ll1[1] != 0.0)
             {
                 _d = _f[2] * 12.0;
                 _e = _f[3] * 12.0;
@@ -382,8 +384,9 @@ namespace RetainMaster
                 // later would put the segment's own loads into its moment step.
                 d1 = stemVmaList[(loop - 1)].GetStemVmaProperty(5) - vau * wall_l;
                 // Added after d1, so the restraint step changes the moment only from the next
-                // segment up.
-                if (nws && loop == b)
+                // segment up. It is taken in the zero-length segment between the two copies of the
+                // restraint location (b may have moved with the soil and band points inserted since).
+                if (nws && wall_l == 0.0)
                 {
                     vau = vau + loadCombination.GetCalculatedWallValue(1) + loadCombination.GetCalculatedWallValue(2);
                 }
@@ -399,6 +402,8 @@ namespace RetainMaster
                         // With 0.0833 per inch and 12 at the bottom, a point 24 in above
                         // lastHeight is 12 - 2 = 10 thick.
                         wall_thickness = wall_b;
+                        // The segment weight uses the mean of its two thicknesses, as Stem.CalculateRm does.
+                        cl = cl - wall_l * wall_w * (wall_b + stemVmaList[loop - 1].GetStemVmaProperty(1)) / 24.0;
                     }
                     else
                     {
