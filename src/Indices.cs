@@ -15,12 +15,12 @@ namespace RetainMaster
         public enum UnitTypes { ConcreteStrength = Constants.stressUnit, ConcreteWeight = Constants.densityUnit, SoilBearingPressure = Constants.bearingUnit }
 
         /// <summary>
-        /// The reset values of the block weight, building code (IBC 2009, which uses ASCE 7-05) and
-        /// load combination boxes are the settings defaults, index 0.
+        /// The reset values of the block weight, building code and load combination boxes are the
+        /// defaults Constants declares, as the settings are.
         /// </summary>
-        public enum MasonryBlockWeight { Ungrouted8InchCmu = 0 }
+        public enum MasonryBlockWeight { Ungrouted8InchCmu = Constants.masonryBlockWeightDefault }
 
-        public enum BuildingCode { Asce705 = Constants.buildingCodeIbc2009Id }
+        public enum BuildingCode { Asce705 = Constants.buildingCodeDefault }
 
         public enum LoadCombinationType { Asd = 0 }
 

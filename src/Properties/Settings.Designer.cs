@@ -145,7 +145,7 @@ namespace RetainMaster.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("2")]
         public int MasonryBlockWeight {
             get {
                 return ((int)(this["MasonryBlockWeight"]));
@@ -205,7 +205,7 @@ namespace RetainMaster.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("3")]
         public int BuildingCode {
             get {
                 return ((int)(this["BuildingCode"]));
