@@ -358,10 +358,10 @@ namespace RetainMaster
         /// <summary>
         /// Called by Loads.DrawGeometryView on a diagrams canvas after the wall and this combination's
         /// loads are drawn. A stem canvas gets the shear and moment diagrams of the whole stem, drawn
-        /// beside the heel soil with their largest values; the other canvases get the soil bearing
-        /// pressure under the footing. Every canvas gets the horizontal reactions at the footing base
-        /// and at the wall restraint as arrows on the toe side, where SetScaleAndStartPoint kept room
-        /// for their values.
+        /// beside the heel soil, with their largest values under the footing; the other canvases get
+        /// the soil bearing pressure under the footing. Every canvas gets the horizontal reactions at
+        /// the footing base and at the wall restraint as arrows on the toe side, where
+        /// SetScaleAndStartPoint kept room for their values.
         /// </summary>
         public void DrawResultsDiagram(Canvas view, Footing footing, Stem baseStem, WallRestraint wallRestraint, Loads loads, bool isStemCanvas, App app, MainWindow mainWindow)
         {
@@ -400,13 +400,16 @@ namespace RetainMaster
                 DrawStemDiagram(view, stemVmaList, Constants.stemVmaShearType, Constants.typeVMDiagramShearLine, x, startPoint.Y, halfDepth, scale, mainWindow);
                 DrawStemDiagram(view, stemVmaList, Constants.stemVmaMomentType, Constants.typeVMDiagramMomentLine, x, startPoint.Y, halfDepth, scale, mainWindow);
 
-                // The largest values, coloured as their diagrams, at the top of the axis.
-                x += halfDepth + 2;
+                // The largest values, coloured as their diagrams, right aligned with them below the
+                // footing, where the other canvases draw the bearing pressure: SetScaleAndStartPoint
+                // keeps no width for text right of the drawing.
+                x += halfDepth;
+                y = footingBottomY + (footing.GetFootingProperty(Constants.keyDepthType) * 12.0 + 2) * scale;
                 SetTextColor(Utilities.DrawCanvasTextBlock(GetStemDiagramMaximum(stemVmaList, Constants.stemVmaShearType), units, Constants.shearAxialUnit, Constants.loadDisplayDigits,
-                    Properties.Resources.ResultsDiagramsStemShearTitle + " ", x, y, Constants.alignmentLeft, Constants.alignmentTop, false, view), Constants.vMDiagramShearColor);
+                    Properties.Resources.ResultsDiagramsStemShearTitle + " ", x, y, Constants.alignmentRight, Constants.alignmentTop, false, view), Constants.vMDiagramShearColor);
                 y += new CanvasTextBlock(false, Constants.resultsDiagramsViewCanvasId) { Text = "12" }.MeasureText().Height;
                 SetTextColor(Utilities.DrawCanvasTextBlock(GetStemDiagramMaximum(stemVmaList, Constants.stemVmaMomentType), units, Constants.momentUnit, Constants.loadDisplayDigits,
-                    Properties.Resources.ResultsDiagramsStemMomentTitle + " ", x, y, Constants.alignmentLeft, Constants.alignmentTop, false, view), Constants.vMDiagramMomentColor);
+                    Properties.Resources.ResultsDiagramsStemMomentTitle + " ", x, y, Constants.alignmentRight, Constants.alignmentTop, false, view), Constants.vMDiagramMomentColor);
             }
             else
             {
@@ -433,26 +436,15 @@ namespace RetainMaster
         }
 
         /// <summary>
-        /// Width of the widest text DrawResultsDiagram places right of the drawing: the largest stem
-        /// shear and moment and the heel bearing pressure. Other canvases than the diagrams canvas get 0.
+        /// Width SetScaleAndStartPoint keeps for text right of the drawing on the diagrams canvas: 0.
+        /// DrawResultsDiagram keeps its texts within the drawing's width (the reactions in the room
+        /// kept on the left, the stem maxima and the bearing pressures under the footing and the heel
+        /// soil), and SetScaleAndStartPoint adds this width to the left margin without narrowing the
+        /// width it scales to, so any width here would move the drawing off the canvas's right edge.
         /// </summary>
         public double GetCanvasMaxTextLineLength(int units, int canvasId)
         {
-            double maxWidth = 0;
-            List<StemVma> stemVmaList = new List<StemVma>();
-            CanvasTextBlock canvasTextBlock = new CanvasTextBlock(false, canvasId);
-
-            if (canvasId == Constants.resultsDiagramsViewCanvasId)
-            {
-                stemLoadList.ForEach(stemLoad => stemVmaList.AddRange(stemLoad.GetStemVmaList()));
-                canvasTextBlock.Text = Properties.Resources.ResultsDiagramsStemShearTitle + " " + Utilities.CreateValueString(GetStemDiagramMaximum(stemVmaList, Constants.stemVmaShearType), Constants.shearAxialUnit, units, Constants.loadDisplayDigits, false, true, true);
-                maxWidth = Math.Max(maxWidth, canvasTextBlock.MeasureText().Width);
-                canvasTextBlock.Text = Properties.Resources.ResultsDiagramsStemMomentTitle + " " + Utilities.CreateValueString(GetStemDiagramMaximum(stemVmaList, Constants.stemVmaMomentType), Constants.momentUnit, units, Constants.loadDisplayDigits, false, true, true);
-                maxWidth = Math.Max(maxWidth, canvasTextBlock.MeasureText().Width);
-                canvasTextBlock.Text = Utilities.CreateValueString(heelBearing, Constants.bearingUnit, units, Constants.stressDisplayDigits, false, true, true);
-                maxWidth = Math.Max(maxWidth, canvasTextBlock.MeasureText().Width);
-            }
-            return maxWidth;
+            return 0;
         }
 
         /// <summary>
