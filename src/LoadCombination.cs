@@ -307,15 +307,26 @@ namespace RetainMaster
             }
             AddRow(otmList, Properties.Resources.OtmRmOtmAboutToeTitle, totalHorizontalLoad, totalOtm);
 
-            // Stem base values, the same terms StemLoad removes going up plus the loads at the top.
-            double w1 = h * (loads.GetSoilLoadCalculatedValue(10) + loads.GetSoilLoadCalculatedValue(19) + loads.GetSoilLoadCalculatedValue(25))
-                + surchargeFactor * Factored(loads.GetLoadCalculatedValue(11), Constants.loadFactorDType, 3)
-                + Factored(loads.GetLoadCalculatedValue(4), Constants.loadFactorWType, 2)
-                + calculatedSoilValues[Constants.horizontalPointLoadsTotalType];
-            double lateralMoment = h * (loads.GetSoilLoadCalculatedValue(12) + loads.GetSoilLoadCalculatedValue(21) + loads.GetSoilLoadCalculatedValue(27))
-                + surchargeFactor * Factored(loads.GetLoadCalculatedValue(12), Constants.loadFactorDType, 3)
-                + Factored(loads.GetLoadCalculatedValue(6), Constants.loadFactorWType, 2)
-                + Factored(loads.GetLoadCalculatedValue(3), Constants.loadFactorWType, 2);
+            // Moments about the stem base (report grid of a restrained wall).
+            List<OtmRmResult> momentList = otmRmCalculationsList[Constants.momentCalculationsListIndex];
+            AddRow(momentList, Properties.Resources.OtmRmActivePressureTitle, h * loads.GetSoilLoadCalculatedValue(10), h * loads.GetSoilLoadCalculatedValue(12));
+            AddRow(momentList, Properties.Resources.OtmRmSaturatedActivePressureTitle, h * loads.GetSoilLoadCalculatedValue(19), h * loads.GetSoilLoadCalculatedValue(21));
+            AddRow(momentList, Properties.Resources.OtmRmWaterPressureTitle, h * loads.GetSoilLoadCalculatedValue(25), h * loads.GetSoilLoadCalculatedValue(27));
+            AddRow(momentList, Properties.Resources.OtmRmHeelSurchargeLoadsTitle, surchargeFactor * Factored(loads.GetLoadCalculatedValue(11), Constants.loadFactorDType, 3),
+                surchargeFactor * Factored(loads.GetLoadCalculatedValue(12), Constants.loadFactorDType, 3));
+            AddRow(momentList, Properties.Resources.OtmRmHorizontalPointLoadsTitle, calculatedSoilValues[Constants.horizontalPointLoadsTotalType],
+                Factored(loads.GetLoadCalculatedValue(3), Constants.loadFactorWType, 2));
+            AddRow(momentList, Properties.Resources.OtmRmHorizontalDistributedLoadsTitle, Factored(loads.GetLoadCalculatedValue(4), Constants.loadFactorWType, 2),
+                Factored(loads.GetLoadCalculatedValue(6), Constants.loadFactorWType, 2));
+
+            // Stem base values: the lateral rows above (the same terms StemLoad removes going up), plus
+            // the loads at the top.
+            double w1 = 0.0, lateralMoment = 0.0;
+            foreach (OtmRmResult row in momentList)
+            {
+                w1 += row.GetLoad();
+                lateralMoment += row.GetMoment();
+            }
             // Vertical point loads sit GetLoads(0)[5] inches toward the toe from the stem centre.
             double verticalForceMoment = calculatedSoilValues[Constants.verticalPointLoadsTotalType] * loads.GetLoads(0)[5] / 12.0;
             double w3 = lateralMoment + verticalForceMoment + calculatedSoilValues[Constants.momentLoadsTotalType];
@@ -339,17 +350,7 @@ namespace RetainMaster
             calculatedSoilValues[Constants.baseReactionType] = slidingForce;
             calculatedSoilValues[Constants.topReactionType] = topReaction;
 
-            // Moments about the stem base (report grid of a restrained wall).
-            List<OtmRmResult> momentList = otmRmCalculationsList[Constants.momentCalculationsListIndex];
-            AddRow(momentList, Properties.Resources.OtmRmActivePressureTitle, h * loads.GetSoilLoadCalculatedValue(10), h * loads.GetSoilLoadCalculatedValue(12));
-            AddRow(momentList, Properties.Resources.OtmRmSaturatedActivePressureTitle, h * loads.GetSoilLoadCalculatedValue(19), h * loads.GetSoilLoadCalculatedValue(21));
-            AddRow(momentList, Properties.Resources.OtmRmWaterPressureTitle, h * loads.GetSoilLoadCalculatedValue(25), h * loads.GetSoilLoadCalculatedValue(27));
-            AddRow(momentList, Properties.Resources.OtmRmHeelSurchargeLoadsTitle, surchargeFactor * Factored(loads.GetLoadCalculatedValue(11), Constants.loadFactorDType, 3),
-                surchargeFactor * Factored(loads.GetLoadCalculatedValue(12), Constants.loadFactorDType, 3));
-            AddRow(momentList, Properties.Resources.OtmRmHorizontalPointLoadsTitle, calculatedSoilValues[Constants.horizontalPointLoadsTotalType],
-                Factored(loads.GetLoadCalculatedValue(3), Constants.loadFactorWType, 2));
-            AddRow(momentList, Properties.Resources.OtmRmHorizontalDistributedLoadsTitle, Factored(loads.GetLoadCalculatedValue(4), Constants.loadFactorWType, 2),
-                Factored(loads.GetLoadCalculatedValue(6), Constants.loadFactorWType, 2));
+            // Totals of the moments about the stem base.
             AddRow(momentList, Properties.Resources.OtmRmMomentHorizontalForceTitle, w1, lateralMoment);
             AddRow(momentList, Properties.Resources.OtmRmMomentVerticalForceTitle, calculatedSoilValues[Constants.verticalPointLoadsTotalType], verticalForceMoment);
             AddRow(momentList, Properties.Resources.OtmRmMomentLoadsTitle, 0.0, calculatedSoilValues[Constants.momentLoadsTotalType]);
