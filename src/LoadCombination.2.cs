@@ -413,8 +413,9 @@ namespace RetainMaster
             }
             else
             {
-                // Bearing pressure below the footing (and key), pressures scaled to half the diagram
-                // depth; the toe value sits inside the diagram, the heel value after its end.
+                // Bearing pressure below the footing (and key), over the contact length the reactions
+                // found, pressures scaled to half the diagram depth; the toe value sits inside the
+                // diagram, the heel value after the footing's end.
                 maximum = Math.Max(Math.Abs(toeBearing), Math.Abs(heelBearing));
                 if (maximum == 0)
                 {
@@ -422,12 +423,15 @@ namespace RetainMaster
                 }
                 y = footingBottomY + (footing.GetFootingProperty(Constants.keyDepthType) * 12.0 + 2) * scale;
                 x = startPoint.X + footingWidth * scale;
-                double toeY = y + toeBearing / maximum * halfDepth;
+                double startX = startPoint.X + bearingStart * 12.0 * scale;
+                double endX = startPoint.X + bearingEnd * 12.0 * scale;
+                double startY = y + bearingStartPressure / maximum * halfDepth;
+                double endY = y + bearingEndPressure / maximum * halfDepth;
                 double heelY = y + heelBearing / maximum * halfDepth;
                 Utilities.DrawCanvasLine(startPoint.X, y, x, y, Constants.typeVMDiagramAxisLine, view, mainWindow);
-                Utilities.DrawCanvasLine(startPoint.X, y, startPoint.X, toeY, Constants.typeVMDiagramAxisLine, view, mainWindow);
-                Utilities.DrawCanvasLine(x, y, x, heelY, Constants.typeVMDiagramAxisLine, view, mainWindow);
-                Utilities.DrawCanvasLine(startPoint.X, toeY, x, heelY, Constants.typeVMDiagramShearLine, view, mainWindow);
+                Utilities.DrawCanvasLine(startX, y, startX, startY, Constants.typeVMDiagramAxisLine, view, mainWindow);
+                Utilities.DrawCanvasLine(endX, y, endX, endY, Constants.typeVMDiagramAxisLine, view, mainWindow);
+                Utilities.DrawCanvasLine(startX, startY, endX, endY, Constants.typeVMDiagramShearLine, view, mainWindow);
                 Utilities.DrawCanvasTextBlock(toeBearing, units, Constants.bearingUnit, Constants.stressDisplayDigits, "", startPoint.X + 2, y + 1,
                     Constants.alignmentLeft, Constants.alignmentTop, false, view);
                 Utilities.DrawCanvasTextBlock(heelBearing, units, Constants.bearingUnit, Constants.stressDisplayDigits, "", x + 2, heelY,

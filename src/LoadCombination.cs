@@ -510,7 +510,7 @@ namespace RetainMaster
             double toeMoment = Math.Abs(upwardMoment - toeLoad * toeWidth * toeWidth / 2.0);
             double shearLength = toeWidth - toeD / 12.0;
             double toeShear = (shearLength > 0.0) ? Math.Abs(BearingForce(0.0, shearLength, 0.0, out upwardMoment) - toeLoad * shearLength) : 0.0;
-            DesignFootingElement(Constants.footingToeElement, toeShear, toeMoment, toeD, thickness, toeWidth * 12.0,
+            DesignFootingElement(Constants.footingToeElement, toeShear, toeMoment, toeD, thickness, toeWidth * 12.0, toeWidth * 12.0,
                 footing.GetFootingProperty(Constants.toeRebarSpacingType), false, footing, minSteel, minTsSteel, materialProperties, app, units);
 
             // Heel: footing, soil, slope wedge, surcharge and vertical soil components down, soil pressure up.
@@ -544,7 +544,7 @@ namespace RetainMaster
                 heelShear -= BearingForce(stemFace, footingWidth, stemFace, out upwardMoment);
                 heelMoment -= upwardMoment;
             }
-            DesignFootingElement(Constants.footingHeelElement, Math.Abs(heelShear), Math.Abs(heelMoment), heelD, thickness, heelWidth * 12.0,
+            DesignFootingElement(Constants.footingHeelElement, Math.Abs(heelShear), Math.Abs(heelMoment), heelD, thickness, heelWidth * 12.0, heelWidth * 12.0,
                 footing.GetFootingProperty(Constants.heelRebarSpacingType), heelD > Constants.topBarDepth, footing, minSteel, minTsSteel,
                 materialProperties, app, units);
 
@@ -561,7 +561,7 @@ namespace RetainMaster
                 double keyMoment = passivePressure * ((Math.Pow(keyBottom, 3) - Math.Pow(pressureTop, 3)) / 3.0
                     - keyTop * (keyBottom * keyBottom - pressureTop * pressureTop) / 2.0);
                 DesignFootingElement(Constants.footingKeyElement, Math.Abs(keyShear), Math.Abs(keyMoment),
-                    keyWidth - footing.GetFootingProperty(Constants.keyRebarClType), keyWidth, keyDepth * 12.0,
+                    keyWidth - footing.GetFootingProperty(Constants.keyRebarClType), keyWidth, keyDepth * 12.0, thickness,
                     footing.GetFootingProperty(Constants.keyRebarSpacingType), false, footing, minSteel, minTsSteel, materialProperties, app, units);
             }
         }
@@ -584,6 +584,9 @@ namespace RetainMaster
             {
                 Stem stem = stemList[i];
                 List<StemVma> stemVmaList = stemLoadList[i].GetStemVmaList();
+                // Only the base stem's bars end in the footing; the top stem has nothing above it.
+                double room = (i == 0) ? mainWindow.GetFooting().GetFootingProperty(Constants.footingThicknessType) : double.PositiveInfinity;
+                bool hasAbove = i < stemList.Count - 1;
                 if (stem.GetStemMaterialType() == Constants.materialTypesConcreteId)
                 {
                     List<ConcreteCalculationValues> concreteList = stemLoadList[i].GetStemConcreteCalculationValuesList();
@@ -597,6 +600,7 @@ namespace RetainMaster
                             designCriteria.GetDesignCriteriaProperty(Constants.minTsSteelConcreteWallType), stem.GetStemHeight() * 12.0,
                             stem.GetStemRebarSize(), stem.GetStemUseConcreteRebarSpacing() ? stem.GetStemConcreteRebarSpacing() : 0.0,
                             false, materialProperties, app, units);
+                        ClearEmbedmentLengths(ccv.GetRebarSpacingList(), room, hasAbove, true);
                         // A section without a design is the stem's error too (the results merge the row by it),
                         // unless StemLoad already set one.
                         if (error != Constants.noCalculationError && stemLoadList[i].GetCalculationError() == Constants.noCalculationError)
@@ -667,6 +671,7 @@ namespace RetainMaster
                         bar.GetRebarProperty(Constants.rebarActualDiameterType), bar.GetRebarProperty(Constants.rebarAreaType), spacing, areaSteel);
                     mcv.SetHorizontalSteel(designCriteria.GetDesignCriteriaProperty(Constants.minTsSteelMasonryWallType) * b * thickness);
                     SetEmbedmentLengths(mcv.GetRebarSpacingList()[0], bar, false, true, materialProperties, units);
+                    ClearEmbedmentLengths(mcv.GetRebarSpacingList(), room, hasAbove, true);
                 }
             }
         }
@@ -740,15 +745,17 @@ namespace RetainMaster
 
         /// <summary>
         /// Stores Vu, Mu and d of a footing element and designs it; a design error becomes the footing error.
+        /// room is the length (in) the bars have to the end of the footing.
         /// </summary>
         private void DesignFootingElement(int element, double shear, double moment, double d, double h, double tsLength,
-            double rebarSpacing, bool isTopBar, Footing footing, double minSteel, double minTsSteel,
+            double room, double rebarSpacing, bool isTopBar, Footing footing, double minSteel, double minTsSteel,
             MaterialProperties materialProperties, App app, int units)
         {
             ConcreteCalculationValues ccv = footingConcreteCalculationValues[element];
             ccv.SetActualValues(shear, moment, d);
             int error = DesignConcrete(ccv, shear, moment, d, h, minSteel, minTsSteel, tsLength, footing.GetFootingRebarSize(element),
                 footing.GetFootingUseRebarSpacing(element) ? rebarSpacing : 0.0, isTopBar, materialProperties, app, units);
+            ClearEmbedmentLengths(ccv.GetRebarSpacingList(), room, true, false);
             if (error != Constants.noCalculationError)
             {
                 footingCalculationError = error;
@@ -866,6 +873,29 @@ namespace RetainMaster
             rebarSpacing.SetEmbedmentLength(bottom, Constants.embedmentLengthBottomType);
             rebarSpacing.SetEmbedmentLength(top, Constants.embedmentLengthTopType);
             rebarSpacing.SetEmbedmentLength(hook, Constants.embedmentLengthHookType);
+        }
+
+        /// <summary>
+        /// Clears the lengths that don't apply: the hook where the bar's own length fits in room (in)
+        /// less the end cover, and the lengths into an element above or below that isn't there.
+        /// </summary>
+        private static void ClearEmbedmentLengths(List<RebarSpacing> rebarSpacingList, double room, bool hasAbove, bool hasBelow)
+        {
+            foreach (RebarSpacing rebarSpacing in rebarSpacingList)
+            {
+                if (rebarSpacing.GetEmbedmentLength(Constants.embedmentLengthType) <= room - Constants.rebarEndCover)
+                {
+                    rebarSpacing.SetEmbedmentLength(0.0, Constants.embedmentLengthHookType);
+                }
+                if (!hasAbove)
+                {
+                    rebarSpacing.SetEmbedmentLength(0.0, Constants.embedmentLengthTopType);
+                }
+                if (!hasBelow)
+                {
+                    rebarSpacing.SetEmbedmentLength(0.0, Constants.embedmentLengthBottomType);
+                }
+            }
         }
 
         public double GetCsrValue(int csrSequence)

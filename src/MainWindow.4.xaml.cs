@@ -449,7 +449,7 @@ namespace RetainMaster
         /// </summary>
         private bool CheckSave()
         {
-            if (isDirty)
+            if (isDirty & isActivated)
             {
                 MessageBoxResult saveDocumentMessageBoxResult = MessageBox.Show(string.Format(Properties.Resources.SaveDocument, fileName == "" ? Properties.Resources.DefaultFileName : fileName), app.applicationName, MessageBoxButton.YesNoCancel);
 

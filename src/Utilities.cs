@@ -65,13 +65,14 @@ namespace RetainMaster
         {
             var app = (App)Application.Current;
             string translatedString = "";
+            string valueText = ConvertUnit(value, unitType, units, 2).ToString(digits);
 
             switch (error)
             {
                 case 0:
                     if (value <= 0.0)
                     {
-                        translatedString = Properties.Resources.DialogLTEZeroError;
+                        translatedString = String.Format(Properties.Resources.DialogLTEZeroError, valueText);
                     }
                     break;
                 case 1:
@@ -80,43 +81,43 @@ namespace RetainMaster
                         // The limits are in English units and are converted to the display units
                         // only for the message text. The comparison uses the raw value, so value
                         // must be in the same units as the limits.
-                        translatedString = String.Format(Properties.Resources.DialogLTMinError, ConvertUnit(minimum, unitType, units, 2).ToString(digits));
+                        translatedString = String.Format(Properties.Resources.DialogLTMinError, valueText, ConvertUnit(minimum, unitType, units, 2).ToString(digits));
                     }
                     break;
                 case 2:
                     if (value <= minimum)
                     {
-                        translatedString = String.Format(Properties.Resources.DialogLTEMinError, ConvertUnit(minimum, unitType, units, 2).ToString(digits));
+                        translatedString = String.Format(Properties.Resources.DialogLTEMinError, valueText, ConvertUnit(minimum, unitType, units, 2).ToString(digits));
                     }
                     break;
                 case 3:
                     if (value > maximum)
                     {
-                        translatedString = String.Format(Properties.Resources.DialogGTMaxError, ConvertUnit(maximum, unitType, units, 2).ToString(digits));
+                        translatedString = String.Format(Properties.Resources.DialogGTMaxError, valueText, ConvertUnit(maximum, unitType, units, 2).ToString(digits));
                     }
                     break;
                 case 4:
                     if (value >= maximum)
                     {
-                        translatedString = String.Format(Properties.Resources.DialogGTEMaxError, ConvertUnit(maximum, unitType, units, 2).ToString(digits));
+                        translatedString = String.Format(Properties.Resources.DialogGTEMaxError, valueText, ConvertUnit(maximum, unitType, units, 2).ToString(digits));
                     }
                     break;
                 case 5:
                     if (value <= minimum || value >= maximum)
                     {
-                        translatedString = String.Format(Properties.Resources.DialogLTEMinGTEMaxError, ConvertUnit(minimum, unitType, units, 2).ToString(digits), ConvertUnit(maximum, unitType, units, 2).ToString(digits));
+                        translatedString = String.Format(Properties.Resources.DialogLTEMinGTEMaxError, valueText, ConvertUnit(minimum, unitType, units, 2).ToString(digits), ConvertUnit(maximum, unitType, units, 2).ToString(digits));
                     }
                     break;
                 case 6:
                     if (value <= minimum || value > maximum)
                     {
-                        translatedString = String.Format(Properties.Resources.DialogLTEMinGTMaxError, ConvertUnit(minimum, unitType, units, 2).ToString(digits), ConvertUnit(maximum, unitType, units, 2).ToString(digits));
+                        translatedString = String.Format(Properties.Resources.DialogLTEMinGTMaxError, valueText, ConvertUnit(minimum, unitType, units, 2).ToString(digits), ConvertUnit(maximum, unitType, units, 2).ToString(digits));
                     }
                     break;
                 case 7:
                     if (value < minimum || value > maximum)
                     {
-                        translatedString = String.Format(Properties.Resources.DialogLTMinGTMaxError, ConvertUnit(minimum, unitType, units, 2).ToString(digits), ConvertUnit(maximum, unitType, units, 2).ToString(digits));
+                        translatedString = String.Format(Properties.Resources.DialogLTMinGTMaxError, valueText, ConvertUnit(minimum, unitType, units, 2).ToString(digits), ConvertUnit(maximum, unitType, units, 2).ToString(digits));
                     }
                     break;
                 case 8:
