@@ -4,7 +4,7 @@ namespace RetainMaster
     /// For one stem: the load combination (index into the concrete or masonry design list), the
     /// entry of that stem's calculation-values list, and the stem index that control its design.
     /// </summary>
-    public partial class ControllingStemDesignIndex
+    public class ControllingStemDesignIndex
     {
         private int loadCombinationIndex;
         private int calculationValuesIndex;

@@ -9,7 +9,7 @@ namespace RetainMaster
     /// minimum steel ratios of one design. A new design starts from the saved preferences.
     /// </summary>
     [Serializable]
-    public partial class DesignCriteria
+    public class DesignCriteria
     {
         private int buildingCode = Properties.Settings.Default.BuildingCode;
         private int stabilityLoadCombinations = Properties.Settings.Default.StabilityLoadCombinations;

@@ -195,8 +195,8 @@ namespace RetainMaster
 
         /// <summary>
         /// Column 0 is the element, column 1 this combination's name, columns 2 to 9 d, Mu, Vu, Ru, As
-        /// required, As maximum, vu and φVc. A footing error, or a stem error other than reinforcing
-        /// required, goes in column 2, which the owner has merged across the value columns.
+        /// required, As maximum, vu and φVc. A footing or stem error goes in column 2, which the owner
+        /// has merged across the value columns.
         /// </summary>
         public void DrawResultsConcreteGridRow(MainWindow mainWindow, Grid grid, int element, int stemIndex, int calculationValuesIndex, int units, int numColumns, int numRows, int row)
         {
@@ -206,10 +206,6 @@ namespace RetainMaster
             if (element == 0)
             {
                 calculationError = stemLoadList[stemIndex].GetCalculationError();
-                if (calculationError == (int)StemErrors.ReinforcingRequired)
-                {
-                    calculationError = 0;
-                }
                 concreteCalculationValues = stemLoadList[stemIndex].GetStemConcreteCalculationValuesList()[calculationValuesIndex];
             }
             else
@@ -374,14 +370,19 @@ namespace RetainMaster
             double halfDepth = Constants.vMDiagramDepth / 2.0 * scale;
             double x, y, maximum;
 
-            // Reactions: the arrow ends at the left edge of the drawing (toe soil included) and its
-            // value is right aligned before it.
+            // Reactions: the load arrow ends at the left edge of the drawing (toe soil included),
+            // pointing toward the heel for a positive reaction, and its value is right aligned before
+            // its tail. The restraint reaction is 0 without a wall restraint, and 0 draws nothing.
             x = startPoint.X - (6 + loads.GetSoilBaseWidth(1, footing) - toeWidth) * scale;
-            DrawReactionArrow(view, calculatedSoilValues[Constants.baseReactionType], x, footingBottomY, scale, units, mainWindow);
-            if (wallRestraint.GetUseWallRestraint())
+            double[] reactionY = { footingBottomY, startPoint.Y - (mainWindow.GetTotalStemHeight() - wallRestraint.GetWallRestraintDistance()) * 12.0 * scale };
+            double[] reactions = { calculatedSoilValues[Constants.baseReactionType], calculatedSoilValues[Constants.topReactionType] };
+            for (int i = 0; i < reactions.Length; i++)
             {
-                y = startPoint.Y - (mainWindow.GetTotalStemHeight() - wallRestraint.GetWallRestraintDistance()) * 12.0 * scale;
-                DrawReactionArrow(view, calculatedSoilValues[Constants.topReactionType], x, y, scale, units, mainWindow);
+                if (reactions[i] != 0)
+                {
+                    Utilities.DrawCanvasTextBlock(Math.Abs(reactions[i]), units, Constants.shearAxialUnit, Constants.loadDisplayDigits, "",
+                        loads.DrawHorizontalLoadArrow(view, x, reactionY[i], mainWindow, reactions[i] < 0) - 1, reactionY[i], Constants.alignmentRight, Constants.alignmentMiddle, false, view);
+                }
             }
 
             if (isStemCanvas)
@@ -537,27 +538,6 @@ namespace RetainMaster
         private static string ValueString(double value, int unitType, int units, string digits)
         {
             return Utilities.ConvertUnit(value, unitType, units, Constants.fromDefaultUnit).ToString(digits);
-        }
-
-        /// <summary>
-        /// A horizontal arrow ending at x, 12 units long, pointing toward the heel for a positive
-        /// reaction, with its value right aligned before it. A zero reaction draws nothing.
-        /// </summary>
-        private static void DrawReactionArrow(Canvas view, double reaction, double x, double y, double scale, int units, MainWindow mainWindow)
-        {
-            double tailX = x - 12 * scale;
-            double headX = reaction >= 0 ? x : tailX;
-            double direction = reaction >= 0 ? -1 : 1;
-
-            if (reaction == 0)
-            {
-                return;
-            }
-            Utilities.DrawCanvasLine(tailX, y, x, y, Constants.typeLoadArrowLine, view, mainWindow);
-            Utilities.DrawCanvasLine(headX, y, headX + direction * 3 * scale, y - 2 * scale, Constants.typeDiagramLoadArrowLine, view, mainWindow);
-            Utilities.DrawCanvasLine(headX, y, headX + direction * 3 * scale, y + 2 * scale, Constants.typeDiagramLoadArrowLine, view, mainWindow);
-            Utilities.DrawCanvasTextBlock(Math.Abs(reaction), units, Constants.shearAxialUnit, Constants.loadDisplayDigits, "", tailX - 1, y,
-                Constants.alignmentRight, Constants.alignmentMiddle, false, view);
         }
 
         /// <summary>

@@ -45,15 +45,12 @@ namespace RetainMaster
 
         // Results of CalculateReactions
         /// <summary>
-        /// Four lists of OtmRmResult(title, load lb/ft, arm ft, moment lb-ft/ft), indexed by
+        /// Three lists of OtmRmResult(title, load lb/ft, arm ft, moment lb-ft/ft), indexed by
         /// Constants.rmCalculationsListIndex (0: 12 items about the toe, then the "RM Total Abt Toe" row),
         /// otmCalculationsListIndex (1: 7 items about the toe at the underside of the footing, then the
         /// "OTM Total Abt Toe" row), momentCalculationsListIndex (2: 6 lateral items about the stem base,
         /// then horizontal force total, vertical force, moment loads, OTM total, restraint reaction with
-        /// its moment, stem base shear) and sfCalculationsListIndex (3: 14 rows, title and value in the
-        /// load column, arm and moment 0: RM, OTM, SF overturning, required, sliding resistance, total
-        /// horizontal, SF sliding, required, restraint reaction, footing base force, eccentricity, toe,
-        /// heel and allowable bearing). Every row is always present (zero when unused).
+        /// its moment, stem base shear). Every row is always present (zero when unused).
         /// </summary>
         private List<List<OtmRmResult>> otmRmCalculationsList;
         /// <summary>
@@ -68,16 +65,10 @@ namespace RetainMaster
         private double totalRm;
         /// <summary>Sum of factored overturning moments about the toe, lb-ft/ft.</summary>
         private double totalOtm;
-        /// <summary>Sum of factored vertical loads on the soil (for bearing), lb/ft.</summary>
-        private double totalVerticalLoad;
         /// <summary>Sum of factored horizontal loads toward the toe on the whole wall, lb/ft.</summary>
         private double totalHorizontalLoad;
         /// <summary>Horizontal force the footing base must resist (total, or base reaction with restraint), lb/ft.</summary>
         private double slidingForce;
-        /// <summary>Friction part of the sliding resistance, lb/ft.</summary>
-        private double frictionResistance;
-        /// <summary>Passive part of the sliding resistance, lb/ft.</summary>
-        private double passiveResistance;
         /// <summary>Total sliding resistance (friction + passive), lb/ft.</summary>
         private double slidingResistance;
         /// <summary>True when the toe slab restrains the footing from sliding (Loads.GetUseSlab).</summary>
@@ -129,7 +120,7 @@ namespace RetainMaster
         private void ClearResults()
         {
             otmRmCalculationsList = new List<List<OtmRmResult>>();
-            for (int i = 0; i <= Constants.sfCalculationsListIndex; i++)
+            for (int i = 0; i <= Constants.momentCalculationsListIndex; i++)
             {
                 otmRmCalculationsList.Add(new List<OtmRmResult>());
             }
@@ -144,8 +135,8 @@ namespace RetainMaster
             }
             stemLoadList = new List<StemLoad>();
             footingCalculationError = 0;
-            eccentricity = totalRm = totalOtm = totalVerticalLoad = totalHorizontalLoad = 0.0;
-            slidingForce = frictionResistance = passiveResistance = slidingResistance = 0.0;
+            eccentricity = totalRm = totalOtm = totalHorizontalLoad = 0.0;
+            slidingForce = slidingResistance = 0.0;
             toeBearing = heelBearing = 0.0;
             bearingStart = bearingEnd = bearingStartPressure = bearingEndPressure = 0.0;
             isRestrainedFromSliding = false;
@@ -217,8 +208,8 @@ namespace RetainMaster
 
         /// <summary>
         /// Factors, sums and checks the resisting and overturning items that Loads, Footing and Stem
-        /// computed before: the factored load totals, the stem base values, the reactions, the RM, OTM,
-        /// moment and SF rows, the safety factors, bearing, the CSR values and the footing error. The
+        /// computed before: the factored load totals, the stem base values, the reactions, the RM, OTM
+        /// and moment rows, the safety factors, bearing, the CSR values and the footing error. The
         /// stability checks (overturning, sliding, bearing against the allowable) set errors only when
         /// isStability is true; the design lists use the factored bearing pressures for footing design.
         /// </summary>
@@ -369,17 +360,17 @@ namespace RetainMaster
             // Sliding: friction on the vertical load plus passive pressure from the top of the toe soil,
             // less the height to ignore, down to the underside of the footing or of the key.
             isRestrainedFromSliding = loads.GetUseSlab();
-            frictionResistance = materialProperties.GetMaterialPropertiesProperty(Constants.coefficientFrictionType)
+            double frictionResistance = materialProperties.GetMaterialPropertiesProperty(Constants.coefficientFrictionType)
                 * Math.Max(baseLoad + (loads.GetSoilUseVerticalLoadProperty(1) ? verticalActiveLoad : 0.0), 0.0);
             double passiveDepth = Math.Max(loads.GetSoilLoadProperty(9), 0.0) + footingThickness + footing.GetFootingProperty(Constants.keyDepthType);
             double ignoredDepth = Math.Min(Math.Max(loads.GetSoilLoadProperty(10), 0.0), passiveDepth);
-            passiveResistance = loads.GetSoilLoadCalculatedValue(49) * (passiveDepth * passiveDepth - ignoredDepth * ignoredDepth) / 2.0;
+            double passiveResistance = loads.GetSoilLoadCalculatedValue(49) * (passiveDepth * passiveDepth - ignoredDepth * ignoredDepth) / 2.0;
             slidingResistance = frictionResistance + passiveResistance;
             sfValues[Constants.sfSlidingType] = (slidingForce > 0.0) ? slidingResistance / slidingForce : 0.0;
 
             // Bearing: resultant from the toe, eccentricity from the footing centre (+ toward the toe),
             // trapezoid within B/6, triangle beyond. The restraint force acts toward the heel.
-            totalVerticalLoad = baseLoad + (loads.GetSoilUseVerticalLoadProperty(2) ? verticalActiveLoad : 0.0);
+            double totalVerticalLoad = baseLoad + (loads.GetSoilUseVerticalLoadProperty(2) ? verticalActiveLoad : 0.0);
             double bearingMoment = baseRm + (loads.GetSoilUseVerticalLoadProperty(2) ? verticalActiveRm : 0.0)
                 - totalOtm + topReaction * (restraintHeight + footingThickness);
             double resultant = (totalVerticalLoad > 0.0) ? bearingMoment / totalVerticalLoad : 0.0;
@@ -431,23 +422,6 @@ namespace RetainMaster
             {
                 footingCalculationError = Constants.calculationBearingError;
             }
-
-            // SF rows (title, value): rows 0-3 overturning, 4-9 sliding and reactions, 10-13 bearing.
-            List<OtmRmResult> sfList = otmRmCalculationsList[Constants.sfCalculationsListIndex];
-            AddRow(sfList, Properties.Resources.SfRmTitle, totalRm, 0.0);
-            AddRow(sfList, Properties.Resources.SfOtmTitle, totalOtm, 0.0);
-            AddRow(sfList, Properties.Resources.SfOverturningTitle, sfValues[Constants.sfOtType], 0.0);
-            AddRow(sfList, Properties.Resources.ResultsSummaryStabilityAllowableSfTitle, sfValues[Constants.sfOtAllowableType], 0.0);
-            AddRow(sfList, Properties.Resources.SfSlidingResistanceTitle, slidingResistance, 0.0);
-            AddRow(sfList, Properties.Resources.SfHorizontalReactionTitle, totalHorizontalLoad, 0.0);
-            AddRow(sfList, Properties.Resources.SfSlidingTitle, sfValues[Constants.sfSlidingType], 0.0);
-            AddRow(sfList, Properties.Resources.ResultsSummaryStabilityAllowableSfTitle, sfValues[Constants.sfSlidingAllowableType], 0.0);
-            AddRow(sfList, Properties.Resources.SfAtHorizontalRestraintTitle, topReaction, 0.0);
-            AddRow(sfList, Properties.Resources.SfAtFootingBaseTitle, slidingForce, 0.0);
-            AddRow(sfList, Properties.Resources.SfEccTitle, eccentricity, 0.0);
-            AddRow(sfList, Properties.Resources.SfActualToeBearingTitle, toeBearing, 0.0);
-            AddRow(sfList, Properties.Resources.SfActualHeelBearingTitle, heelBearing, 0.0);
-            AddRow(sfList, Properties.Resources.SfAllowableSoilBearingTitle, sfValues[Constants.allowableBearingType], 0.0);
         }
 
         /// <summary>

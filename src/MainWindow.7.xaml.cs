@@ -32,7 +32,7 @@ namespace RetainMaster
         /// holds the controlling stability title, the OTM, RM, moment and SF grids side by side, and the
         /// concrete, masonry and rebar spacing grids. The next page holds the continued rebar spacing
         /// grid when it is shown, the embedment grid and the load combinations grid; a continued
-        /// embedment grid gets a page of its own before the load combinations.
+        /// embedment grid starts a new page, which the load combinations grid then follows on.
         /// </summary>
         private void InitializeReportFixedDocument()
         {
@@ -149,7 +149,7 @@ namespace RetainMaster
             {
                 dockPanel = AddResultsPage(resultsReportFixedDocument, false);
                 InitializeResultsReportEmbedmentGrid2();
-                AddResultsGrid(dockPanel, Properties.Resources.ResultsEmbedmentGridTitle, CreateResultsGridBorder(), resultsReportEmbedmentGrid2.GetGrid());
+                AddResultsGrid(dockPanel, Properties.Resources.ResultsEmbedmentGridTitle + Properties.Resources.ResultsContinuedTitle, CreateResultsGridBorder(), resultsReportEmbedmentGrid2.GetGrid());
             }
 
             InitializeResultsReportLoadCombinationsGrid();

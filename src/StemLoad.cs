@@ -161,8 +161,9 @@ namespace RetainMaster
                 b_flag = false;
                 n = stemVmaList.Count;
 
-                // Finds the first point at or above wall_e whose predecessor is below it. If there
-                // is none, b becomes -1 and no segment gets the restraint step.
+                // Finds the first point at or above wall_e whose predecessor is below it, where two
+                // copies of wall_e are inserted; if there is none, b becomes -1 and none are. The
+                // restraint step is taken later on the zero-length segment between the copies, not at b.
                 for (int loop = 1; loop < n; loop++)
                 {
                     if (stemVmaList[loop].GetStemVmaProperty(0) >= (wall_e)
