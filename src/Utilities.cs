@@ -22,7 +22,7 @@ namespace RetainMaster
         public enum Tests { GreaterThanZero = Constants.errorLTEZero, WithinRange = Constants.errorLTMinGTMax }
 
         /// <summary>
-        /// Unit types of the toe soil dialog; None goes with error checks that show no value.
+        /// Unit types of the toe soil dialog; None goes with error checks that show the value unconverted.
         /// </summary>
         public enum Units
         {
