@@ -573,8 +573,7 @@ namespace RetainMaster
                             designCriteria.GetDesignCriteriaProperty(Constants.minSteelConcreteWallType),
                             designCriteria.GetDesignCriteriaProperty(Constants.minTsSteelConcreteWallType), stem.GetStemHeight() * 12.0,
                             stem.GetStemRebarSize(), stem.GetStemUseConcreteRebarSpacing() ? stem.GetStemConcreteRebarSpacing() : 0.0,
-                            false, materialProperties, app, units);
-                        ClearEmbedmentLengths(ccv.GetRebarSpacingList(), room, hasAbove, true);
+                            false, room, hasAbove, true, materialProperties, app, units);
                         // A section without a design is the stem's error too (the results merge the row by it),
                         // unless StemLoad already set one.
                         if (error != Constants.noCalculationError && stemLoadList[i].GetCalculationError() == Constants.noCalculationError)
@@ -644,8 +643,7 @@ namespace RetainMaster
                         bar.GetRebarName(), bar.GetRebarProperty(Constants.rebarNominalDiameterType),
                         bar.GetRebarProperty(Constants.rebarActualDiameterType), bar.GetRebarProperty(Constants.rebarAreaType), spacing, areaSteel);
                     mcv.SetHorizontalSteel(designCriteria.GetDesignCriteriaProperty(Constants.minTsSteelMasonryWallType) * b * thickness);
-                    SetEmbedmentLengths(mcv.GetRebarSpacingList()[0], bar, false, true, materialProperties, units);
-                    ClearEmbedmentLengths(mcv.GetRebarSpacingList(), room, hasAbove, true);
+                    SetEmbedmentLengths(mcv.GetRebarSpacingList()[0], bar, false, true, room, hasAbove, true, materialProperties, units);
                 }
             }
         }
@@ -728,8 +726,7 @@ namespace RetainMaster
             ConcreteCalculationValues ccv = footingConcreteCalculationValues[element];
             ccv.SetActualValues(shear, moment, d);
             int error = DesignConcrete(ccv, shear, moment, d, h, minSteel, minTsSteel, tsLength, footing.GetFootingRebarSize(element),
-                footing.GetFootingUseRebarSpacing(element) ? rebarSpacing : 0.0, isTopBar, materialProperties, app, units);
-            ClearEmbedmentLengths(ccv.GetRebarSpacingList(), room, true, false);
+                footing.GetFootingUseRebarSpacing(element) ? rebarSpacing : 0.0, isTopBar, room, true, false, materialProperties, app, units);
             if (error != Constants.noCalculationError)
             {
                 footingCalculationError = error;
@@ -742,10 +739,10 @@ namespace RetainMaster
         /// 0.75 · 2 sqrt(f'c). Suggests up to maximumAsSpacingCount bars (the chosen size only when
         /// rebarSize > 0, at rebarSpacing when it is > 0) with spacing in inches and As in in²/ft, and
         /// T&S bars whose spacing slot holds the bar count over tsLength (in) and As the total area.
-        /// Returns 0 or calculationInfiniteAsError.
+        /// room, hasAbove and hasBelow go to SetEmbedmentLengths. Returns 0 or calculationInfiniteAsError.
         /// </summary>
         private int DesignConcrete(ConcreteCalculationValues ccv, double shear, double moment, double d, double h, double minSteel,
-            double minTsSteel, double tsLength, int rebarSize, double rebarSpacing, bool isTopBar,
+            double minTsSteel, double tsLength, int rebarSize, double rebarSpacing, bool isTopBar, double room, bool hasAbove, bool hasBelow,
             MaterialProperties materialProperties, App app, int units)
         {
             double b = Constants.bWidth;
@@ -794,7 +791,7 @@ namespace RetainMaster
                     if (spacing >= Constants.minimumAsSpacing)
                     {
                         RebarSpacing rebarSpacingEntry = NewRebarSpacing(rebar, spacing, area * b / spacing);
-                        SetEmbedmentLengths(rebarSpacingEntry, rebar, isTopBar, false, materialProperties, units);
+                        SetEmbedmentLengths(rebarSpacingEntry, rebar, isTopBar, false, room, hasAbove, hasBelow, materialProperties, units);
                         ccv.GetRebarSpacingList().Add(rebarSpacingEntry);
                     }
                 }
@@ -819,10 +816,12 @@ namespace RetainMaster
         /// Embedment lengths in inches: ACI 318 straight development fy·psi·lambda·gamma / (20 sqrt(f'c))·db
         /// (gamma 0.8 up to #6 / 20M, the location factor 1.3 for top bars), hooked 0.02·fy / sqrt(f'c)·db
         /// (0.7 up to #11 / 35M, at least 8 db and 6 in); masonry straight bars 0.002·db·fs (IBC), at
-        /// least 12 in. Slots: None = the bar's own position, Bottom, Top, Hook.
+        /// least 12 in. Slots: None = the bar's own position, Bottom, Top, Hook. Bottom is 0 without an
+        /// element below, Top without one above, and Hook where the bar's own length fits in room (in,
+        /// to the end of the footing) less the end cover.
         /// </summary>
         private static void SetEmbedmentLengths(RebarSpacing rebarSpacing, Rebar rebar, bool isTopBar, bool isMasonry,
-            MaterialProperties materialProperties, int units)
+            double room, bool hasAbove, bool hasBelow, MaterialProperties materialProperties, int units)
         {
             double nominalDiameter = rebar.GetRebarProperty(Constants.rebarNominalDiameterType);
             double db = rebar.GetRebarProperty(Constants.rebarActualDiameterType);
@@ -843,33 +842,11 @@ namespace RetainMaster
                 bottom = Math.Max(0.002 * db * materialProperties.GetMaterialPropertiesProperty(Constants.fsType), Constants.minimumMasonryStraightEmbedment);
                 top = bottom;
             }
-            rebarSpacing.SetEmbedmentLength(isTopBar ? top : bottom, Constants.embedmentLengthType);
-            rebarSpacing.SetEmbedmentLength(bottom, Constants.embedmentLengthBottomType);
-            rebarSpacing.SetEmbedmentLength(top, Constants.embedmentLengthTopType);
-            rebarSpacing.SetEmbedmentLength(hook, Constants.embedmentLengthHookType);
-        }
-
-        /// <summary>
-        /// Clears the lengths that don't apply: the hook where the bar's own length fits in room (in)
-        /// less the end cover, and the lengths into an element above or below that isn't there.
-        /// </summary>
-        private static void ClearEmbedmentLengths(List<RebarSpacing> rebarSpacingList, double room, bool hasAbove, bool hasBelow)
-        {
-            foreach (RebarSpacing rebarSpacing in rebarSpacingList)
-            {
-                if (rebarSpacing.GetEmbedmentLength(Constants.embedmentLengthType) <= room - Constants.rebarEndCover)
-                {
-                    rebarSpacing.SetEmbedmentLength(0.0, Constants.embedmentLengthHookType);
-                }
-                if (!hasAbove)
-                {
-                    rebarSpacing.SetEmbedmentLength(0.0, Constants.embedmentLengthTopType);
-                }
-                if (!hasBelow)
-                {
-                    rebarSpacing.SetEmbedmentLength(0.0, Constants.embedmentLengthBottomType);
-                }
-            }
+            double own = isTopBar ? top : bottom;
+            rebarSpacing.SetEmbedmentLength(own, Constants.embedmentLengthType);
+            rebarSpacing.SetEmbedmentLength(hasBelow ? bottom : 0.0, Constants.embedmentLengthBottomType);
+            rebarSpacing.SetEmbedmentLength(hasAbove ? top : 0.0, Constants.embedmentLengthTopType);
+            rebarSpacing.SetEmbedmentLength((own > room - Constants.rebarEndCover) ? hook : 0.0, Constants.embedmentLengthHookType);
         }
 
         public double GetCsrValue(int csrSequence)
