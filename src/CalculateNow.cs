@@ -376,6 +376,7 @@ namespace RetainMaster
                     cAsRequiredMax = 0.0;
                     cAsMaxToeMax = 0.0;
                     cAsMaxHeelMax = 0.0;
+                    cAsMaxMaxLCfound = false;
                     for (i2 = 0; i2 < x; i2++)
                     {
                         if (loadCombos[i2].GetIsSelected())
@@ -424,8 +425,9 @@ namespace RetainMaster
                                 {
                                     continue;
                                 }
-                                // A section error fixes the pair (combination, section). The flag
-                                // then skips the controlling test for this combination.
+                                // A section error fixes the pair (combination, section). Like a
+                                // stem error, it makes this combination control, so the scan of
+                                // combinations stops below.
                                 if (sectionCalculationError != (int)Stem.CalculationError.None)
                                 {
                                     lcStem2 = i3;
@@ -464,6 +466,10 @@ namespace RetainMaster
                                     cCsrStem = cCsrStemTmp;
                                     ControllingStemMaxMomentLCStabilityIndex = i3;
                                 }
+                            }
+                            if (cAsMaxMaxLCfound)
+                            {
+                                break;
                             }
                             // This runs only when no section error was found in this combination's
                             // sections.

@@ -622,9 +622,8 @@ namespace RetainMaster
             testText.Text = Utilities.CreateValueString(thickness, Constants.UnitsInches, units, "N2", false, true, true);
             thisLength = Math.Max(thisLength, testText.MeasureText().Width);
 
-            // This checks the stored depth rather than useKey, so a retained key depth can still
-            // widen the result.
-            if (keyDepth > 0)
+            // The key depth is measured only while the key is used, as only then is it drawn.
+            if (useKey && keyDepth > 0)
             {
                 testText.Text = Utilities.CreateValueString(keyDepth, Constants.UnitsNone, units, "N2", false, true, true);
                 thisLength = Math.Max(thisLength, testText.MeasureText().Width);
@@ -1279,9 +1278,8 @@ namespace RetainMaster
                     Polygon infoLinePolygon = new Polygon();
                     Point infoP1 = new Point(x1, startPoint.Y);
                     Point infoP2 = new Point(x2, infoP1.Y);
-                    // After the loop, y1 is already one row below the last string. Adding another
-                    // text height makes the hit area one row taller than the text.
-                    Point infoP3 = new Point(infoP2.X, y1 + textHeight);
+                    // After the rows above, y1 is already at the bottom of the last string.
+                    Point infoP3 = new Point(infoP2.X, y1);
                     Point infoP4 = new Point(infoP1.X, infoP3.Y);
                     PointCollection infoPoints = new PointCollection();
                     infoPoints.Add(infoP1);

@@ -1191,9 +1191,9 @@ namespace RetainMaster
             {
                 if ((soilAnalysisType == 1) || (soilAnalysisType == 2))
                 {
-                    // This uses the unit weight of water, 62.4, over the water height, with the
-                    // saturated soil angle.
-                    verticalSaturatedActivePressureRmLoad = 62.4 * Math.Sin(saturatedSoilAngle * (Math.PI / 180)) * waterHeight * waterHeight / 2;
+                    // As for the moist soil above, this is the saturated soil pressure times
+                    // sin(angle) over the water height.
+                    verticalSaturatedActivePressureRmLoad = saturatedSoilPressure * Math.Sin(saturatedSoilAngle * (Math.PI / 180)) * waterHeight * waterHeight / 2;
                     verticalSaturatedActivePressureRmArm = footingWidth;
                     verticalSaturatedActivePressureRm = verticalSaturatedActivePressureRmLoad * verticalSaturatedActivePressureRmArm;
                 }
@@ -1366,28 +1366,26 @@ namespace RetainMaster
                 waterWallBaseOtmArm = currentdist1 / 3;
                 waterWallBaseOtm = waterWallBaseOtmLoad * waterWallBaseOtmArm;
             }
-            if (waveHeight > 0)
+            // The surcharge acts whether or not the water line reaches the soil surface.
+            currentdist1 = soilHeight + slopedSoilHeight + footingThickness;
+            heelSurchargeLoadsOtmArm = currentdist1 / 2;
+            // The surcharge spreads as a uniform lateral pressure of q times ka over the full
+            // retained height, with its resultant at mid-height.
+            for (int i = 0; i < heelSurchargeLoads.Count(); i++)
             {
-                currentdist1 = soilHeight + slopedSoilHeight + footingThickness;
-                heelSurchargeLoadsOtmArm = currentdist1 / 2;
-                // The surcharge spreads as a uniform lateral pressure of q times ka over the full
-                // retained height, with its resultant at mid-height.
-                for (int i = 0; i < heelSurchargeLoads.Count(); i++)
-                {
-                    heelSurchargeLoadsOtmLoad[i] = heelSurchargeLoads[i] * ka * currentdist1;
-                    heelSurchargeLoadsOtm[i] = heelSurchargeLoadsOtmLoad[i] * heelSurchargeLoadsOtmArm;
-                }
+                heelSurchargeLoadsOtmLoad[i] = heelSurchargeLoads[i] * ka * currentdist1;
+                heelSurchargeLoadsOtm[i] = heelSurchargeLoadsOtmLoad[i] * heelSurchargeLoadsOtmArm;
+            }
 
-                // For stem design the height is measured from the top of the stem base to the
-                // level soil height, without the slope or the footing.
-                currentdist1 = soilHeight;
-                heelSurchargeLoadsBaseOtmArm = currentdist1 / 2;
-                for (int i = 0; i < heelSurchargeLoads.Count(); i++)
-                {
-                    heelSurchargeLoadsStemDesign[i] = heelSurchargeLoads[i] * ka;
-                    heelSurchargeLoadsBaseOtmLoad[i] = heelSurchargeLoadsStemDesign[i] * currentdist1;
-                    heelSurchargeLoadsBaseOtm[i] = heelSurchargeLoadsBaseOtmLoad[i] * heelSurchargeLoadsBaseOtmArm;
-                }
+            // For stem design the height is measured from the top of the stem base to the
+            // level soil height, without the slope or the footing.
+            currentdist1 = soilHeight;
+            heelSurchargeLoadsBaseOtmArm = currentdist1 / 2;
+            for (int i = 0; i < heelSurchargeLoads.Count(); i++)
+            {
+                heelSurchargeLoadsStemDesign[i] = heelSurchargeLoads[i] * ka;
+                heelSurchargeLoadsBaseOtmLoad[i] = heelSurchargeLoadsStemDesign[i] * currentdist1;
+                heelSurchargeLoadsBaseOtm[i] = heelSurchargeLoadsBaseOtmLoad[i] * heelSurchargeLoadsBaseOtmArm;
             }
             // Horizontal point loads act at the top of the stem. The overall arm adds the footing
             // thickness to reach the underside of the footing.

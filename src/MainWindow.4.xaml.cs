@@ -212,11 +212,10 @@ namespace RetainMaster
                 startPoint.X = maxTextLineLength + 14 * scale + (6 + toeWidth - footing.GetFootingProperty(1) * 12) * scale + 4;
 
                 // When height governs on a results canvas, there is spare width, so the drawing
-                // shifts right by half of it. The difference is between pixels and unscaled units,
-                // so the shift is an approximation.
+                // shifts right by half of it, in pixels.
                 if (T2 < T1)
                 {
-                    startPoint.X += (currentPixelWidth - newHorizontalScaleFactor) / 2.0;
+                    startPoint.X += (currentPixelWidth - newHorizontalScaleFactor * scale) / 2.0;
                 }
 
                 startPoint.Y -= ((footing.GetFootingProperty(0) + footing.GetFootingProperty(7) * 12) * scale);
@@ -225,7 +224,7 @@ namespace RetainMaster
                 // never shrinks below 29 px.
                 if (T1 < T2)
                 {
-                    startPoint.Y -= (currentPixelHeight - newVerticalScaleFactor) / 2.0;
+                    startPoint.Y -= (currentPixelHeight - newVerticalScaleFactor * scale) / 2.0;
                 }
                 else
                 {
@@ -645,9 +644,13 @@ namespace RetainMaster
                                 concreteLoadCombinationsList.Add(LoadCombination.ReadFromStream(binaryReader));
                             }
                         }
+                        else
+                        {
+                            // Nothing was read, so the open fails and the current project stays.
+                            MessageBox.Show(string.Format(Properties.Resources.NotARetainMasterFileError, app.applicationName), app.applicationName, MessageBoxButton.OK);
+                            return false;
+                        }
 
-                        // Dirty flag, grid setup and calculation run even when the version does
-                        // not match, so the current project is recalculated as it stands.
                         isDirty = false;
 
                         InitializeLoadViewDisplayGrids();
@@ -656,6 +659,8 @@ namespace RetainMaster
                     }
                     else if (programCheck == Properties.Resources.OblatixRetainMasterApplicationNameV1)
                     {
+                        MessageBox.Show(string.Format(Properties.Resources.NotARetainMasterFileError, app.applicationName), app.applicationName, MessageBoxButton.OK);
+                        return false;
                     }
                     else
                     {

@@ -228,8 +228,9 @@ namespace RetainMaster
                         if ((footingUseKey && (ii < numRows - 1)) ||
                             (!footingUseKey && (ii < numRows - 2)))
                         {
-                            // This keeps the bottom rule set when the cells were built.
-                            marginTop = cell.BorderThickness.Bottom;
+                            // The bottom rule the cells were built with, also after an error
+                            // cleared it.
+                            marginTop = .25;
                         }
                         else
                         {
@@ -272,7 +273,15 @@ namespace RetainMaster
                         {
                             marginLeft = 0;
                         }
-                        marginTop = cell.BorderThickness.Bottom;
+                        // As the cells were built, only the last stem row has no bottom rule.
+                        if (ii < concreteStemCount - 1)
+                        {
+                            marginTop = .25;
+                        }
+                        else
+                        {
+                            marginTop = 0;
+                        }
                     }
                     cell.BorderThickness = new Thickness(cell.BorderThickness.Left,
                                                          cell.BorderThickness.Top,

@@ -19,13 +19,13 @@ namespace RetainMaster
         private int resultsEmbedmentFirstStemRow;
 
         /// <summary>
-        /// Only forwards the base column and row counts; the layout is built by
-        /// InitializeResultsEmbedmentGrid.
+        /// Forwards the base column and row counts and keeps the row count before stems are added;
+        /// the layout is built by InitializeResultsEmbedmentGrid.
         /// </summary>
         public ResultsEmbedmentGrid(int numColumns, int numRows)
             : base(numColumns, numRows)
         {
-            return;
+            minimumRows = numRows;
         }
 
         /// <summary>
@@ -52,9 +52,9 @@ namespace RetainMaster
 
             this.isContinuedGrid = isContinuedGrid;
             this.maximumStemCount = maximumStemCount;
-            // Keeps the row count before stems are added, so later code can work out where the
-            // page ends (minimumRows + maximumStemCount).
-            this.minimumRows = numRows;
+            // Starts from the row count before stems are added, which also lets later code work
+            // out where the page ends (minimumRows + maximumStemCount).
+            numRows = minimumRows;
             this.resultsEmbedmentToeRow = resultsEmbedmentToeRow;
             this.resultsEmbedmentHeelRow = resultsEmbedmentHeelRow;
             this.resultsEmbedmentKeyRow = resultsEmbedmentKeyRow;
@@ -187,11 +187,13 @@ namespace RetainMaster
                 currentLoad = mainWindow.GetLoadCombinationsList(2)[jj];
                 footingError = currentLoad.GetFootingCalculationError();
             }
-            // Toe, heel and key values are read only without a footing error; otherwise their
-            // error and spacing counts stay 0 and the footing error alone decides the layout.
+            // Toe, heel and key values are read only without a footing error, each from its own
+            // governing combination, as their rows are drawn; otherwise their error and spacing
+            // counts stay 0 and the footing error alone decides the layout.
             if (footingError == 0)
             {
-                ConcreteCalculationValues values = currentLoad.GetFootingConcreteCalculationValues(
+                jj = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgToeGov);
+                ConcreteCalculationValues values = mainWindow.GetLoadCombinationsList(2)[jj].GetFootingConcreteCalculationValues(
                                                             (int)ConcreteCalculationTypes.Toe);
                 toeError = values.GetCalculationError();
                 toeSpacingCount = values.GetRebarSpacingList().Count;
@@ -205,7 +207,8 @@ namespace RetainMaster
             }
             if (footingError == 0)
             {
-                ConcreteCalculationValues values = currentLoad.GetFootingConcreteCalculationValues(
+                jj = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgKeyGov);
+                ConcreteCalculationValues values = mainWindow.GetLoadCombinationsList(2)[jj].GetFootingConcreteCalculationValues(
                                                             (int)ConcreteCalculationTypes.Key);
                 keyError = values.GetCalculationError();
                 keySpacingCount = values.GetRebarSpacingList().Count;
@@ -287,10 +290,14 @@ namespace RetainMaster
 
                 if ((stemLoad.GetCalculationError() != 0) || (spacingCount == 0))
                 {
-                    // Unlike the footing rows, a stem span is only ever widened here, never set
-                    // back to 1.
                     grid.Children[numRows + resultsEmbedmentFirstStemRow + ii].SetValue(Grid.ColumnSpanProperty,
                                                                                       numColumns - 1);
+                }
+                else
+                {
+                    // Set back to 1 as for the footing rows.
+                    grid.Children[numRows + resultsEmbedmentFirstStemRow + ii].SetValue(Grid.ColumnSpanProperty,
+                                                                                      1);
                 }
             }
 
@@ -406,8 +413,10 @@ namespace RetainMaster
                     {
                         marginLeft = 0;
                     }
-                    // The last stem is the last row of the table, so it has no bottom rule.
-                    if (ii == (stemCount - 1))
+                    // The last stem, or on a first page the last row shown, ends the table, so it
+                    // has no bottom rule.
+                    if ((ii == (stemCount - 1)) ||
+                        (!isContinuedGrid && ((resultsEmbedmentFirstStemRow + ii) == (totalRowCount - 1))))
                     {
                         marginTop = 0;
                     }

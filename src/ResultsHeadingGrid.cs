@@ -34,9 +34,6 @@ namespace RetainMaster
             for (int ii = 0; ii < numColumns; ii++)
             {
                 grid.ColumnDefinitions.Add(new ColumnDefinition());
-                // This adds a row per column on top of the numRows rows below, so the grid has
-                // numColumns + numRows rows while cells fill only the first numRows.
-                grid.RowDefinitions.Add(new RowDefinition());
             }
 
             for (int ii = 0; ii < numRows; ii++)

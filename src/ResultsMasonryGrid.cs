@@ -184,7 +184,15 @@ namespace RetainMaster
                             br = 0;
                         }
 
-                        bb = border.BorderThickness.Bottom;
+                        // As the cells were built, only the last stem row has no bottom border.
+                        if (j < nStems - 1)
+                        {
+                            bb = 0.25;
+                        }
+                        else
+                        {
+                            bb = 0;
+                        }
                         border.BorderThickness = new Thickness(border.BorderThickness.Left, border.BorderThickness.Top, br, bb);
                     }
                 }

@@ -21,7 +21,8 @@ namespace RetainMaster
 
         public ResultsRebarSpacingGrid(int numColumns, int numRows) : base(numColumns, numRows)
         {
-            // Constructor does nothing because there already is a constructor in the parent class from which this class inherits
+            // The parent class keeps the counts; the row count before stems are added is kept here
+            minimumRows = numRows;
         }
 
         /// <summary>
@@ -46,9 +47,9 @@ namespace RetainMaster
 
             this.isContinuedGrid = isContinuedGrid;
             this.maximumStemCount = maximumStemCount;
-            // This must be captured before numRows is increased below. After that, numRows
-            // includes the stem rows and no longer gives the base size.
-            this.minimumRows = numRows;
+            // numRows starts from the base size each call, since after the increase below it
+            // includes the stem rows.
+            numRows = minimumRows;
             this.resultsRebarSpacingToeRow = resultsRebarSpacingToeRow;
             this.resultsRebarSpacingHeelRow = resultsRebarSpacingHeelRow;
             this.resultsRebarSpacingKeyRow = resultsRebarSpacingKeyRow;
@@ -159,7 +160,7 @@ namespace RetainMaster
             LoadCombination loadCombination = mainWindow.GetLoadCombinationsList(2)[loadCombinationIndex];
             footingCalculationError = loadCombination.GetFootingCalculationError();
             
-            // Without a footing calculation error, the next controlling load combination is used in order to display results for the toe, heel and key rebar spacing
+            // Without a footing calculation error, the heel's controlling load combination is checked as well
             if (footingCalculationError == 0)
             {
                 loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(3);
@@ -178,11 +179,12 @@ namespace RetainMaster
             }
             else
             {
-                // These values are read only when the footing calculation succeeded. Otherwise the
-                // counts stay at 0, and the checks below keep the toe, heel and key rows spanned.
-                ConcreteCalculationValues floorToeConcreteCalculationValues = loadCombination.GetFootingConcreteCalculationValues(1);
+                // These values are read only when the footing calculation succeeded, each from the
+                // controlling load combination its row is drawn from. Otherwise the counts stay at
+                // 0, and the checks below keep the toe, heel and key rows spanned.
+                ConcreteCalculationValues floorToeConcreteCalculationValues = mainWindow.GetLoadCombinationsList(2)[mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(2)].GetFootingConcreteCalculationValues(1);
                 ConcreteCalculationValues floorHeelConcreteCalculationValues = loadCombination.GetFootingConcreteCalculationValues(2);
-                ConcreteCalculationValues floorKeyConcreteCalculationValues = loadCombination.GetFootingConcreteCalculationValues(4);
+                ConcreteCalculationValues floorKeyConcreteCalculationValues = mainWindow.GetLoadCombinationsList(2)[mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(4)].GetFootingConcreteCalculationValues(4);
                 toeCalculationError = floorToeConcreteCalculationValues.GetCalculationError();
                 toeNumberRebarSpacingAreaDefined = floorToeConcreteCalculationValues.GetRebarSpacingList().Count;
                 heelCalculationError = floorHeelConcreteCalculationValues.GetCalculationError();
@@ -246,9 +248,12 @@ namespace RetainMaster
 
                 if ((stemCalculationError != 0) || (numberOfRebarSpacingAreaDefined == 0))
                 {
-                    // The span is only ever widened here and never reset to 1, unlike the toe,
-                    // heel and key rows.
                     grid.Children[numRows + resultsRebarSpacingFirstStemRow + stemListIndex].SetValue(Grid.ColumnSpanProperty, numColumns - 1);
+                }
+                else
+                {
+                    // Reset to 1 as for the toe, heel and key rows.
+                    grid.Children[numRows + resultsRebarSpacingFirstStemRow + stemListIndex].SetValue(Grid.ColumnSpanProperty, 1);
                 }
             }
 
@@ -362,9 +367,10 @@ namespace RetainMaster
                         }
                     }
 
-                    // The last stem row has no bottom rule, so the table ends without a closing
-                    // line.
-                    if (stemListIndex == (stemListCount - 1))
+                    // The last stem row, or on a first page the last row shown, has no bottom rule,
+                    // so the table ends without a closing line.
+                    if ((stemListIndex == (stemListCount - 1)) ||
+                        (!isContinuedGrid && ((resultsRebarSpacingFirstStemRow + stemListIndex) == (numberOfRows - 1))))
                     {
                         borderBottom = 0;
                     }

@@ -39,7 +39,11 @@ namespace RetainMaster
                     mainWindow);
 
             if (isUndo)
+            {
+                // A new edit ends the redo history, so no older step is redone over it.
                 this.undoStack.Push(undoRedo);
+                this.redoStack.Clear();
+            }
             else
                 this.redoStack.Push(undoRedo);
         }

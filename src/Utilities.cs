@@ -528,12 +528,15 @@ namespace RetainMaster
             int feetDecimal = Convert.ToInt32(Math.Truncate((numerator - Math.Truncate(numerator)) * 12));
             remainderString = feetDecimal.ToString("N0");
 
-            // A fraction of 15.5/16 or more rounds to 16. It is reset to 0 here and is not carried
-            // into the inch count, so it shows as whole inches only.
+            // A fraction of 15.5/16 or more rounds to 16. It is reset to 0 here and the whole inch
+            // is carried into the inches and feet.
             double nearestSixteenth = Math.Round((numerator * 12 - totalInches) * 16, 0);
             if (nearestSixteenth == 16)
             {
                 nearestSixteenth = 0;
+                totalInches++;
+                feetString = (totalInches / 12).ToString("N0");
+                remainderString = (totalInches % 12).ToString("N0");
             }
 
             if (nearestSixteenth != 0)

@@ -75,9 +75,9 @@ namespace RetainMaster
             foreach (char c in inString.ToCharArray())
             {
                 s = c.ToString();
-                // '_' also passes this filter. Minus signs and group separators are dropped:
-                // "-1,234.5" becomes "1234.5".
-                if (System.Text.RegularExpressions.Regex.IsMatch(s, "^[0-9_.]*$")) result.Append(s);
+                // Minus signs, group separators and any point after the first are dropped:
+                // "-1,234.5.6" becomes "1234.56".
+                if (System.Text.RegularExpressions.Regex.IsMatch(s, "^[0-9.]*$") && !(s == "." && result.ToString().Contains('.'))) result.Append(s);
             }
             return result.ToString();
         }
