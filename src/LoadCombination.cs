@@ -8,7 +8,7 @@ namespace RetainMaster
     /// One load combination: a name, the factors D, L, S, W, E, H and the allowable stress increase.
     /// CalculateNow runs each selected combination through CalculateReactions, CalculateStemVma,
     /// CalculateFootingDesign and CalculateStemDesign; the results are read back through the getters
-    /// and drawn by the DrawResults* members (LoadCombination.2.cs). All values are in English units.
+    /// and drawn by the DrawResults* members (LoadCombination.Drawing.cs). All values are in English units.
     /// </summary>
     public partial class LoadCombination
     {
