@@ -17,7 +17,7 @@ namespace RetainMaster
         /// </summary>
         public const int analysisTypeEfp = Constants.soilAnalysisTypeEpfId,
             analysisTypeCoulomb = Constants.soilAnalysisTypeCoulombId,
-            analysisTypeCtv = Constants.soilAnalysisTypeAtRestId;
+            analysisTypeAtRest = Constants.soilAnalysisTypeAtRestId;
         public int applicationVersionMajor;
         public int applicationVersionRelease;
         public string applicationName = "";

@@ -126,10 +126,10 @@ namespace RetainMaster
     /// Rows 0 and 1 come before the toe row. The first stem row equals numResultsConcreteGridRows,
     /// so stem rows lie past the base row count.
     /// </summary>
-    public const int resutltsConcreteToeRow = 2;
-    public const int resutltsConcreteHeelRow = 3;
+    public const int resultsConcreteToeRow = 2;
+    public const int resultsConcreteHeelRow = 3;
     public const int resultsConcreteKeyRow = 4;
-    public const int resutltsConcreteFirstStemRow = 5;
+    public const int resultsConcreteFirstStemRow = 5;
     public const int numResultsMasonryGridColumns = 15;
     public const int numResultsMasonryGridRows = 2;
     public const int numResultsRebarSpacingGridColumns = 4;
@@ -229,7 +229,6 @@ namespace RetainMaster
     /// </summary>
     public const int toDefaultUnit = 1;
     public const int fromDefaultUnit = 2;
-    public const int eng = englishUnits;
 
     //= Canvas =
     //== Dimensions ==
@@ -451,7 +450,7 @@ namespace RetainMaster
     public static readonly byte[] masonryColor = new byte[] { 255, 240, 240, 240 };
     public static readonly byte[] rebarColor = new byte[] { 255, 0, 128, 128 };
     public static readonly byte[] dimLineColor = new byte[] { 255, 0, 0, 0 };
-    public static readonly byte[] loadArrorColor = new byte[] { 255, 128, 0, 0 };
+    public static readonly byte[] loadArrowColor = new byte[] { 255, 128, 0, 0 };
     public static readonly byte[] restraintColor = new byte[] { 255, 128, 0, 0 };
     public static readonly byte[] soilColor = new byte[] { 255, 96, 96, 96 };
     public static readonly byte[] waterLineColor = new byte[] { 255, 0, 192, 192 };
@@ -468,7 +467,7 @@ namespace RetainMaster
     public const int thicknessDecimalUnit = 3;
     public const int shearAxialUnit = 4;
     public const int verticalHorizontalPointUnit = 5;
-    public const int horizontalDistibutedUnit = 6;
+    public const int horizontalDistributedUnit = 6;
     public const int momentUnit = 7;
     public const int momentLoadUnit = 8;
     public const int bearingUnit = 9;
@@ -486,7 +485,6 @@ namespace RetainMaster
     public const int
       typeInch = thicknessDecimalUnit,
       UnitsInches = thicknessDecimalUnit,
-      UnitsNone = heightUnit,
       MaterialStrength = stressUnit,
       MaterialUnitWeight = densityUnit,
       MaterialSoilBearing = bearingUnit,
@@ -608,7 +606,6 @@ namespace RetainMaster
     public const int errorLTEMinGTMax = 6;
     public const int errorLTMinGTMax = 7;
     public const int errorAtLeastOneChecked = 8;
-    public const int NonNegative = errorLTEZero;
 
     //= Calculation Error Bits ==
     public const int noCalculationError = 0;
@@ -1238,7 +1235,7 @@ namespace RetainMaster
     //== Masonry Shear ==
     public const double
       waterDensity = 62.4,
-      fvGammaSoildGrout = 1.0,
+      fvGammaSolidGrout = 1.0,
       fvGammaNotSolidGrout = 0.75,
       aci530FvMax = 50;
 
@@ -1562,12 +1559,6 @@ namespace RetainMaster
       momentSnow = 2,
       momentWind = 3,
       momentSeismic = 4;
-    public const int
-      DeadLoad = momentDead,
-      LiveLoad = momentLive,
-      SnowLoad = momentSnow,
-      WindLoad = momentWind,
-      SeismicLoad = momentSeismic;
 
     //==== Horizontal Point =====
     public const int
@@ -1766,7 +1757,7 @@ namespace RetainMaster
     /// <summary>
     /// The smallest restraint distance; no dimension is drawn for a distance at or below it.
     /// </summary>
-    public const double minimum = 0;
+    public const double wallRestraintDistanceMinimum = 0;
 
     //== Soil Data ==
     public const double

@@ -617,7 +617,7 @@ namespace RetainMaster
             double thisLength = 0.0;
             CanvasTextBlock testText = new CanvasTextBlock(false, canvasId);
 
-            // Thickness and covers are converted from inches. Key depth is passed with UnitsNone
+            // Thickness and covers are converted from inches. Key depth is passed with heightUnit
             // because it is stored in feet, the same way the drawing labels it.
             testText.Text = Utilities.CreateValueString(thickness, Constants.UnitsInches, units, "N2", false, true, true);
             thisLength = Math.Max(thisLength, testText.MeasureText().Width);
@@ -625,7 +625,7 @@ namespace RetainMaster
             // The key depth is measured only while the key is used, as only then is it drawn.
             if (useKey && keyDepth > 0)
             {
-                testText.Text = Utilities.CreateValueString(keyDepth, Constants.UnitsNone, units, "N2", false, true, true);
+                testText.Text = Utilities.CreateValueString(keyDepth, Constants.heightUnit, units, "N2", false, true, true);
                 thisLength = Math.Max(thisLength, testText.MeasureText().Width);
             }
 
@@ -960,7 +960,7 @@ namespace RetainMaster
                     y1Line = y2Dim - dimLineOffset;
                     x2Line = x1Ext;
                     y2Line = y1Line;
-                    testText.Text = Utilities.CreateValueString(toeWidth, Constants.UnitsNone, units, "N2", false, true, true);
+                    testText.Text = Utilities.CreateValueString(toeWidth, Constants.heightUnit, units, "N2", false, true, true);
                     // If the label is wider than the span, it is moved to the span's right end
                     // instead of being centred, so it does not crowd the left edge.
                     if (testText.MeasureText().Width > x2Line - x1Line)
@@ -978,7 +978,7 @@ namespace RetainMaster
                     Utilities.DrawCanvasLine(x1Ext, y1Ext, x2Ext, y2Ext, 0, geometryView, mainWindow);
                     Utilities.DrawCanvasLine(x1Line, y1Line, x2Line, y2Line, 0, geometryView, mainWindow);
                     Utilities.DrawCanvasDimensionEllipse(x2Line, y2Line, geometryView);
-                    Utilities.DrawCanvasTextBlock(toeWidth, units, Constants.UnitsNone,
+                    Utilities.DrawCanvasTextBlock(toeWidth, units, Constants.heightUnit,
                         "N2", "", xText, y2Line + dimLineOffset, horizontalAlignment, 3, false, geometryView);
                 }
 
@@ -997,7 +997,7 @@ namespace RetainMaster
                     y1Line = y2Dim - dimLineOffset;
                     x2Line = x1Ext;
                     y2Line = y1Line;
-                    testText.Text = Utilities.CreateValueString(heelWidth, Constants.UnitsNone, units, "N2", false, true, true);
+                    testText.Text = Utilities.CreateValueString(heelWidth, Constants.heightUnit, units, "N2", false, true, true);
                     // For the heel the overflow goes toward the left end of the span, away from
                     // the footing's right edge.
                     if (testText.MeasureText().Width > x2Line - x1Line)
@@ -1015,7 +1015,7 @@ namespace RetainMaster
                     Utilities.DrawCanvasLine(x1Ext, y1Ext, x2Ext, y2Ext, 0, geometryView, mainWindow);
                     Utilities.DrawCanvasLine(x1Line, y1Line, x2Line, y2Line, 0, geometryView, mainWindow);
                     Utilities.DrawCanvasDimensionEllipse(x2Line, y2Line, geometryView);
-                    Utilities.DrawCanvasTextBlock(heelWidth, units, Constants.UnitsNone,
+                    Utilities.DrawCanvasTextBlock(heelWidth, units, Constants.heightUnit,
                         "N2", "", xText, y2Line + dimLineOffset, horizontalAlignment, 3, false, geometryView);
                 }
 
@@ -1040,7 +1040,7 @@ namespace RetainMaster
                         y1Line = y2Dim - dimLineOffset;
                         x2Line = x1Ext;
                         y2Line = y1Line;
-                        testText.Text = Utilities.CreateValueString(keyLocation, Constants.UnitsNone, units, "N2", false, true, true);
+                        testText.Text = Utilities.CreateValueString(keyLocation, Constants.heightUnit, units, "N2", false, true, true);
                         if (testText.MeasureText().Width > x2Line - x1Line)
                         {
                             xText = x2Line;
@@ -1056,7 +1056,7 @@ namespace RetainMaster
                         Utilities.DrawCanvasLine(x1Ext, y1Ext, x2Ext, y2Ext, 0, geometryView, mainWindow);
                         Utilities.DrawCanvasLine(x1Line, y1Line, x2Line, y2Line, 0, geometryView, mainWindow);
                         Utilities.DrawCanvasDimensionEllipse(x2Line, y2Line, geometryView);
-                        Utilities.DrawCanvasTextBlock(keyLocation, units, Constants.UnitsNone,
+                        Utilities.DrawCanvasTextBlock(keyLocation, units, Constants.heightUnit,
                             "N2", "", xText, y2Line + dimLineOffset, horizontalAlignment, 3, false, geometryView);
                     }
 
@@ -1174,9 +1174,9 @@ namespace RetainMaster
                     Utilities.DrawCanvasLine(x1Bottom, y1Bottom, x2Bottom, y2Bottom, 0, geometryView, mainWindow);
                     Utilities.DrawCanvasLine(x1Vert, y1Vert, x2Vert, y2Vert, 0, geometryView, mainWindow);
                     Utilities.DrawCanvasDimensionEllipse(x2Vert, y2Vert, geometryView);
-                    // Key depth is in feet and is labelled with UnitsNone, unlike the inch
+                    // Key depth is in feet and is labelled with heightUnit, unlike the inch
                     // dimensions.
-                    Utilities.DrawCanvasTextBlock(keyDepth, units, Constants.UnitsNone,
+                    Utilities.DrawCanvasTextBlock(keyDepth, units, Constants.heightUnit,
                         "N2", "", x1Vert - dimLineOffset, (y1Vert + y2Vert) / 2.0, 2,
                         4, false, geometryView);
                 }

@@ -594,7 +594,7 @@ namespace RetainMaster
                     1.0 - Math.Pow(effectiveHeight / (140.0 * r), 2) : Math.Pow(70.0 * r / effectiveHeight, 2));
                 double fbAllowable = 0.45 * fm * stressIncrease;
                 double fsAllowable = fs * stressIncrease;
-                double fvAllowable = (stem.GetStemMasonryGroutSolid() ? Constants.fvGammaSoildGrout : Constants.fvGammaNotSolidGrout)
+                double fvAllowable = (stem.GetStemMasonryGroutSolid() ? Constants.fvGammaSolidGrout : Constants.fvGammaNotSolidGrout)
                     * Math.Min(Math.Sqrt(fm), Constants.aci530FvMax) * stressIncrease;
                 double n = Constants.es / (Constants.ibcEmMultiplier * fm);
                 double spacing = app.GetMasonryRebarSpacingList().Find(x => x.GetId() == stem.GetStemMasonryRebarSpacing()).GetSpacing(0);

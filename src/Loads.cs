@@ -1864,7 +1864,7 @@ namespace RetainMaster
                 }
                 System.Windows.Shapes.Path path = new System.Windows.Shapes.Path
                 {
-                    Stroke = new SolidColorBrush(Color.FromArgb(Constants.loadArrorColor[0], Constants.loadArrorColor[1], Constants.loadArrorColor[2], Constants.loadArrorColor[3])),
+                    Stroke = new SolidColorBrush(Color.FromArgb(Constants.loadArrowColor[0], Constants.loadArrowColor[1], Constants.loadArrowColor[2], Constants.loadArrowColor[3])),
                     StrokeThickness = lineWidth,
                     Data = geometry
                 };
@@ -1889,7 +1889,7 @@ namespace RetainMaster
                 }
                 Utilities.DrawCanvasLine(cwStartX, cwStartY, cwEndX, cwEndY, lineStyle, view, mainWindow);
                 Utilities.DrawCanvasLine(cwStartX, cwStartY, ccwStartX, ccwStartY, lineStyle, view, mainWindow);
-                DrawCanvasDoublClickRectangle(
+                DrawCanvasDoubleClickRectangle(
                     xScale * 2,
                     offset,
                     maxArrowX,
@@ -1966,7 +1966,7 @@ namespace RetainMaster
             if (text != "")
             {
                 arrowEndY = DrawVerticalLoadArrow(view, loadArrowStartX, loadArrowStartY, mainWindow, (load >= 0));
-                DrawCanvasDoublClickRectangle(
+                DrawCanvasDoubleClickRectangle(
                     width * 2,
                     loadArrowStartY - arrowEndY,
                     loadArrowStartX - width,
@@ -2023,7 +2023,7 @@ namespace RetainMaster
             if (text != "")
             {
                 arrowEndX = DrawHorizontalLoadArrow(view, loadArrowStartX, loadArrowStartY, mainWindow, (load >= 0));
-                DrawCanvasDoublClickRectangle(
+                DrawCanvasDoubleClickRectangle(
                     loadArrowStartX - arrowEndX,
                     width * 2,
                     arrowEndX,
@@ -2551,7 +2551,7 @@ namespace RetainMaster
                 line1Y = DrawVerticalLoadArrow(view, arrow1X, arrow1Y, mainWindow, true);
                 line2Y = DrawVerticalLoadArrow(view, arrow2X, arrow2Y, mainWindow, true);
                 Utilities.DrawCanvasLine(arrow1X, line1Y, arrow2X, line2Y, imageType, view, mainWindow);
-                DrawCanvasDoublClickRectangle(
+                DrawCanvasDoubleClickRectangle(
                     (arrow2X + offset) - (arrow1X - offset),
                     arrowHeight,
                     arrow1X - offset,
@@ -2631,7 +2631,7 @@ namespace RetainMaster
                 arrowX = DrawHorizontalLoadArrow(view, arrow1X, arrow1Y, mainWindow, (load >= 0));
                 DrawHorizontalLoadArrow(view, arrow2X, arrow2Y, mainWindow, (load >= 0));
                 Utilities.DrawCanvasLine(line1X, line1Y, line2X, line2Y, imageType, view, mainWindow);
-                DrawCanvasDoublClickRectangle(
+                DrawCanvasDoubleClickRectangle(
                     arrowHeight,
                     (arrow2Y - arrow1Y) + 2 * offset,
                     arrowX,
@@ -2733,7 +2733,7 @@ namespace RetainMaster
         /// A transparent hit area that opens the matching load editor. It is added only on the
         /// geometry tab and is chosen by matching the load title text.
         /// </summary>
-        void DrawCanvasDoublClickRectangle(
+        void DrawCanvasDoubleClickRectangle(
             double width,
             double height,
             double left,
@@ -3016,14 +3016,14 @@ namespace RetainMaster
                         // In Rankine mode, type 2, only the wall friction row at r+2 is hidden.
                         grid.RowDefinitions[r + 2].Height = new GridLength(0);
                         break;
-                    case App.analysisTypeCtv:
+                    case App.analysisTypeAtRest:
                         for (int i = r + 2; i < numRows; i++)
                         {
                             grid.RowDefinitions[i].Height = new GridLength(0);
                         }
                         break;
                 }
-                if (soilAnalysisType != App.analysisTypeCtv)
+                if (soilAnalysisType != App.analysisTypeAtRest)
                 {
                     if (soilUseVerticalComponentToResistOverturning)
                     {
@@ -3296,7 +3296,7 @@ namespace RetainMaster
                     {
                         grid.RowDefinitions[r + 1].Height = new GridLength(0);
                     }
-                    else if (toeSoilAnalysisType == App.analysisTypeCtv)
+                    else if (toeSoilAnalysisType == App.analysisTypeAtRest)
                     {
                         for (int i = r + 1; i < numRows; i++)
                         {

@@ -979,7 +979,7 @@ namespace RetainMaster
             int undoRedoSubType = 0;
             string menuText = "";
 
-            undoRedoStack.getCurrentUndoRedoType(isUndo, ref undoRedoType, ref undoRedoSubType);
+            undoRedoStack.GetCurrentUndoRedoType(isUndo, ref undoRedoType, ref undoRedoSubType);
 
             switch (undoRedoType)
             {

@@ -1,10 +1,8 @@
 namespace RetainMaster {
-    
-    
     /// <summary>
-    /// MainWindow
+    /// Builders of the results grids, with their borders and titles, on the summary and report pages.
     /// </summary>
-    public partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector {
+    public partial class MainWindow : System.Windows.Window {
         
         /// <summary>
         /// Initializes the ResultsReportPropertiesGrid control and properties.

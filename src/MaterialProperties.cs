@@ -109,7 +109,7 @@ namespace RetainMaster
 		public double GetMaterialPropertiesProperty(int materialPropertiesType)
 		{
 			// Indices 0 to 8 are fixed codes used by callers. masonryBlockWeight has no code here
-			// and is read through GeMasonryBlockWeight. Unknown codes return -1.
+			// and is read through GetMasonryBlockWeight. Unknown codes return -1.
 			switch (materialPropertiesType)
 			{
 				case 0:
@@ -135,7 +135,7 @@ namespace RetainMaster
 			}
 		}
 
-		public int GeMasonryBlockWeight()
+		public int GetMasonryBlockWeight()
 		{
 			return masonryBlockWeight;
 		}

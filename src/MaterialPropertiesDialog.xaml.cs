@@ -82,7 +82,7 @@ namespace RetainMaster
             coefficientFriction = Convert.ToDouble(CoefficientFriction.Text);
 
             // Check for errors
-            if (Utilities.IsDialogError(Constants.NonNegative, fc))
+            if (Utilities.IsDialogError(Constants.errorLTEZero, fc))
             {
                 // Fields are checked top to bottom. The first failure gets focus, the dialog stays
                 // open, and nothing is recorded or written.
@@ -90,31 +90,31 @@ namespace RetainMaster
                 return;
             }
 
-            if (Utilities.IsDialogError(Constants.NonNegative, concreteWeight))
+            if (Utilities.IsDialogError(Constants.errorLTEZero, concreteWeight))
             {
                 ConcreteWeight.Focus();
                 return;
             }
 
-            if (Utilities.IsDialogError(Constants.NonNegative, fm))
+            if (Utilities.IsDialogError(Constants.errorLTEZero, fm))
             {
                 Fm.Focus();
                 return;
             }
 
-            if (Utilities.IsDialogError(Constants.NonNegative, fy))
+            if (Utilities.IsDialogError(Constants.errorLTEZero, fy))
             {
                 Fy.Focus();
                 return;
             }
 
-            if (Utilities.IsDialogError(Constants.NonNegative, fs))
+            if (Utilities.IsDialogError(Constants.errorLTEZero, fs))
             {
                 Fs.Focus();
                 return;
             }
 
-            if (Utilities.IsDialogError(Constants.NonNegative, allowableSoilBearing))
+            if (Utilities.IsDialogError(Constants.errorLTEZero, allowableSoilBearing))
             {
                 AllowableSoilBearing.Focus();
                 return;

@@ -38,18 +38,18 @@ namespace RetainMaster
             // Only the magnitude is shown because the box cannot hold a minus sign; the direction
             // button carries the sign. For example, -12.5 shows as "12.5" with the clockwise
             // arrow.
-            DeadLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[Constants.DeadLoad]), Constants.Moment, units, 2).ToString("N1");
-            LiveLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[Constants.LiveLoad]), Constants.Moment, units, 2).ToString("N1");
-            SnowLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[Constants.SnowLoad]), Constants.Moment, units, 2).ToString("N1");
-            WindLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[Constants.WindLoad]), Constants.Moment, units, 2).ToString("N1");
-            SeismicLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[Constants.SeismicLoad]), Constants.Moment, units, 2).ToString("N1");
+            DeadLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[Constants.momentDead]), Constants.Moment, units, 2).ToString("N1");
+            LiveLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[Constants.momentLive]), Constants.Moment, units, 2).ToString("N1");
+            SnowLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[Constants.momentSnow]), Constants.Moment, units, 2).ToString("N1");
+            WindLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[Constants.momentWind]), Constants.Moment, units, 2).ToString("N1");
+            SeismicLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[Constants.momentSeismic]), Constants.Moment, units, 2).ToString("N1");
 
             // Zero and positive values show counterclockwise, which OnOK reads back as positive.
-            DeadButton.Content = GetButtonArrow("DeadButton", loads[Constants.DeadLoad] >= 0);
-            LiveButton.Content = GetButtonArrow("LiveButton", loads[Constants.LiveLoad] >= 0);
-            SnowButton.Content = GetButtonArrow("SnowButton", loads[Constants.SnowLoad] >= 0);
-            WindButton.Content = GetButtonArrow("WindButton", loads[Constants.WindLoad] >= 0);
-            SeismicButton.Content = GetButtonArrow("SeismicButton", loads[Constants.SeismicLoad] >= 0);
+            DeadButton.Content = GetButtonArrow("DeadButton", loads[Constants.momentDead] >= 0);
+            LiveButton.Content = GetButtonArrow("LiveButton", loads[Constants.momentLive] >= 0);
+            SnowButton.Content = GetButtonArrow("SnowButton", loads[Constants.momentSnow] >= 0);
+            WindButton.Content = GetButtonArrow("WindButton", loads[Constants.momentWind] >= 0);
+            SeismicButton.Content = GetButtonArrow("SeismicButton", loads[Constants.momentSeismic] >= 0);
 
         }
 
@@ -146,33 +146,33 @@ namespace RetainMaster
             // Slots outside the five load types stay 0.
             double[] moment = new double[5];
 
-            moment[Constants.DeadLoad] = Utilities.ConvertUnit(Convert.ToDouble(DeadLoad.Text), Constants.Moment, units, 1);
-            moment[Constants.LiveLoad] = Utilities.ConvertUnit(Convert.ToDouble(LiveLoad.Text), Constants.Moment, units, 1);
-            moment[Constants.SnowLoad] = Utilities.ConvertUnit(Convert.ToDouble(SnowLoad.Text), Constants.Moment, units, 1);
-            moment[Constants.WindLoad] = Utilities.ConvertUnit(Convert.ToDouble(WindLoad.Text), Constants.Moment, units, 1);
-            moment[Constants.SeismicLoad] = Utilities.ConvertUnit(Convert.ToDouble(SeismicLoad.Text), Constants.Moment, units, 1);
+            moment[Constants.momentDead] = Utilities.ConvertUnit(Convert.ToDouble(DeadLoad.Text), Constants.Moment, units, 1);
+            moment[Constants.momentLive] = Utilities.ConvertUnit(Convert.ToDouble(LiveLoad.Text), Constants.Moment, units, 1);
+            moment[Constants.momentSnow] = Utilities.ConvertUnit(Convert.ToDouble(SnowLoad.Text), Constants.Moment, units, 1);
+            moment[Constants.momentWind] = Utilities.ConvertUnit(Convert.ToDouble(WindLoad.Text), Constants.Moment, units, 1);
+            moment[Constants.momentSeismic] = Utilities.ConvertUnit(Convert.ToDouble(SeismicLoad.Text), Constants.Moment, units, 1);
 
             // Only a clockwise arrow negates the value; anything else stays positive, matching how
             // SetValues chose the arrows.
             if (DeadButton.Content == this.FindResource("DeadArrowCw"))
             {
-                moment[Constants.DeadLoad] *= -1;
+                moment[Constants.momentDead] *= -1;
             }
             if (LiveButton.Content == this.FindResource("LiveArrowCw"))
             {
-                moment[Constants.LiveLoad] *= -1;
+                moment[Constants.momentLive] *= -1;
             }
             if (SnowButton.Content == this.FindResource("SnowArrowCw"))
             {
-                moment[Constants.SnowLoad] *= -1;
+                moment[Constants.momentSnow] *= -1;
             }
             if (WindButton.Content == this.FindResource("WindArrowCw"))
             {
-                moment[Constants.WindLoad] *= -1;
+                moment[Constants.momentWind] *= -1;
             }
             if (SeismicButton.Content == this.FindResource("SeismicArrowCw"))
             {
-                moment[Constants.SeismicLoad] *= -1;
+                moment[Constants.momentSeismic] *= -1;
             }
 
             // The undo entry is added before SetLoads changes the loads; keep this order.

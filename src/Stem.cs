@@ -277,7 +277,7 @@ namespace RetainMaster
             }
             else
             {
-                int blockWeight = mainWindow.GetMaterialProperties().GeMasonryBlockWeight();
+                int blockWeight = mainWindow.GetMaterialProperties().GetMasonryBlockWeight();
                 int spacingId = -1;
                 // Solid grout overrides the rebar spacing when the properties entry is chosen.
                 // GetEquivalentThickness and GetR apply the same rule, so all three look up the

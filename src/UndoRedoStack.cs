@@ -87,7 +87,7 @@ namespace RetainMaster
         /// <summary>
         /// Peek throws InvalidOperationException on an empty stack, just as DoUndoRedo does.
         /// </summary>
-        public void getCurrentUndoRedoType(bool isUndo, ref int objectType, ref int addEditDelete)
+        public void GetCurrentUndoRedoType(bool isUndo, ref int objectType, ref int addEditDelete)
         {
             UndoRedo undoRedo = null;
 

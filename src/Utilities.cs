@@ -442,7 +442,7 @@ namespace RetainMaster
             string valueString = "";
 
             //merge feet/inch
-            if (units == Constants.eng && (unitType == Constants.heightDecimalUnit || unitType == Constants.typeInch))
+            if (units == Constants.englishUnits && (unitType == Constants.heightDecimalUnit || unitType == Constants.typeInch))
             {
                 if (unitType == Constants.heightDecimalUnit)
                 {
@@ -467,7 +467,7 @@ namespace RetainMaster
                 if (includeSiUnitsString)
                 {
                     // The degree symbol is appended without a space.
-                    if (units == Constants.eng && unitType == 14)
+                    if (units == Constants.englishUnits && unitType == 14)
                     {
                         valueString = valueString + GetUnitString(unitType, units, false);
                     }
@@ -836,11 +836,11 @@ namespace RetainMaster
                     line.MouseLeave += new System.Windows.Input.MouseEventHandler(mainWindow.SetCursorToArrow);
                     break;
                 case Constants.typeLoadArrowLine:
-                    line.Stroke = new SolidColorBrush(Color.FromArgb(Constants.loadArrorColor[0], Constants.loadArrorColor[1], Constants.loadArrorColor[2], Constants.loadArrorColor[3]));
+                    line.Stroke = new SolidColorBrush(Color.FromArgb(Constants.loadArrowColor[0], Constants.loadArrowColor[1], Constants.loadArrowColor[2], Constants.loadArrowColor[3]));
                     line.StrokeThickness = 2;
                     break;
                 case Constants.typeDiagramLoadArrowLine:
-                    line.Stroke = new SolidColorBrush(Color.FromArgb(Constants.loadArrorColor[0], Constants.loadArrorColor[1], Constants.loadArrorColor[2], Constants.loadArrorColor[3]));
+                    line.Stroke = new SolidColorBrush(Color.FromArgb(Constants.loadArrowColor[0], Constants.loadArrowColor[1], Constants.loadArrowColor[2], Constants.loadArrowColor[3]));
                     line.StrokeThickness = 1;
                     break;
                 case Constants.typeVMDiagramAxisLine:
@@ -895,7 +895,7 @@ namespace RetainMaster
         /// Accepts only characters Char.IsNumber allows, plus '.'. An empty string passes, more
         /// than one dot passes, and a minus sign fails.
         /// </summary>
-        public static bool ValidateInputNumberic(string input)
+        public static bool ValidateInputNumeric(string input)
         {
             string inputString = input;
             int i;
@@ -965,7 +965,7 @@ namespace RetainMaster
             int spacingInch = Convert.ToInt32(Math.Truncate(Utilities.ConvertUnit(spacing, Constants.typeInch, units, 2)));
             double indcimal = spacing - spacingInch;
 
-            if (units == Constants.eng)
+            if (units == Constants.englishUnits)
             {
                 if (indcimal > 0.5)
                 {

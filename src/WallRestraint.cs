@@ -136,7 +136,7 @@ namespace RetainMaster
       view.Children.Add( polygon );
 
       // No dimension is drawn for a distance at or below the minimum, or on the verification view.
-      if ( ( distance > Constants.minimum ) && ( Utilities.GetCanvasId( view.Name ) !=
+      if ( ( distance > Constants.wallRestraintDistanceMinimum ) && ( Utilities.GetCanvasId( view.Name ) !=
         Constants.resultsDiagramsViewCanvasId ) )
       {
         // Draws a horizontal line at the restraint depth running left from startDimensionX. A

@@ -52,7 +52,7 @@ namespace RetainMaster
       // The range check, from the minimum to the total stem height, runs only while the box is
       // enabled. An unchecked restraint still stores the parsed distance.
       if ( Distance.IsEnabled )
-        if ( Utilities.IsDialogError( Constants.errorLTMinGTMax, distance, Constants.minimum, owner.GetTotalStemHeight(),
+        if ( Utilities.IsDialogError( Constants.errorLTMinGTMax, distance, Constants.wallRestraintDistanceMinimum, owner.GetTotalStemHeight(),
           1, units, "N4" ) )
         {
           // Returning here keeps the dialog open with focus on the out-of-range value.
