@@ -835,7 +835,7 @@ namespace RetainMaster
 			double wallFrictionRads = 0;
 			double sinOfSoilSlope = 0;
 			double cosOfSoilSlope = 0;
-			double sinOfReactionAngle = 0;
+			double cosOfPhi = 0;
             double inner = 0;
 
             // Stem thicknesses are in inches and stem height is in feet, hence the factor of 12.
@@ -891,11 +891,10 @@ namespace RetainMaster
 					soilSlopeRads = soilSlope * (Math.PI / 180);
 					phiRads = soilPhi * (Math.PI / 180);
 					cosOfSoilSlope = Math.Cos(soilSlopeRads);
-					sinOfReactionAngle = Math.Cos(phiRads);
-					// Rankine active coefficient for a sloping backfill. The variable named
-					// sinOfReactionAngle actually holds cos(phi). If the slope is greater than
+					cosOfPhi = Math.Cos(phiRads);
+					// Rankine active coefficient for a sloping backfill. If the slope is greater than
 					// phi, cos^2 of the slope is less than cos^2 of phi and inner becomes NaN.
-					inner = Math.Sqrt(Math.Pow(cosOfSoilSlope, 2) - Math.Pow(sinOfReactionAngle, 2));
+					inner = Math.Sqrt(Math.Pow(cosOfSoilSlope, 2) - Math.Pow(cosOfPhi, 2));
 					// For a slope of 0 and phi of 30, inner is sqrt(1 - 0.75) = 0.5, so ka = 1 x
 					// (1 - 0.5) / (1 + 0.5), which is about 0.333.
 					ka = cosOfSoilSlope * (cosOfSoilSlope - inner) / (cosOfSoilSlope + inner);
@@ -904,8 +903,8 @@ namespace RetainMaster
                     if (waterHeight > 0)
                     {
                         phiSaturatedRads = soilPhiSaturated * (Math.PI / 180);
-                        sinOfReactionAngle = Math.Cos(phiSaturatedRads);
-                        inner = Math.Sqrt(Math.Pow(cosOfSoilSlope, 2) - Math.Pow(sinOfReactionAngle, 2));
+                        cosOfPhi = Math.Cos(phiSaturatedRads);
+                        inner = Math.Sqrt(Math.Pow(cosOfSoilSlope, 2) - Math.Pow(cosOfPhi, 2));
                         kaSaturated = cosOfSoilSlope * (cosOfSoilSlope - inner) / (cosOfSoilSlope + inner);
                         saturatedSoilAngle = soilAngle;
                         soilDensityEff = saturatedSoilDensity - 62.4;
@@ -964,8 +963,8 @@ namespace RetainMaster
 						// Level toe soil: with the "slope" term 1 this is the Rankine passive form.
 						// With a phi of 30, inner is 0.5 and kp = 1 x 1.5 / 0.5 = 3.
 						sinOfSoilSlope = 1;
-						sinOfReactionAngle = Math.Cos(phiRads);
-						inner = Math.Sqrt(Math.Pow(sinOfSoilSlope, 2) - Math.Pow(sinOfReactionAngle, 2));
+						cosOfPhi = Math.Cos(phiRads);
+						inner = Math.Sqrt(Math.Pow(sinOfSoilSlope, 2) - Math.Pow(cosOfPhi, 2));
 						kp = sinOfSoilSlope * (sinOfSoilSlope + inner) / (sinOfSoilSlope - inner);
 						toeSoilAngle = 0;
 						passivePressure = kp * toeSoilDensity;
@@ -1029,13 +1028,13 @@ namespace RetainMaster
             double stemStart = 0;
             double stemHeight = 0;
             double bottomThickness = 0;
-            double topHalfThickness = 0;
-            double bottomHalfThickness = 0;
+            double topThicknessFeet = 0;
+            double bottomThicknessFeet = 0;
             double thickerHalfOfSlopedStem = 0;
             double trapezoidHeight = 0;
             double trapezoidTopLength = 0;
             double trapezoidBottomLength = 0;
-            double tanOfDistanceToSoilSlopeBegin = 0;
+            double heelLengthAtSoilSurface = 0;
             double vuSoilSlopeRightHeight = 0;
             double load = 0;
 
@@ -1049,10 +1048,8 @@ namespace RetainMaster
                 stemHeight = stem.GetStemHeight();
                 trapezoidHeight = stemHeight;
                 stemEnd += stemHeight;
-                // The names say half thickness, but these are the full top and bottom thicknesses
-                // converted from inches to feet.
-                topHalfThickness = stem.GetStemThickness(false, app) / 12;
-                bottomHalfThickness = stem.GetStemThickness(true, app) / 12;
+                topThicknessFeet = stem.GetStemThickness(false, app) / 12;
+                bottomThicknessFeet = stem.GetStemThickness(true, app) / 12;
 
                 if (stemStart <= soilHeight)
                 {
@@ -1060,8 +1057,8 @@ namespace RetainMaster
                     // moist and uses soilDensity.
                     if (waterHeight <= stemStart)
                     {
-                        trapezoidBottomLength = footingWidth - (toeWidth + topHalfThickness);
-                        trapezoidTopLength = footingWidth - (toeWidth + bottomHalfThickness);
+                        trapezoidBottomLength = footingWidth - (toeWidth + topThicknessFeet);
+                        trapezoidTopLength = footingWidth - (toeWidth + bottomThicknessFeet);
                         if (soilHeight < stemEnd)
                         {
                             trapezoidHeight = soilHeight - stemStart;
@@ -1071,16 +1068,16 @@ namespace RetainMaster
                         // the centroid of that area.
                         load = Utilities.TrapezoidArea(trapezoidBottomLength, trapezoidTopLength, trapezoidHeight) * soilDensity;
                         soilRmLoad += load;
-                        soilRm += load * (toeWidth + topHalfThickness + Utilities.TrapezoidCx(trapezoidTopLength, trapezoidBottomLength, trapezoidBottomLength - trapezoidTopLength));
+                        soilRm += load * (toeWidth + topThicknessFeet + Utilities.TrapezoidCx(trapezoidTopLength, trapezoidBottomLength, trapezoidBottomLength - trapezoidTopLength));
                     }
                     else
                     {
                         // The heel width is measured at the water line, found by interpolating the
                         // stem thickness linearly between the bottom and the top of the segment.
-                        trapezoidTopLength = footingWidth - (toeWidth + bottomHalfThickness - ((bottomHalfThickness - topHalfThickness) / stemHeight) * (waterHeight - stemStart));
+                        trapezoidTopLength = footingWidth - (toeWidth + bottomThicknessFeet - ((bottomThicknessFeet - topThicknessFeet) / stemHeight) * (waterHeight - stemStart));
                         if (waterHeight < stemEnd)
                         {
-                            trapezoidBottomLength = footingWidth - (toeWidth + topHalfThickness);
+                            trapezoidBottomLength = footingWidth - (toeWidth + topThicknessFeet);
                             if (soilHeight < stemEnd)
                             {
                                 trapezoidHeight = soilHeight - waterHeight;
@@ -1091,10 +1088,10 @@ namespace RetainMaster
                             }
                             load = Utilities.TrapezoidArea(trapezoidBottomLength, trapezoidTopLength, trapezoidHeight) * soilDensity;
                             soilRmLoad += load;
-                            soilRm += load * (toeWidth + topHalfThickness + Utilities.TrapezoidCx(trapezoidTopLength, trapezoidBottomLength, trapezoidBottomLength - trapezoidTopLength));
+                            soilRm += load * (toeWidth + topThicknessFeet + Utilities.TrapezoidCx(trapezoidTopLength, trapezoidBottomLength, trapezoidBottomLength - trapezoidTopLength));
                         }
                         bottomThickness = trapezoidTopLength;
-                        thickerHalfOfSlopedStem = footingWidth - (toeWidth + bottomHalfThickness);
+                        thickerHalfOfSlopedStem = footingWidth - (toeWidth + bottomThicknessFeet);
                         if (waterHeight < stemEnd)
                         {
                             trapezoidHeight = waterHeight - stemStart;
@@ -1107,7 +1104,7 @@ namespace RetainMaster
                         // saturated density minus 62.4.
                         load = Utilities.TrapezoidArea(bottomThickness, thickerHalfOfSlopedStem, trapezoidHeight) * (saturatedSoilDensity - 62.4);
                         saturatedSoilRmLoad += load;
-                        saturatedSoilRm += load * (toeWidth + (heelWidth + bottomHalfThickness - bottomThickness) + Utilities.TrapezoidCx(thickerHalfOfSlopedStem, bottomThickness, bottomThickness - thickerHalfOfSlopedStem));
+                        saturatedSoilRm += load * (toeWidth + (heelWidth + bottomThicknessFeet - bottomThickness) + Utilities.TrapezoidCx(thickerHalfOfSlopedStem, bottomThickness, bottomThickness - thickerHalfOfSlopedStem));
                     }
                 }
             }
@@ -1122,34 +1119,34 @@ namespace RetainMaster
                 saturatedSoilRmArm = saturatedSoilRm / saturatedSoilRmLoad;
             }
 
-            tanOfDistanceToSoilSlopeBegin = 0;
+            heelLengthAtSoilSurface = 0;
             vuSoilSlopeRightHeight = 0;
             // The sloping backfill starts at the stem that holds soilHeight. Its heel length is
             // measured from where the back face of the stem meets the soil surface.
             currentStem = mainWindow.GetStemAtHeight(soilHeight);
-            topHalfThickness = currentStem.GetStemThickness(false, app) / 12;
-            bottomHalfThickness = currentStem.GetStemThickness(true, app) / 12;
+            topThicknessFeet = currentStem.GetStemThickness(false, app) / 12;
+            bottomThicknessFeet = currentStem.GetStemThickness(true, app) / 12;
             trapezoidHeight = currentStem.GetStemHeight();
-            double trapezoidPortionOfSlope = (bottomHalfThickness - topHalfThickness) / trapezoidHeight;
+            double trapezoidPortionOfSlope = (bottomThicknessFeet - topThicknessFeet) / trapezoidHeight;
             // This is how far the back face moves in between soilHeight and the top of this stem,
             // which is the batter per foot multiplied by the remaining height.
             double trapezoidPortionOfSlopeHeight = (trapezoidHeight + mainWindow.GetStemBaseHeight(currentStem) - soilHeight) * trapezoidPortionOfSlope;
-            tanOfDistanceToSoilSlopeBegin = footingWidth - (toeWidth + topHalfThickness + trapezoidPortionOfSlopeHeight);
+            heelLengthAtSoilSurface = footingWidth - (toeWidth + topThicknessFeet + trapezoidPortionOfSlopeHeight);
             if (soilSlope > 0)
             {
                 double distance = 0;
                 // The arm to the wedge centroid is two thirds of the way along its length from the
                 // stem face.
-                distance = toeWidth + topHalfThickness + trapezoidPortionOfSlopeHeight + (2 * tanOfDistanceToSoilSlopeBegin / 3);
+                distance = toeWidth + topThicknessFeet + trapezoidPortionOfSlopeHeight + (2 * heelLengthAtSoilSurface / 3);
                 // The wedge of sloped soil is a triangle: half the length squared times
                 // tan(slope), multiplied by the density. For example, a length of 6 ft, a slope of
                 // 20 degrees and a density of 110 gives 36 x 0.364 / 2 x 110, which is about 720.
-                soilSlopeRmLoad = tanOfDistanceToSoilSlopeBegin * tanOfDistanceToSoilSlopeBegin * Math.Tan(soilSlope * (Math.PI / 180)) / 2 * soilDensity;
+                soilSlopeRmLoad = heelLengthAtSoilSurface * heelLengthAtSoilSurface * Math.Tan(soilSlope * (Math.PI / 180)) / 2 * soilDensity;
                 soilSlopeRmArm = distance;
                 soilSlopeRm = soilSlopeRmLoad * distance;
-                vuSoilSlopeStartLoad = (tanOfDistanceToSoilSlopeBegin - heelWidth) * Math.Tan(soilSlope * (Math.PI / 180)) * soilDensity;
-                vuSoilSlopeEndLoad = tanOfDistanceToSoilSlopeBegin * Math.Tan(soilSlope * (Math.PI / 180)) * soilDensity;
-                muSoilSlopeStartLoad = (tanOfDistanceToSoilSlopeBegin - heelWidth) * Math.Tan(soilSlope * (Math.PI / 180)) * soilDensity;
+                vuSoilSlopeStartLoad = (heelLengthAtSoilSurface - heelWidth) * Math.Tan(soilSlope * (Math.PI / 180)) * soilDensity;
+                vuSoilSlopeEndLoad = heelLengthAtSoilSurface * Math.Tan(soilSlope * (Math.PI / 180)) * soilDensity;
+                muSoilSlopeStartLoad = (heelLengthAtSoilSurface - heelWidth) * Math.Tan(soilSlope * (Math.PI / 180)) * soilDensity;
                 muSoilSlopeEndLoad = vuSoilSlopeEndLoad;
             }
             else
@@ -1171,7 +1168,7 @@ namespace RetainMaster
             {
                 if ((soilAnalysisType == 1) || (soilAnalysisType == 2))
                 {
-                    slopedSoilHeight = Math.Tan(soilSlope * (Math.PI / 180)) * tanOfDistanceToSoilSlopeBegin;
+                    slopedSoilHeight = Math.Tan(soilSlope * (Math.PI / 180)) * heelLengthAtSoilSurface;
                     if (waterHeight > 0)
                     {
                         vuSoilSlopeRightHeight = soilHeight + slopedSoilHeight - waterHeight;
@@ -1224,10 +1221,10 @@ namespace RetainMaster
             }
             // Heel surcharge acts over the length from the stem face to the heel end, with its
             // centroid at the middle of that length.
-            heelSurchargeLoadsRmArm = footingWidth - tanOfDistanceToSoilSlopeBegin / 2;
+            heelSurchargeLoadsRmArm = footingWidth - heelLengthAtSoilSurface / 2;
             for (int i = 0; i < heelSurchargeLoads.Count(); i++)
             {
-                heelSurchargeLoadsRmLoad[i] = heelSurchargeLoads[i] * tanOfDistanceToSoilSlopeBegin;
+                heelSurchargeLoadsRmLoad[i] = heelSurchargeLoads[i] * heelLengthAtSoilSurface;
                 heelSurchargeLoadsRm[i] = heelSurchargeLoadsRmLoad[i] * heelSurchargeLoadsRmArm;
             }
 		}
@@ -1269,11 +1266,11 @@ namespace RetainMaster
 			waterWallBaseOtmArm = 0;
 			waterWallBaseOtm = 0;
 
-			double topHalfThickness = 0;
-			double bottomHalfThickness = 0;
+			double topThicknessFeet = 0;
+			double bottomThicknessFeet = 0;
             double trapezoidHeight = 0;
             double trapezoidPortionOfSlopeHeight = 0;
-			double tanOfDistanceToSoilSlopeBegin = 0;
+			double heelLengthAtSoilSurface = 0;
 			double soilSlopeRads = 0;
 			double slopedSoilHeight = 0;
 			double waveHeight = 0;
@@ -1287,14 +1284,14 @@ namespace RetainMaster
             Stem currentStem;
             currentStem = mainWindow.GetStemAtHeight(soilHeight);
 
-            topHalfThickness = currentStem.GetStemThickness(false, app) / 12;
-            bottomHalfThickness = currentStem.GetStemThickness(true, app) / 12;
+            topThicknessFeet = currentStem.GetStemThickness(false, app) / 12;
+            bottomThicknessFeet = currentStem.GetStemThickness(true, app) / 12;
             trapezoidHeight = currentStem.GetStemHeight();
-            double trapezoidPortionOfSlope = (bottomHalfThickness - topHalfThickness) / trapezoidHeight;
+            double trapezoidPortionOfSlope = (bottomThicknessFeet - topThicknessFeet) / trapezoidHeight;
             trapezoidPortionOfSlopeHeight = (trapezoidHeight + mainWindow.GetStemBaseHeight(currentStem) - soilHeight) * trapezoidPortionOfSlope;
-            tanOfDistanceToSoilSlopeBegin = footingWidth - (toeWidth + topHalfThickness + trapezoidPortionOfSlopeHeight);
+            heelLengthAtSoilSurface = footingWidth - (toeWidth + topThicknessFeet + trapezoidPortionOfSlopeHeight);
 			soilSlopeRads = soilSlope * (Math.PI / 180);
-			slopedSoilHeight = Math.Tan(soilSlopeRads) * tanOfDistanceToSoilSlopeBegin;
+			slopedSoilHeight = Math.Tan(soilSlopeRads) * heelLengthAtSoilSurface;
             if (waterHeight > 0)
             {
                 // With water, the moist soil triangle only runs from the sloped surface down to
@@ -1740,13 +1737,13 @@ namespace RetainMaster
         {
             double scale = mainWindow.GetScale();
             Stem topStem = stemList.Last();
-            Point centerBottomLeft = topStem.GetStemShapePoint(1);
+            Point topStemLeftTop = topStem.GetStemShapePoint(1);
             bool useWallRestraint = wallRestraint.UseWallRestraint();
             double loadArrowOffset = 2 * scale;
             double restraintOffset = 8 * scale;
             double topStemWidth = topStem.GetStemThickness(false, app) * scale;
-            double topStemHeight = centerBottomLeft.Y;
-            double topStemLeft = centerBottomLeft.X;
+            double topStemHeight = topStemLeftTop.Y;
+            double topStemLeft = topStemLeftTop.X;
 
             double arrowStartX = 0;
             double arrowStartY = 0;
@@ -1813,7 +1810,7 @@ namespace RetainMaster
             double textCwEndX = 0;
             double textCwEndY = 0;
             int lineStyle = 3;
-            int direction = 0;
+            int horizontalAlignment = 0;
             double lineWidth = 2;
             int canvasId = Utilities.GetCanvasId(view.Name);
             bool drawCwTextLine = view.Name.Contains(RetainMaster.Properties.Resources.TabResultsDiagramsGeometryName);
@@ -1899,11 +1896,11 @@ namespace RetainMaster
                     mainWindow);
                 textCwEndX = topStemLeft + (topStemWidth / 2) + xScale + rotateRadius;
                 textCwEndY = topStemHeight;
-                direction = 0;
+                horizontalAlignment = 0;
                 if (drawCwTextLine)
                 {
                     textCwEndX = topStemLeft - rotateRadius;
-                    direction = 2;
+                    horizontalAlignment = 2;
                 }
                 var tb = new CanvasTextBlock(true, canvasId);
                 tb.Text = RetainMaster.Properties.Resources.LoadsMomentLoadsShortTitle;
@@ -1924,7 +1921,7 @@ namespace RetainMaster
                         textCwEndY = ccwStartY;
                     }
                 }
-                DrawLoadArrowTextBlock(text, isGeometryLoad, textCwEndX, textCwEndY, direction, 5, view, mainWindow);
+                DrawLoadArrowTextBlock(text, isGeometryLoad, textCwEndX, textCwEndY, horizontalAlignment, 5, view, mainWindow);
             }
             return baseY;
         }
@@ -2092,14 +2089,14 @@ namespace RetainMaster
             Point p1a = new Point(p1x, p1y);
             Point p2a = new Point(p2x, p2y);
             Point p3a = new Point(p3x, p3y);
-            PointCollection toeLineploygon = new PointCollection();
-            toeLineploygon.Add(p1a);
-            toeLineploygon.Add(p2a);
-            toeLineploygon.Add(p3a);
+            PointCollection heelSoilPoints = new PointCollection();
+            heelSoilPoints.Add(p1a);
+            heelSoilPoints.Add(p2a);
+            heelSoilPoints.Add(p3a);
             vline.Stroke = new SolidColorBrush(Color.FromArgb(Constants.edgeColor[0], Constants.edgeColor[1], Constants.edgeColor[2], Constants.edgeColor[3]));
             vline.Fill = soilBrush;
             vline.StrokeThickness = 0.5;
-            vline.Points = toeLineploygon;
+            vline.Points = heelSoilPoints;
             if (isGeometryView)
             {
                 vline.ToolTip = RetainMaster.Properties.Resources.ToolTipHeelSoil;
@@ -2272,14 +2269,14 @@ namespace RetainMaster
             Point faceX = new Point(p1x, p1y);
             Point endX = new Point(p2x, p2y);
             Point endY = new Point(p3x, p3y);
-            PointCollection toeLinepolygon = new PointCollection();
-            toeLinepolygon.Add(faceX);
-            toeLinepolygon.Add(endX);
-            toeLinepolygon.Add(endY);
+            PointCollection toeSoilPoints = new PointCollection();
+            toeSoilPoints.Add(faceX);
+            toeSoilPoints.Add(endX);
+            toeSoilPoints.Add(endY);
             vline.Stroke = new SolidColorBrush(Color.FromArgb(Constants.edgeColor[0], Constants.edgeColor[1], Constants.edgeColor[2], Constants.edgeColor[3]));
             vline.Fill = soilBrush;
             vline.StrokeThickness = 0.5;
-            vline.Points = toeLinepolygon;
+            vline.Points = toeSoilPoints;
             if (isGeometryView)
             {
                 vline.ToolTip = RetainMaster.Properties.Resources.ToolTipToeSoil;
@@ -2407,7 +2404,7 @@ namespace RetainMaster
             double arrow1Y = leftSoilPoint.Y - ((offset + loadArrowOffset) * soilSlopeTan) - loadArrowOffset;
             double arrow2X = rightSoilPoint.X - offset;
             double arrow2Y = rightSoilPoint.Y + ((offset - loadArrowOffset) * soilSlopeTan) - loadArrowOffset;
-            int imageType = 3;
+            int lineType = 3;
             double line1Y = 0;
             double line2Y = 0;
 
@@ -2440,7 +2437,7 @@ namespace RetainMaster
             {
                 if (isResults)
                 {
-                    imageType = 4;
+                    lineType = 4;
                 }
                 // This moves the first arrow right, clear of the moment title, when it would reach
                 // up into it. It relies on momentTitleRightBottomPoint from this or an earlier
@@ -2452,7 +2449,7 @@ namespace RetainMaster
                 }
                 line1Y = DrawVerticalLoadArrow(view, arrow1X, arrow1Y, mainWindow, true);
                 line2Y = DrawVerticalLoadArrow(view, arrow2X, arrow2Y, mainWindow, true);
-                Utilities.DrawCanvasLine(arrow1X, line1Y, arrow2X, line2Y, imageType, view, mainWindow);
+                Utilities.DrawCanvasLine(arrow1X, line1Y, arrow2X, line2Y, lineType, view, mainWindow);
                 Polygon vline = new Polygon();
                 Point point1 = new Point(arrow1X - offset, line1Y);
                 Point point2 = new Point(arrow1X - offset, arrow1Y + (offset * soilSlopeTan));
@@ -2495,7 +2492,7 @@ namespace RetainMaster
             double arrow1Y = leftSoilPoint.Y - loadArrowOffset;
             double arrow2X = rightSoilPoint.X - offset;
             double arrow2Y = arrow1Y;
-            int imageType = 3;
+            int lineType = 3;
             double line1Y = 0;
             double line2Y = 0;
             double restraintTopY = 0;
@@ -2530,7 +2527,7 @@ namespace RetainMaster
             {
                 if (view.Name.Contains(RetainMaster.Properties.Resources.TabResultsDiagramsGeometryName))
                 {
-                    imageType = 4;
+                    lineType = 4;
                 }
                 if (wallRestraint.UseWallRestraint())
                 {
@@ -2550,7 +2547,7 @@ namespace RetainMaster
                 }
                 line1Y = DrawVerticalLoadArrow(view, arrow1X, arrow1Y, mainWindow, true);
                 line2Y = DrawVerticalLoadArrow(view, arrow2X, arrow2Y, mainWindow, true);
-                Utilities.DrawCanvasLine(arrow1X, line1Y, arrow2X, line2Y, imageType, view, mainWindow);
+                Utilities.DrawCanvasLine(arrow1X, line1Y, arrow2X, line2Y, lineType, view, mainWindow);
                 DrawCanvasDoubleClickRectangle(
                     (arrow2X + offset) - (arrow1X - offset),
                     arrowHeight,
@@ -2583,7 +2580,7 @@ namespace RetainMaster
             double arrow1Y = startPoint.Y - (horizontalDistributedLoads[2] * 12 * scale);
             double arrow2X = arrow1X;
             double arrow2Y = startPoint.Y - (horizontalDistributedLoads[3] * 12 * scale);
-            int imageType = 3;
+            int lineType = 3;
             double arrowX = 0;
             double line1X = arrow1X;
             double line1Y = arrow1Y;
@@ -2619,7 +2616,7 @@ namespace RetainMaster
             {
                 if (view.Name.Contains(RetainMaster.Properties.Resources.TabResultsDiagramsGeometryName))
                 {
-                    imageType = 4;
+                    lineType = 4;
                     // On the results diagram a negative load points the arrows the other way, so
                     // the connecting line moves to the tail ends.
                     if (load < 0)
@@ -2630,7 +2627,7 @@ namespace RetainMaster
                 }
                 arrowX = DrawHorizontalLoadArrow(view, arrow1X, arrow1Y, mainWindow, (load >= 0));
                 DrawHorizontalLoadArrow(view, arrow2X, arrow2Y, mainWindow, (load >= 0));
-                Utilities.DrawCanvasLine(line1X, line1Y, line2X, line2Y, imageType, view, mainWindow);
+                Utilities.DrawCanvasLine(line1X, line1Y, line2X, line2Y, lineType, view, mainWindow);
                 DrawCanvasDoubleClickRectangle(
                     arrowHeight,
                     (arrow2Y - arrow1Y) + 2 * offset,
@@ -2679,14 +2676,14 @@ namespace RetainMaster
                 point3Y = point2Y + arrowTipWidth;
                 point4Y = point3Y;
             }
-            int imageType = 3;
+            int lineType = 3;
             if (view.Name.Contains(RetainMaster.Properties.Resources.TabResultsDiagramsGeometryName))
             {
-                imageType = 4;
+                lineType = 4;
             }
-            Utilities.DrawCanvasLine(loadArrowStartX, loadArrowStartY, point1X, point1Y, imageType, view, mainWindow);
-            Utilities.DrawCanvasLine(point2X, point2Y, point3X, point3Y, imageType, view, mainWindow);
-            Utilities.DrawCanvasLine(point2X, point2Y, point4X, point4Y, imageType, view, mainWindow);
+            Utilities.DrawCanvasLine(loadArrowStartX, loadArrowStartY, point1X, point1Y, lineType, view, mainWindow);
+            Utilities.DrawCanvasLine(point2X, point2Y, point3X, point3Y, lineType, view, mainWindow);
+            Utilities.DrawCanvasLine(point2X, point2Y, point4X, point4Y, lineType, view, mainWindow);
             return (loadArrowStartY - loadArrowHeight);
         }
         /// <summary>
@@ -2718,14 +2715,14 @@ namespace RetainMaster
                 point3X = point2X - arrowTipWidth;
                 point4X = point3X;
             }
-            int imageType = 3;
+            int lineType = 3;
             if (view.Name.Contains(RetainMaster.Properties.Resources.TabResultsDiagramsGeometryName))
             {
-                imageType = 4;
+                lineType = 4;
             }
-            Utilities.DrawCanvasLine(loadArrowStartX, loadArrowStartY, point1X, loadArrowStartY, imageType, view, mainWindow);
-            Utilities.DrawCanvasLine(point2X, point2Y, point3X, point3Y, imageType, view, mainWindow);
-            Utilities.DrawCanvasLine(point2X, point2Y, point4X, point4Y, imageType, view, mainWindow);
+            Utilities.DrawCanvasLine(loadArrowStartX, loadArrowStartY, point1X, loadArrowStartY, lineType, view, mainWindow);
+            Utilities.DrawCanvasLine(point2X, point2Y, point3X, point3Y, lineType, view, mainWindow);
+            Utilities.DrawCanvasLine(point2X, point2Y, point4X, point4Y, lineType, view, mainWindow);
             return point1X;
         }
 
