@@ -1261,7 +1261,6 @@ namespace RetainMaster
 			waterOtmLoad = 0;
 			waterOtmArm = 0;
 			waterOtm = 0;
-			waterOtm = 0;
 			waterWallBaseOtmLoad = 0;
 			waterWallBaseOtmArm = 0;
 			waterWallBaseOtm = 0;
@@ -1510,7 +1509,7 @@ namespace RetainMaster
         }
         private string CreateToeIgnoreSoilHeightString(int units)
         {
-            if ((toeIgnoreSoilHeight > 0) && (useSlab == false))
+            if ((toeIgnoreSoilHeight > 0) && (!useSlab))
             {
                 return String.Format(RetainMaster.Properties.Resources.LoadsToeIgnoreSoilHeightTitle,
                     Utilities.CreateValueString(toeIgnoreSoilHeight, 0, units, "N2", false, true, true));
@@ -2320,7 +2319,7 @@ namespace RetainMaster
                 textY += lineHeight;
                 // The condition is the same as in CreateToeIgnoreSoilHeightString, so the line is
                 // skipped instead of leaving a blank gap.
-                if (toeIgnoreSoilHeight > 0 && (useSlab == false))
+                if (toeIgnoreSoilHeight > 0 && (!useSlab))
                 {
                     Utilities.DrawCanvasTextBlock(
                         CreateToeIgnoreSoilHeightString(units),
@@ -2339,7 +2338,7 @@ namespace RetainMaster
                     3,
                     view);
                 textY += lineHeight;
-                if (useSlab == false)
+                if (!useSlab)
                 {
                     Utilities.DrawCanvasTextBlock(
                         CreateToeSoilAnalysisTypeString(units),
@@ -2409,7 +2408,7 @@ namespace RetainMaster
             double line2Y = 0;
 
             string text;
-            text = text = RetainMaster.Properties.Resources.LoadsHeelSurchargeLoadsShortTitle;
+            text = RetainMaster.Properties.Resources.LoadsHeelSurchargeLoadsShortTitle;
             double surcharge = 0;
             bool isGeometryLoad = true;
             if (loadCombination != null)
@@ -2442,7 +2441,7 @@ namespace RetainMaster
                 // This moves the first arrow right, clear of the moment title, when it would reach
                 // up into it. It relies on momentTitleRightBottomPoint from this or an earlier
                 // draw.
-                if ((isResults == false) && (arrow1Y - arrowHeight < momentTitleRightBottomPoint.Y))
+                if ((!isResults) && (arrow1Y - arrowHeight < momentTitleRightBottomPoint.Y))
                 {
                     arrow1X = momentTitleRightBottomPoint.X + offset + loadArrowOffset;
                     arrow1Y = leftSoilPoint.Y - ((arrow1X - leftSoilPoint.X) * soilSlopeTan) - (loadArrowOffset * soilSlopeTan) - loadArrowOffset;
@@ -2499,7 +2498,7 @@ namespace RetainMaster
             double restraintBottomY = 0;
 
             string text;
-            text = text = RetainMaster.Properties.Resources.LoadsToeSurchargeLoadsShortTitle;
+            text = RetainMaster.Properties.Resources.LoadsToeSurchargeLoadsShortTitle;
             double surcharge = 0;
             bool isGeometryLoad = true;
             if (loadCombination != null)
@@ -2588,7 +2587,7 @@ namespace RetainMaster
             double line2Y = arrow2Y;
 
             string text;
-            text = text = RetainMaster.Properties.Resources.LoadsHorizontalDistributedLoadsShortTitle;
+            text = RetainMaster.Properties.Resources.LoadsHorizontalDistributedLoadsShortTitle;
             double load = 0;
             bool isGeometryLoad = true;
             if (loadCombination != null)
@@ -2669,7 +2668,7 @@ namespace RetainMaster
             double point3Y = point2Y - arrowTipWidth;
             double point4X = point2X + arrowTipWidth;
             double point4Y = point3Y;
-            if (pointDown == false)
+            if (!pointDown)
             {
                 point2X = loadArrowStartX;
                 point2Y = point1Y;
@@ -2708,7 +2707,7 @@ namespace RetainMaster
             double point3Y = point2Y - arrowTipWidth;
             double point4X = point3X;
             double point4Y = point2Y + arrowTipWidth;
-            if (pointLeft == false)
+            if (!pointLeft)
             {
                 point2X = loadArrowStartX;
                 point2Y = loadArrowStartY;
@@ -3276,7 +3275,7 @@ namespace RetainMaster
             r = resultsPageToeSoilCoulombRankineStartRow;
             // With no slab the restrained row is hidden. With a slab, the analysis rows from r-2
             // up to the restrained row are hidden, and so is the ignored-height row.
-            if (useSlab == false)
+            if (!useSlab)
             {
                 grid.RowDefinitions[numRows - 1].Height = new GridLength(0);
                 if (toeSoilAnalysisType == App.analysisTypeEfp)
@@ -3317,7 +3316,7 @@ namespace RetainMaster
             tb.Text = RetainMaster.Properties.Resources.ResultsToeSoilTitle;
             tb = (TextBlock)((Decorator)grid.Children[tbRow + 1]).Child;
             tb.Text = RetainMaster.Properties.Resources.ResultsSoilHeightTitle;
-            if (useSlab == false)
+            if (!useSlab)
             {
                 tb = (TextBlock)((Decorator)grid.Children[tbRow + 2]).Child;
                 tb.Text = RetainMaster.Properties.Resources.ResultsToeSoilHeightToIgnoreTitle;
@@ -3375,7 +3374,7 @@ namespace RetainMaster
             tbRow += numRows;
             tb = (TextBlock)((Decorator)grid.Children[tbRow + 1]).Child;
             tb.Text = Utilities.CreateValueString(toeSoilHeight, 0, units, "N2", false, false, true);
-            if (useSlab == false)
+            if (!useSlab)
             {
                 tb = (TextBlock)((Decorator)grid.Children[tbRow + 2]).Child;
                 tb.Text = Utilities.CreateValueString(toeIgnoreSoilHeight, 0, units, "N2", false, false, true);
