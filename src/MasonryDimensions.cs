@@ -41,7 +41,7 @@ namespace RetainMaster {
 		/// Units 0 selects the first value; every other units value selects the SI one.
 		/// </summary>
 		public int GetNominalThickness(int units) {
-			if (units == 0) {
+			if (units == Constants.englishUnits) {
 				return nominalThickness;
 			}
 			return nominalThicknessSi;
@@ -65,9 +65,9 @@ namespace RetainMaster {
 		/// </summary>
 		public double GetRebarCl(int location) {
 			switch (location) {
-				case 0:
+				case Constants.masonryRebarClIdCenter:
 					return centerRebarCl;
-				case 1:
+				case Constants.masonryRebarClIdEdge:
 					return minimumRebarCl;
 			}
 			return -1;

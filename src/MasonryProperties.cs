@@ -48,11 +48,11 @@ namespace RetainMaster {
 		/// </summary>
 		public double GetMasonryBlockWeight(int blockWeightId) {
 			switch (blockWeightId) {
-				case 0:
+				case Constants.masonryBlockWeightIdLight:
 					return lightWeightBlock;
-				case 1:
+				case Constants.masonryBlockWeightIdMedium:
 					return mediumWeightBlock;
-				case 2:
+				case Constants.masonryBlockWeightIdNormal:
 					return normalWeightBlock;
 			}
 			return -1;

@@ -23,7 +23,7 @@ namespace RetainMaster {
 		/// Units 0 returns the first value; any other value returns the SI spacing.
 		/// </summary>
 		public double GetSpacing(int units) {
-			if (units == 0) {
+			if (units == Constants.englishUnits) {
 				return spacing;
 			}
 			return spacingSi;
