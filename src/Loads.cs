@@ -338,14 +338,14 @@ namespace RetainMaster
             // keep the sizes from the field initialisers. SetLoads copies only a fixed count of
             // values, so a stored array shorter than that count throws.
             Loads obj = new Loads();
-            obj.SetLoads(verticalPointLoads, 0);
-            obj.SetLoads(momentLoads, 1);
-            obj.SetLoads(horizontalPointLoads, 2);
-            obj.SetLoads(horizontalDistributedLoads, 3);
+            obj.SetLoads(verticalPointLoads, Constants.vpLoadsType);
+            obj.SetLoads(momentLoads, Constants.momentLoadsType);
+            obj.SetLoads(horizontalPointLoads, Constants.hpLoadsType);
+            obj.SetLoads(horizontalDistributedLoads, Constants.hdLoadsType);
             // The type code passed here must match the array being restored: 5 is toe surcharge
             // and 4 is heel surcharge, even though heel surcharge is stored first.
-            obj.SetLoads(toeSurchargeLoads, 5);
-            obj.SetLoads(heelSurchargeLoads, 4);
+            obj.SetLoads(toeSurchargeLoads, Constants.tsLoadsType);
+            obj.SetLoads(heelSurchargeLoads, Constants.hsLoadsType);
             obj.SetHeelSoilLoads(
                 soilHeight,
                 soilSlope,
@@ -394,17 +394,17 @@ namespace RetainMaster
 		{
 			switch (loadType)
 			{
-				case 0:
+				case Constants.vpLoadsType:
 					return verticalPointLoads;
-				case 1:
+				case Constants.momentLoadsType:
 					return momentLoads;
-				case 2:
+				case Constants.hpLoadsType:
 					return horizontalPointLoads;
-				case 3:
+				case Constants.hdLoadsType:
 					return horizontalDistributedLoads;
-				case 4:
+				case Constants.hsLoadsType:
 					return heelSurchargeLoads;
-				case 5:
+				case Constants.tsLoadsType:
 					return toeSurchargeLoads;
                 default:
 					return null;
@@ -419,35 +419,35 @@ namespace RetainMaster
 		{
             switch (loadType)
 			{
-				case 0:
+				case Constants.soilHeightType:
 					return soilHeight;
-				case 1:
+				case Constants.soilSlopeType:
 					return soilSlope;
-				case 2:
+				case Constants.soilDensityType:
 					return soilDensity;
-                case 3:
+                case Constants.waterHeightType:
                     return waterHeight;
-                case 4:
+                case Constants.saturatedSoilDensityType:
                     return saturatedSoilDensity;
-				case 5:
+				case Constants.soilEfpType:
 					return soilEfp;
-				case 6:
+				case Constants.soilPhiType:
 					return soilPhi;
-				case 7:
+				case Constants.soilPhiSaturatedType:
 					return soilPhiSaturated;
-                case 8:
+                case Constants.soilWallFrictionType:
                     return soilWallFriction;
-                case 9:
+                case Constants.toeSoilHeightType:
 					return toeSoilHeight;
-                case 10:
+                case Constants.toeIgnoreSoilHeightType:
                     return toeIgnoreSoilHeight;
-                case 11:
+                case Constants.toeSoilDensityType:
 					return toeSoilDensity;
-                case 12:
+                case Constants.toeSoilEfpType:
 					return toeSoilEfp;
-				case 13:
+				case Constants.toeSoilPhiType:
 					return toeSoilPhi;
-                case 14:
+                case Constants.toeSoilWallFrictionType:
                     return toeSoilWallFriction;
                 default:
 					return -1;
@@ -458,11 +458,11 @@ namespace RetainMaster
 		{
 			switch (verticalProperty)
 			{
-				case 0:
+				case Constants.soilUseVerticalComponentToResistOverturningType:
 					return soilUseVerticalComponentToResistOverturning;
-                case 1:
+                case Constants.soilUseVerticalComponentToResistSlidingType:
 					return soilUseVerticalComponentToResistSliding;
-                case 2:
+                case Constants.soilUseVerticalComponentForBearingType:
 					return soilUseVerticalComponentForBearing;
                 default:
 					return true;
@@ -478,113 +478,113 @@ namespace RetainMaster
 		{
 			switch (soilLoadCalculatedValueType)
 			{
-				case 0:
+				case Constants.soilPressureType:
 					return soilPressure;
-				case 1:
+				case Constants.saturatedSoilPressureType:
 					return saturatedSoilPressure;
-				case 2:
+				case Constants.soilAngleType:
 					return soilAngle;
-				case 3:
+				case Constants.horizontalLoadPsfType:
 					return horizontalLoadPsf;
-				case 4:
+				case Constants.soilRmLoadType:
 					return soilRmLoad;
-				case 5:
+				case Constants.soilRmArmType:
 					return soilRmArm;
-                case 6:
+                case Constants.soilRmType:
 					return soilRm;
-				case 7:
+				case Constants.soilOtmLoadType:
 					return soilOtmLoad;
-				case 8:
+				case Constants.soilOtmArmType:
 					return soilOtmArm;
-				case 9:
+				case Constants.soilOtmType:
 					return soilOtm;
-                case 10:
+                case Constants.soilWallBaseOtmLoadType:
 					return soilWallBaseOtmLoad;
-				case 11:
+				case Constants.soilWallBaseOtmArmType:
 					return soilWallBaseOtmArm;
-				case 12:
+				case Constants.soilWallBaseOtmType:
 					return soilWallBaseOtm;
-                case 13:
+                case Constants.saturatedSoilRmLoadType:
 					return saturatedSoilRmLoad;
-				case 14:
+				case Constants.saturatedSoilRmArmType:
 					return saturatedSoilRmArm;
-				case 15:
+				case Constants.saturatedSoilRmType:
 					return saturatedSoilRm;
-                case 16:
+                case Constants.saturatedSoilOtmLoadType:
 					return saturatedSoilOtmLoad;
-				case 17:
+				case Constants.saturatedSoilOtmArmType:
 					return saturatedSoilOtmArm;
-				case 18:
+				case Constants.saturatedSoilOtmType:
 					return saturatedSoilOtm;
-                case 19:
+                case Constants.saturatedSoilBaseOtmLoadType:
 					return saturatedSoilBaseOtmLoad;
-				case 20:
+				case Constants.saturatedSoilBaseOtmArmType:
 					return saturatedSoilBaseOtmArm;
-				case 21:
+				case Constants.saturatedSoilBaseOtmType:
 					return saturatedSoilBaseOtm;
-                case 22:
+                case Constants.waterOtmLoadType:
 					return waterOtmLoad;
-				case 23:
+				case Constants.waterOtmArmType:
 					return waterOtmArm;
-                case 24:
+                case Constants.waterOtmType:
 					return waterOtm;
-                case 25:
+                case Constants.waterWallBaseOtmLoadType:
 					return waterWallBaseOtmLoad;
-				case 26:
+				case Constants.waterWallBaseOtmArmType:
 					return waterWallBaseOtmArm;
-				case 27:
+				case Constants.waterWallBaseOtmType:
 					return waterWallBaseOtm;
-                case 28:
+                case Constants.soilSlopeRmLoadType:
 					return soilSlopeRmLoad;
-				case 29:
+				case Constants.soilSlopeRmArmType:
 					return soilSlopeRmArm;
-                case 30:
+                case Constants.soilSlopeRmType:
 					return soilSlopeRm;
-                case 31:
+                case Constants.toeSoilRmLoadType:
 					return toeSoilRmLoad;
-				case 32:
+				case Constants.toeSoilRmArmType:
 					return toeSoilRmArm;
-				case 33:
+				case Constants.toeSoilRmType:
 					return toeSoilRm;
-				case 34:
+				case Constants.vpLoadsRmArmType:
 					return verticalPointLoadsRmArm;
-                case 35:
+                case Constants.hpLoadsOtmArmType:
 					return horizontalPointLoadsOtmArm;
-				case 36:
+				case Constants.hpLoadsBaseOtmArmType:
 					return horizontalPointLoadsBaseOtmArm;
-				case 37:
+				case Constants.hdLoadsOtmArmType:
 					return horizontalDistributedLoadsOtmArm;
-				case 38:
+				case Constants.hdLoadsBaseOtmArmType:
 					return horizontalDistributedLoadsBaseOtmArm;
-                case 39:
+                case Constants.hsLoadsRmArmType:
 					return heelSurchargeLoadsRmArm;
-				case 40:
+				case Constants.hsLoadsOtmArmType:
 					return heelSurchargeLoadsOtmArm;
-				case 41:
+				case Constants.hsLoadsBaseOtmArmType:
 					return heelSurchargeLoadsBaseOtmArm;
-				case 42:
+				case Constants.tsLoadsRmArmType:
 					return toeSurchargeLoadsRmArm;
-                case 43:
+                case Constants.verticalActivePressureRmLoadType:
 					return verticalActivePressureRmLoad;
-				case 44:
+				case Constants.verticalActivePressureRmArmType:
 					return verticalActivePressureRmArm;
-				case 45:
+				case Constants.verticalActivePressureRmType:
 					return verticalActivePressureRm;
-                case 46:
+                case Constants.verticalSaturatedActivePressureRmLoadType:
 					return verticalSaturatedActivePressureRmLoad;
-				case 47:
+				case Constants.verticalSaturatedActivePressureRmArmType:
 					return verticalSaturatedActivePressureRmArm;
-				case 48:
+				case Constants.verticalSaturatedActivePressureRmType:
 					return verticalSaturatedActivePressureRm;
-                case 49:
+                case Constants.passivePressureType:
 					return passivePressure;
-				case 50:
+				case Constants.vuSoilSlopeStartLoadType:
 					return vuSoilSlopeStartLoad;
-				case 51:
+				case Constants.vuSoilSlopeEndLoadType:
 					return vuSoilSlopeEndLoad;
-				case 52:
+				case Constants.muSoilSlopeStartLoadType:
 					return muSoilSlopeStartLoad;
-				case 53:
+				case Constants.muSoilSlopeEndLoadType:
 					return muSoilSlopeEndLoad;
 				default:
 					return -1;
@@ -599,37 +599,37 @@ namespace RetainMaster
 		{
 			switch (loadType)
 			{
-				case 0:
+				case Constants.vpLoadsRmType:
 					return verticalPointLoadsRm;
-				case 1:
+				case Constants.momentLoadsOtmType:
 					return momentLoads;
-				case 2:
+				case Constants.hpLoadsOtmType:
 					return horizontalPointLoadsOtm;
-				case 3:
+				case Constants.hpLoadsBaseOtmType:
 					return horizontalPointLoadsBaseOtm;
-				case 4:
+				case Constants.hdLoadsOtmLoadType:
 					return horizontalDistributedLoadsOtmLoad;
-				case 5:
+				case Constants.hdLoadsOtmType:
 					return horizontalDistributedLoadsOtm;
-				case 6:
+				case Constants.hdLoadsBaseOtmType:
 					return horizontalDistributedLoadsBaseOtm;
-                case 7:
+                case Constants.hsLoadsRmLoadType:
 					return heelSurchargeLoadsRmLoad;
-                case 8:
+                case Constants.hsLoadsRmType:
 					return heelSurchargeLoadsRm;
-                case 9:
+                case Constants.hsLoadsOtmLoadType:
 					return heelSurchargeLoadsOtmLoad;
-                case 10:
+                case Constants.hsLoadsOtmType:
 					return heelSurchargeLoadsOtm;
-                case 11:
+                case Constants.hsLoadsBaseOtmLoadType:
 					return heelSurchargeLoadsBaseOtmLoad;
-                case 12:
+                case Constants.hsLoadsBaseOtmType:
 					return heelSurchargeLoadsBaseOtm;
-                case 13:
+                case Constants.hsLoadsStemDesignType:
 					return heelSurchargeLoadsStemDesign;
-                case 14:
+                case Constants.tsLoadsRmLoadType:
 					return toeSurchargeLoadsRmLoad;
-                case 15:
+                case Constants.tsLoadsRmType:
 					return toeSurchargeLoadsRm;
                 default:
 					return null;
@@ -650,32 +650,32 @@ namespace RetainMaster
 			double[] currentValues = null;
 			switch (loadType)
 			{
-				case 0:
+				case Constants.vpLoadsType:
 					firstIndex = 0;
 					lastIndex = 5;
 					currentValues = verticalPointLoads;
 					break;
-				case 1:
+				case Constants.momentLoadsType:
 					firstIndex = 0;
 					lastIndex = 4;
 					currentValues = momentLoads;
 					break;
-				case 2:
+				case Constants.hpLoadsType:
 					firstIndex = 0;
 					lastIndex = 1;
 					currentValues = horizontalPointLoads;
 					break;
-				case 3:
+				case Constants.hdLoadsType:
 					firstIndex = 0;
 					lastIndex = 3;
 					currentValues = horizontalDistributedLoads;
 					break;
-				case 5:
+				case Constants.tsLoadsType:
 					firstIndex = 0;
 					lastIndex = 2;
 					currentValues = toeSurchargeLoads;
 					break;
-				case 4:
+				case Constants.hsLoadsType:
 					firstIndex = 0;
 					lastIndex = 2;
 					currentValues = heelSurchargeLoads;
