@@ -850,7 +850,7 @@ namespace RetainMaster
 				// Equivalent fluid pressure mode: the pressure per foot of depth is the entered
 				// EFP, and ka is found back from it. For example, an EFP of 30 with a density of
 				// 110 gives ka of about 0.273.
-				case 0:  // KA = EFP / Density
+				case App.analysisTypeEfp:  // KA = EFP / Density
                     soilPressure = soilEfp; 
                     ka = soilPressure / soilDensity; 
                     soilAngle = 0; 
@@ -860,13 +860,13 @@ namespace RetainMaster
                     {
                         // The submerged unit weight is the saturated density minus 62.4, the unit
                         // weight of water in pcf. For example, 125 - 62.4 gives 62.6.
-                        soilDensityEff = saturatedSoilDensity - 62.4;
+                        soilDensityEff = saturatedSoilDensity - Constants.waterDensity;
                         kaSaturated = ka;
                         saturatedSoilAngle = 0;
                         saturatedSoilPressure = kaSaturated * soilDensityEff;
                     }
     				break;
-				case 1:  // KA = f( Phi, Wall Friction, Soil Slope  )
+				case App.analysisTypeCoulomb:  // KA = f( Phi, Wall Friction, Soil Slope  )
 					soilSlopeRads = soilSlope * (Math.PI / 180);
 					phiRads = soilPhi * (Math.PI / 180);
                     wallFrictionRads = soilWallFriction * (Math.PI / 180);
@@ -883,11 +883,11 @@ namespace RetainMaster
                         phiSaturatedRads = soilPhiSaturated * (Math.PI / 180);
                         kaSaturated = Math.Pow(Math.Sin(alpha + phiSaturatedRads), 2) / (Math.Pow(Math.Sin(alpha), 2) * Math.Sin(alpha - wallFrictionRads) * Math.Pow(1 + Math.Sqrt(Math.Sin(phiSaturatedRads + wallFrictionRads) * Math.Sin(phiSaturatedRads - soilSlopeRads) / (Math.Sin(alpha - wallFrictionRads) * Math.Sin(alpha + soilSlopeRads))), 2)); 
                         saturatedSoilAngle = soilAngle;
-                        soilDensityEff = saturatedSoilDensity - 62.4;
+                        soilDensityEff = saturatedSoilDensity - Constants.waterDensity;
                         saturatedSoilPressure = kaSaturated * soilDensityEff;
                     }
                     break;
-				case 2:  // KA = f( Phi, Soil Slope)
+				case Constants.soilAnalysisTypeRankineId:  // KA = f( Phi, Soil Slope)
 					soilSlopeRads = soilSlope * (Math.PI / 180);
 					phiRads = soilPhi * (Math.PI / 180);
 					cosOfSoilSlope = Math.Cos(soilSlopeRads);
@@ -907,11 +907,11 @@ namespace RetainMaster
                         inner = Math.Sqrt(Math.Pow(cosOfSoilSlope, 2) - Math.Pow(cosOfPhi, 2));
                         kaSaturated = cosOfSoilSlope * (cosOfSoilSlope - inner) / (cosOfSoilSlope + inner);
                         saturatedSoilAngle = soilAngle;
-                        soilDensityEff = saturatedSoilDensity - 62.4;
+                        soilDensityEff = saturatedSoilDensity - Constants.waterDensity;
                         saturatedSoilPressure = kaSaturated * soilDensityEff;
                     }
                     break;
-				case 3:  // KA = f( Phi, Soil Slope, CTV )
+				case App.analysisTypeAtRest:  // KA = f( Phi, Soil Slope, CTV )
 					soilSlopeRads = soilSlope * (Math.PI / 180);
 					phiRads = soilPhi * (Math.PI / 180);
 					// Simplified formula: (1 - sin phi) / (1 + sin slope). For a phi of 30 and a
@@ -924,7 +924,7 @@ namespace RetainMaster
                         phiSaturatedRads = soilPhiSaturated * (Math.PI / 180);
                         kaSaturated = (1 - Math.Sin(phiSaturatedRads)) / (1 + Math.Sin(soilSlopeRads));
                         saturatedSoilAngle = 0; 
-                        soilDensityEff = saturatedSoilDensity - 62.4;
+                        soilDensityEff = saturatedSoilDensity - Constants.waterDensity;
                         saturatedSoilPressure = kaSaturated * soilDensityEff;
                     }
                     break;
@@ -943,12 +943,12 @@ namespace RetainMaster
 				{
 					// In EFP mode passivePressure is the entered value directly, and kp is left at
 					// 0.
-					case 0:  // Passive pressure from EFP, need Kp = 0
+					case App.analysisTypeEfp:  // Passive pressure from EFP, need Kp = 0
 						passivePressure = toeSoilEfp;
 						kp = 0;
                         toeSoilAngle = 0;
                         break;
-					case 1:  // KP = f( Phi, Wall Friction )
+					case App.analysisTypeCoulomb:  // KP = f( Phi, Wall Friction )
 						phiRads = toeSoilPhi * (Math.PI / 180);
 						wallFrictionRads = toeSoilWallFriction * (Math.PI / 180);
 						// Coulomb passive coefficient for a vertical face and level toe soil. The
@@ -958,7 +958,7 @@ namespace RetainMaster
 						toeSoilAngle = toeSoilWallFriction; 
                         passivePressure = kp * toeSoilDensity;
                         break;
-					case 2:  // KP = f( Phi )
+					case Constants.soilAnalysisTypeRankineId:  // KP = f( Phi )
 						phiRads = toeSoilPhi * (Math.PI / 180);
 						// Level toe soil: with the "slope" term 1 this is the Rankine passive form.
 						// With a phi of 30, inner is 0.5 and kp = 1 x 1.5 / 0.5 = 3.
@@ -969,7 +969,7 @@ namespace RetainMaster
 						toeSoilAngle = 0;
 						passivePressure = kp * toeSoilDensity;
                         break;
-					case 3:  // KP = f( Phi, CTV )
+					case App.analysisTypeAtRest:  // KP = f( Phi, CTV )
 						phiRads = toeSoilPhi * (Math.PI / 180);
 						// This gives 0.5 for a phi of 30, the same form as the active simplified
 						// coefficient for level soil.
@@ -1102,7 +1102,7 @@ namespace RetainMaster
                         }
                         // The soil below the water uses the submerged density, which is the
                         // saturated density minus 62.4.
-                        load = Utilities.TrapezoidArea(bottomThickness, thickerHalfOfSlopedStem, trapezoidHeight) * (saturatedSoilDensity - 62.4);
+                        load = Utilities.TrapezoidArea(bottomThickness, thickerHalfOfSlopedStem, trapezoidHeight) * (saturatedSoilDensity - Constants.waterDensity);
                         saturatedSoilRmLoad += load;
                         saturatedSoilRm += load * (toeWidth + (heelWidth + bottomThicknessFeet - bottomThickness) + Utilities.TrapezoidCx(thickerHalfOfSlopedStem, bottomThickness, bottomThickness - thickerHalfOfSlopedStem));
                     }
@@ -1166,7 +1166,7 @@ namespace RetainMaster
             // set soilAngle to 0 and skip this.
             if (soilAngle > 0)
             {
-                if ((soilAnalysisType == 1) || (soilAnalysisType == 2))
+                if ((soilAnalysisType == App.analysisTypeCoulomb) || (soilAnalysisType == Constants.soilAnalysisTypeRankineId))
                 {
                     slopedSoilHeight = Math.Tan(soilSlope * (Math.PI / 180)) * heelLengthAtSoilSurface;
                     if (waterHeight > 0)
@@ -1186,7 +1186,7 @@ namespace RetainMaster
             }
             if ((waterHeight > 0) && (soilAngle > 0))
             {
-                if ((soilAnalysisType == 1) || (soilAnalysisType == 2))
+                if ((soilAnalysisType == App.analysisTypeCoulomb) || (soilAnalysisType == Constants.soilAnalysisTypeRankineId))
                 {
                     // As for the moist soil above, this is the saturated soil pressure times
                     // sin(angle) over the water height.
@@ -1355,10 +1355,10 @@ namespace RetainMaster
                 saturatedSoilBaseOtm = saturatedSoilBaseOtmLoad * saturatedSoilBaseOtmArm;
                 currentCy = currentdist2 / 3;
                 // Water adds a full hydrostatic triangle, 62.4 times d^2/2, acting at d/3.
-                waterOtmLoad = 62.4 * currentdist2 * currentdist2 / 2;
+                waterOtmLoad = Constants.waterDensity * currentdist2 * currentdist2 / 2;
                 waterOtmArm = currentCy;
                 waterOtm = waterOtmLoad * waterOtmArm;
-                waterWallBaseOtmLoad = 62.4 * currentdist1 * currentdist1 / 2;
+                waterWallBaseOtmLoad = Constants.waterDensity * currentdist1 * currentdist1 / 2;
                 waterWallBaseOtmArm = currentdist1 / 3;
                 waterWallBaseOtm = waterWallBaseOtmLoad * waterWallBaseOtmArm;
             }
@@ -3008,7 +3008,7 @@ namespace RetainMaster
                 grid.RowDefinitions[r - 1].Height = new GridLength(0);
                 switch (soilAnalysisType)
                 {
-                    case 2:
+                    case Constants.soilAnalysisTypeRankineId:
                         // In Rankine mode, type 2, only the wall friction row at r+2 is hidden.
                         grid.RowDefinitions[r + 2].Height = new GridLength(0);
                         break;
@@ -3091,7 +3091,7 @@ namespace RetainMaster
                     tb.Text = "";
                 }
             }
-            if ((soilAnalysisType == App.analysisTypeCoulomb) || (soilAnalysisType == 2))
+            if ((soilAnalysisType == App.analysisTypeCoulomb) || (soilAnalysisType == Constants.soilAnalysisTypeRankineId))
             {
                 tb = (TextBlock)((Decorator)grid.Children[resultsPageHeelSoilUseVerticalComponentStartRow]).Child;
                 if (soilUseVerticalComponentToResistOverturning)
@@ -3288,7 +3288,7 @@ namespace RetainMaster
                 else
                 {
                     grid.RowDefinitions[r - 1].Height = new GridLength(0);
-                    if (toeSoilAnalysisType == 2)
+                    if (toeSoilAnalysisType == Constants.soilAnalysisTypeRankineId)
                     {
                         grid.RowDefinitions[r + 1].Height = new GridLength(0);
                     }
