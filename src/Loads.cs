@@ -841,7 +841,7 @@ namespace RetainMaster
             // Stem thicknesses are in inches and stem height is in feet, hence the factor of 12.
             // For example, 12 in at the bottom, 8 in at the top and 10 ft of height gives
             // atan(4/120), which is about 0.0333 rad, or 1.91 degrees.
-            double stemSlope = Math.Atan((stem.GetStemThickness(true, app) - stem.GetStemThickness(false, app)) / (stem.GetStemHeight() * 12));
+            double stemSlope = Math.Atan((stem.GetStemThickness(true, app) - stem.GetStemThickness(false, app)) / (stem.GetStemHeight() * Constants.inchesInAFoot));
             // Alpha is the angle of the back face of the stem from horizontal, so a vertical stem
             // gives pi/2.
             alpha = Math.PI / 2 - stemSlope; 
@@ -1048,8 +1048,8 @@ namespace RetainMaster
                 stemHeight = stem.GetStemHeight();
                 trapezoidHeight = stemHeight;
                 stemEnd += stemHeight;
-                topThicknessFeet = stem.GetStemThickness(false, app) / 12;
-                bottomThicknessFeet = stem.GetStemThickness(true, app) / 12;
+                topThicknessFeet = stem.GetStemThickness(false, app) / Constants.inchesInAFoot;
+                bottomThicknessFeet = stem.GetStemThickness(true, app) / Constants.inchesInAFoot;
 
                 if (stemStart <= soilHeight)
                 {
@@ -1124,8 +1124,8 @@ namespace RetainMaster
             // The sloping backfill starts at the stem that holds soilHeight. Its heel length is
             // measured from where the back face of the stem meets the soil surface.
             currentStem = mainWindow.GetStemAtHeight(soilHeight);
-            topThicknessFeet = currentStem.GetStemThickness(false, app) / 12;
-            bottomThicknessFeet = currentStem.GetStemThickness(true, app) / 12;
+            topThicknessFeet = currentStem.GetStemThickness(false, app) / Constants.inchesInAFoot;
+            bottomThicknessFeet = currentStem.GetStemThickness(true, app) / Constants.inchesInAFoot;
             trapezoidHeight = currentStem.GetStemHeight();
             double trapezoidPortionOfSlope = (bottomThicknessFeet - topThicknessFeet) / trapezoidHeight;
             // This is how far the back face moves in between soilHeight and the top of this stem,
@@ -1175,7 +1175,7 @@ namespace RetainMaster
                     }
                     else
                     {
-                        vuSoilSlopeRightHeight = soilHeight + slopedSoilHeight + (footingThickness / 12);
+                        vuSoilSlopeRightHeight = soilHeight + slopedSoilHeight + (footingThickness / Constants.inchesInAFoot);
                     }
                     // The vertical part of the active thrust is the pressure times sin(angle)
                     // times H^2/2. It acts at the heel end, so its arm is the full footing width.
@@ -1205,8 +1205,8 @@ namespace RetainMaster
             // The last element of verticalPointLoads is an eccentricity in inches, not a load. The
             // arm is the centre of the top stem minus that offset, measured from the toe edge.
             verticalPointLoadsRmArm = toeWidth
-                + stemList[stemList.Count() - 1].GetStemThickness(false, app) / 12 / 2
-                - verticalPointLoads[verticalPointLoads.Count() - 1] / 12;
+                + stemList[stemList.Count() - 1].GetStemThickness(false, app) / Constants.inchesInAFoot / 2
+                - verticalPointLoads[verticalPointLoads.Count() - 1] / Constants.inchesInAFoot;
             // This loop also runs over the eccentricity element, so the last entry of
             // verticalPointLoadsRm is eccentricity times arm, not a moment from a load.
             for (int i = 0; i < verticalPointLoads.Count(); i++)
@@ -1245,7 +1245,7 @@ namespace RetainMaster
 		{
 			// footingThickness arrives in inches and is converted to feet here. Every arm below is
 			// in feet.
-			footingThickness = footingThickness / 12;
+			footingThickness = footingThickness / Constants.inchesInAFoot;
 			soilOtmLoad = 0;
 			soilOtmArm = 0;
 			soilOtm = 0;
@@ -1283,8 +1283,8 @@ namespace RetainMaster
             Stem currentStem;
             currentStem = mainWindow.GetStemAtHeight(soilHeight);
 
-            topThicknessFeet = currentStem.GetStemThickness(false, app) / 12;
-            bottomThicknessFeet = currentStem.GetStemThickness(true, app) / 12;
+            topThicknessFeet = currentStem.GetStemThickness(false, app) / Constants.inchesInAFoot;
+            bottomThicknessFeet = currentStem.GetStemThickness(true, app) / Constants.inchesInAFoot;
             trapezoidHeight = currentStem.GetStemHeight();
             double trapezoidPortionOfSlope = (bottomThicknessFeet - topThicknessFeet) / trapezoidHeight;
             trapezoidPortionOfSlopeHeight = (trapezoidHeight + mainWindow.GetStemBaseHeight(currentStem) - soilHeight) * trapezoidPortionOfSlope;
@@ -1395,13 +1395,13 @@ namespace RetainMaster
             // Elements 2 and 3 of horizontalDistributedLoads are the top and bottom elevations in
             // feet. Elements 0 and 1 are the load intensities. The arm is the midpoint of the two
             // elevations.
-            horizontalDistributedLoadsBaseOtmArm = (horizontalDistributedLoads[2] + horizontalDistributedLoads[3]) / 2;
+            horizontalDistributedLoadsBaseOtmArm = (horizontalDistributedLoads[Constants.hdTop] + horizontalDistributedLoads[Constants.hdBase]) / 2;
             horizontalDistributedLoadsOtmArm = horizontalDistributedLoadsBaseOtmArm + footingThickness;
             // This skips the two elevation elements. The load is the intensity times the height of
             // the band, so with the default {0,0,10,2} it is q times 8 acting at 6 ft.
             for (int i = 0; i < horizontalDistributedLoads.Count() - 2; i++)
             {
-                horizontalDistributedLoadsOtmLoad[i] = horizontalDistributedLoads[i] * (horizontalDistributedLoads[2] - horizontalDistributedLoads[3]);
+                horizontalDistributedLoadsOtmLoad[i] = horizontalDistributedLoads[i] * (horizontalDistributedLoads[Constants.hdTop] - horizontalDistributedLoads[Constants.hdBase]);
                 horizontalDistributedLoadsBaseOtm[i] = horizontalDistributedLoadsOtmLoad[i] * horizontalDistributedLoadsBaseOtmArm;
                 horizontalDistributedLoadsOtm[i] = horizontalDistributedLoadsOtmLoad[i] * horizontalDistributedLoadsOtmArm;
             }
@@ -1414,13 +1414,13 @@ namespace RetainMaster
         public double GetSoilBaseWidth(int element, Footing footing)
         {
             double soilBaseWidth = 48;
-            if (element == 1)
+            if (element == Constants.footingToeElement)
             {
-                soilBaseWidth = Math.Max((footing.GetFootingProperty(1) * 12) + 12, soilBaseWidth);
+                soilBaseWidth = Math.Max((footing.GetFootingProperty(Constants.toeWidthType) * Constants.inchesInAFoot) + 12, soilBaseWidth);
             }
-            else if (element == 2)
+            else if (element == Constants.footingHeelElement)
             {
-                soilBaseWidth = Math.Max((footing.GetFootingProperty(2) * 12) + 12, soilBaseWidth);
+                soilBaseWidth = Math.Max((footing.GetFootingProperty(Constants.heelWidthType) * Constants.inchesInAFoot) + 12, soilBaseWidth);
             }
             return soilBaseWidth;
         }
@@ -1752,7 +1752,7 @@ namespace RetainMaster
             arrowStartY = DrawMomentLoad(geometryView, topStemHeight, topStemLeft, topStemWidth, scale, mainWindow, loadCombination);
             // The arrow is moved left from the centre of the stem by the eccentricity, which is in
             // inches and scaled like the drawing.
-            arrowStartX = topStemLeft + (topStemWidth / 2) - (verticalPointLoads[5] * scale);
+            arrowStartX = topStemLeft + (topStemWidth / 2) - (verticalPointLoads[Constants.vpEcc] * scale);
             arrowStartY = arrowStartY - loadArrowOffset;
             DrawVerticalPointLoad(geometryView, arrowStartX, arrowStartY, loadArrowOffset, scale, mainWindow, loadCombination);
             arrowStartX = topStemLeft - loadArrowOffset;
@@ -1905,7 +1905,7 @@ namespace RetainMaster
                 tb.Text = RetainMaster.Properties.Resources.LoadsMomentLoadsShortTitle;
                 // This is where the soil surface meets the label. If the stem top is below the
                 // soil, the label is lifted to the soil line so it is not hidden.
-                var belowSoilY = mainWindow.GetStartPoint().Y - ((soilHeight * 12) * scale) - (tb.MeasureText().Width * Math.Tan(soilSlope * (Math.PI / 180)));
+                var belowSoilY = mainWindow.GetStartPoint().Y - ((soilHeight * Constants.inchesInAFoot) * scale) - (tb.MeasureText().Width * Math.Tan(soilSlope * (Math.PI / 180)));
                 if ((belowSoilY <= topStemHeight) && (!drawCwTextLine))
                 {
                     textCwEndY = belowSoilY;
@@ -2067,9 +2067,9 @@ namespace RetainMaster
             Point p0 = baseStem.GetStemShapePoint(3);
             // These are heights in inches from the base of the stem that holds the soil surface.
             // They position the soil edge on the sloped stem face.
-            double baseHeight = mainWindow.GetStemBaseHeight(currentStem) * 12;
-            double soilBaseWidth = GetSoilBaseWidth(2, footing) * scale;
-            double bottomHeight = ((soilHeight * 12) - baseHeight) * scale;
+            double baseHeight = mainWindow.GetStemBaseHeight(currentStem) * Constants.inchesInAFoot;
+            double soilBaseWidth = GetSoilBaseWidth(Constants.footingHeelElement, footing) * scale;
+            double bottomHeight = ((soilHeight * Constants.inchesInAFoot) - baseHeight) * scale;
             double stemSlope = currentStem.GetStemSlope(mainWindow, app);
             double distanceFromRight = stemSlope * bottomHeight;
             double p1x = p2.X - distanceFromRight;
@@ -2121,7 +2121,7 @@ namespace RetainMaster
                 if ((canvasId == 0) || (canvasId == 1))
                 {
                     waterHeadX1 = p0.X;
-                    waterHeadY1 = p0.Y - ((waterHeight * 12) * scale);
+                    waterHeadY1 = p0.Y - ((waterHeight * Constants.inchesInAFoot) * scale);
                     waterHeadX2 = p0.X + soilBaseWidth;
                     waterHeadY2 = waterHeadY1;
                     waterLine = Utilities.DrawCanvasLine(
@@ -2255,9 +2255,9 @@ namespace RetainMaster
             double maxDimLineLength = mainWindow.GetMaxDimensionLineLength();
 
             Point p1 = baseStem.GetStemShapePoint(0);
-            double soilBaseWidth = GetSoilBaseWidth(1, footing) * scale;
+            double soilBaseWidth = GetSoilBaseWidth(Constants.footingToeElement, footing) * scale;
             double p1x = p1.X;
-            double p1y = p1.Y - (toeSoilHeight * 12 * scale);
+            double p1y = p1.Y - (toeSoilHeight * Constants.inchesInAFoot * scale);
             double p2x = p1.X - soilBaseWidth;
             double p2y = p1y;
             double p3x = p1x;
@@ -2531,8 +2531,8 @@ namespace RetainMaster
                 if (wallRestraint.UseWallRestraint())
                 {
                     Point startPoint = mainWindow.GetStartPoint();
-                    double wallRestraintDistance = wallRestraint.GetDistance() * 12 * scale;
-                    double totalStemHeight = mainWindow.GetTotalStemHeight() * 12 * scale;
+                    double wallRestraintDistance = wallRestraint.GetDistance() * Constants.inchesInAFoot * scale;
+                    double totalStemHeight = mainWindow.GetTotalStemHeight() * Constants.inchesInAFoot * scale;
                     double restraintHeight = 8 * scale;
                     restraintTopY = startPoint.Y - totalStemHeight + wallRestraintDistance - restraintHeight / 2;
                     restraintBottomY = restraintTopY + restraintHeight;
@@ -2576,9 +2576,9 @@ namespace RetainMaster
             double arrow1X = leftSoilPoint.X - loadArrowOffset;
             // Elements 2 and 3 are elevations in feet above the start point, drawn as the top and
             // bottom arrow positions.
-            double arrow1Y = startPoint.Y - (horizontalDistributedLoads[2] * 12 * scale);
+            double arrow1Y = startPoint.Y - (horizontalDistributedLoads[Constants.hdTop] * Constants.inchesInAFoot * scale);
             double arrow2X = arrow1X;
-            double arrow2Y = startPoint.Y - (horizontalDistributedLoads[3] * 12 * scale);
+            double arrow2Y = startPoint.Y - (horizontalDistributedLoads[Constants.hdBase] * Constants.inchesInAFoot * scale);
             int lineType = 3;
             double arrowX = 0;
             double line1X = arrow1X;
