@@ -1578,13 +1578,13 @@ namespace RetainMaster
                     image = (Image)loadViewGrid.Children[3 * i];
                     if (i < 6)
                     {
-                        DrawLoadViewValues(tb, image, verticalPointLoads[i - 1], 5, units, "N1", 0);
+                        DrawLoadViewValues(tb, image, verticalPointLoads[i - 1], 5, units, "N1", Constants.down);
                     }
                     else
                     {
                         // The sixth vertical value is the eccentricity, so its arrow uses the
                         // horizontal directions.
-                        DrawLoadViewValues(tb, image, verticalPointLoads[i - 1], 2, units, "N1", 2);
+                        DrawLoadViewValues(tb, image, verticalPointLoads[i - 1], 2, units, "N1", Constants.left);
                     }
                 }
                 else if ((i >= 9) && (i <= 13))
@@ -1592,14 +1592,14 @@ namespace RetainMaster
                     int j = (3 * i) - 4;
                     tb = (TextBlock)loadViewGrid.Children[j - 1];
                     image = (Image)loadViewGrid.Children[j];
-                    DrawLoadViewValues(tb, image, momentLoads[i - 9], 7, units, "N1", 5);
+                    DrawLoadViewValues(tb, image, momentLoads[i - 9], 7, units, "N1", Constants.ccw);
                 }
                 else if ((i >= 16) && (i <= 17))
                 {
                     int j = (3 * i) - 8;
                     tb = (TextBlock)loadViewGrid.Children[j - 1];
                     image = (Image)loadViewGrid.Children[j];
-                    DrawLoadViewValues(tb, image, horizontalPointLoads[i - 16], 5, units, "N1", 2);
+                    DrawLoadViewValues(tb, image, horizontalPointLoads[i - 16], 5, units, "N1", Constants.left);
                 }
                 else if ((i >= 20) && (i <= 23))
                 {
@@ -1608,26 +1608,26 @@ namespace RetainMaster
                     if (i < 22)
                     {
                         image = (Image)loadViewGrid.Children[j];
-                        DrawLoadViewValues(tb, image, horizontalDistributedLoads[i - 20], 6, units, "N1", 2);
+                        DrawLoadViewValues(tb, image, horizontalDistributedLoads[i - 20], 6, units, "N1", Constants.left);
                     }
                     else
                     {
                         // The last two distributed entries are elevations, so they get a value and
                         // no arrow.
-                        DrawLoadViewValues(tb, null, horizontalDistributedLoads[i - 20], 0, units, "N1", 2);
+                        DrawLoadViewValues(tb, null, horizontalDistributedLoads[i - 20], 0, units, "N1", Constants.left);
                     }
                 }
                 else if ((i >= 26) && (i <= 28))
                 {
                     int j = (3 * i) - 16;
                     tb = (TextBlock)loadViewGrid.Children[j - 1];
-                    DrawLoadViewValues(tb, null, heelSurchargeLoads[i - 26], 10, units, "N1", 0);
+                    DrawLoadViewValues(tb, null, heelSurchargeLoads[i - 26], 10, units, "N1", Constants.down);
                 }
                 else if ((i >= 31) && (i <= 33))
                 {
                     int j = (3 * i) - 20;
                     tb = (TextBlock)loadViewGrid.Children[j - 1];
-                    DrawLoadViewValues(tb, null, toeSurchargeLoads[i - 31], 10, units, "N1", 0);
+                    DrawLoadViewValues(tb, null, toeSurchargeLoads[i - 31], 10, units, "N1", Constants.down);
                 }
             }
         }
@@ -1650,7 +1650,7 @@ namespace RetainMaster
             {
                 switch (positiveDirection)
                 {
-                    case 0:
+                    case Constants.down:
                         if (value >= 0)
                         {
                             imageName = RetainMaster.Properties.Resources.ImageLoadArrowDown;
@@ -1660,7 +1660,7 @@ namespace RetainMaster
                             imageName = RetainMaster.Properties.Resources.ImageLoadArrowUp;
                         }
                         break;
-                    case 1:
+                    case Constants.up:
                         if (value <= 0)
                         {
                             imageName = RetainMaster.Properties.Resources.ImageLoadArrowDown;
@@ -1670,7 +1670,7 @@ namespace RetainMaster
                             imageName = RetainMaster.Properties.Resources.ImageLoadArrowUp;
                         }
                         break;
-                    case 2:
+                    case Constants.left:
                         if (value >= 0)
                         {
                             imageName = RetainMaster.Properties.Resources.ImageLoadArrowLeft;
@@ -1680,7 +1680,7 @@ namespace RetainMaster
                             imageName = RetainMaster.Properties.Resources.ImageLoadArrowRight;
                         }
                         break;
-                    case 3:
+                    case Constants.right:
                         if (value <= 0)
                         {
                             imageName = RetainMaster.Properties.Resources.ImageLoadArrowLeft;
@@ -1690,7 +1690,7 @@ namespace RetainMaster
                             imageName = RetainMaster.Properties.Resources.ImageLoadArrowRight;
                         }
                         break;
-                    case 5:
+                    case Constants.ccw:
                         if (value >= 0)
                         {
                             imageName = RetainMaster.Properties.Resources.ImageMomentArrowCcw;
@@ -1700,7 +1700,7 @@ namespace RetainMaster
                             imageName = RetainMaster.Properties.Resources.ImageMomentArrowCw;
                         }
                         break;
-                    case 4:
+                    case Constants.cw:
                         if (value <= 0)
                         {
                             imageName = RetainMaster.Properties.Resources.ImageMomentArrowCcw;
