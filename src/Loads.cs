@@ -1427,30 +1427,30 @@ namespace RetainMaster
 
         private string CreateSoilHeightString(int units)
         {
-            return Utilities.CreateValueString(soilHeight, 0, units, "N2", false, true, true)
+            return Utilities.CreateValueString(soilHeight, Constants.heightUnit, units, "N2", false, true, true)
                 + RetainMaster.Properties.Resources.LoadsTofTitle;
         }
         private string CreateSoilSlopeString(int units)
         {
             return RetainMaster.Properties.Resources.LoadsSoilSlopeTitle
-                + Utilities.CreateValueString(soilSlope, 14, units, "N2", false, true, true);
+                + Utilities.CreateValueString(soilSlope, Constants.slopeSymbolUnit, units, "N2", false, true, true);
         }
         private string CreateSoilDensityString(int units)
         {
             return RetainMaster.Properties.Resources.LoadsDensityTitle
-                + Utilities.CreateValueString(soilDensity, 12, units, "N1", false, true, true);
+                + Utilities.CreateValueString(soilDensity, Constants.densityUnit, units, "N1", false, true, true);
         }
         private string CreateSoilAnalysisTypeString(int units)
         {
             if (soilAnalysisType == App.analysisTypeEfp)
             {
                 return RetainMaster.Properties.Resources.LoadsEfpTitle
-                    + Utilities.CreateValueString(soilEfp, 11, units, "N1", false, true, true);
+                    + Utilities.CreateValueString(soilEfp, Constants.efpUnit, units, "N1", false, true, true);
             }
             else
             {
                 return RetainMaster.Properties.Resources.LoadsPhiTitle
-                    + Utilities.CreateValueString(soilPhi, 14, units, "N1", false, true, true);
+                    + Utilities.CreateValueString(soilPhi, Constants.slopeSymbolUnit, units, "N1", false, true, true);
             }
         }
 
@@ -1459,7 +1459,7 @@ namespace RetainMaster
             if (soilAnalysisType == App.analysisTypeCoulomb)
             {
                 return RetainMaster.Properties.Resources.LoadsWallFrictionTitle
-                    + Utilities.CreateValueString(soilWallFriction, 14, units, "N2", false, true, true);
+                    + Utilities.CreateValueString(soilWallFriction, Constants.slopeSymbolUnit, units, "N2", false, true, true);
             }
             else
             {
@@ -1470,7 +1470,7 @@ namespace RetainMaster
         {
             if (waterHeight > 0)
             {
-                return Utilities.CreateValueString(waterHeight, 0, units, "N2", false, true, true)
+                return Utilities.CreateValueString(waterHeight, Constants.heightUnit, units, "N2", false, true, true)
                     + RetainMaster.Properties.Resources.LoadsTofTitle;
             }
             else
@@ -1483,7 +1483,7 @@ namespace RetainMaster
             if (waterHeight > 0)
             {
                 return RetainMaster.Properties.Resources.LoadsDensitySaturatedTitle
-                    + Utilities.CreateValueString(saturatedSoilDensity, 12, units, "N1", false, true, true);
+                    + Utilities.CreateValueString(saturatedSoilDensity, Constants.densityUnit, units, "N1", false, true, true);
             }
             else
             {
@@ -1495,7 +1495,7 @@ namespace RetainMaster
             if ((waterHeight > 0) && (soilAnalysisType != App.analysisTypeEfp))
             {
                 return RetainMaster.Properties.Resources.LoadsPhiSaturatedTitle
-                    + Utilities.CreateValueString(soilPhiSaturated, 14, units, "N2", false, true, true);
+                    + Utilities.CreateValueString(soilPhiSaturated, Constants.slopeSymbolUnit, units, "N2", false, true, true);
             }
             else
             {
@@ -1504,7 +1504,7 @@ namespace RetainMaster
         }
         private string CreateToeSoilHeightString(int units)
         {
-            return Utilities.CreateValueString(toeSoilHeight, 0, units, "N2", false, true, true)
+            return Utilities.CreateValueString(toeSoilHeight, Constants.heightUnit, units, "N2", false, true, true)
                 + RetainMaster.Properties.Resources.LoadsTofTitle;
         }
         private string CreateToeIgnoreSoilHeightString(int units)
@@ -1512,7 +1512,7 @@ namespace RetainMaster
             if ((toeIgnoreSoilHeight > 0) && (!useSlab))
             {
                 return String.Format(RetainMaster.Properties.Resources.LoadsToeIgnoreSoilHeightTitle,
-                    Utilities.CreateValueString(toeIgnoreSoilHeight, 0, units, "N2", false, true, true));
+                    Utilities.CreateValueString(toeIgnoreSoilHeight, Constants.heightUnit, units, "N2", false, true, true));
             }
             else
             {
@@ -1523,7 +1523,7 @@ namespace RetainMaster
         private string CreateToeSoilDensityString(int units)
         {
             return RetainMaster.Properties.Resources.LoadsDensityTitle
-                    + Utilities.CreateValueString(toeSoilDensity, 12, units, "N1", false, true, true);
+                    + Utilities.CreateValueString(toeSoilDensity, Constants.densityUnit, units, "N1", false, true, true);
         }
         private string CreateUseSlabString()
         {
@@ -1541,12 +1541,12 @@ namespace RetainMaster
             if (toeSoilAnalysisType == App.analysisTypeEfp)
             {
                 return RetainMaster.Properties.Resources.LoadsEfpTitle
-                    + Utilities.CreateValueString(toeSoilEfp, 11, units, "N1", false, true, true);
+                    + Utilities.CreateValueString(toeSoilEfp, Constants.efpUnit, units, "N1", false, true, true);
             }
             else
             {
                 return RetainMaster.Properties.Resources.LoadsPhiTitle
-                    + Utilities.CreateValueString(toeSoilPhi, 14, units, "N1", false, true, true);
+                    + Utilities.CreateValueString(toeSoilPhi, Constants.slopeSymbolUnit, units, "N1", false, true, true);
             }
         }
         private string CreateToeWallFrictionString(int units)
@@ -1554,7 +1554,7 @@ namespace RetainMaster
             if (toeSoilAnalysisType == App.analysisTypeCoulomb)
             {
                 return RetainMaster.Properties.Resources.LoadsWallFrictionTitle
-                    + Utilities.CreateValueString(toeSoilWallFriction, 14, units, "N2", false, true, true);
+                    + Utilities.CreateValueString(toeSoilWallFriction, Constants.slopeSymbolUnit, units, "N2", false, true, true);
             }
             else
             {
@@ -1578,13 +1578,13 @@ namespace RetainMaster
                     image = (Image)loadViewGrid.Children[3 * i];
                     if (i < 6)
                     {
-                        DrawLoadViewValues(tb, image, verticalPointLoads[i - 1], 5, units, "N1", Constants.down);
+                        DrawLoadViewValues(tb, image, verticalPointLoads[i - 1], Constants.verticalHorizontalPointUnit, units, "N1", Constants.down);
                     }
                     else
                     {
                         // The sixth vertical value is the eccentricity, so its arrow uses the
                         // horizontal directions.
-                        DrawLoadViewValues(tb, image, verticalPointLoads[i - 1], 2, units, "N1", Constants.left);
+                        DrawLoadViewValues(tb, image, verticalPointLoads[i - 1], Constants.thicknessUnit, units, "N1", Constants.left);
                     }
                 }
                 else if ((i >= 9) && (i <= 13))
@@ -1592,14 +1592,14 @@ namespace RetainMaster
                     int j = (3 * i) - 4;
                     tb = (TextBlock)loadViewGrid.Children[j - 1];
                     image = (Image)loadViewGrid.Children[j];
-                    DrawLoadViewValues(tb, image, momentLoads[i - 9], 7, units, "N1", Constants.ccw);
+                    DrawLoadViewValues(tb, image, momentLoads[i - 9], Constants.momentUnit, units, "N1", Constants.ccw);
                 }
                 else if ((i >= 16) && (i <= 17))
                 {
                     int j = (3 * i) - 8;
                     tb = (TextBlock)loadViewGrid.Children[j - 1];
                     image = (Image)loadViewGrid.Children[j];
-                    DrawLoadViewValues(tb, image, horizontalPointLoads[i - 16], 5, units, "N1", Constants.left);
+                    DrawLoadViewValues(tb, image, horizontalPointLoads[i - 16], Constants.verticalHorizontalPointUnit, units, "N1", Constants.left);
                 }
                 else if ((i >= 20) && (i <= 23))
                 {
@@ -1608,26 +1608,26 @@ namespace RetainMaster
                     if (i < 22)
                     {
                         image = (Image)loadViewGrid.Children[j];
-                        DrawLoadViewValues(tb, image, horizontalDistributedLoads[i - 20], 6, units, "N1", Constants.left);
+                        DrawLoadViewValues(tb, image, horizontalDistributedLoads[i - 20], Constants.horizontalDistributedUnit, units, "N1", Constants.left);
                     }
                     else
                     {
                         // The last two distributed entries are elevations, so they get a value and
                         // no arrow.
-                        DrawLoadViewValues(tb, null, horizontalDistributedLoads[i - 20], 0, units, "N1", Constants.left);
+                        DrawLoadViewValues(tb, null, horizontalDistributedLoads[i - 20], Constants.heightUnit, units, "N1", Constants.left);
                     }
                 }
                 else if ((i >= 26) && (i <= 28))
                 {
                     int j = (3 * i) - 16;
                     tb = (TextBlock)loadViewGrid.Children[j - 1];
-                    DrawLoadViewValues(tb, null, heelSurchargeLoads[i - 26], 10, units, "N1", Constants.down);
+                    DrawLoadViewValues(tb, null, heelSurchargeLoads[i - 26], Constants.surchargeUnit, units, "N1", Constants.down);
                 }
                 else if ((i >= 31) && (i <= 33))
                 {
                     int j = (3 * i) - 20;
                     tb = (TextBlock)loadViewGrid.Children[j - 1];
-                    DrawLoadViewValues(tb, null, toeSurchargeLoads[i - 31], 10, units, "N1", Constants.down);
+                    DrawLoadViewValues(tb, null, toeSurchargeLoads[i - 31], Constants.surchargeUnit, units, "N1", Constants.down);
                 }
             }
         }
@@ -1837,7 +1837,7 @@ namespace RetainMaster
                     }
                     text = Utilities.CreateValueString(
                             Math.Abs(momentLoad),
-                            8,
+                            Constants.momentLoadUnit,
                             mainWindow.GetUnits(),
                             "N1",
                             false,
@@ -1951,7 +1951,7 @@ namespace RetainMaster
                 {
                     text = Utilities.CreateValueString(
                             Math.Abs(load),
-                            5,
+                            Constants.verticalHorizontalPointUnit,
                             mainWindow.GetUnits(),
                             "N1",
                             false,
@@ -2008,7 +2008,7 @@ namespace RetainMaster
                 {
                     text = Utilities.CreateValueString(
                             Math.Abs(load),
-                            5,
+                            Constants.verticalHorizontalPointUnit,
                             mainWindow.GetUnits(),
                             "N1",
                             false,
@@ -2423,7 +2423,7 @@ namespace RetainMaster
                 {
                     text = Utilities.CreateValueString(
                             surcharge,
-                            10,
+                            Constants.surchargeUnit,
                             mainWindow.GetUnits(),
                             "N1",
                             false,
@@ -2513,7 +2513,7 @@ namespace RetainMaster
                 {
                     text = Utilities.CreateValueString(
                             surcharge,
-                            10,
+                            Constants.surchargeUnit,
                             mainWindow.GetUnits(),
                             "N1",
                             false,
@@ -2602,7 +2602,7 @@ namespace RetainMaster
                 {
                     text = Utilities.CreateValueString(
                             Math.Abs(load),
-                            6,
+                            Constants.horizontalDistributedUnit,
                             mainWindow.GetUnits(),
                             "N1",
                             false,
@@ -3136,21 +3136,21 @@ namespace RetainMaster
             tb = (TextBlock)((Decorator)grid.Children[tbRow]).Child;
             tb.Text = app.soilAnalysisTypesList[soilAnalysisType].GetName();
             tb = (TextBlock)((Decorator)grid.Children[tbRow + 1]).Child;
-            tb.Text = Utilities.CreateValueString(soilHeight, 0, units, "N2", false, false, true);
+            tb.Text = Utilities.CreateValueString(soilHeight, Constants.heightUnit, units, "N2", false, false, true);
             tb = (TextBlock)((Decorator)grid.Children[tbRow + 2]).Child;
-            tb.Text = Utilities.CreateValueString(soilSlope, 14, units, "N2", false, isEnglish, true);
+            tb.Text = Utilities.CreateValueString(soilSlope, Constants.slopeSymbolUnit, units, "N2", false, isEnglish, true);
             tb = (TextBlock)((Decorator)grid.Children[tbRow + 3]).Child;
             // Densities go through ConvertUnit with a fixed N1 format, so no unit text is
             // attached. The unit goes in the units column instead.
-            tb.Text = Utilities.ConvertUnit(soilDensity, 12, units, 2).ToString("N1");
+            tb.Text = Utilities.ConvertUnit(soilDensity, Constants.densityUnit, units, 2).ToString("N1");
             tb = (TextBlock)((Decorator)grid.Children[tbRow + 4]).Child;
-            tb.Text = Utilities.CreateValueString(waterHeight, 0, units, "N2", false, false, true);
+            tb.Text = Utilities.CreateValueString(waterHeight, Constants.heightUnit, units, "N2", false, false, true);
             tb = (TextBlock)((Decorator)grid.Children[tbRow + 5]).Child;
-            tb.Text = Utilities.ConvertUnit(saturatedSoilDensity, 12, units, 2).ToString("N1");
+            tb.Text = Utilities.ConvertUnit(saturatedSoilDensity, Constants.densityUnit, units, 2).ToString("N1");
             if (soilAnalysisType == App.analysisTypeEfp)
             {
                 tb = (TextBlock)((Decorator)grid.Children[tbRow + 6]).Child;
-                tb.Text = Utilities.ConvertUnit(soilEfp, 11, units, 2).ToString("N1");
+                tb.Text = Utilities.ConvertUnit(soilEfp, Constants.efpUnit, units, 2).ToString("N1");
                 tb = (TextBlock)((Decorator)grid.Children[tbRow + 7]).Child;
                 tb.Text = "";
                 tb = (TextBlock)((Decorator)grid.Children[tbRow + 8]).Child;
@@ -3163,13 +3163,13 @@ namespace RetainMaster
                 tb = (TextBlock)((Decorator)grid.Children[tbRow + 6]).Child;
                 tb.Text = "";
                 tb = (TextBlock)((Decorator)grid.Children[tbRow + 7]).Child;
-                tb.Text = Utilities.CreateValueString(soilPhi, 14, units, "N2", false, isEnglish, true);
+                tb.Text = Utilities.CreateValueString(soilPhi, Constants.slopeSymbolUnit, units, "N2", false, isEnglish, true);
                 tb = (TextBlock)((Decorator)grid.Children[tbRow + 8]).Child;
-                tb.Text = Utilities.CreateValueString(soilPhiSaturated, 14, units, "N2", false, isEnglish, true);
+                tb.Text = Utilities.CreateValueString(soilPhiSaturated, Constants.slopeSymbolUnit, units, "N2", false, isEnglish, true);
                 tb = (TextBlock)((Decorator)grid.Children[tbRow + 9]).Child;
                 if (soilAnalysisType == App.analysisTypeCoulomb)
                 {
-                    tb.Text = Utilities.CreateValueString(soilWallFriction, 14, units, "N2", false, isEnglish, true);
+                    tb.Text = Utilities.CreateValueString(soilWallFriction, Constants.slopeSymbolUnit, units, "N2", false, isEnglish, true);
                 }
                 else
                 {
@@ -3184,11 +3184,11 @@ namespace RetainMaster
             if (units == 1)
             {
                 tb = (TextBlock)((Decorator)grid.Children[tbRow + 1]).Child;
-                tb.Text = Utilities.GetUnitString(1, units, false);
+                tb.Text = Utilities.GetUnitString(Constants.heightDecimalUnit, units, false);
                 tb = (TextBlock)((Decorator)grid.Children[tbRow + 2]).Child;
-                tb.Text = Utilities.GetUnitString(14, units, false);
+                tb.Text = Utilities.GetUnitString(Constants.slopeSymbolUnit, units, false);
                 tb = (TextBlock)((Decorator)grid.Children[tbRow + 4]).Child;
-                tb.Text = Utilities.GetUnitString(1, units, false);
+                tb.Text = Utilities.GetUnitString(Constants.heightDecimalUnit, units, false);
             }
             else
             {
@@ -3200,13 +3200,13 @@ namespace RetainMaster
                 tb.Text = "";
             }
             tb = (TextBlock)((Decorator)grid.Children[tbRow + 3]).Child;
-            tb.Text = Utilities.GetUnitString(12, units, false);
+            tb.Text = Utilities.GetUnitString(Constants.densityUnit, units, false);
             tb = (TextBlock)((Decorator)grid.Children[tbRow + 5]).Child;
-            tb.Text = Utilities.GetUnitString(12, units, false);
+            tb.Text = Utilities.GetUnitString(Constants.densityUnit, units, false);
             if (soilAnalysisType == App.analysisTypeEfp)
             {
                 tb = (TextBlock)((Decorator)grid.Children[tbRow + 6]).Child;
-                tb.Text = Utilities.GetUnitString(11, units, false);
+                tb.Text = Utilities.GetUnitString(Constants.efpUnit, units, false);
                 tb = (TextBlock)((Decorator)grid.Children[tbRow + 7]).Child;
                 tb.Text = "";
                 tb = (TextBlock)((Decorator)grid.Children[tbRow + 8]).Child;
@@ -3221,13 +3221,13 @@ namespace RetainMaster
                 if (units == 1)
                 {
                     tb = (TextBlock)((Decorator)grid.Children[tbRow + 7]).Child;
-                    tb.Text = Utilities.GetUnitString(14, units, false);
+                    tb.Text = Utilities.GetUnitString(Constants.slopeSymbolUnit, units, false);
                     tb = (TextBlock)((Decorator)grid.Children[tbRow + 8]).Child;
-                    tb.Text = Utilities.GetUnitString(14, units, false);
+                    tb.Text = Utilities.GetUnitString(Constants.slopeSymbolUnit, units, false);
                     tb = (TextBlock)((Decorator)grid.Children[tbRow + 9]).Child;
                     if (soilAnalysisType == App.analysisTypeCoulomb)
                     {
-                        tb.Text = Utilities.GetUnitString(14, units, false);
+                        tb.Text = Utilities.GetUnitString(Constants.slopeSymbolUnit, units, false);
                     }
                     else
                     {
@@ -3373,17 +3373,17 @@ namespace RetainMaster
             // input values
             tbRow += numRows;
             tb = (TextBlock)((Decorator)grid.Children[tbRow + 1]).Child;
-            tb.Text = Utilities.CreateValueString(toeSoilHeight, 0, units, "N2", false, false, true);
+            tb.Text = Utilities.CreateValueString(toeSoilHeight, Constants.heightUnit, units, "N2", false, false, true);
             if (!useSlab)
             {
                 tb = (TextBlock)((Decorator)grid.Children[tbRow + 2]).Child;
-                tb.Text = Utilities.CreateValueString(toeIgnoreSoilHeight, 0, units, "N2", false, false, true);
+                tb.Text = Utilities.CreateValueString(toeIgnoreSoilHeight, Constants.heightUnit, units, "N2", false, false, true);
                 tb = (TextBlock)((Decorator)grid.Children[tbRow + 3]).Child;
-                tb.Text = Utilities.ConvertUnit(toeSoilDensity, 12, units, 2).ToString("N1");
+                tb.Text = Utilities.ConvertUnit(toeSoilDensity, Constants.densityUnit, units, 2).ToString("N1");
                 if (toeSoilAnalysisType == App.analysisTypeEfp)
                 {
                     tb = (TextBlock)((Decorator)grid.Children[tbRow + 4]).Child;
-                    tb.Text = Utilities.ConvertUnit(toeSoilEfp, 11, units, 2).ToString("N1");
+                    tb.Text = Utilities.ConvertUnit(toeSoilEfp, Constants.efpUnit, units, 2).ToString("N1");
                     tb = (TextBlock)((Decorator)grid.Children[tbRow + 5]).Child;
                     tb.Text = "";
                     tb = (TextBlock)((Decorator)grid.Children[tbRow + 6]).Child;
@@ -3394,11 +3394,11 @@ namespace RetainMaster
                     tb = (TextBlock)((Decorator)grid.Children[tbRow + 4]).Child;
                     tb.Text = "";
                     tb = (TextBlock)((Decorator)grid.Children[tbRow + 5]).Child;
-                    tb.Text = Utilities.CreateValueString(toeSoilPhi, 14, units, "N2", false, isEnglish, true);
+                    tb.Text = Utilities.CreateValueString(toeSoilPhi, Constants.slopeSymbolUnit, units, "N2", false, isEnglish, true);
                     tb = (TextBlock)((Decorator)grid.Children[tbRow + 6]).Child;
                     if (toeSoilAnalysisType == App.analysisTypeCoulomb)
                     {
-                        tb.Text = Utilities.CreateValueString(toeSoilWallFriction, 14, units, "N2", false, isEnglish, true);
+                        tb.Text = Utilities.CreateValueString(toeSoilWallFriction, Constants.slopeSymbolUnit, units, "N2", false, isEnglish, true);
                     }
                     else
                     {
@@ -3427,9 +3427,9 @@ namespace RetainMaster
             if (units == 1)
             {
                 tb = (TextBlock)((Decorator)grid.Children[tbRow + 1]).Child;
-                tb.Text = Utilities.GetUnitString(1, units, false);
+                tb.Text = Utilities.GetUnitString(Constants.heightDecimalUnit, units, false);
                 tb = (TextBlock)((Decorator)grid.Children[tbRow + 2]).Child;
-                tb.Text = Utilities.GetUnitString(1, units, false);
+                tb.Text = Utilities.GetUnitString(Constants.heightDecimalUnit, units, false);
             }
             else
             {
@@ -3439,11 +3439,11 @@ namespace RetainMaster
                 tb.Text = "";
             }
             tb = (TextBlock)((Decorator)grid.Children[tbRow + 3]).Child;
-            tb.Text = Utilities.GetUnitString(12, units, false);
+            tb.Text = Utilities.GetUnitString(Constants.densityUnit, units, false);
             if (toeSoilAnalysisType == App.analysisTypeEfp)
             {
                 tb = (TextBlock)((Decorator)grid.Children[tbRow + 4]).Child;
-                tb.Text = Utilities.GetUnitString(11, units, false);
+                tb.Text = Utilities.GetUnitString(Constants.efpUnit, units, false);
                 tb = (TextBlock)((Decorator)grid.Children[tbRow + 5]).Child;
                 tb.Text = "";
                 tb = (TextBlock)((Decorator)grid.Children[tbRow + 6]).Child;
@@ -3456,11 +3456,11 @@ namespace RetainMaster
                 if (units == 1)
                 {
                     tb = (TextBlock)((Decorator)grid.Children[tbRow + 5]).Child;
-                    tb.Text = Utilities.GetUnitString(14, units, false);
+                    tb.Text = Utilities.GetUnitString(Constants.slopeSymbolUnit, units, false);
                     tb = (TextBlock)((Decorator)grid.Children[tbRow + 6]).Child;
                     if (toeSoilAnalysisType == App.analysisTypeCoulomb)
                     {
-                        tb.Text = Utilities.GetUnitString(14, units, false);
+                        tb.Text = Utilities.GetUnitString(Constants.slopeSymbolUnit, units, false);
                     }
                     else
                     {
