@@ -188,7 +188,7 @@ namespace RetainMaster
         {
             double maxWidth = 0;
             CanvasTextBlock tb = new CanvasTextBlock(false, canvasId);
-            if (canvasId == 0)
+            if (canvasId == Constants.geometryViewCanvasId)
             {
                 string text = CreateSoilHeightString(units);
                 tb.Text = text;
@@ -1821,8 +1821,8 @@ namespace RetainMaster
             if (loadCombination != null)
             {
                 isGeometryLoad = false;
-                momentLoad = loadCombination.GetCalculatedSoilValue(8);
-                shearLoad = loadCombination.GetCalculatedSoilValue(9);
+                momentLoad = loadCombination.GetCalculatedSoilValue(Constants.momentLoadsTotalType);
+                shearLoad = loadCombination.GetCalculatedSoilValue(Constants.horizontalPointLoadsTotalType);
                 if (momentLoad == 0)
                 {
                     text = "";
@@ -1942,7 +1942,7 @@ namespace RetainMaster
             if (loadCombination != null)
             {
                 isGeometryLoad = false;
-                load = loadCombination.GetCalculatedSoilValue(7);
+                load = loadCombination.GetCalculatedSoilValue(Constants.verticalPointLoadsTotalType);
                 if (load == 0)
                 {
                     text = "";
@@ -1999,7 +1999,7 @@ namespace RetainMaster
             if (loadCombination != null)
             {
                 isGeometryLoad = false;
-                load = loadCombination.GetCalculatedSoilValue(9);
+                load = loadCombination.GetCalculatedSoilValue(Constants.horizontalPointLoadsTotalType);
                 if (load == 0)
                 {
                     text = "";
@@ -2118,7 +2118,7 @@ namespace RetainMaster
             {
                 // The water line is drawn only on canvases 0 and 1. waterLine stays null
                 // elsewhere.
-                if ((canvasId == 0) || (canvasId == 1))
+                if ((canvasId == Constants.geometryViewCanvasId) || (canvasId == Constants.resultsFullViewCanvasId))
                 {
                     waterHeadX1 = p0.X;
                     waterHeadY1 = p0.Y - ((waterHeight * Constants.inchesInAFoot) * scale);
@@ -2414,7 +2414,7 @@ namespace RetainMaster
             if (loadCombination != null)
             {
                 isGeometryLoad = false;
-                surcharge = loadCombination.GetCalculatedSoilValue(12);
+                surcharge = loadCombination.GetCalculatedSoilValue(Constants.heelSurchargeLoadsTotalType);
                 if (surcharge == 0)
                 {
                     text = "";
@@ -2504,7 +2504,7 @@ namespace RetainMaster
             if (loadCombination != null)
             {
                 isGeometryLoad = false;
-                surcharge = loadCombination.GetCalculatedSoilValue(11);
+                surcharge = loadCombination.GetCalculatedSoilValue(Constants.toeSurchargeLoadsTotalType);
                 if (surcharge == 0)
                 {
                     text = "";
@@ -2593,7 +2593,7 @@ namespace RetainMaster
             if (loadCombination != null)
             {
                 isGeometryLoad = false;
-                load = loadCombination.GetCalculatedSoilValue(10);
+                load = loadCombination.GetCalculatedSoilValue(Constants.horizontalDistributedLoadsTotalType);
                 if (load == 0)
                 {
                     text = "";
@@ -2977,7 +2977,7 @@ namespace RetainMaster
             TextBlock tb;
             int tbRow = 0;
             bool isEnglish = true;
-            if (units == 0)
+            if (units == Constants.englishUnits)
             {
                 isEnglish = true;
             }
@@ -3181,7 +3181,7 @@ namespace RetainMaster
             tbRow += numRows;
             // In metric, lengths and angles get their unit in a separate column. In English units
             // it is left blank, because CreateValueString already includes it.
-            if (units == 1)
+            if (units == Constants.siUnits)
             {
                 tb = (TextBlock)((Decorator)grid.Children[tbRow + 1]).Child;
                 tb.Text = Utilities.GetUnitString(Constants.heightDecimalUnit, units, false);
@@ -3218,7 +3218,7 @@ namespace RetainMaster
             {
                 tb = (TextBlock)((Decorator)grid.Children[tbRow + 6]).Child;
                 tb.Text = "";
-                if (units == 1)
+                if (units == Constants.siUnits)
                 {
                     tb = (TextBlock)((Decorator)grid.Children[tbRow + 7]).Child;
                     tb.Text = Utilities.GetUnitString(Constants.slopeSymbolUnit, units, false);
@@ -3256,7 +3256,7 @@ namespace RetainMaster
             TextBlock tb;
             int tbRow = 0;
             bool isEnglish = true;
-            if (units == 0)
+            if (units == Constants.englishUnits)
             {
                 isEnglish = true;
             }
@@ -3424,7 +3424,7 @@ namespace RetainMaster
 
             // units
             tbRow += numRows;
-            if (units == 1)
+            if (units == Constants.siUnits)
             {
                 tb = (TextBlock)((Decorator)grid.Children[tbRow + 1]).Child;
                 tb.Text = Utilities.GetUnitString(Constants.heightDecimalUnit, units, false);
@@ -3453,7 +3453,7 @@ namespace RetainMaster
             {
                 tb = (TextBlock)((Decorator)grid.Children[tbRow + 4]).Child;
                 tb.Text = "";
-                if (units == 1)
+                if (units == Constants.siUnits)
                 {
                     tb = (TextBlock)((Decorator)grid.Children[tbRow + 5]).Child;
                     tb.Text = Utilities.GetUnitString(Constants.slopeSymbolUnit, units, false);
