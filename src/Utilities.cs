@@ -55,19 +55,19 @@ namespace RetainMaster
         }
 
         /// <summary>
-        /// Shows a message box and returns true when value breaks the rule chosen by error;
+        /// Shows a message box and returns true when value breaks the rule chosen by errorCheckType;
         /// otherwise it returns false. Codes: 0 is value &lt;= 0, 1 and 2 are below or at the
         /// minimum, 3 and 4 are above or at the maximum, and 5 to 7 are ranges with different open
         /// ends. Code 8 always reports an error, and an unknown code never does.
         /// </summary>
-        public static bool IsDialogError(int error, double value, double minimum = 0, double maximum = 0, int unitType = 0, int units = 0, string digits = "")
+        public static bool IsDialogError(int errorCheckType, double value, double minimum = 0, double maximum = 0, int unitType = 0, int units = 0, string digits = "")
         // Function to check if the given value is valid
         {
             var app = (App)Application.Current;
             string translatedString = "";
             string valueText = ConvertUnit(value, unitType, units, 2).ToString(digits);
 
-            switch (error)
+            switch (errorCheckType)
             {
                 case 0:
                     if (value <= 0.0)
@@ -515,22 +515,22 @@ namespace RetainMaster
             string remainderString = "";
             // Rounds the inch value to four decimals before splitting, so float noise such as
             // 35.99999 in does not truncate to the wrong whole inch.
-            double numerator = Math.Round(value * 12, 4) / 12;
+            double roundedFeet = Math.Round(value * 12, 4) / 12;
             double denominator;
             double reducedNumerator;
             double legacyDenominator;
 
             string fracString = Properties.Resources.UnitsFracFoot;
 
-            int totalInches = Convert.ToInt32(Math.Truncate(numerator * 12));
-            string feetString = Math.Truncate(numerator).ToString("N0");
+            int totalInches = Convert.ToInt32(Math.Truncate(roundedFeet * 12));
+            string feetString = Math.Truncate(roundedFeet).ToString("N0");
 
-            int feetDecimal = Convert.ToInt32(Math.Truncate((numerator - Math.Truncate(numerator)) * 12));
-            remainderString = feetDecimal.ToString("N0");
+            int remainingInches = Convert.ToInt32(Math.Truncate((roundedFeet - Math.Truncate(roundedFeet)) * 12));
+            remainderString = remainingInches.ToString("N0");
 
             // A fraction of 15.5/16 or more rounds to 16. It is reset to 0 here and the whole inch
             // is carried into the inches and feet.
-            double nearestSixteenth = Math.Round((numerator * 12 - totalInches) * 16, 0);
+            double nearestSixteenth = Math.Round((roundedFeet * 12 - totalInches) * 16, 0);
             if (nearestSixteenth == 16)
             {
                 nearestSixteenth = 0;
@@ -571,18 +571,18 @@ namespace RetainMaster
         //Create FracInchString from decimal inch
         {
             string remainderString = "";
-            double numerator = Math.Round(value * 16, 0) / 16;
+            double roundedInches = Math.Round(value * 16, 0) / 16;
             double denominator;
             double reducedNumerator;
             double legacyDenominator;
 
             string fracString = Properties.Resources.UnitsFracInch;
 
-            int inchesFloor = Convert.ToInt32(Math.Truncate(numerator));
+            int inchesFloor = Convert.ToInt32(Math.Truncate(roundedInches));
             remainderString = inchesFloor.ToString();
 
             // The value is already a multiple of 1/16, so this is 0 to 15.
-            double nearestSixteenth = Math.Round((numerator - inchesFloor) * 16, 0);
+            double nearestSixteenth = Math.Round((roundedInches - inchesFloor) * 16, 0);
             if (nearestSixteenth != 0)
             {
                 denominator = FindDenominator(nearestSixteenth);
@@ -677,14 +677,14 @@ namespace RetainMaster
 
         public static bool IsGeometryViewCanvas(string canvasName)
         {
-            bool isUI = true;
+            bool isGeometryViewCanvas = true;
 
             if (canvasName != Properties.Resources.TabGeometryCanvasName)
             {
-                isUI = false;
+                isGeometryViewCanvas = false;
             }
 
-            return isUI;
+            return isGeometryViewCanvas;
         }
 
         /// <summary>
@@ -963,11 +963,11 @@ namespace RetainMaster
             // whole-inch part. For SI it is the spacing converted with the to-SI factor and
             // truncated.
             int spacingInch = Convert.ToInt32(Math.Truncate(Utilities.ConvertUnit(spacing, Constants.typeInch, units, 2)));
-            double indcimal = spacing - spacingInch;
+            double inchFraction = spacing - spacingInch;
 
             if (units == Constants.englishUnits)
             {
-                if (indcimal > 0.5)
+                if (inchFraction > 0.5)
                 {
                     return spacingInch + 0.500;
                 }
