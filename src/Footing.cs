@@ -590,15 +590,15 @@ namespace RetainMaster
 
             // An element that does not exist yields an empty string. An empty string measures as
             // narrow, so it cannot raise the maximum.
-            rebarString = SetRebarString(Constants.ElemFootingHeel, mainWindow, app);
+            rebarString = GetRebarString(Constants.ElemFootingHeel, mainWindow, app);
             testText.Text = rebarString;
             double maxDimensions = Math.Max(maxTwoLineDimensions, testText.MeasureText().Width);
 
-            toeRebarString = SetRebarString(Constants.ElemFootingToe, mainWindow, app);
+            toeRebarString = GetRebarString(Constants.ElemFootingToe, mainWindow, app);
             testText.Text = toeRebarString;
             maxDimensions = Math.Max(maxDimensions, testText.MeasureText().Width);
 
-            keyRebarString = SetRebarString(Constants.ElemFootingKey, mainWindow, app);
+            keyRebarString = GetRebarString(Constants.ElemFootingKey, mainWindow, app);
             testText.Text = keyRebarString;
 
             // The key string is compared last. Its width is only kept if it is wider than both the
@@ -614,28 +614,28 @@ namespace RetainMaster
         /// <returns>The length, in points.</returns>
         public double GetMaxDimensionLineLength(int units, int canvasId)
         {
-            double thisLength = 0.0;
+            double maxLength = 0.0;
             CanvasTextBlock testText = new CanvasTextBlock(false, canvasId);
 
             // Thickness and covers are converted from inches. Key depth is passed with heightUnit
             // because it is stored in feet, the same way the drawing labels it.
             testText.Text = Utilities.CreateValueString(thickness, Constants.UnitsInches, units, "N2", false, true, true);
-            thisLength = Math.Max(thisLength, testText.MeasureText().Width);
+            maxLength = Math.Max(maxLength, testText.MeasureText().Width);
 
             // The key depth is measured only while the key is used, as only then is it drawn.
             if (useKey && keyDepth > 0)
             {
                 testText.Text = Utilities.CreateValueString(keyDepth, Constants.heightUnit, units, "N2", false, true, true);
-                thisLength = Math.Max(thisLength, testText.MeasureText().Width);
+                maxLength = Math.Max(maxLength, testText.MeasureText().Width);
             }
 
             testText.Text = Utilities.CreateValueString(toeRebarCl, Constants.UnitsInches, units, "N2", false, true, true);
-            thisLength = Math.Max(thisLength, testText.MeasureText().Width);
+            maxLength = Math.Max(maxLength, testText.MeasureText().Width);
 
             testText.Text = Utilities.CreateValueString(heelRebarCl, Constants.UnitsInches, units, "N2", false, true, true);
-            thisLength = Math.Max(thisLength, testText.MeasureText().Width);
+            maxLength = Math.Max(maxLength, testText.MeasureText().Width);
 
-            return thisLength;
+            return maxLength;
         }
 
         /// <summary>
@@ -682,7 +682,7 @@ namespace RetainMaster
         /// <param name="app">The App object.</param>
         /// <param name="element">The rebar element.</param>
         /// <returns>The rebar string, empty if the element does not exist.</returns>
-        private string SetRebarString(int element, MainWindow mainWindow, App app)
+        private string GetRebarString(int element, MainWindow mainWindow, App app)
         {
             int units = mainWindow.GetUnits();
             string rebarString = "";
@@ -732,7 +732,7 @@ namespace RetainMaster
             // Scale converts inches to canvas points. Every feet value is therefore multiplied by
             // 12 before scaling.
             int units = mainWindow.GetUnits();
-            double maxTwoLineDimensions = mainWindow.GetMaxTextLineLength();
+            double maxTextLineLength = mainWindow.GetMaxTextLineLength();
             double maxDim = mainWindow.GetMaxDimensionLineLength();
             double scale = mainWindow.GetScale();
             Point startPoint = mainWindow.GetStartPoint();
@@ -1243,7 +1243,7 @@ namespace RetainMaster
                 y1 = startPoint.Y;
                 // The line length is the widest rebar string supplied by the main window, so all
                 // rows fit above it.
-                x2 = x1 + maxTwoLineDimensions;
+                x2 = x1 + maxTextLineLength;
                 y2 = y1;
                 Utilities.DrawCanvasLine(x1, y1, x2, y2, 0, geometryView, mainWindow);
 
@@ -1251,7 +1251,7 @@ namespace RetainMaster
                 infoLineRightX = x2;
 
                 // Place rebar info lines
-                string rebarString = SetRebarString(Constants.ElemFootingHeel, mainWindow, app);
+                string rebarString = GetRebarString(Constants.ElemFootingHeel, mainWindow, app);
                 // Rows for elements that do not exist are skipped, and the remaining rows close up
                 // without gaps. The fixed order is heel, toe, key.
                 if (rebarString.Length > 0)
@@ -1259,13 +1259,13 @@ namespace RetainMaster
                     Utilities.DrawCanvasTextBlock(rebarString, x1, y1, 0, 3, geometryView);
                     y1 += textHeight;
                 }
-                rebarString = SetRebarString(Constants.ElemFootingToe, mainWindow, app);
+                rebarString = GetRebarString(Constants.ElemFootingToe, mainWindow, app);
                 if (rebarString.Length > 0)
                 {
                     Utilities.DrawCanvasTextBlock(rebarString, x1, y1, 0, 3, geometryView);
                     y1 += textHeight;
                 }
-                rebarString = SetRebarString(Constants.ElemFootingKey, mainWindow, app);
+                rebarString = GetRebarString(Constants.ElemFootingKey, mainWindow, app);
                 if (rebarString.Length > 0)
                 {
                     Utilities.DrawCanvasTextBlock(rebarString, x1, y1, 0, 3, geometryView);
