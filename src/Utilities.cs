@@ -518,7 +518,6 @@ namespace RetainMaster
             double roundedFeet = Math.Round(value * 12, 4) / 12;
             double denominator;
             double reducedNumerator;
-            double legacyDenominator;
 
             string fracString = Properties.Resources.UnitsFracFoot;
 
@@ -545,9 +544,8 @@ namespace RetainMaster
                 // Divides by the cancelled factor. For example, 10 sixteenths with denominator 8
                 // gives 10 / 2 = 5.
                 reducedNumerator = nearestSixteenth / (16 / denominator);
-                legacyDenominator = denominator;
 
-                if (legacyDenominator == reducedNumerator)
+                if (denominator == reducedNumerator)
                 {
                     nearestSixteenth = nearestSixteenth + 1;
                     remainderString = nearestSixteenth.ToString("N0");
@@ -574,7 +572,6 @@ namespace RetainMaster
             double roundedInches = Math.Round(value * 16, 0) / 16;
             double denominator;
             double reducedNumerator;
-            double legacyDenominator;
 
             string fracString = Properties.Resources.UnitsFracInch;
 
@@ -587,9 +584,8 @@ namespace RetainMaster
             {
                 denominator = FindDenominator(nearestSixteenth);
                 reducedNumerator = nearestSixteenth / (16 / denominator);
-                legacyDenominator = denominator;
 
-                if (legacyDenominator == reducedNumerator)
+                if (denominator == reducedNumerator)
                 {
                     nearestSixteenth = nearestSixteenth + 1;
                     remainderString = nearestSixteenth.ToString("N0");
@@ -897,12 +893,11 @@ namespace RetainMaster
         /// </summary>
         public static bool ValidateInputNumeric(string input)
         {
-            string inputString = input;
             int i;
 
-            for (i = 0; i < inputString.Length; i++)
+            for (i = 0; i < input.Length; i++)
             {
-                Char c = inputString[i];
+                Char c = input[i];
                 if (!Char.IsNumber(c) && c != '.')
                 {
                     return false;
