@@ -580,9 +580,6 @@ namespace RetainMaster
         public double GetMaxTextLineLength(bool isRestrained, MainWindow mainWindow, App app, int canvasId)
         {
             int units = mainWindow.GetUnits();
-            string rebarString = "";
-            string toeRebarString = "";
-            string keyRebarString = "";
 
             // The maximum starts at zero, so the measured widths alone decide the result.
             double maxTwoLineDimensions = 0.0;// In points
@@ -590,16 +587,13 @@ namespace RetainMaster
 
             // An element that does not exist yields an empty string. An empty string measures as
             // narrow, so it cannot raise the maximum.
-            rebarString = GetRebarString(Constants.ElemFootingHeel, mainWindow, app);
-            testText.Text = rebarString;
+            testText.Text = GetRebarString(Constants.ElemFootingHeel, mainWindow, app);
             double maxDimensions = Math.Max(maxTwoLineDimensions, testText.MeasureText().Width);
 
-            toeRebarString = GetRebarString(Constants.ElemFootingToe, mainWindow, app);
-            testText.Text = toeRebarString;
+            testText.Text = GetRebarString(Constants.ElemFootingToe, mainWindow, app);
             maxDimensions = Math.Max(maxDimensions, testText.MeasureText().Width);
 
-            keyRebarString = GetRebarString(Constants.ElemFootingKey, mainWindow, app);
-            testText.Text = keyRebarString;
+            testText.Text = GetRebarString(Constants.ElemFootingKey, mainWindow, app);
 
             // The key string is compared last. Its width is only kept if it is wider than both the
             // heel and toe strings.
@@ -761,7 +755,6 @@ namespace RetainMaster
             // The height of a single line of normal text is used to space the stacked info lines
             // and the second row of horizontal dimensions.
             textHeight = new CanvasTextBlock(false, canvasId) { Text = "12" }.MeasureText().Height;
-            _ = new CanvasTextBlock(true, canvasId) { Text = "12" }.MeasureText().Height;
 
             // The key values stay 0 without a key. All four key corners then fall on the footing
             // bottom, the polygon becomes a plain rectangle, and the dimensions hang from the
