@@ -65,62 +65,62 @@ namespace RetainMaster
         {
             var app = (App)Application.Current;
             string translatedString = "";
-            string valueText = ConvertUnit(value, unitType, units, 2).ToString(digits);
+            string valueText = ConvertUnit(value, unitType, units, Constants.fromDefaultUnit).ToString(digits);
 
             switch (errorCheckType)
             {
-                case 0:
+                case Constants.errorLTEZero:
                     if (value <= 0.0)
                     {
                         translatedString = String.Format(Properties.Resources.DialogLTEZeroError, valueText);
                     }
                     break;
-                case 1:
+                case Constants.errorLTMin:
                     if (value < minimum)
                     {
                         // The limits are in English units and are converted to the display units
                         // only for the message text. The comparison uses the raw value, so value
                         // must be in the same units as the limits.
-                        translatedString = String.Format(Properties.Resources.DialogLTMinError, valueText, ConvertUnit(minimum, unitType, units, 2).ToString(digits));
+                        translatedString = String.Format(Properties.Resources.DialogLTMinError, valueText, ConvertUnit(minimum, unitType, units, Constants.fromDefaultUnit).ToString(digits));
                     }
                     break;
-                case 2:
+                case Constants.errorLTEMin:
                     if (value <= minimum)
                     {
-                        translatedString = String.Format(Properties.Resources.DialogLTEMinError, valueText, ConvertUnit(minimum, unitType, units, 2).ToString(digits));
+                        translatedString = String.Format(Properties.Resources.DialogLTEMinError, valueText, ConvertUnit(minimum, unitType, units, Constants.fromDefaultUnit).ToString(digits));
                     }
                     break;
-                case 3:
+                case Constants.errorGTMax:
                     if (value > maximum)
                     {
-                        translatedString = String.Format(Properties.Resources.DialogGTMaxError, valueText, ConvertUnit(maximum, unitType, units, 2).ToString(digits));
+                        translatedString = String.Format(Properties.Resources.DialogGTMaxError, valueText, ConvertUnit(maximum, unitType, units, Constants.fromDefaultUnit).ToString(digits));
                     }
                     break;
-                case 4:
+                case Constants.errorGTEMax:
                     if (value >= maximum)
                     {
-                        translatedString = String.Format(Properties.Resources.DialogGTEMaxError, valueText, ConvertUnit(maximum, unitType, units, 2).ToString(digits));
+                        translatedString = String.Format(Properties.Resources.DialogGTEMaxError, valueText, ConvertUnit(maximum, unitType, units, Constants.fromDefaultUnit).ToString(digits));
                     }
                     break;
-                case 5:
+                case Constants.errorLTEMinGTEMax:
                     if (value <= minimum || value >= maximum)
                     {
-                        translatedString = String.Format(Properties.Resources.DialogLTEMinGTEMaxError, valueText, ConvertUnit(minimum, unitType, units, 2).ToString(digits), ConvertUnit(maximum, unitType, units, 2).ToString(digits));
+                        translatedString = String.Format(Properties.Resources.DialogLTEMinGTEMaxError, valueText, ConvertUnit(minimum, unitType, units, Constants.fromDefaultUnit).ToString(digits), ConvertUnit(maximum, unitType, units, Constants.fromDefaultUnit).ToString(digits));
                     }
                     break;
-                case 6:
+                case Constants.errorLTEMinGTMax:
                     if (value <= minimum || value > maximum)
                     {
-                        translatedString = String.Format(Properties.Resources.DialogLTEMinGTMaxError, valueText, ConvertUnit(minimum, unitType, units, 2).ToString(digits), ConvertUnit(maximum, unitType, units, 2).ToString(digits));
+                        translatedString = String.Format(Properties.Resources.DialogLTEMinGTMaxError, valueText, ConvertUnit(minimum, unitType, units, Constants.fromDefaultUnit).ToString(digits), ConvertUnit(maximum, unitType, units, Constants.fromDefaultUnit).ToString(digits));
                     }
                     break;
-                case 7:
+                case Constants.errorLTMinGTMax:
                     if (value < minimum || value > maximum)
                     {
-                        translatedString = String.Format(Properties.Resources.DialogLTMinGTMaxError, valueText, ConvertUnit(minimum, unitType, units, 2).ToString(digits), ConvertUnit(maximum, unitType, units, 2).ToString(digits));
+                        translatedString = String.Format(Properties.Resources.DialogLTMinGTMaxError, valueText, ConvertUnit(minimum, unitType, units, Constants.fromDefaultUnit).ToString(digits), ConvertUnit(maximum, unitType, units, Constants.fromDefaultUnit).ToString(digits));
                     }
                     break;
-                case 8:
+                case Constants.errorAtLeastOneChecked:
                     translatedString = Properties.Resources.DialogAtLeastOneCheckedError;
                     break;
             }
@@ -141,17 +141,17 @@ namespace RetainMaster
         {
             switch (calculationError)
             {
-                case 1:
+                case Constants.calculationBearingError:
                     return Properties.Resources.CalculationErrorBearing;
-                case 2:
+                case Constants.calculationEccGtL2Error:
                     return Properties.Resources.CalculationErrorEccGtL2;
-                case 3:
+                case Constants.calculationOtmError:
                     return Properties.Resources.CalculationErrorOtm;
-                case 4:
+                case Constants.calculationHorizontalReactionError:
                     return Properties.Resources.CalculationErrorHorizontalReaction;
-                case 5:
+                case Constants.calculationInfiniteAsError:
                     return Properties.Resources.CalculationErrorInfiniteAs;
-                case 6:
+                case Constants.calculationStemTensionError:
                     return Properties.Resources.CalculationErrorStemTension;
                 default:
                     return "";
