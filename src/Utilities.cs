@@ -170,92 +170,92 @@ namespace RetainMaster
 
             switch (units)
             {
-                case 0:
+                case Constants.englishUnits:
                     switch (unitType)
                     {
-                        case 1:
+                        case Constants.heightDecimalUnit:
                             unitString = Properties.Resources.UnitsFeet;
                             break;
-                        case 3:
+                        case Constants.thicknessDecimalUnit:
                             unitString = Properties.Resources.UnitsInch;
                             break;
-                        case 4:
-                        case 5:
+                        case Constants.shearAxialUnit:
+                        case Constants.verticalHorizontalPointUnit:
                             unitString = Properties.Resources.UnitsLbPerFoot;
                             break;
-                        case 6:
-                        case 9:
-                        case 10:
+                        case Constants.horizontalDistributedUnit:
+                        case Constants.bearingUnit:
+                        case Constants.surchargeUnit:
                             unitString = Properties.Resources.UnitsPsf;
                             break;
-                        case 7:
-                        case 8:
+                        case Constants.momentUnit:
+                        case Constants.momentLoadUnit:
                             unitString = Properties.Resources.UnitsLbFootPerFoot;
                             break;
-                        case 11:
+                        case Constants.efpUnit:
                             unitString = Properties.Resources.UnitsPsfPerFoot;
                             break;
-                        case 12:
+                        case Constants.densityUnit:
                             unitString = Properties.Resources.UnitsPcf;
                             break;
-                        case 13:
+                        case Constants.slopeUnit:
                             unitString = Properties.Resources.UnitsDegree;
                             break;
-                        case 14:
+                        case Constants.slopeSymbolUnit:
                             unitString = Properties.Resources.UnitsDegreeSymbol;
                             break;
-                        case 15:
+                        case Constants.stressUnit:
                             unitString = Properties.Resources.UnitsPsi;
                             break;
-                        case 16:
+                        case Constants.asSpacingUnit:
                             unitString = Properties.Resources.UnitsInch2PerFoot;
                             break;
-                        case 17:
+                        case Constants.asUnit:
                             unitString = Properties.Resources.UnitsInch2;
                             break;
                     }
                     break;
-                case 1:
+                case Constants.siUnits:
                     switch (unitType)
                     {
-                        case 0:
-                        case 1:
+                        case Constants.heightUnit:
+                        case Constants.heightDecimalUnit:
                             unitString = Properties.Resources.UnitsM;
                             break;
-                        case 2:
-                        case 3:
+                        case Constants.thicknessUnit:
+                        case Constants.thicknessDecimalUnit:
                             unitString = Properties.Resources.UnitsMm;
                             break;
-                        case 4:
-                        case 5:
+                        case Constants.shearAxialUnit:
+                        case Constants.verticalHorizontalPointUnit:
                             unitString = Properties.Resources.UnitsKnPerM;
                             break;
-                        case 6:
-                        case 9:
-                        case 10:
+                        case Constants.horizontalDistributedUnit:
+                        case Constants.bearingUnit:
+                        case Constants.surchargeUnit:
                             unitString = Properties.Resources.UnitsKPa;
                             break;
-                        case 7:
-                        case 8:
+                        case Constants.momentUnit:
+                        case Constants.momentLoadUnit:
                             unitString = Properties.Resources.UnitsKnMPerM;
                             break;
-                        case 11:
+                        case Constants.efpUnit:
                             unitString = Properties.Resources.UnitsKPaPerM;
                             break;
-                        case 12:
+                        case Constants.densityUnit:
                             unitString = Properties.Resources.UnitsKgPerM3;
                             break;
-                        case 13:
-                        case 14:
+                        case Constants.slopeUnit:
+                        case Constants.slopeSymbolUnit:
                             unitString = Properties.Resources.UnitsRad;
                             break;
-                        case 15:
+                        case Constants.stressUnit:
                             unitString = Properties.Resources.UnitsMPa;
                             break;
-                        case 16:
+                        case Constants.asSpacingUnit:
                             unitString = Properties.Resources.UnitsMm2PerM;
                             break;
-                        case 17:
+                        case Constants.asUnit:
                             unitString = Properties.Resources.UnitsMm2;
                             break;
                     }
@@ -292,136 +292,136 @@ namespace RetainMaster
         {
             double answerValue = value;
 
-            if (units != 0)
+            if (units != Constants.englishUnits)
             {
                 switch (unitType)
                 {
                     // Paired type codes such as 0/1, 2/3 and 4/5 share one conversion factor,
                     // matching the shared labels in GetUnitString.
-                    case 0:
-                    case 1:
+                    case Constants.heightUnit:
+                    case Constants.heightDecimalUnit:
                         switch (toFromDefault)
                         {
-                            case 1:
+                            case Constants.toDefaultUnit:
                                 answerValue = value * Constants.mToFoot;
                                 break;
-                            case 2:
+                            case Constants.fromDefaultUnit:
                                 answerValue = value * Constants.footToM;
                                 break;
                         }
                         break;
-                    case 2:
-                    case 3:
+                    case Constants.thicknessUnit:
+                    case Constants.thicknessDecimalUnit:
                         switch (toFromDefault)
                         {
-                            case 1:
+                            case Constants.toDefaultUnit:
                                 answerValue = value * Constants.mmToInch;
                                 break;
-                            case 2:
+                            case Constants.fromDefaultUnit:
                                 answerValue = value * Constants.inchToMm;
                                 break;
                         }
                         break;
-                    case 4:
-                    case 5:
+                    case Constants.shearAxialUnit:
+                    case Constants.verticalHorizontalPointUnit:
                         switch (toFromDefault)
                         {
-                            case 1:
+                            case Constants.toDefaultUnit:
                                 answerValue = value * Constants.kNPerMToLbPerFoot;
                                 break;
-                            case 2:
+                            case Constants.fromDefaultUnit:
                                 answerValue = value * Constants.lbPerFootToKnPerM;
                                 break;
                         }
                         break;
-                    case 6:
-                    case 9:
-                    case 10:
+                    case Constants.horizontalDistributedUnit:
+                    case Constants.bearingUnit:
+                    case Constants.surchargeUnit:
                         switch (toFromDefault)
                         {
-                            case 1:
+                            case Constants.toDefaultUnit:
                                 answerValue = value * Constants.kpaToPsf;
                                 break;
-                            case 2:
+                            case Constants.fromDefaultUnit:
                                 answerValue = value * Constants.psfToKpa;
                                 break;
                         }
                         break;
-                    case 7:
-                    case 8:
+                    case Constants.momentUnit:
+                    case Constants.momentLoadUnit:
                         switch (toFromDefault)
                         {
-                            case 1:
+                            case Constants.toDefaultUnit:
                                 answerValue = value * Constants.kNmPerMToLbFootPerFoot;
                                 break;
-                            case 2:
+                            case Constants.fromDefaultUnit:
                                 answerValue = value * Constants.lbFootPerFootToKnmPerM;
                                 break;
                         }
                         break;
-                    case 11:
+                    case Constants.efpUnit:
                         switch (toFromDefault)
                         {
-                            case 1:
+                            case Constants.toDefaultUnit:
                                 answerValue = value * Constants.kpaPerMToPsfPerFoot;
                                 break;
-                            case 2:
+                            case Constants.fromDefaultUnit:
                                 answerValue = value * Constants.psfPerFootToKpaPerM;
                                 break;
                         }
                         break;
-                    case 12:
+                    case Constants.densityUnit:
                         switch (toFromDefault)
                         {
-                            case 1:
+                            case Constants.toDefaultUnit:
                                 answerValue = value * Constants.kgPerM3ToPcf;
                                 break;
-                            case 2:
+                            case Constants.fromDefaultUnit:
                                 answerValue = value * Constants.pcfToKgPerM3;
                                 break;
                         }
                         break;
-                    case 13:
-                    case 14:
+                    case Constants.slopeUnit:
+                    case Constants.slopeSymbolUnit:
                         switch (toFromDefault)
                         {
-                            case 1:
+                            case Constants.toDefaultUnit:
                                 answerValue = value * Constants.radianToDegree;
                                 break;
-                            case 2:
+                            case Constants.fromDefaultUnit:
                                 answerValue = value * Constants.degreeToRadian;
                                 break;
                         }
                         break;
-                    case 15:
+                    case Constants.stressUnit:
                         switch (toFromDefault)
                         {
-                            case 1:
+                            case Constants.toDefaultUnit:
                                 answerValue = value * Constants.mpaToPsi;
                                 break;
-                            case 2:
+                            case Constants.fromDefaultUnit:
                                 answerValue = value * Constants.psiToMpa;
                                 break;
                         }
                         break;
-                    case 16:
+                    case Constants.asSpacingUnit:
                         switch (toFromDefault)
                         {
-                            case 1:
+                            case Constants.toDefaultUnit:
                                 answerValue = value * Constants.mm2PerMToInch2PerFoot;
                                 break;
-                            case 2:
+                            case Constants.fromDefaultUnit:
                                 answerValue = value * Constants.inch2PerFootToMm2PerM;
                                 break;
                         }
                         break;
-                    case 17:
+                    case Constants.asUnit:
                         switch (toFromDefault)
                         {
-                            case 1:
+                            case Constants.toDefaultUnit:
                                 answerValue = value * Constants.mm2ToInch2;
                                 break;
-                            case 2:
+                            case Constants.fromDefaultUnit:
                                 answerValue = value * Constants.inch2ToMm2;
                                 break;
                         }
@@ -457,7 +457,7 @@ namespace RetainMaster
             {
                 if (doConversion)
                 {
-                    valueString = ConvertUnit(value, unitType, units, 2).ToString(digits);
+                    valueString = ConvertUnit(value, unitType, units, Constants.fromDefaultUnit).ToString(digits);
                 }
                 else
                 {
@@ -467,19 +467,19 @@ namespace RetainMaster
                 if (includeSiUnitsString)
                 {
                     // The degree symbol is appended without a space.
-                    if (units == Constants.englishUnits && unitType == 14)
+                    if (units == Constants.englishUnits && unitType == Constants.slopeSymbolUnit)
                     {
                         valueString = valueString + GetUnitString(unitType, units, false);
                     }
                     else
                     {
-                        if (units == 0)
+                        if (units == Constants.englishUnits)
                         {
                             // Feet and inches are marked with ' and " directly after the number,
                             // with no space.
-                            if (unitType == 1 || unitType == 3)
+                            if (unitType == Constants.heightDecimalUnit || unitType == Constants.thicknessDecimalUnit)
                             {
-                                if (unitType == 1)
+                                if (unitType == Constants.heightDecimalUnit)
                                 {
                                     valueString = valueString + "'";
                                 }
@@ -957,7 +957,7 @@ namespace RetainMaster
             // For English units the conversion returns the spacing unchanged, so this is the
             // whole-inch part. For SI it is the spacing converted with the to-SI factor and
             // truncated.
-            int spacingInch = Convert.ToInt32(Math.Truncate(Utilities.ConvertUnit(spacing, Constants.typeInch, units, 2)));
+            int spacingInch = Convert.ToInt32(Math.Truncate(Utilities.ConvertUnit(spacing, Constants.typeInch, units, Constants.fromDefaultUnit)));
             double inchFraction = spacing - spacingInch;
 
             if (units == Constants.englishUnits)
@@ -974,7 +974,7 @@ namespace RetainMaster
             else
             {
                 //SI
-                return Utilities.ConvertUnit(Convert.ToInt32(Math.Truncate(spacingInch / 10.0)) * 10, Constants.typeInch, units, 1);
+                return Utilities.ConvertUnit(Convert.ToInt32(Math.Truncate(spacingInch / 10.0)) * 10, Constants.typeInch, units, Constants.toDefaultUnit);
             }
         }
     }
