@@ -632,18 +632,18 @@ namespace RetainMaster
             {
                 // Masonry spacing is looked up already in the current units, so no conversion is
                 // applied.
-                reinforceSpacingString = CreateValueString(app.GetMasonryRebarSpacingList().Find(x => x.GetId() == masonryRebarSpacingId).GetSpacing(units), 3, units, "N2", false, true, false);
+                reinforceSpacingString = CreateValueString(app.GetMasonryRebarSpacingList().Find(x => x.GetId() == masonryRebarSpacingId).GetSpacing(units), Constants.typeInch, units, "N2", false, true, false);
             }
 
             switch (element)
             {
-                case 1:
+                case Constants.footingToeElement:
                     answerString = Properties.Resources.ToeTitle;
                     break;
-                case 2:
+                case Constants.footingHeelElement:
                     answerString = Properties.Resources.HeelTitle;
                     break;
-                case 4:
+                case Constants.footingKeyElement:
                     answerString = Properties.Resources.KeyTitle;
                     break;
             }
@@ -819,37 +819,37 @@ namespace RetainMaster
             {
                 case Constants.typeDimensionLine:
                     line.Stroke = new SolidColorBrush(Color.FromArgb(Constants.dimLineColor[0], Constants.dimLineColor[1], Constants.dimLineColor[2], Constants.dimLineColor[3]));
-                    line.StrokeThickness = 0.5;
+                    line.StrokeThickness = Constants.dimLineThickness;
                     break;
                 case Constants.typeWaterLine:
                     line.Stroke = new SolidColorBrush(Color.FromArgb(Constants.waterLineColor[0], Constants.waterLineColor[1], Constants.waterLineColor[2], Constants.waterLineColor[3]));
-                    line.StrokeThickness = 1;
+                    line.StrokeThickness = Constants.waterLineThickness;
                     break;
                 case Constants.typeRebarLine:
                     line.Stroke = new SolidColorBrush(Color.FromArgb(Constants.rebarColor[0], Constants.rebarColor[1], Constants.rebarColor[2], Constants.rebarColor[3]));
-                    line.StrokeThickness = 2;
+                    line.StrokeThickness = Constants.rebarThickness;
                     line.MouseEnter += new System.Windows.Input.MouseEventHandler(mainWindow.SetCursorToHand);
                     line.MouseLeave += new System.Windows.Input.MouseEventHandler(mainWindow.SetCursorToArrow);
                     break;
                 case Constants.typeLoadArrowLine:
                     line.Stroke = new SolidColorBrush(Color.FromArgb(Constants.loadArrowColor[0], Constants.loadArrowColor[1], Constants.loadArrowColor[2], Constants.loadArrowColor[3]));
-                    line.StrokeThickness = 2;
+                    line.StrokeThickness = Constants.loadArrowThickness;
                     break;
                 case Constants.typeDiagramLoadArrowLine:
                     line.Stroke = new SolidColorBrush(Color.FromArgb(Constants.loadArrowColor[0], Constants.loadArrowColor[1], Constants.loadArrowColor[2], Constants.loadArrowColor[3]));
-                    line.StrokeThickness = 1;
+                    line.StrokeThickness = Constants.loadArrowDiagramsThickness;
                     break;
                 case Constants.typeVMDiagramAxisLine:
                     line.Stroke = new SolidColorBrush(Color.FromArgb(Constants.vMDiagramAxisColor[0], Constants.vMDiagramAxisColor[1], Constants.vMDiagramAxisColor[2], Constants.vMDiagramAxisColor[3]));
-                    line.StrokeThickness = 0.5;
+                    line.StrokeThickness = Constants.vMDiagramLineThickness;
                     break;
                 case Constants.typeVMDiagramShearLine:
                     line.Stroke = new SolidColorBrush(Color.FromArgb(Constants.vMDiagramShearColor[0], Constants.vMDiagramShearColor[1], Constants.vMDiagramShearColor[2], Constants.vMDiagramShearColor[3]));
-                    line.StrokeThickness = 1;
+                    line.StrokeThickness = Constants.vMDiagramVMLineThickness;
                     break;
                 case Constants.typeVMDiagramMomentLine:
                     line.Stroke = new SolidColorBrush(Color.FromArgb(Constants.vMDiagramMomentColor[0], Constants.vMDiagramMomentColor[1], Constants.vMDiagramMomentColor[2], Constants.vMDiagramMomentColor[3]));
-                    line.StrokeThickness = 1;
+                    line.StrokeThickness = Constants.vMDiagramVMLineThickness;
                     break;
             }
 
