@@ -223,7 +223,7 @@ namespace RetainMaster
     /// <summary>
     /// This equals englishUnits (0), so the default unit system is English.
     /// </summary>
-    public const int unitsDefault = 0;
+    public const int unitsDefault = englishUnits;
     /// <summary>
     /// These conversion direction flags start at 1, so 0 matches neither direction.
     /// </summary>
@@ -1290,7 +1290,7 @@ namespace RetainMaster
     /// <summary>
     /// 2 is masonryBlockWeightIdNormal.
     /// </summary>
-    public const int masonryBlockWeightDefault = 2;
+    public const int masonryBlockWeightDefault = masonryBlockWeightIdNormal;
     /// <summary>
     /// Each demo default is half the normal one: fy 30000 of 60000, fs 12000 of 24000, fc 1500 of
     /// 3000, fm 750 of 1500.
