@@ -19,29 +19,29 @@ namespace RetainMaster
         /// <summary>
         /// The footing thickness.
         /// </summary>
-        private double thickness = 12.0;
+        private double thickness = Constants.footingThicknessDefault;
 
         /// <summary>
         /// The width of the toe.
         /// </summary>
-        private double toeWidth = 3.0;
+        private double toeWidth = Constants.toeWidthDefault;
 
         /// <summary>
         /// The width of the heel.
         /// </summary>
-        private double heelWidth = 3.0;
+        private double heelWidth = Constants.heelWidthDefault;
 
         // Footing Rebar
 
         /// <summary>
         /// The toe rebar cover.
         /// </summary>
-        private double toeRebarCl = 3.5;
+        private double toeRebarCl = Constants.footingRebarClDefault;
 
         /// <summary>
         /// The heel rebar cover.
         /// </summary>
-        private double heelRebarCl = 3.5;
+        private double heelRebarCl = Constants.footingRebarClDefault;
 
         /// <summary>
         /// The toe rebar size.
@@ -78,27 +78,27 @@ namespace RetainMaster
         /// <summary>
         /// Whether to use a key.
         /// </summary>
-        private bool useKey = true;
+        private bool useKey = Constants.useKeyDefault;
 
         /// <summary>
         /// The key depth.
         /// </summary>
-        private double keyDepth = 1.0;
+        private double keyDepth = Constants.keyDepthDefault;
 
         /// <summary>
         /// The key width.
         /// </summary>
-        private double keyWidth = 12.0;
+        private double keyWidth = Constants.keyWidthDefault;
 
         /// <summary>
         /// The key location.
         /// </summary>
-        private double keyLocation = 3.0;
+        private double keyLocation = Constants.keyLocationDefault;
 
         /// <summary>
         /// The key rebar cover.
         /// </summary>
-        private double keyRebarCl = 3.5;
+        private double keyRebarCl = Constants.footingRebarClDefault;
 
         /// <summary>
         /// The key rebar size.
