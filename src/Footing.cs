@@ -839,7 +839,7 @@ namespace RetainMaster
                     // The toe bar runs 12 in past the toe into the stem region. It is clamped to
                     // stop 3 in short of the footing's right end when the heel is narrow.
                     x2 = Math.Min(startPoint.X + toeWidthScaled + 12.0 * scale, ftngTopRightPoint.X - cover);
-                    newLine = Utilities.DrawCanvasLine(toeX1, y, x2, y2, 2, geometryView, mainWindow);
+                    newLine = Utilities.DrawCanvasLine(toeX1, y, x2, y2, Constants.typeRebarLine, geometryView, mainWindow);
                     if (isGeometryViewCanvas)
                     {
                         newLine.ToolTip = Properties.Resources.ToolTipFooting;
@@ -866,7 +866,7 @@ namespace RetainMaster
                     x1 = startPoint.X + toeWidthScaled + stemRebarCl * scale;
                 }
                 x2 = x1 + stemWallRebarDelta;
-                newLine = Utilities.DrawCanvasLine(x1, y1, x2, y2, 2, geometryView, mainWindow);
+                newLine = Utilities.DrawCanvasLine(x1, y1, x2, y2, Constants.typeRebarLine, geometryView, mainWindow);
                 if (isGeometryViewCanvas)
                 {
                     newLine.ToolTip = Properties.Resources.ToolTipFooting;
@@ -886,7 +886,7 @@ namespace RetainMaster
                     // The heel bar extends 12 in past the heel toward the toe. It is clamped to
                     // stay 3 in inside the left end.
                     x2 = Math.Max(ftngTopRightPoint.X - heelWidthScaled - 12.0 * scale, startPoint.X + cover);
-                    newLine = Utilities.DrawCanvasLine(ftngX1, y, x2, y2, 2, geometryView, mainWindow);
+                    newLine = Utilities.DrawCanvasLine(ftngX1, y, x2, y2, Constants.typeRebarLine, geometryView, mainWindow);
                     if (isGeometryViewCanvas)
                     {
                         newLine.ToolTip = Properties.Resources.ToolTipFooting;
@@ -906,7 +906,7 @@ namespace RetainMaster
                     y = startPoint.Y + heelRebarCl * scale;
                     y2 = keyBottomLeftPoint.Y - cover;
                     x2 = keyX1;
-                    newLine = Utilities.DrawCanvasLine(keyX1, y, x2, y2, 2, geometryView, mainWindow);
+                    newLine = Utilities.DrawCanvasLine(keyX1, y, x2, y2, Constants.typeRebarLine, geometryView, mainWindow);
                     if (isGeometryViewCanvas)
                     {
                         newLine.ToolTip = Properties.Resources.ToolTipFooting;
@@ -966,10 +966,10 @@ namespace RetainMaster
                         xText = (x1Line + x2Line) / 2.0;
                         horizontalAlignment = 1;
                     }
-                    Utilities.DrawCanvasLine(x1Dim, y1Dim, x2Dim, y2Dim, 0, geometryView, mainWindow);
+                    Utilities.DrawCanvasLine(x1Dim, y1Dim, x2Dim, y2Dim, Constants.typeDimensionLine, geometryView, mainWindow);
                     Utilities.DrawCanvasDimensionEllipse(x1Line, y1Line, geometryView);
-                    Utilities.DrawCanvasLine(x1Ext, y1Ext, x2Ext, y2Ext, 0, geometryView, mainWindow);
-                    Utilities.DrawCanvasLine(x1Line, y1Line, x2Line, y2Line, 0, geometryView, mainWindow);
+                    Utilities.DrawCanvasLine(x1Ext, y1Ext, x2Ext, y2Ext, Constants.typeDimensionLine, geometryView, mainWindow);
+                    Utilities.DrawCanvasLine(x1Line, y1Line, x2Line, y2Line, Constants.typeDimensionLine, geometryView, mainWindow);
                     Utilities.DrawCanvasDimensionEllipse(x2Line, y2Line, geometryView);
                     Utilities.DrawCanvasTextBlock(toeWidth, units, Constants.heightUnit,
                         "N2", "", xText, y2Line + dimLineOffset, horizontalAlignment, 3, false, geometryView);
@@ -1003,10 +1003,10 @@ namespace RetainMaster
                         xText = (x1Line + x2Line) / 2.0;
                         horizontalAlignment = 1;
                     }
-                    Utilities.DrawCanvasLine(x1Dim, y1Dim, x2Dim, y2Dim, 0, geometryView, mainWindow);
+                    Utilities.DrawCanvasLine(x1Dim, y1Dim, x2Dim, y2Dim, Constants.typeDimensionLine, geometryView, mainWindow);
                     Utilities.DrawCanvasDimensionEllipse(x1Line, y1Line, geometryView);
-                    Utilities.DrawCanvasLine(x1Ext, y1Ext, x2Ext, y2Ext, 0, geometryView, mainWindow);
-                    Utilities.DrawCanvasLine(x1Line, y1Line, x2Line, y2Line, 0, geometryView, mainWindow);
+                    Utilities.DrawCanvasLine(x1Ext, y1Ext, x2Ext, y2Ext, Constants.typeDimensionLine, geometryView, mainWindow);
+                    Utilities.DrawCanvasLine(x1Line, y1Line, x2Line, y2Line, Constants.typeDimensionLine, geometryView, mainWindow);
                     Utilities.DrawCanvasDimensionEllipse(x2Line, y2Line, geometryView);
                     Utilities.DrawCanvasTextBlock(heelWidth, units, Constants.heightUnit,
                         "N2", "", xText, y2Line + dimLineOffset, horizontalAlignment, 3, false, geometryView);
@@ -1044,10 +1044,10 @@ namespace RetainMaster
                             xText = (x1Line + x2Line) / 2.0;
                             horizontalAlignment = 1;
                         }
-                        Utilities.DrawCanvasLine(x1Dim, y1Dim, x2Dim, y2Dim, 0, geometryView, mainWindow);
+                        Utilities.DrawCanvasLine(x1Dim, y1Dim, x2Dim, y2Dim, Constants.typeDimensionLine, geometryView, mainWindow);
                         Utilities.DrawCanvasDimensionEllipse(x1Line, y1Line, geometryView);
-                        Utilities.DrawCanvasLine(x1Ext, y1Ext, x2Ext, y2Ext, 0, geometryView, mainWindow);
-                        Utilities.DrawCanvasLine(x1Line, y1Line, x2Line, y2Line, 0, geometryView, mainWindow);
+                        Utilities.DrawCanvasLine(x1Ext, y1Ext, x2Ext, y2Ext, Constants.typeDimensionLine, geometryView, mainWindow);
+                        Utilities.DrawCanvasLine(x1Line, y1Line, x2Line, y2Line, Constants.typeDimensionLine, geometryView, mainWindow);
                         Utilities.DrawCanvasDimensionEllipse(x2Line, y2Line, geometryView);
                         Utilities.DrawCanvasTextBlock(keyLocation, units, Constants.heightUnit,
                             "N2", "", xText, y2Line + dimLineOffset, horizontalAlignment, 3, false, geometryView);
@@ -1082,11 +1082,11 @@ namespace RetainMaster
                     // dimension.
                     if (keyLocation <= 0.0)
                     {
-                        Utilities.DrawCanvasLine(x1Dim, y1Dim, x2Dim, y2Dim, 0, geometryView, mainWindow);
+                        Utilities.DrawCanvasLine(x1Dim, y1Dim, x2Dim, y2Dim, Constants.typeDimensionLine, geometryView, mainWindow);
                         Utilities.DrawCanvasDimensionEllipse(x1Line, y1Line, geometryView);
                     }
-                    Utilities.DrawCanvasLine(x1Ext, y1Ext, x2Ext, y2Ext, 0, geometryView, mainWindow);
-                    Utilities.DrawCanvasLine(x1Line, y1Line, x2Line, y2Line, 0, geometryView, mainWindow);
+                    Utilities.DrawCanvasLine(x1Ext, y1Ext, x2Ext, y2Ext, Constants.typeDimensionLine, geometryView, mainWindow);
+                    Utilities.DrawCanvasLine(x1Line, y1Line, x2Line, y2Line, Constants.typeDimensionLine, geometryView, mainWindow);
                     Utilities.DrawCanvasDimensionEllipse(x2Line, y2Line, geometryView);
                     Utilities.DrawCanvasTextBlock(keyWidth, units, Constants.UnitsInches,
                         "N2", "", xText, y2Line + dimLineOffset, horizontalAlignment, 3, false, geometryView);
@@ -1100,8 +1100,8 @@ namespace RetainMaster
                     y1Line = y2Ext - dimLineOffset;
                     x2Line = x2Ext;
                     y2Line = y1Line;
-                    Utilities.DrawCanvasLine(x1Ext, y1Ext, x2Ext, y2Ext, 0, geometryView, mainWindow);
-                    Utilities.DrawCanvasLine(x1Line, y1Line, x2Line, y2Line, 0, geometryView, mainWindow);
+                    Utilities.DrawCanvasLine(x1Ext, y1Ext, x2Ext, y2Ext, Constants.typeDimensionLine, geometryView, mainWindow);
+                    Utilities.DrawCanvasLine(x1Line, y1Line, x2Line, y2Line, Constants.typeDimensionLine, geometryView, mainWindow);
                     Utilities.DrawCanvasDimensionEllipse(x1Line, y1Line, geometryView);
                     Utilities.DrawCanvasDimensionEllipse(x2Line, y2Line, geometryView);
                     Utilities.DrawCanvasTextBlock(keyRebarCl, units, Constants.UnitsInches,
@@ -1137,10 +1137,10 @@ namespace RetainMaster
                 x2Vert = x1Vert;
                 y2Vert = y2Bottom;
 
-                Utilities.DrawCanvasLine(x1Top, y1Top, x2Top, y2Top, 0, geometryView, mainWindow);
+                Utilities.DrawCanvasLine(x1Top, y1Top, x2Top, y2Top, Constants.typeDimensionLine, geometryView, mainWindow);
                 Utilities.DrawCanvasDimensionEllipse(x1Vert, y1Vert, geometryView);
-                Utilities.DrawCanvasLine(x1Bottom, y1Bottom, x2Bottom, y2Bottom, 0, geometryView, mainWindow);
-                Utilities.DrawCanvasLine(x1Vert, y1Vert, x2Vert, y2Vert, 0, geometryView, mainWindow);
+                Utilities.DrawCanvasLine(x1Bottom, y1Bottom, x2Bottom, y2Bottom, Constants.typeDimensionLine, geometryView, mainWindow);
+                Utilities.DrawCanvasLine(x1Vert, y1Vert, x2Vert, y2Vert, Constants.typeDimensionLine, geometryView, mainWindow);
                 Utilities.DrawCanvasDimensionEllipse(x2Vert, y2Vert, geometryView);
                 Utilities.DrawCanvasTextBlock(thickness, units, Constants.UnitsInches,
                     "N2", "", x1Vert - dimLineOffset, (y1Vert + y2Vert) / 2.0, 2,
@@ -1164,8 +1164,8 @@ namespace RetainMaster
                     y1Vert = y1Top;
                     x2Vert = x1Vert;
                     y2Vert = y2Bottom;
-                    Utilities.DrawCanvasLine(x1Bottom, y1Bottom, x2Bottom, y2Bottom, 0, geometryView, mainWindow);
-                    Utilities.DrawCanvasLine(x1Vert, y1Vert, x2Vert, y2Vert, 0, geometryView, mainWindow);
+                    Utilities.DrawCanvasLine(x1Bottom, y1Bottom, x2Bottom, y2Bottom, Constants.typeDimensionLine, geometryView, mainWindow);
+                    Utilities.DrawCanvasLine(x1Vert, y1Vert, x2Vert, y2Vert, Constants.typeDimensionLine, geometryView, mainWindow);
                     Utilities.DrawCanvasDimensionEllipse(x2Vert, y2Vert, geometryView);
                     // Key depth is in feet and is labelled with heightUnit, unlike the inch
                     // dimensions.
@@ -1192,8 +1192,8 @@ namespace RetainMaster
                     y1Vert = y1Top;
                     x2Vert = x1Vert;
                     y2Vert = y2Bottom;
-                    Utilities.DrawCanvasLine(x1Top, y1Top, x2Top, y2Top, 0, geometryView, mainWindow);
-                    Utilities.DrawCanvasLine(x1Vert, y1Vert, x2Vert, y2Vert, 0, geometryView, mainWindow);
+                    Utilities.DrawCanvasLine(x1Top, y1Top, x2Top, y2Top, Constants.typeDimensionLine, geometryView, mainWindow);
+                    Utilities.DrawCanvasLine(x1Vert, y1Vert, x2Vert, y2Vert, Constants.typeDimensionLine, geometryView, mainWindow);
                     Utilities.DrawCanvasDimensionEllipse(x1Vert, y1Vert, geometryView);
                     Utilities.DrawCanvasDimensionEllipse(x2Vert, y2Vert, geometryView);
                     Utilities.DrawCanvasTextBlock(toeRebarCl, units, Constants.UnitsInches,
@@ -1217,8 +1217,8 @@ namespace RetainMaster
                     y1Vert = y1Top;
                     x2Vert = x1Vert;
                     y2Vert = y2Bottom;
-                    Utilities.DrawCanvasLine(x1Bottom, y1Bottom, x2Bottom, y2Bottom, 0, geometryView, mainWindow);
-                    Utilities.DrawCanvasLine(x1Vert, y1Vert, x2Vert, y2Vert, 0, geometryView, mainWindow);
+                    Utilities.DrawCanvasLine(x1Bottom, y1Bottom, x2Bottom, y2Bottom, Constants.typeDimensionLine, geometryView, mainWindow);
+                    Utilities.DrawCanvasLine(x1Vert, y1Vert, x2Vert, y2Vert, Constants.typeDimensionLine, geometryView, mainWindow);
                     Utilities.DrawCanvasDimensionEllipse(x1Vert, y1Vert, geometryView);
                     Utilities.DrawCanvasDimensionEllipse(x2Vert, y2Vert, geometryView);
                     Utilities.DrawCanvasTextBlock(heelRebarCl, units, Constants.UnitsInches,
@@ -1238,7 +1238,7 @@ namespace RetainMaster
                 // rows fit above it.
                 x2 = x1 + maxTextLineLength;
                 y2 = y1;
-                Utilities.DrawCanvasLine(x1, y1, x2, y2, 0, geometryView, mainWindow);
+                Utilities.DrawCanvasLine(x1, y1, x2, y2, Constants.typeDimensionLine, geometryView, mainWindow);
 
                 // Set point to enable the rebar description to be selected
                 infoLineRightX = x2;
