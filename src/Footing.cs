@@ -934,7 +934,7 @@ namespace RetainMaster
                 double y2Line = 0.0;
                 CanvasTextBlock testText = new CanvasTextBlock(false, canvasId); // Temporary text block used to compute dimensions of the element.
                 double xText = 0.0; // X-coordinate for text block for horizontal dimensions.
-                int horizontalAlignment = 0; // Horizontal alignment of text block.
+                int horizontalAlignment = Constants.alignmentLeft; // Horizontal alignment of text block.
 
                 // Create toe dimension and extensions
                 if (toeWidth > 0.0)
@@ -959,12 +959,12 @@ namespace RetainMaster
                     if (testText.MeasureText().Width > x2Line - x1Line)
                     {
                         xText = x2Line;
-                        horizontalAlignment = 2;
+                        horizontalAlignment = Constants.alignmentRight;
                     }
                     else
                     {
                         xText = (x1Line + x2Line) / 2.0;
-                        horizontalAlignment = 1;
+                        horizontalAlignment = Constants.alignmentCenter;
                     }
                     Utilities.DrawCanvasLine(x1Dim, y1Dim, x2Dim, y2Dim, Constants.typeDimensionLine, geometryView, mainWindow);
                     Utilities.DrawCanvasDimensionEllipse(x1Line, y1Line, geometryView);
@@ -972,7 +972,7 @@ namespace RetainMaster
                     Utilities.DrawCanvasLine(x1Line, y1Line, x2Line, y2Line, Constants.typeDimensionLine, geometryView, mainWindow);
                     Utilities.DrawCanvasDimensionEllipse(x2Line, y2Line, geometryView);
                     Utilities.DrawCanvasTextBlock(toeWidth, units, Constants.heightUnit,
-                        "N2", "", xText, y2Line + dimLineOffset, horizontalAlignment, 3, false, geometryView);
+                        "N2", "", xText, y2Line + dimLineOffset, horizontalAlignment, Constants.alignmentTop, false, geometryView);
                 }
 
                 // Create heel dimension and extension
@@ -996,12 +996,12 @@ namespace RetainMaster
                     if (testText.MeasureText().Width > x2Line - x1Line)
                     {
                         xText = x1Line;
-                        horizontalAlignment = 0;
+                        horizontalAlignment = Constants.alignmentLeft;
                     }
                     else
                     {
                         xText = (x1Line + x2Line) / 2.0;
-                        horizontalAlignment = 1;
+                        horizontalAlignment = Constants.alignmentCenter;
                     }
                     Utilities.DrawCanvasLine(x1Dim, y1Dim, x2Dim, y2Dim, Constants.typeDimensionLine, geometryView, mainWindow);
                     Utilities.DrawCanvasDimensionEllipse(x1Line, y1Line, geometryView);
@@ -1009,7 +1009,7 @@ namespace RetainMaster
                     Utilities.DrawCanvasLine(x1Line, y1Line, x2Line, y2Line, Constants.typeDimensionLine, geometryView, mainWindow);
                     Utilities.DrawCanvasDimensionEllipse(x2Line, y2Line, geometryView);
                     Utilities.DrawCanvasTextBlock(heelWidth, units, Constants.heightUnit,
-                        "N2", "", xText, y2Line + dimLineOffset, horizontalAlignment, 3, false, geometryView);
+                        "N2", "", xText, y2Line + dimLineOffset, horizontalAlignment, Constants.alignmentTop, false, geometryView);
                 }
 
                 // Create key horizontal dimensions and extensions
@@ -1037,12 +1037,12 @@ namespace RetainMaster
                         if (testText.MeasureText().Width > x2Line - x1Line)
                         {
                             xText = x2Line;
-                            horizontalAlignment = 2;
+                            horizontalAlignment = Constants.alignmentRight;
                         }
                         else
                         {
                             xText = (x1Line + x2Line) / 2.0;
-                            horizontalAlignment = 1;
+                            horizontalAlignment = Constants.alignmentCenter;
                         }
                         Utilities.DrawCanvasLine(x1Dim, y1Dim, x2Dim, y2Dim, Constants.typeDimensionLine, geometryView, mainWindow);
                         Utilities.DrawCanvasDimensionEllipse(x1Line, y1Line, geometryView);
@@ -1050,7 +1050,7 @@ namespace RetainMaster
                         Utilities.DrawCanvasLine(x1Line, y1Line, x2Line, y2Line, Constants.typeDimensionLine, geometryView, mainWindow);
                         Utilities.DrawCanvasDimensionEllipse(x2Line, y2Line, geometryView);
                         Utilities.DrawCanvasTextBlock(keyLocation, units, Constants.heightUnit,
-                            "N2", "", xText, y2Line + dimLineOffset, horizontalAlignment, 3, false, geometryView);
+                            "N2", "", xText, y2Line + dimLineOffset, horizontalAlignment, Constants.alignmentTop, false, geometryView);
                     }
 
                     // Horizontal dimension from left edge of key to right edge of key
@@ -1070,12 +1070,12 @@ namespace RetainMaster
                     if (testText.MeasureText().Width > x2Line - x1Line)
                     {
                         xText = x1Line;
-                        horizontalAlignment = 0;
+                        horizontalAlignment = Constants.alignmentLeft;
                     }
                     else
                     {
                         xText = (x1Line + x2Line) / 2.0;
-                        horizontalAlignment = 1;
+                        horizontalAlignment = Constants.alignmentCenter;
                     }
                     // When a location dimension exists, its right extension line already marks the
                     // key's left edge. The left extension is drawn only when there is no location
@@ -1089,7 +1089,7 @@ namespace RetainMaster
                     Utilities.DrawCanvasLine(x1Line, y1Line, x2Line, y2Line, Constants.typeDimensionLine, geometryView, mainWindow);
                     Utilities.DrawCanvasDimensionEllipse(x2Line, y2Line, geometryView);
                     Utilities.DrawCanvasTextBlock(keyWidth, units, Constants.UnitsInches,
-                        "N2", "", xText, y2Line + dimLineOffset, horizontalAlignment, 3, false, geometryView);
+                        "N2", "", xText, y2Line + dimLineOffset, horizontalAlignment, Constants.alignmentTop, false, geometryView);
 
                     // Horizontal dimension to key rebar centerline
                     x1Ext = x1Dim + keyRebarClScaled;
@@ -1105,8 +1105,8 @@ namespace RetainMaster
                     Utilities.DrawCanvasDimensionEllipse(x1Line, y1Line, geometryView);
                     Utilities.DrawCanvasDimensionEllipse(x2Line, y2Line, geometryView);
                     Utilities.DrawCanvasTextBlock(keyRebarCl, units, Constants.UnitsInches,
-                        "N2", "", x1Dim - dimLineOffset, y1Line, 2,
-                        4, false, geometryView);
+                        "N2", "", x1Dim - dimLineOffset, y1Line, Constants.alignmentRight,
+                        Constants.alignmentMiddle, false, geometryView);
                 }
 
                 // Create vertical dimensions and extensions
@@ -1143,8 +1143,8 @@ namespace RetainMaster
                 Utilities.DrawCanvasLine(x1Vert, y1Vert, x2Vert, y2Vert, Constants.typeDimensionLine, geometryView, mainWindow);
                 Utilities.DrawCanvasDimensionEllipse(x2Vert, y2Vert, geometryView);
                 Utilities.DrawCanvasTextBlock(thickness, units, Constants.UnitsInches,
-                    "N2", "", x1Vert - dimLineOffset, (y1Vert + y2Vert) / 2.0, 2,
-                    4, false, geometryView);
+                    "N2", "", x1Vert - dimLineOffset, (y1Vert + y2Vert) / 2.0, Constants.alignmentRight,
+                    Constants.alignmentMiddle, false, geometryView);
 
                 // Key depth dimension
                 if (useKey)
@@ -1170,8 +1170,8 @@ namespace RetainMaster
                     // Key depth is in feet and is labelled with heightUnit, unlike the inch
                     // dimensions.
                     Utilities.DrawCanvasTextBlock(keyDepth, units, Constants.heightUnit,
-                        "N2", "", x1Vert - dimLineOffset, (y1Vert + y2Vert) / 2.0, 2,
-                        4, false, geometryView);
+                        "N2", "", x1Vert - dimLineOffset, (y1Vert + y2Vert) / 2.0, Constants.alignmentRight,
+                        Constants.alignmentMiddle, false, geometryView);
                 }
 
                 // Toe rebar clearance dimension
@@ -1197,8 +1197,8 @@ namespace RetainMaster
                     Utilities.DrawCanvasDimensionEllipse(x1Vert, y1Vert, geometryView);
                     Utilities.DrawCanvasDimensionEllipse(x2Vert, y2Vert, geometryView);
                     Utilities.DrawCanvasTextBlock(toeRebarCl, units, Constants.UnitsInches,
-                        "N2", "", x1Bottom, y1Bottom + dimLineOffset, 0,
-                        3, false, geometryView);
+                        "N2", "", x1Bottom, y1Bottom + dimLineOffset, Constants.alignmentLeft,
+                        Constants.alignmentTop, false, geometryView);
                 }
 
                 // Heel rebar clearance dimension
@@ -1222,8 +1222,8 @@ namespace RetainMaster
                     Utilities.DrawCanvasDimensionEllipse(x1Vert, y1Vert, geometryView);
                     Utilities.DrawCanvasDimensionEllipse(x2Vert, y2Vert, geometryView);
                     Utilities.DrawCanvasTextBlock(heelRebarCl, units, Constants.UnitsInches,
-                        "N2", "", x1Top, y1Top - dimLineOffset, 0,
-                        5, false, geometryView);
+                        "N2", "", x1Top, y1Top - dimLineOffset, Constants.alignmentLeft,
+                        Constants.alignmentBottom, false, geometryView);
                 }
 
                 // Draw rebar info lines
@@ -1249,19 +1249,19 @@ namespace RetainMaster
                 // without gaps. The fixed order is heel, toe, key.
                 if (rebarString.Length > 0)
                 {
-                    Utilities.DrawCanvasTextBlock(rebarString, x1, y1, 0, 3, geometryView);
+                    Utilities.DrawCanvasTextBlock(rebarString, x1, y1, Constants.alignmentLeft, Constants.alignmentTop, geometryView);
                     y1 += textHeight;
                 }
                 rebarString = GetRebarString(Constants.ElemFootingToe, mainWindow, app);
                 if (rebarString.Length > 0)
                 {
-                    Utilities.DrawCanvasTextBlock(rebarString, x1, y1, 0, 3, geometryView);
+                    Utilities.DrawCanvasTextBlock(rebarString, x1, y1, Constants.alignmentLeft, Constants.alignmentTop, geometryView);
                     y1 += textHeight;
                 }
                 rebarString = GetRebarString(Constants.ElemFootingKey, mainWindow, app);
                 if (rebarString.Length > 0)
                 {
-                    Utilities.DrawCanvasTextBlock(rebarString, x1, y1, 0, 3, geometryView);
+                    Utilities.DrawCanvasTextBlock(rebarString, x1, y1, Constants.alignmentLeft, Constants.alignmentTop, geometryView);
                     y1 += textHeight;
                 }
 
