@@ -795,7 +795,7 @@ namespace RetainMaster
             myPointCollection.Add(ftngTopRightPoint);
             newPolygon.Stroke = new SolidColorBrush(Color.FromArgb(Constants.edgeColor[0], Constants.edgeColor[1], Constants.edgeColor[2], Constants.edgeColor[3]));
             newPolygon.Fill = new SolidColorBrush(Color.FromArgb(Constants.concreteColor[0], Constants.concreteColor[1], Constants.concreteColor[2], Constants.concreteColor[3]));
-            newPolygon.StrokeThickness = 0.5;
+            newPolygon.StrokeThickness = Constants.edgeThickness;
             newPolygon.Points = myPointCollection;
 
             if (isGeometryViewCanvas)
