@@ -657,7 +657,7 @@ namespace RetainMaster
         /// </summary>
         public static int GetCanvasId(string canvasName)
         {
-            int canvasId = 0;
+            int canvasId = Constants.geometryViewCanvasId;
 
             if (canvasName == Properties.Resources.TabResultsFullGeometryCanvasName)
             {
