@@ -23,19 +23,19 @@ namespace RetainMaster
 
         public void InitializeResultsConcreteGrid(MainWindow mainWindow,
                                                   int resultsConcreteToeRow,
-                                                  int resultsConreteHeelRow,
+                                                  int resultsConcreteHeelRow,
                                                   int resultsConcreteKeyRow,
                                                   int resultsConcreteFirstStemRow)
         {
-            double l = 0;
-            double r = 0;
-            double t = .25;
-            double b = 0;
-            FontWeight w = FontWeights.Normal;
-            HorizontalAlignment h = HorizontalAlignment.Right;
+            double borderLeft = 0;
+            double borderTop = 0;
+            double borderRight = .25;
+            double borderBottom = 0;
+            FontWeight fontWeight = FontWeights.Normal;
+            HorizontalAlignment horizontalAlignment = HorizontalAlignment.Right;
 
             this.resultsConcreteToeRow = resultsConcreteToeRow;
-            this.resultsConcreteHeelRow = resultsConreteHeelRow;
+            this.resultsConcreteHeelRow = resultsConcreteHeelRow;
             this.resultsConcreteKeyRow = resultsConcreteKeyRow;
             this.resultsConcreteFirstStemRow = resultsConcreteFirstStemRow;
 
@@ -67,11 +67,11 @@ namespace RetainMaster
             {
                 if (ii == (numColumns - 1))
                 {
-                    t = 0;
+                    borderRight = 0;
                 }
                 else
                 {
-                    t = .25;
+                    borderRight = .25;
                 }
 
                 for (int jj = 0; jj < numRows; jj++)
@@ -80,28 +80,28 @@ namespace RetainMaster
                     // and numbers right aligned.
                     if (jj < 2)
                     {
-                        h = HorizontalAlignment.Center;
+                        horizontalAlignment = HorizontalAlignment.Center;
                     }
                     else if ((ii == 0) || (ii == 1))
                     {
-                        h = HorizontalAlignment.Left;
+                        horizontalAlignment = HorizontalAlignment.Left;
                     }
                     else
                     {
-                        h = HorizontalAlignment.Right;
+                        horizontalAlignment = HorizontalAlignment.Right;
                     }
 
                     // Row 0 and the last row have no bottom rule, so the heading rows read as a
                     // block and the table has no lower edge rule.
                     if ((jj > 0) && (jj < numRows - 1))
                     {
-                        b = .25;
+                        borderBottom = .25;
                     }
                     else
                     {
-                        b = 0;
+                        borderBottom = 0;
                     }
-                    CreateResultsViewGridCell(jj, ii, 1, w, h, l, r, t, b,
+                    CreateResultsViewGridCell(jj, ii, 1, fontWeight, horizontalAlignment, borderLeft, borderTop, borderRight, borderBottom,
                                               4.0, 0.0, 4.0, 0.0);
                 }
             }
@@ -119,10 +119,10 @@ namespace RetainMaster
         private void SetResultsConcreteColumnWidths(MainWindow mainWindow)
         {
             int jj;
-            int dCount = 0;
-            double marginTop;
-            double marginLeft;
-            int toeError = 0;
+            int cellIndex = 0;
+            double borderBottom;
+            double borderRight;
+            int footingCalculationError = 0;
             int stemError = 0;
             Border cell;
             List<ControllingStemDesignIndex> concreteStemDesignIndexList =
@@ -133,17 +133,17 @@ namespace RetainMaster
 
             jj = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(
                                                (int)ControllingLoadTypes.FtgToeGov);
-            // toeError holds a footing-level error from the toe's governing combination, or else
-            // from the heel's; it is not a toe-only error.
-            toeError = mainWindow.GetLoadCombinationsList(2)[jj].GetFootingCalculationError();
-            if (toeError == 0)
+            // footingCalculationError holds a footing-level error from the toe's governing
+            // combination, or else from the heel's.
+            footingCalculationError = mainWindow.GetLoadCombinationsList(2)[jj].GetFootingCalculationError();
+            if (footingCalculationError == 0)
             {
                 jj = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgHeelGov);
-                toeError = mainWindow.GetLoadCombinationsList(2)[jj].GetFootingCalculationError();
+                footingCalculationError = mainWindow.GetLoadCombinationsList(2)[jj].GetFootingCalculationError();
             }
 
             /* If there is an error in the load calculation, indicate that here */
-            if (toeError != 0)
+            if (footingCalculationError != 0)
             {
                 // One footing error merges the toe, heel and key rows together.
                 grid.Children[2 * numRows + resultsConcreteToeRow].SetValue(Grid.ColumnSpanProperty,
@@ -197,31 +197,31 @@ namespace RetainMaster
 
                 for (int ii = resultsConcreteToeRow; ii <= resultsConcreteKeyRow; ii++)
                 {
-                    dCount = jj * numRows + ii;
-                    cell = (Border)(Decorator)grid.Children[dCount];
+                    cellIndex = jj * numRows + ii;
+                    cell = (Border)(Decorator)grid.Children[cellIndex];
                     // Under a merged footing row, column 2 keeps its bottom rule as the visible
                     // edge of the merged cell; the covered columns get none.
-                    if ((toeError != 0) && (jj > 1) && (jj < numColumns))
+                    if ((footingCalculationError != 0) && (jj > 1) && (jj < numColumns))
                     {
-                        marginLeft = 0;
+                        borderRight = 0;
                         if (jj == 2)
                         {
-                            marginTop = .25;
+                            borderBottom = .25;
                         }
                         else
                         {
-                            marginTop = 0;
+                            borderBottom = 0;
                         }
                     }
                     else
                     {
                         if (jj < (numColumns - 1))
                         {
-                            marginLeft = .25;
+                            borderRight = .25;
                         }
                         else
                         {
-                            marginLeft = 0;
+                            borderRight = 0;
                         }
                         // Without a key, the key row is collapsed, so the heel, one row earlier,
                         // ends the footing block with no bottom rule.
@@ -230,63 +230,63 @@ namespace RetainMaster
                         {
                             // The bottom rule the cells were built with, also after an error
                             // cleared it.
-                            marginTop = .25;
+                            borderBottom = .25;
                         }
                         else
                         {
-                            marginTop = 0;
+                            borderBottom = 0;
                         }
                     }
                     cell.BorderThickness = new Thickness(cell.BorderThickness.Left,
                                                          cell.BorderThickness.Top,
-                                                         marginLeft,
-                                                         marginTop);
+                                                         borderRight,
+                                                         borderBottom);
                 }
 
                 for (int ii = 0; ii < concreteStemCount; ii++)
                 {
-                    dCount = jj * numRows + ii + resultsConcreteFirstStemRow;
-                    cell = (Border)(Decorator)grid.Children[dCount];
+                    cellIndex = jj * numRows + ii + resultsConcreteFirstStemRow;
+                    cell = (Border)(Decorator)grid.Children[cellIndex];
 
                     stemError = mainWindow.GetLoadCombinationsList(2)[concreteStemDesignIndexList[ii].GetLoadCombinationIndex()].GetStemLoadList()[concreteStemDesignIndexList[ii].GetStemIndex()].GetCalculationError();
                     if ((stemError != 0) && (stemError != (int)StemErrors.ReinforcingRequired) &&
                         (jj > 1) && (jj < numColumns))
                     {
-                        marginLeft = 0;
+                        borderRight = 0;
                         // The last stem row has no bottom rule, even on its merged cell.
                         if ((jj == 2) && (ii < concreteStemCount - 1))
                         {
-                            marginTop = .25;
+                            borderBottom = .25;
                         }
                         else
                         {
-                            marginTop = 0;
+                            borderBottom = 0;
                         }
                     }
                     else
                     {
                         if (jj < (numColumns - 1))
                         {
-                            marginLeft = .25;
+                            borderRight = .25;
                         }
                         else
                         {
-                            marginLeft = 0;
+                            borderRight = 0;
                         }
                         // As the cells were built, only the last stem row has no bottom rule.
                         if (ii < concreteStemCount - 1)
                         {
-                            marginTop = .25;
+                            borderBottom = .25;
                         }
                         else
                         {
-                            marginTop = 0;
+                            borderBottom = 0;
                         }
                     }
                     cell.BorderThickness = new Thickness(cell.BorderThickness.Left,
                                                          cell.BorderThickness.Top,
-                                                         marginLeft,
-                                                         marginTop);
+                                                         borderRight,
+                                                         borderBottom);
                 }
             }
             return;
@@ -299,93 +299,93 @@ namespace RetainMaster
         /// </summary>
         public void DrawResultsConcreteGrid(MainWindow mainWindow)
         {
-            int jj = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(
+            int loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(
                                                  (int)ControllingLoadTypes.FtgToeGov);
             List<ControllingStemDesignIndex> concreteStemDesignIndexList =
                                              mainWindow.GetCalculateNow().GetControllingConcreteStemDesignIndexList();
             int units = mainWindow.GetUnits();
             bool footingUseKey = mainWindow.GetFooting().GetFootingUseKey();
-            int rowCount;
+            int cellIndex;
             string s;
 
             // The spans are set before any text is written, so messages in merged cells use the
             // full width.
             SetResultsConcreteColumnWidths(mainWindow);
             /* Create Labels for rows */
-            rowCount = 2 * numRows;
+            cellIndex = 2 * numRows;
             s = RetainMaster.Properties.Resources.ResultsConcreteDTitle;
-            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
 
-            rowCount = rowCount + numRows;
+            cellIndex = cellIndex + numRows;
             s = RetainMaster.Properties.Resources.ResultsConcreteMuTitle;
-            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
 
-            rowCount = rowCount + numRows;
+            cellIndex = cellIndex + numRows;
             s = RetainMaster.Properties.Resources.ResultsConcreteVuTitle;
-            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
 
-            rowCount = rowCount + numRows;
+            cellIndex = cellIndex + numRows;
             s = RetainMaster.Properties.Resources.ResultsConcreteRuTitle;
-            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
 
-            rowCount = rowCount + numRows;
+            cellIndex = cellIndex + numRows;
             s = RetainMaster.Properties.Resources.ResultsConcreteAsRequiredTitle;
-            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
 
-            rowCount = rowCount + numRows;
+            cellIndex = cellIndex + numRows;
             s = RetainMaster.Properties.Resources.ResultsConcreteAsMaximumTitle;
-            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
 
-            rowCount = rowCount + numRows;
+            cellIndex = cellIndex + numRows;
             s = RetainMaster.Properties.Resources.ResultsConcreteVuStressTitle;
-            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
 
-            rowCount = rowCount + numRows;
+            cellIndex = cellIndex + numRows;
             s = RetainMaster.Properties.Resources.ResultsConcreteVcStressTitle;
-            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
 
             /* Create 2nd column units labels */
-            rowCount = 2 * numRows + 1;
+            cellIndex = 2 * numRows + 1;
             s = Utilities.GetUnitString((int)UnitsString.Length, units, true);
-            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
 
-            rowCount = rowCount + numRows;
+            cellIndex = cellIndex + numRows;
             s = Utilities.GetUnitString((int)UnitsString.Moment, units, true);
-            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
 
-            rowCount = rowCount + numRows;
+            cellIndex = cellIndex + numRows;
             s = Utilities.GetUnitString((int)UnitsString.Force, units, true);
-            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
 
-            rowCount = rowCount + numRows;
+            cellIndex = cellIndex + numRows;
             s = Utilities.GetUnitString((int)UnitsString.Stress, units, true);
-            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
 
-            rowCount = rowCount + numRows;
+            cellIndex = cellIndex + numRows;
             s = Utilities.GetUnitString((int)UnitsString.ReinforcingArea, units, true);
-            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
 
-            rowCount = rowCount + numRows;
+            cellIndex = cellIndex + numRows;
             s = Utilities.GetUnitString((int)UnitsString.ReinforcingArea, units, true);
-            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
 
-            rowCount = rowCount + numRows;
+            cellIndex = cellIndex + numRows;
             s = Utilities.GetUnitString((int)UnitsString.Stress, units, true);
-            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
 
-            rowCount = rowCount + numRows;
+            cellIndex = cellIndex + numRows;
             s = Utilities.GetUnitString((int)UnitsString.Stress, units, true);
-            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
 
             // Resets the heel row to Auto height in case it had been collapsed.
             grid.RowDefinitions[resultsConcreteHeelRow].Height = GridLength.Auto;
-            jj = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgToeGov);
-            mainWindow.GetLoadCombinationsList(2)[jj].DrawResultsConcreteGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Toe,
+            loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgToeGov);
+            mainWindow.GetLoadCombinationsList(2)[loadCombinationIndex].DrawResultsConcreteGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Toe,
                                                                                  0, 0, units, numColumns, numRows,
                                                                                  resultsConcreteToeRow);
 
-            jj = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgHeelGov);
-            mainWindow.GetLoadCombinationsList(2)[jj].DrawResultsConcreteGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Heel,
+            loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgHeelGov);
+            mainWindow.GetLoadCombinationsList(2)[loadCombinationIndex].DrawResultsConcreteGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Heel,
                                                                                  0, 0, units, numColumns, numRows,
                                                                                  resultsConcreteHeelRow);
 
@@ -398,8 +398,8 @@ namespace RetainMaster
             else
             {
                 grid.RowDefinitions[resultsConcreteKeyRow].Height = GridLength.Auto;
-                jj = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgKeyGov);
-                mainWindow.GetLoadCombinationsList(2)[jj].DrawResultsConcreteGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Key,
+                loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgKeyGov);
+                mainWindow.GetLoadCombinationsList(2)[loadCombinationIndex].DrawResultsConcreteGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Key,
                                                                                      0, 0, units, numColumns, numRows,
                                                                                      resultsConcreteKeyRow);
             }

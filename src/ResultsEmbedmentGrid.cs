@@ -41,14 +41,14 @@ namespace RetainMaster
                                                    int resultsEmbedmentKeyRow,
                                                    int resultsEmbedmentFirstStemRow)
         {
-            double l = 0;
-            double r = 0;
+            double borderLeft = 0;
+            double borderTop = 0;
             // Starting right border width; the column loop below sets it per column, so the last
             // column gets no right rule.
-            double t = .25;
-            double b = 0;
-            FontWeight w = FontWeights.Normal;
-            HorizontalAlignment h = HorizontalAlignment.Right;
+            double borderRight = .25;
+            double borderBottom = 0;
+            FontWeight fontWeight = FontWeights.Normal;
+            HorizontalAlignment horizontalAlignment = HorizontalAlignment.Right;
 
             this.isContinuedGrid = isContinuedGrid;
             this.maximumStemCount = maximumStemCount;
@@ -88,11 +88,11 @@ namespace RetainMaster
                 // The last column has no right border, so the table has no rule on its outer edge.
                 if (jj == (numColumns - 1))
                 {
-                    t = 0;
+                    borderRight = 0;
                 }
                 else
                 {
-                    t = .25;
+                    borderRight = .25;
                 }
 
                 for (int ii = 0; ii < numRows; ii++)
@@ -100,24 +100,24 @@ namespace RetainMaster
                     // Row 0 holds the column titles and is centred; data rows are left aligned.
                     if (ii == 0)
                     {
-                        h = HorizontalAlignment.Center;
+                        horizontalAlignment = HorizontalAlignment.Center;
                     }
                     else
                     {
-                        h = HorizontalAlignment.Left;
+                        horizontalAlignment = HorizontalAlignment.Left;
                     }
 
                     // The bottom row gets no bottom border, so the table has no rule on its lower
                     // edge.
                     if (ii < numRows - 1)
                     {
-                        b = .25;
+                        borderBottom = .25;
                     }
                     else
                     {
-                        b = 0;
+                        borderBottom = 0;
                     }
-                    CreateResultsViewGridCell(ii, jj, 1, w, h, l, r, t, b,
+                    CreateResultsViewGridCell(ii, jj, 1, fontWeight, horizontalAlignment, borderLeft, borderTop, borderRight, borderBottom,
                                               4.0, 0.0, 4.0, 0.0);
                 }
             }
@@ -135,17 +135,17 @@ namespace RetainMaster
         private void SetResultsEmbedmentColumnWidths(MainWindow mainWindow)
         {
             int jj;
-            int dCount = 0;
+            int cellIndex = 0;
             int footingError = 0;
             int toeError = 0;
             int heelError = 0;
             int stemError = 0;
             int keyError = 0;
             int keySpacingCount = 0;
-            double marginTop;
-            double marginLeft;
+            double borderBottom;
+            double borderRight;
             Border cell;
-            LoadCombination currentLoad;
+            LoadCombination loadCombination;
             List<ControllingStemDesignIndex> concreteIndexList;
             List<ControllingStemDesignIndex> masonryIndexList;
             List<Stem> stemList;
@@ -177,15 +177,15 @@ namespace RetainMaster
             // Load combination list 2 supplies footing and concrete stem results, and list 1
             // supplies masonry stem results; the same mapping is used everywhere below.
             jj = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgToeGov);
-            currentLoad = mainWindow.GetLoadCombinationsList(2)[jj];
-            footingError = currentLoad.GetFootingCalculationError();
+            loadCombination = mainWindow.GetLoadCombinationsList(2)[jj];
+            footingError = loadCombination.GetFootingCalculationError();
             // The heel's governing combination is checked only when the toe's has no error, so
             // footingError holds the first error found.
             if (footingError == 0)
             {
                 jj = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgHeelGov);
-                currentLoad = mainWindow.GetLoadCombinationsList(2)[jj];
-                footingError = currentLoad.GetFootingCalculationError();
+                loadCombination = mainWindow.GetLoadCombinationsList(2)[jj];
+                footingError = loadCombination.GetFootingCalculationError();
             }
             // Toe, heel and key values are read only without a footing error, each from its own
             // governing combination, as their rows are drawn; otherwise their error and spacing
@@ -200,7 +200,7 @@ namespace RetainMaster
             }
             if (footingError == 0)
             {
-                ConcreteCalculationValues values = currentLoad.GetFootingConcreteCalculationValues(
+                ConcreteCalculationValues values = loadCombination.GetFootingConcreteCalculationValues(
                                                             (int)ConcreteCalculationTypes.Heel);
                 heelError = values.GetCalculationError();
                 heelSpacingCount = values.GetRebarSpacingList().Count;
@@ -275,16 +275,16 @@ namespace RetainMaster
                 {
                     concreteStemDesignIndex = concreteStemDesignIndex + 1;
                     jj = concreteIndexList[concreteStemDesignIndex].GetLoadCombinationIndex();
-                    currentLoad = mainWindow.GetLoadCombinationsList(2)[jj];
-                    stemLoad = currentLoad.GetStemLoadList()[ii];
+                    loadCombination = mainWindow.GetLoadCombinationsList(2)[jj];
+                    stemLoad = loadCombination.GetStemLoadList()[ii];
                     spacingCount = stemLoad.GetStemConcreteCalculationValuesList()[concreteIndexList[concreteStemDesignIndex].GetCalculationValuesIndex()].GetRebarSpacingList().Count;
                 }
                 else
                 {
                     masonryStemDesignIndex = masonryStemDesignIndex + 1;
                     jj = masonryIndexList[masonryStemDesignIndex].GetLoadCombinationIndex();
-                    currentLoad = mainWindow.GetLoadCombinationsList(1)[jj];
-                    stemLoad = currentLoad.GetStemLoadList()[ii];
+                    loadCombination = mainWindow.GetLoadCombinationsList(1)[jj];
+                    stemLoad = loadCombination.GetStemLoadList()[ii];
                     spacingCount = stemLoad.GetStemMasonryCalculationValuesList()[masonryIndexList[masonryStemDesignIndex].GetCalculationValuesIndex()].GetRebarSpacingList().Count;
                 }
 
@@ -316,8 +316,8 @@ namespace RetainMaster
 
                 for (int ii = resultsEmbedmentToeRow; ii <= resultsEmbedmentKeyRow; ii++)
                 {
-                    dCount = jj * numRows + ii;
-                    cell = (Border)(Decorator)grid.Children[dCount];
+                    cellIndex = jj * numRows + ii;
+                    cell = (Border)(Decorator)grid.Children[cellIndex];
                     // The spacingCount == 0 && error == 0 tests add nothing beyond the error
                     // check; the condition is true when the footing failed or this row has an
                     // error or no spacings.
@@ -329,50 +329,50 @@ namespace RetainMaster
                         // holds in this loop.
                         if ((jj > 0) && (jj < numColumns))
                         {
-                            marginLeft = 0;
+                            borderRight = 0;
                             // Column 1 is the merged cell's visible edge, so it keeps its bottom
                             // rule until the last row of the page; the other covered cells get no
                             // borders.
                             if ((isContinuedGrid && (jj == 1) && (ii < (numRows - 1))) ||
                                 (!isContinuedGrid && (jj == 1) && (ii < (totalRowCount - 1))))
                             {
-                                marginTop = .25;
+                                borderBottom = .25;
                             }
                             else
                             {
-                                marginTop = 0;
+                                borderBottom = 0;
                             }
                             cell.BorderThickness = new Thickness(cell.BorderThickness.Left,
                                                                  cell.BorderThickness.Top,
-                                                                 marginLeft,
-                                                                 marginTop);
+                                                                 borderRight,
+                                                                 borderBottom);
                             // Skips the normal border widths below for cells hidden under a merge.
                             continue;
                         }
                     }
                     if (jj < (numColumns - 1))
                     {
-                        marginLeft = .25;
+                        borderRight = .25;
                     }
                     else
                     {
-                        marginLeft = 0;
+                        borderRight = 0;
                     }
                     // A continued grid ends at numRows; a first page ends at totalRowCount, where
                     // later rows are clipped.
                     if ((isContinuedGrid && (ii < (numRows - 1))) ||
                         (!isContinuedGrid && (ii < (totalRowCount - 1))))
                     {
-                        marginTop = .25;
+                        borderBottom = .25;
                     }
                     else
                     {
-                        marginTop = 0;
+                        borderBottom = 0;
                     }
                     cell.BorderThickness = new Thickness(cell.BorderThickness.Left,
                                                          cell.BorderThickness.Top,
-                                                         marginLeft,
-                                                         marginTop);
+                                                         borderRight,
+                                                         borderBottom);
                 }
 
                 concreteStemDesignIndex = -1;
@@ -381,8 +381,8 @@ namespace RetainMaster
                 {
                     // Stem cell index: column base jj * numRows plus the stem row offset plus the
                     // stem's position.
-                    dCount = (jj * numRows + ii) + resultsEmbedmentFirstStemRow;
-                    cell = (Border)(Decorator)grid.Children[dCount];
+                    cellIndex = (jj * numRows + ii) + resultsEmbedmentFirstStemRow;
+                    cell = (Border)(Decorator)grid.Children[cellIndex];
                     if (stemList[ii].GetStemMaterialType() == (int)MaterialType.Concrete)
                     {
                         concreteStemDesignIndex = concreteStemDesignIndex + 1;
@@ -403,31 +403,31 @@ namespace RetainMaster
                         ((stemError == 0) && (spacingCount == 0))) &&
                         (jj > 0) && (jj < numColumns))
                     {
-                        marginLeft = 0;
+                        borderRight = 0;
                     }
                     else if (jj < (numColumns - 1))
                     {
-                        marginLeft = .25;
+                        borderRight = .25;
                     }
                     else
                     {
-                        marginLeft = 0;
+                        borderRight = 0;
                     }
                     // The last stem, or on a first page the last row shown, ends the table, so it
                     // has no bottom rule.
                     if ((ii == (stemCount - 1)) ||
                         (!isContinuedGrid && ((resultsEmbedmentFirstStemRow + ii) == (totalRowCount - 1))))
                     {
-                        marginTop = 0;
+                        borderBottom = 0;
                     }
                     else
                     {
-                        marginTop = .25;
+                        borderBottom = .25;
                     }
                     cell.BorderThickness = new Thickness(cell.BorderThickness.Left,
                                                          cell.BorderThickness.Top,
-                                                         marginLeft,
-                                                         marginTop);
+                                                         borderRight,
+                                                         borderBottom);
                 }
             }
             return;
@@ -441,16 +441,16 @@ namespace RetainMaster
         public void DrawResultsEmbedmentGrid(MainWindow mainWindow)
         {
             bool footingUseKey;
-            int jj = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(
+            int loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(
                                                         (int)ControllingLoadTypes.FtgToeGov);
             List<ControllingStemDesignIndex> concreteStemDesignIndexList;
             List<ControllingStemDesignIndex> masonryStemDesignIndexList;
             List<Stem> stemList;
             int units;
             int stemDesignIndex = 0;
-            int minimumStemCount = 0;
+            int firstPageRowCount = 0;
             int stemCount;
-            int rowCount;
+            int cellIndex;
             string s;
 
             footingUseKey = mainWindow.GetFooting().GetFootingUseKey();
@@ -466,38 +466,38 @@ namespace RetainMaster
 
             // Index numRows is row 0 of column 1 (the first heading); each step of numRows moves
             // one column to the right.
-            rowCount = numRows;
+            cellIndex = numRows;
             s = RetainMaster.Properties.Resources.ResultsEmbedmentTitle;
-            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
 
-            rowCount += numRows;
+            cellIndex += numRows;
             s = RetainMaster.Properties.Resources.ResultsEmbedmentIntoTitle + "\n" +
                 RetainMaster.Properties.Resources.ResultsElementAboveTitle;
-            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
 
-            rowCount += numRows;
+            cellIndex += numRows;
             s = RetainMaster.Properties.Resources.ResultsEmbedmentIntoTitle + "\n" +
                 RetainMaster.Properties.Resources.ResultsElementBelowTitle;
-            ((TextBlock)((Decorator)grid.Children[rowCount]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
 
             // This value is overwritten before it is read.
-            rowCount = 2 * numRows + 1;
+            cellIndex = 2 * numRows + 1;
             // When stems overflow the page, the first page shows rows only up to minimumRows +
             // maximumStemCount; otherwise every row is shown.
             if (stemCount > maximumStemCount)
             {
-                minimumStemCount = minimumRows + maximumStemCount;
+                firstPageRowCount = minimumRows + maximumStemCount;
             }
             else
             {
-                minimumStemCount = numRows;
+                firstPageRowCount = numRows;
             }
 
             if (!isContinuedGrid)
             {
                 // The first page collapses rows past its limit; these rows appear instead on the
                 // continued grid.
-                for (int ii = minimumStemCount; ii < numRows; ii++)
+                for (int ii = firstPageRowCount; ii < numRows; ii++)
                 {
                     grid.RowDefinitions[ii].Height = new GridLength(0);
                 }
@@ -506,7 +506,7 @@ namespace RetainMaster
             {
                 // The continued grid collapses the footing rows and the first-page stems, so only
                 // the overflow stems remain.
-                for (int ii = resultsEmbedmentToeRow; ii < minimumStemCount; ii++)
+                for (int ii = resultsEmbedmentToeRow; ii < firstPageRowCount; ii++)
                 {
                     grid.RowDefinitions[ii].Height = new GridLength(0);
                 }
@@ -516,13 +516,13 @@ namespace RetainMaster
                 // This resets the heel row to Auto, and it runs after the collapse loops above.
                 grid.RowDefinitions[resultsEmbedmentHeelRow].Height = GridLength.Auto;
             }
-            jj = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgToeGov);
-            mainWindow.GetLoadCombinationsList(2)[jj].DrawResultsEmbedmentGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Toe,
+            loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgToeGov);
+            mainWindow.GetLoadCombinationsList(2)[loadCombinationIndex].DrawResultsEmbedmentGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Toe,
                                                                                   0, 0, units, numColumns, numRows,
                                                                                   resultsEmbedmentToeRow);
 
-            jj = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgHeelGov);
-            mainWindow.GetLoadCombinationsList(2)[jj].DrawResultsEmbedmentGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Heel,
+            loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgHeelGov);
+            mainWindow.GetLoadCombinationsList(2)[loadCombinationIndex].DrawResultsEmbedmentGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Heel,
                                                                                   0, 0, units, numColumns, numRows,
                                                                                   resultsEmbedmentHeelRow);
 
@@ -535,8 +535,8 @@ namespace RetainMaster
             else
             {
                 grid.RowDefinitions[resultsEmbedmentKeyRow].Height = GridLength.Auto;
-                jj = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgKeyGov);
-                mainWindow.GetLoadCombinationsList(2)[jj].DrawResultsEmbedmentGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Key,
+                loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgKeyGov);
+                mainWindow.GetLoadCombinationsList(2)[loadCombinationIndex].DrawResultsEmbedmentGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Key,
                                                                                       0, 0, units, numColumns, numRows,
                                                                                       resultsEmbedmentKeyRow);
             }
@@ -567,21 +567,21 @@ namespace RetainMaster
         }
 
         /// <summary>
-        /// Returns the position in the list whose stem index equals ii. If there is no match it
+        /// Returns the position in the list whose stem index equals stemIndex. If there is no match it
         /// returns 0, so an unmatched stem takes the first entry's values.
         /// </summary>
-        private int GetControllingStemDesignIndex(List<ControllingStemDesignIndex> controllingStemDesignIndexList, int ii)
+        private int GetControllingStemDesignIndex(List<ControllingStemDesignIndex> controllingStemDesignIndexList, int stemIndex)
         {
-            int jj = 0;
+            int listPosition = 0;
             for (int mm = 0; mm < controllingStemDesignIndexList.Count; mm++)
             {
-                if (ii == controllingStemDesignIndexList[mm].GetStemIndex())
+                if (stemIndex == controllingStemDesignIndexList[mm].GetStemIndex())
                 {
-                    jj = mm;
+                    listPosition = mm;
                     break;
                 }
             }
-            return jj;
+            return listPosition;
         }
     }
 }

@@ -17,12 +17,12 @@ namespace RetainMaster
 
         public void InitializeResultsHeadingGrid(MainWindow mainWindow)
         {
-            FontWeight w;
-            HorizontalAlignment h;
-            double l = 0;
-            double r = 0;
-            double t = 0;
-            double b = 0;
+            FontWeight fontWeight;
+            HorizontalAlignment horizontalAlignment;
+            double borderLeft = 0;
+            double borderTop = 0;
+            double borderRight = 0;
+            double borderBottom = 0;
             double leftMargin = 0;
             double rightMargin = 0;
 
@@ -54,20 +54,20 @@ namespace RetainMaster
                 }
                 if (ii != (numColumns - 1))
                 {
-                    w = FontWeights.Bold;
-                    h = HorizontalAlignment.Left;
+                    fontWeight = FontWeights.Bold;
+                    horizontalAlignment = HorizontalAlignment.Left;
                     rightMargin = 4;
                 }
                 else
                 {
-                    w = FontWeights.Normal;
-                    h = HorizontalAlignment.Left;
+                    fontWeight = FontWeights.Normal;
+                    horizontalAlignment = HorizontalAlignment.Left;
                     rightMargin = 0;
                 }
 
                 for (int jj = 0; jj < numRows; jj++)
                 {
-                    CreateResultsViewGridCell(jj, ii, 1, w, h, l, r, t, b,
+                    CreateResultsViewGridCell(jj, ii, 1, fontWeight, horizontalAlignment, borderLeft, borderTop, borderRight, borderBottom,
                                               leftMargin, 0.0, rightMargin, 0.0);
                 }
             }
@@ -85,13 +85,13 @@ namespace RetainMaster
         /// </summary>
         private void CreateHeaderTitles(int column)
         {
-            int jj = column * numRows;
+            int firstCellIndex = column * numRows;
 
-            ((TextBlock)((Decorator)grid.Children[jj]).Child).Text = RetainMaster.Properties.Resources.HeadingDateTitle;
-            ((TextBlock)((Decorator)grid.Children[jj + 1]).Child).Text = RetainMaster.Properties.Resources.HeadingProjectNumberTitle;
-            ((TextBlock)((Decorator)grid.Children[jj + 2]).Child).Text = RetainMaster.Properties.Resources.HeadingProjectTitleTitle;
-            ((TextBlock)((Decorator)grid.Children[jj + 3]).Child).Text = RetainMaster.Properties.Resources.HeadingCalculationTitleTitle;
-            ((TextBlock)((Decorator)grid.Children[jj + 4]).Child).Text = RetainMaster.Properties.Resources.HeadingDesignerTitle;
+            ((TextBlock)((Decorator)grid.Children[firstCellIndex]).Child).Text = RetainMaster.Properties.Resources.HeadingDateTitle;
+            ((TextBlock)((Decorator)grid.Children[firstCellIndex + 1]).Child).Text = RetainMaster.Properties.Resources.HeadingProjectNumberTitle;
+            ((TextBlock)((Decorator)grid.Children[firstCellIndex + 2]).Child).Text = RetainMaster.Properties.Resources.HeadingProjectTitleTitle;
+            ((TextBlock)((Decorator)grid.Children[firstCellIndex + 3]).Child).Text = RetainMaster.Properties.Resources.HeadingCalculationTitleTitle;
+            ((TextBlock)((Decorator)grid.Children[firstCellIndex + 4]).Child).Text = RetainMaster.Properties.Resources.HeadingDesignerTitle;
             return;
         }
 

@@ -26,7 +26,7 @@ namespace RetainMaster
         /// </summary>
         public void InitializeResultsHeelSoilGrid(int resultsPageHeelSoilCoulombRankineStartRow, int resultsPageHeelSoilUseVerticalComponentStartRow)
         {
-            double bt = 0; double bb = 0; double bl = 0; double br = 0;
+            double borderTop = 0; double borderLeft = 0; double borderRight = 0; double borderBottom = 0;
             FontWeight weight = FontWeights.Normal;
             HorizontalAlignment hAlign = HorizontalAlignment.Left;
             int colSpan = 1;
@@ -97,7 +97,7 @@ namespace RetainMaster
 
                     // Cells are created column by column, so the child at index i * numRows + j is
                     // column i, row j; the draw code depends on that order.
-                    CreateResultsViewGridCell(j, i, colSpan, weight, hAlign, bb, bt, bl, br);
+                    CreateResultsViewGridCell(j, i, colSpan, weight, hAlign, borderLeft, borderTop, borderRight, borderBottom);
                 }
             }
 

@@ -16,7 +16,7 @@ namespace RetainMaster
 
         public void InitializeResultsMomentGrid()
         {
-            double bt = 0; double bb = 0; double bl = 0; double br = 0;
+            double borderTop = 0; double borderLeft = 0; double borderRight = 0; double borderBottom = 0;
             FontWeight weight = FontWeights.Normal;
             HorizontalAlignment hAlign = HorizontalAlignment.Left;
             int colSpan = 1;
@@ -84,7 +84,7 @@ namespace RetainMaster
 
                     // Cells are added column by column, giving child index i * numRows + j, which
                     // the draw code relies on.
-                    CreateResultsViewGridCell(j, i, colSpan, weight, hAlign, bb, bt, bl, br);
+                    CreateResultsViewGridCell(j, i, colSpan, weight, hAlign, borderLeft, borderTop, borderRight, borderBottom);
                 }
             }
 

@@ -16,7 +16,7 @@ namespace RetainMaster
 
         public void InitializeResultsOtmGrid()
         {
-            double bt = 0; double bb = 0; double bl = 0; double br = 0;
+            double borderTop = 0; double borderLeft = 0; double borderRight = 0; double borderBottom = 0;
             FontWeight weight = FontWeights.Normal;
             HorizontalAlignment hAlign = HorizontalAlignment.Left;
             int colSpan = 1;
@@ -82,7 +82,7 @@ namespace RetainMaster
                     }
 
                     // Child index is i * numRows + j because cells are created column by column.
-                    CreateResultsViewGridCell(j, i, colSpan, weight, hAlign, bb, bt, bl, br);
+                    CreateResultsViewGridCell(j, i, colSpan, weight, hAlign, borderLeft, borderTop, borderRight, borderBottom);
                 }
             }
 

@@ -15,7 +15,7 @@ namespace RetainMaster
 
         public void InitializeResultsPropertiesGrid()
         {
-            double bt = 0; double bb = 0; double bl = 0; double br = 0;
+            double borderTop = 0; double borderLeft = 0; double borderRight = 0; double borderBottom = 0;
             FontWeight weight = FontWeights.Normal;
             HorizontalAlignment hAlign = HorizontalAlignment.Left;
             int colSpan = 1;
@@ -76,7 +76,7 @@ namespace RetainMaster
                         colSpan = numColumns; weight = FontWeights.Normal;
                     }
 
-                    CreateResultsViewGridCell(j, i, colSpan, weight, hAlign, bb, bt, bl, br);
+                    CreateResultsViewGridCell(j, i, colSpan, weight, hAlign, borderLeft, borderTop, borderRight, borderBottom);
                 }
             }
 
