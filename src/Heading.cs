@@ -78,12 +78,12 @@ namespace RetainMaster
         {
             // Each column owns five consecutive children, each a Decorator around a TextBlock;
             // column 2 uses children 10 to 14. Any other layout makes the casts throw.
-            int x = column * 5;
-            ((TextBlock)((Decorator)grid.Children[x]).Child).Text = this.date;
-            ((TextBlock)((Decorator)grid.Children[x + 1]).Child).Text = this.projectNumber;
-            ((TextBlock)((Decorator)grid.Children[x + 2]).Child).Text = this.projectTitle;
-            ((TextBlock)((Decorator)grid.Children[x + 3]).Child).Text = this.calculationTitle;
-            ((TextBlock)((Decorator)grid.Children[x + 4]).Child).Text = this.designer;
+            int firstCellIndex = column * 5;
+            ((TextBlock)((Decorator)grid.Children[firstCellIndex]).Child).Text = this.date;
+            ((TextBlock)((Decorator)grid.Children[firstCellIndex + 1]).Child).Text = this.projectNumber;
+            ((TextBlock)((Decorator)grid.Children[firstCellIndex + 2]).Child).Text = this.projectTitle;
+            ((TextBlock)((Decorator)grid.Children[firstCellIndex + 3]).Child).Text = this.calculationTitle;
+            ((TextBlock)((Decorator)grid.Children[firstCellIndex + 4]).Child).Text = this.designer;
         }
 
         public double GetMaxTextLineLength(MainWindow owner)

@@ -24,7 +24,7 @@ namespace RetainMaster
         public void InitializeResultsLoadCombinationsGrid(MainWindow mainWindow)
         {
             double bt = 0; double bb = 0; double bl = 0; double br = 0.25;
-            int nrowsf = 0; int nrowsm = 0;
+            int selectedCount = 0; int maximumSelectedCount = 0;
             FontWeight weight = FontWeights.Normal;
             HorizontalAlignment hAlign = HorizontalAlignment.Right;
 
@@ -41,30 +41,30 @@ namespace RetainMaster
 
             // The grid needs as many data rows as the longest selected list; for example 4 plain,
             // 6 seismic and 3 masonry gives 6 extra rows.
-            nrowsm = 0;
-            nrowsf = 0;
+            maximumSelectedCount = 0;
+            selectedCount = 0;
 
             foreach (LoadCombination loadCombination in mainWindow.GetLoadCombinationsList((int)RetainMaster.Utilities.StemLoadType.Plain))
             {
                 if (loadCombination.GetIsSelected())
                 {
-                    nrowsf++;
+                    selectedCount++;
                 }
             }
 
-            nrowsm = Math.Max(nrowsm, nrowsf);
-            nrowsf = 0;
+            maximumSelectedCount = Math.Max(maximumSelectedCount, selectedCount);
+            selectedCount = 0;
 
             foreach (LoadCombination loadCombination in mainWindow.GetLoadCombinationsList((int)RetainMaster.Utilities.StemLoadType.Seismic))
             {
                 if (loadCombination.GetIsSelected())
                 {
-                    nrowsf++;
+                    selectedCount++;
                 }
             }
 
-            nrowsm = Math.Max(nrowsm, nrowsf);
-            nrowsf = 0;
+            maximumSelectedCount = Math.Max(maximumSelectedCount, selectedCount);
+            selectedCount = 0;
 
             // Masonry combinations are counted only when a masonry stem exists, so they never add
             // rows otherwise.
@@ -74,15 +74,15 @@ namespace RetainMaster
                 {
                     if (loadCombination.GetIsSelected())
                     {
-                        nrowsf++;
+                        selectedCount++;
                     }
                 }
 
-                nrowsm = Math.Max(nrowsm, nrowsf);
+                maximumSelectedCount = Math.Max(maximumSelectedCount, selectedCount);
             }
 
             // numRows is grown in place, so calling this method twice adds the extra rows twice.
-            numRows = numRows + nrowsm;
+            numRows = numRows + maximumSelectedCount;
 
             grid.RowDefinitions.Clear();
             grid.ColumnDefinitions.Clear();

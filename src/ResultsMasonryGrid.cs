@@ -103,25 +103,25 @@ namespace RetainMaster
             Border border;
             int ii = 0;
             double br = 0.0, bb = 0.0;
-            int column;
+            int dataRow;
             // Entry i of this list belongs to data row i; its stem index picks the stem load.
             List<ControllingStemDesignIndex> controllingMasonryStemDesignIndexList = mainWindow.GetCalculateNow().GetControllingMasonryStemDesignIndexList();
             int nStems = controllingMasonryStemDesignIndexList.Count;
-            column = -1;
+            dataRow = -1;
             for (int i = 0; i < nStems; i++)
             {
-                column++;
+                dataRow++;
                 // A stem whose calculation failed has its third-column cell span the rest of the
                 // row, leaving room for one message instead of values.
                 if (mainWindow.GetLoadCombinationsList((int)RetainMaster.Utilities.StemLoadType.Masonry)[controllingMasonryStemDesignIndexList[i].GetLoadCombinationIndex()].GetStemLoadList()[controllingMasonryStemDesignIndexList[i].GetStemIndex()].GetCalculationError() != Constants.noCalculationError)
                 {
-                    // Child 2 * numRows + 2 + column is column 2, data row column, given that
+                    // Child 2 * numRows + 2 + dataRow is column 2, data row dataRow, given that
                     // children are stored column by column.
-                    grid.Children[2 * numRows + 2 + column].SetValue(Grid.ColumnSpanProperty, numColumns - 2);
+                    grid.Children[2 * numRows + 2 + dataRow].SetValue(Grid.ColumnSpanProperty, numColumns - 2);
                 }
                 else
                 {
-                    grid.Children[2 * numRows + 2 + column].SetValue(Grid.ColumnSpanProperty, 1);
+                    grid.Children[2 * numRows + 2 + dataRow].SetValue(Grid.ColumnSpanProperty, 1);
                 }
             }
 
@@ -297,12 +297,12 @@ namespace RetainMaster
 
 
 
-            for (int ListEntryIndex = 0; ListEntryIndex < controllingMasonryStemDesignIndexList.Count; ListEntryIndex++)
+            for (int listEntryIndex = 0; listEntryIndex < controllingMasonryStemDesignIndexList.Count; listEntryIndex++)
             {
-                controllingStemDesignIndex = controllingMasonryStemDesignIndexList[ListEntryIndex];
+                controllingStemDesignIndex = controllingMasonryStemDesignIndexList[listEntryIndex];
 
                 // Data rows start at row 2, after the title and unit rows.
-                mainWindow.GetLoadCombinationsList((int)RetainMaster.Utilities.StemLoadType.Masonry)[controllingStemDesignIndex.GetLoadCombinationIndex()].DrawResultsMasonryGridRow(mainWindow, grid, controllingStemDesignIndex.GetStemIndex(), controllingStemDesignIndex.GetCalculationValuesIndex(), units, numColumns, numRows, 2 + ListEntryIndex);
+                mainWindow.GetLoadCombinationsList((int)RetainMaster.Utilities.StemLoadType.Masonry)[controllingStemDesignIndex.GetLoadCombinationIndex()].DrawResultsMasonryGridRow(mainWindow, grid, controllingStemDesignIndex.GetStemIndex(), controllingStemDesignIndex.GetCalculationValuesIndex(), units, numColumns, numRows, 2 + listEntryIndex);
             }
         }
 

@@ -182,15 +182,15 @@ namespace RetainMaster
                 // These values are read only when the footing calculation succeeded, each from the
                 // controlling load combination its row is drawn from. Otherwise the counts stay at
                 // 0, and the checks below keep the toe, heel and key rows spanned.
-                ConcreteCalculationValues floorToeConcreteCalculationValues = mainWindow.GetLoadCombinationsList(2)[mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(2)].GetFootingConcreteCalculationValues(1);
-                ConcreteCalculationValues floorHeelConcreteCalculationValues = loadCombination.GetFootingConcreteCalculationValues(2);
-                ConcreteCalculationValues floorKeyConcreteCalculationValues = mainWindow.GetLoadCombinationsList(2)[mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(4)].GetFootingConcreteCalculationValues(4);
-                toeCalculationError = floorToeConcreteCalculationValues.GetCalculationError();
-                toeNumberRebarSpacingAreaDefined = floorToeConcreteCalculationValues.GetRebarSpacingList().Count;
-                heelCalculationError = floorHeelConcreteCalculationValues.GetCalculationError();
-                heelNumberRebarSpacingAreaDefined = floorHeelConcreteCalculationValues.GetRebarSpacingList().Count;
-                keyCalculationError = floorKeyConcreteCalculationValues.GetCalculationError();
-                keyNumberRebarSpacingAreaDefined = floorKeyConcreteCalculationValues.GetRebarSpacingList().Count;
+                ConcreteCalculationValues toeConcreteCalculationValues = mainWindow.GetLoadCombinationsList(2)[mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(2)].GetFootingConcreteCalculationValues(1);
+                ConcreteCalculationValues heelConcreteCalculationValues = loadCombination.GetFootingConcreteCalculationValues(2);
+                ConcreteCalculationValues keyConcreteCalculationValues = mainWindow.GetLoadCombinationsList(2)[mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(4)].GetFootingConcreteCalculationValues(4);
+                toeCalculationError = toeConcreteCalculationValues.GetCalculationError();
+                toeNumberRebarSpacingAreaDefined = toeConcreteCalculationValues.GetRebarSpacingList().Count;
+                heelCalculationError = heelConcreteCalculationValues.GetCalculationError();
+                heelNumberRebarSpacingAreaDefined = heelConcreteCalculationValues.GetRebarSpacingList().Count;
+                keyCalculationError = keyConcreteCalculationValues.GetCalculationError();
+                keyNumberRebarSpacingAreaDefined = keyConcreteCalculationValues.GetRebarSpacingList().Count;
             }
 
             if ((toeCalculationError != 0) || (toeNumberRebarSpacingAreaDefined == 0))
@@ -398,11 +398,11 @@ namespace RetainMaster
             List<ControllingStemDesignIndex> masonryStemDesignIndexList = new List<ControllingStemDesignIndex>(mainWindow.GetCalculateNow().GetControllingMasonryStemDesignIndexList());
             List<Stem> stemList = mainWindow.GetStemList();
             int units = mainWindow.GetUnits();
-            int concreteStemDesignIndexCount = 0;
-            int masonryStemDesignIndexCount = 0;
+            int concreteListPosition = 0;
+            int masonryListPosition = 0;
             int stemListCount = stemList.Count;
             int numberOfRows = 0;
-            int row = 0;
+            int cellIndex = 0;
 
             // Spans and borders are recalculated first because the controlling results may have
             // changed since initialization.
@@ -410,19 +410,19 @@ namespace RetainMaster
 
             // Each step of numRows moves one column to the right in row 0: first column 1, then
             // column 2, then column 3.
-            row = numRows;
-            (((grid.Children[row] as Decorator).Child) as TextBlock).Text = Properties.Resources.ResultsSuggestedRebarTitle;
-            row += numRows;
-            (((grid.Children[row] as Decorator).Child) as TextBlock).Text = Properties.Resources.ResultsSuggestedAsTitle;
-            row += numRows;
-            (((grid.Children[row] as Decorator).Child) as TextBlock).Text = Properties.Resources.ResultsSuggestedTSRebarTitle;
+            cellIndex = numRows;
+            (((grid.Children[cellIndex] as Decorator).Child) as TextBlock).Text = Properties.Resources.ResultsSuggestedRebarTitle;
+            cellIndex += numRows;
+            (((grid.Children[cellIndex] as Decorator).Child) as TextBlock).Text = Properties.Resources.ResultsSuggestedAsTitle;
+            cellIndex += numRows;
+            (((grid.Children[cellIndex] as Decorator).Child) as TextBlock).Text = Properties.Resources.ResultsSuggestedTSRebarTitle;
 
             // Units row
-            row = 2 * numRows + 1;
-            (((grid.Children[row] as Decorator).Child) as TextBlock).Text = Utilities.GetUnitString(16, units, true);
+            cellIndex = 2 * numRows + 1;
+            (((grid.Children[cellIndex] as Decorator).Child) as TextBlock).Text = Utilities.GetUnitString(16, units, true);
 
             // Toe rows
-            row = 3 * numRows + 1;
+            cellIndex = 3 * numRows + 1;
 
             // When there are more stems than maximumStemCount, the visible part ends at the base
             // rows plus maximumStemCount. Rows beyond that are left for a continued grid.
@@ -496,18 +496,18 @@ namespace RetainMaster
                     // This looks up the controlling design entry for this stem. If no entry
                     // matches the stem index, position 0 is used.
                     var jLoop = 0;
-                    concreteStemDesignIndexCount = 0;
+                    concreteListPosition = 0;
                     for (jLoop = 0; jLoop < concreteStemDesignIndexList.Count; jLoop++)
                     {
                         if (stemIndex == concreteStemDesignIndexList[jLoop].GetStemIndex())
                         {
-                            concreteStemDesignIndexCount = jLoop;
+                            concreteListPosition = jLoop;
                             break;
                         }
                     }
                     // The stem row is at resultsRebarSpacingFirstStemRow + stemIndex, matching the
                     // span set in SetResultsRebarSpacingColumnWidths.
-                    if (mainWindow.GetLoadCombinationsList(2)[concreteStemDesignIndexList[concreteStemDesignIndexCount].GetLoadCombinationIndex()].DrawResultsRebarSpacingGridRow(mainWindow, grid, 0, concreteStemDesignIndexList[concreteStemDesignIndexCount].GetStemIndex(), concreteStemDesignIndexList[concreteStemDesignIndexCount].GetCalculationValuesIndex(), units, numColumns, numRows, resultsRebarSpacingFirstStemRow + stemIndex))
+                    if (mainWindow.GetLoadCombinationsList(2)[concreteStemDesignIndexList[concreteListPosition].GetLoadCombinationIndex()].DrawResultsRebarSpacingGridRow(mainWindow, grid, 0, concreteStemDesignIndexList[concreteListPosition].GetStemIndex(), concreteStemDesignIndexList[concreteListPosition].GetCalculationValuesIndex(), units, numColumns, numRows, resultsRebarSpacingFirstStemRow + stemIndex))
                     {
                         asError = true;
                     }
@@ -515,16 +515,16 @@ namespace RetainMaster
                 else
                 {
                     var jLoop = 0;
-                    masonryStemDesignIndexCount = 0;
+                    masonryListPosition = 0;
                     for (jLoop = 0; jLoop < masonryStemDesignIndexList.Count; jLoop++)
                     {
                         if (stemIndex == masonryStemDesignIndexList[jLoop].GetStemIndex())
                         {
-                            masonryStemDesignIndexCount = jLoop;
+                            masonryListPosition = jLoop;
                             break;
                         }
                     }
-                    if (mainWindow.GetLoadCombinationsList(1)[masonryStemDesignIndexList[masonryStemDesignIndexCount].GetLoadCombinationIndex()].DrawResultsRebarSpacingGridRow(mainWindow, grid, 0, masonryStemDesignIndexList[masonryStemDesignIndexCount].GetStemIndex(), masonryStemDesignIndexList[masonryStemDesignIndexCount].GetCalculationValuesIndex(), units, numColumns, numRows, resultsRebarSpacingFirstStemRow + stemIndex))
+                    if (mainWindow.GetLoadCombinationsList(1)[masonryStemDesignIndexList[masonryListPosition].GetLoadCombinationIndex()].DrawResultsRebarSpacingGridRow(mainWindow, grid, 0, masonryStemDesignIndexList[masonryListPosition].GetStemIndex(), masonryStemDesignIndexList[masonryListPosition].GetCalculationValuesIndex(), units, numColumns, numRows, resultsRebarSpacingFirstStemRow + stemIndex))
                     {
                         asError = true;
                     }
