@@ -18,7 +18,6 @@ namespace RetainMaster
         public ResultsConcreteGrid(int numColumns, int numRows)
             : base(numColumns, numRows)
         {
-            return;
         }
 
         public void InitializeResultsConcreteGrid(MainWindow mainWindow,
@@ -42,7 +41,7 @@ namespace RetainMaster
             // Only concrete stems get rows here; masonry stems are not listed in this table.
             foreach (Stem stem in mainWindow.GetStemList())
             {
-                if (stem.GetStemMaterialType() == (int)MaterialType.Concrete)
+                if (stem.GetStemMaterialType() == MaterialType.Concrete)
                 {
                     numRows = numRows + 1;
                 }
@@ -108,7 +107,6 @@ namespace RetainMaster
             // Spans and borders depend on the current results, so they are set once the cells
             // exist.
             SetResultsConcreteColumnWidths(mainWindow);
-            return;
         }
 
         /// <summary>
@@ -129,7 +127,6 @@ namespace RetainMaster
                                              mainWindow.GetCalculateNow().GetControllingConcreteStemDesignIndexList();
             int concreteStemCount = concreteStemDesignIndexList.Count;
             bool footingUseKey = mainWindow.GetFooting().GetFootingUseKey();
-            int kk = 0;
 
             jj = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(
                                                (int)ControllingLoadTypes.FtgToeGov);
@@ -163,22 +160,20 @@ namespace RetainMaster
                                                                           1);
             }
 
-            kk = -1;
             for (int ii = 0; ii < concreteStemCount; ii++)
             {
-                kk = kk + 1;
                 // The stem load is found by the entry's stem index, as the row drawing does.
                 stemError = mainWindow.GetLoadCombinationsList(2)[concreteStemDesignIndexList[ii].GetLoadCombinationIndex()].GetStemLoadList()[concreteStemDesignIndexList[ii].GetStemIndex()].GetCalculationError();
                 // The ReinforcingRequired state still has numbers to show, so it is treated as no
                 // error and the row stays unmerged.
                 if ((stemError == 0) || (stemError == (int)StemErrors.ReinforcingRequired))
                 {
-                    grid.Children[2 * numRows + resultsConcreteFirstStemRow + kk].SetValue(Grid.ColumnSpanProperty,
+                    grid.Children[2 * numRows + resultsConcreteFirstStemRow + ii].SetValue(Grid.ColumnSpanProperty,
                                                                                            1);
                 }
                 else
                 {
-                    grid.Children[2 * numRows + resultsConcreteFirstStemRow + kk].SetValue(Grid.ColumnSpanProperty,
+                    grid.Children[2 * numRows + resultsConcreteFirstStemRow + ii].SetValue(Grid.ColumnSpanProperty,
                                                                                            numColumns - 2);
                 }
             }
@@ -198,7 +193,7 @@ namespace RetainMaster
                 for (int ii = resultsConcreteToeRow; ii <= resultsConcreteKeyRow; ii++)
                 {
                     cellIndex = jj * numRows + ii;
-                    cell = (Border)(Decorator)grid.Children[cellIndex];
+                    cell = (Border)grid.Children[cellIndex];
                     // Under a merged footing row, column 2 keeps its bottom rule as the visible
                     // edge of the merged cell; the covered columns get none.
                     if ((footingCalculationError != 0) && (jj > 1) && (jj < numColumns))
@@ -246,7 +241,7 @@ namespace RetainMaster
                 for (int ii = 0; ii < concreteStemCount; ii++)
                 {
                     cellIndex = jj * numRows + ii + resultsConcreteFirstStemRow;
-                    cell = (Border)(Decorator)grid.Children[cellIndex];
+                    cell = (Border)grid.Children[cellIndex];
 
                     stemError = mainWindow.GetLoadCombinationsList(2)[concreteStemDesignIndexList[ii].GetLoadCombinationIndex()].GetStemLoadList()[concreteStemDesignIndexList[ii].GetStemIndex()].GetCalculationError();
                     if ((stemError != 0) && (stemError != (int)StemErrors.ReinforcingRequired) &&
@@ -289,7 +284,6 @@ namespace RetainMaster
                                                          borderBottom);
                 }
             }
-            return;
         }
 
         /// <summary>
@@ -306,76 +300,59 @@ namespace RetainMaster
             int units = mainWindow.GetUnits();
             bool footingUseKey = mainWindow.GetFooting().GetFootingUseKey();
             int cellIndex;
-            string s;
 
             // The spans are set before any text is written, so messages in merged cells use the
             // full width.
             SetResultsConcreteColumnWidths(mainWindow);
             /* Create Labels for rows */
             cellIndex = 2 * numRows;
-            s = RetainMaster.Properties.Resources.ResultsConcreteDTitle;
-            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = RetainMaster.Properties.Resources.ResultsConcreteDTitle;
 
             cellIndex = cellIndex + numRows;
-            s = RetainMaster.Properties.Resources.ResultsConcreteMuTitle;
-            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = RetainMaster.Properties.Resources.ResultsConcreteMuTitle;
 
             cellIndex = cellIndex + numRows;
-            s = RetainMaster.Properties.Resources.ResultsConcreteVuTitle;
-            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = RetainMaster.Properties.Resources.ResultsConcreteVuTitle;
 
             cellIndex = cellIndex + numRows;
-            s = RetainMaster.Properties.Resources.ResultsConcreteRuTitle;
-            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = RetainMaster.Properties.Resources.ResultsConcreteRuTitle;
 
             cellIndex = cellIndex + numRows;
-            s = RetainMaster.Properties.Resources.ResultsConcreteAsRequiredTitle;
-            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = RetainMaster.Properties.Resources.ResultsConcreteAsRequiredTitle;
 
             cellIndex = cellIndex + numRows;
-            s = RetainMaster.Properties.Resources.ResultsConcreteAsMaximumTitle;
-            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = RetainMaster.Properties.Resources.ResultsConcreteAsMaximumTitle;
 
             cellIndex = cellIndex + numRows;
-            s = RetainMaster.Properties.Resources.ResultsConcreteVuStressTitle;
-            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = RetainMaster.Properties.Resources.ResultsConcreteVuStressTitle;
 
             cellIndex = cellIndex + numRows;
-            s = RetainMaster.Properties.Resources.ResultsConcreteVcStressTitle;
-            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = RetainMaster.Properties.Resources.ResultsConcreteVcStressTitle;
 
             /* Create 2nd column units labels */
             cellIndex = 2 * numRows + 1;
-            s = Utilities.GetUnitString((int)UnitsString.Length, units, true);
-            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = Utilities.GetUnitString((int)UnitsString.Length, units, true);
 
             cellIndex = cellIndex + numRows;
-            s = Utilities.GetUnitString((int)UnitsString.Moment, units, true);
-            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = Utilities.GetUnitString((int)UnitsString.Moment, units, true);
 
             cellIndex = cellIndex + numRows;
-            s = Utilities.GetUnitString((int)UnitsString.Force, units, true);
-            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = Utilities.GetUnitString((int)UnitsString.Force, units, true);
 
             cellIndex = cellIndex + numRows;
-            s = Utilities.GetUnitString((int)UnitsString.Stress, units, true);
-            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = Utilities.GetUnitString((int)UnitsString.Stress, units, true);
 
             cellIndex = cellIndex + numRows;
-            s = Utilities.GetUnitString((int)UnitsString.ReinforcingArea, units, true);
-            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = Utilities.GetUnitString((int)UnitsString.ReinforcingArea, units, true);
 
             cellIndex = cellIndex + numRows;
-            s = Utilities.GetUnitString((int)UnitsString.ReinforcingArea, units, true);
-            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = Utilities.GetUnitString((int)UnitsString.ReinforcingArea, units, true);
 
             cellIndex = cellIndex + numRows;
-            s = Utilities.GetUnitString((int)UnitsString.Stress, units, true);
-            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = Utilities.GetUnitString((int)UnitsString.Stress, units, true);
 
             cellIndex = cellIndex + numRows;
-            s = Utilities.GetUnitString((int)UnitsString.Stress, units, true);
-            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = Utilities.GetUnitString((int)UnitsString.Stress, units, true);
 
             // Resets the heel row to Auto height in case it had been collapsed.
             grid.RowDefinitions[resultsConcreteHeelRow].Height = GridLength.Auto;

@@ -124,7 +124,6 @@ namespace RetainMaster
             // Spans and border widths depend on the current results, so they are set once the
             // cells exist.
             SetResultsEmbedmentColumnWidths(mainWindow);
-            return;
         }
 
         /// <summary>
@@ -149,13 +148,10 @@ namespace RetainMaster
             List<ControllingStemDesignIndex> concreteIndexList;
             List<ControllingStemDesignIndex> masonryIndexList;
             List<Stem> stemList;
-            int concreteStemCount;
-            int masonryStemCount;
             int stemCount;
             int concreteStemDesignIndex = -1;
             int masonryStemDesignIndex = -1;
             StemLoad stemLoad = null;
-            bool footingUseKey;
             int spacingCount = 0;
             int toeSpacingCount = 0;
             int heelSpacingCount = 0;
@@ -168,11 +164,7 @@ namespace RetainMaster
             concreteIndexList = mainWindow.GetCalculateNow().GetControllingConcreteStemDesignIndexList();
             masonryIndexList = mainWindow.GetCalculateNow().GetControllingMasonryStemDesignIndexList();
             stemList = mainWindow.GetStemList();
-            concreteStemCount = concreteIndexList.Count;
-            masonryStemCount = masonryIndexList.Count;
             stemCount = stemList.Count;
-
-            footingUseKey = mainWindow.GetFooting().GetFootingUseKey();
 
             // Load combination list 2 supplies footing and concrete stem results, and list 1
             // supplies masonry stem results; the same mapping is used everywhere below.
@@ -271,7 +263,7 @@ namespace RetainMaster
             masonryStemDesignIndex = -1;
             for (int ii = 0; ii < stemCount; ii++)
             {
-                if (stemList[ii].GetStemMaterialType() == (int)MaterialType.Concrete)
+                if (stemList[ii].GetStemMaterialType() == MaterialType.Concrete)
                 {
                     concreteStemDesignIndex = concreteStemDesignIndex + 1;
                     jj = concreteIndexList[concreteStemDesignIndex].GetLoadCombinationIndex();
@@ -317,7 +309,7 @@ namespace RetainMaster
                 for (int ii = resultsEmbedmentToeRow; ii <= resultsEmbedmentKeyRow; ii++)
                 {
                     cellIndex = jj * numRows + ii;
-                    cell = (Border)(Decorator)grid.Children[cellIndex];
+                    cell = (Border)grid.Children[cellIndex];
                     // The spacingCount == 0 && error == 0 tests add nothing beyond the error
                     // check; the condition is true when the footing failed or this row has an
                     // error or no spacings.
@@ -382,8 +374,8 @@ namespace RetainMaster
                     // Stem cell index: column base jj * numRows plus the stem row offset plus the
                     // stem's position.
                     cellIndex = (jj * numRows + ii) + resultsEmbedmentFirstStemRow;
-                    cell = (Border)(Decorator)grid.Children[cellIndex];
-                    if (stemList[ii].GetStemMaterialType() == (int)MaterialType.Concrete)
+                    cell = (Border)grid.Children[cellIndex];
+                    if (stemList[ii].GetStemMaterialType() == MaterialType.Concrete)
                     {
                         concreteStemDesignIndex = concreteStemDesignIndex + 1;
                         stemLoad = mainWindow.GetLoadCombinationsList(2)[concreteIndexList[concreteStemDesignIndex].GetLoadCombinationIndex()].GetStemLoadList()[ii];
@@ -430,7 +422,6 @@ namespace RetainMaster
                                                          borderBottom);
                 }
             }
-            return;
         }
 
         /// <summary>
@@ -451,7 +442,6 @@ namespace RetainMaster
             int firstPageRowCount = 0;
             int stemCount;
             int cellIndex;
-            string s;
 
             footingUseKey = mainWindow.GetFooting().GetFootingUseKey();
             concreteStemDesignIndexList = mainWindow.GetCalculateNow().GetControllingConcreteStemDesignIndexList();
@@ -467,18 +457,15 @@ namespace RetainMaster
             // Index numRows is row 0 of column 1 (the first heading); each step of numRows moves
             // one column to the right.
             cellIndex = numRows;
-            s = RetainMaster.Properties.Resources.ResultsEmbedmentTitle;
-            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = RetainMaster.Properties.Resources.ResultsEmbedmentTitle;
 
             cellIndex += numRows;
-            s = RetainMaster.Properties.Resources.ResultsEmbedmentIntoTitle + "\n" +
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = RetainMaster.Properties.Resources.ResultsEmbedmentIntoTitle + "\n" +
                 RetainMaster.Properties.Resources.ResultsElementAboveTitle;
-            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
 
             cellIndex += numRows;
-            s = RetainMaster.Properties.Resources.ResultsEmbedmentIntoTitle + "\n" +
+            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = RetainMaster.Properties.Resources.ResultsEmbedmentIntoTitle + "\n" +
                 RetainMaster.Properties.Resources.ResultsElementBelowTitle;
-            ((TextBlock)((Decorator)grid.Children[cellIndex]).Child).Text = s;
 
             // This value is overwritten before it is read.
             cellIndex = 2 * numRows + 1;
@@ -543,7 +530,7 @@ namespace RetainMaster
 
             for (int ii = 0; ii < stemList.Count; ii++)
             {
-                if (stemList[ii].GetStemMaterialType() == (int)MaterialType.Concrete)
+                if (stemList[ii].GetStemMaterialType() == MaterialType.Concrete)
                 {
                     // Stems are matched by stem index rather than by position, so concrete and
                     // masonry stems interleave correctly.

@@ -138,15 +138,12 @@ namespace RetainMaster
             List<ControllingStemDesignIndex> concreteStemControllingDesignIndexList = new List<ControllingStemDesignIndex>(mainWindow.GetCalculateNow().GetControllingConcreteStemDesignIndexList());
             List<ControllingStemDesignIndex> masonryStemControllingDesignIndexList = new List<ControllingStemDesignIndex>(mainWindow.GetCalculateNow().GetControllingMasonryStemDesignIndexList());
             List<Stem> stemList = mainWindow.GetStemList();
-            int concreteStemControllingDesignIndexListCount = concreteStemControllingDesignIndexList.Count;
-            int masonryStemControllingDesignIndexListCount = masonryStemControllingDesignIndexList.Count;
             int stemListCount = stemList.Count;
             int masonryStemIndex = -1;
             int concreteStemIndex = -1;
             StemLoad stemLoad = null;
             int numberOfRebarSpacingAreaDefined = 0;
             int numberOfRows = 0;
-            bool useKey = mainWindow.GetFooting().GetFootingUseKey();
             int toeNumberRebarSpacingAreaDefined = 0;
             int heelNumberRebarSpacingAreaDefined = 0;
             int keyNumberRebarSpacingAreaDefined = 0;
@@ -276,7 +273,7 @@ namespace RetainMaster
                 for (int rebarSpacingRow = resultsRebarSpacingToeRow; rebarSpacingRow <= resultsRebarSpacingKeyRow; rebarSpacingRow++)
                 {
                     index = (column * numRows) + rebarSpacingRow;
-                    Border cell = (Border)(Decorator)grid.Children[index];
+                    Border cell = (Border)grid.Children[index];
 
                     // A row without rebar spacing results holds one cell spanning the remaining columns
                     bool isSpannedRow = (footingCalculationError != 0)
@@ -333,7 +330,7 @@ namespace RetainMaster
                     // Stem rows start at resultsRebarSpacingFirstStemRow in each column, following
                     // the column-major layout.
                     index = (column * numRows) + stemListIndex + resultsRebarSpacingFirstStemRow;
-                    Border cell = (Border)(Decorator)grid.Children[index];
+                    Border cell = (Border)grid.Children[index];
                     // The concrete and masonry counters are reset above so this second pass walks
                     // the controlling lists in the same order as the first pass.
                     if (stemList[stemListIndex].GetStemMaterialType() == 0)
@@ -905,7 +902,7 @@ namespace RetainMaster
                 if ((column > 0) && (column < (numColumns - 2)))
                 {
                     index = (column * numRows) + 2;
-                    Border cell = (Border)(Decorator)grid.Children[index];
+                    Border cell = (Border)grid.Children[index];
                     if (loadCombination.GetFootingCalculationError() != 0)
                     {
                         cell.BorderThickness = new Thickness(cell.BorderThickness.Left, cell.BorderThickness.Top, 0, cell.BorderThickness.Bottom);
