@@ -12,7 +12,6 @@ namespace RetainMaster
         public ResultsHeadingGrid(int numColumns, int numRows)
             : base(numColumns, numRows)
         {
-            return;
         }
 
         public void InitializeResultsHeadingGrid(MainWindow mainWindow)
@@ -76,7 +75,6 @@ namespace RetainMaster
             // column by column.
             CreateHeaderTitles(1);
             SetResultsViewHeaderColumnWidths(mainWindow);
-            return;
         }
 
         /// <summary>
@@ -92,7 +90,6 @@ namespace RetainMaster
             ((TextBlock)((Decorator)grid.Children[firstCellIndex + 2]).Child).Text = RetainMaster.Properties.Resources.HeadingProjectTitleTitle;
             ((TextBlock)((Decorator)grid.Children[firstCellIndex + 3]).Child).Text = RetainMaster.Properties.Resources.HeadingCalculationTitleTitle;
             ((TextBlock)((Decorator)grid.Children[firstCellIndex + 4]).Child).Text = RetainMaster.Properties.Resources.HeadingDesignerTitle;
-            return;
         }
 
         private void SetResultsViewHeaderColumnWidths(MainWindow mainWindow)
@@ -110,7 +107,6 @@ namespace RetainMaster
                     grid.ColumnDefinitions[ii].Width = GridLength.Auto;
                 }
             }
-            return;
         }
 
         /// <summary>
@@ -121,7 +117,6 @@ namespace RetainMaster
         {
             app.preferences.GetTitleBlock().DrawTitleBlock(grid);
             mainWindow.GetHeading().DrawResultsHeading(grid, (int)ResultsPage.ResultsPages.DesignSheet);
-            return;
         }
     }
 }

@@ -62,23 +62,17 @@ namespace RetainMaster
                     case 0:
                         hAlign = HorizontalAlignment.Left;
                         weight = FontWeights.Normal;
-                        {
-                            break;
-                        }
+                        break;
 
                     case 2:
                         hAlign = HorizontalAlignment.Left;
                         weight = FontWeights.Normal;
-                        {
-                            break;
-                        }
+                        break;
 
                     default:
                         hAlign = HorizontalAlignment.Right;
                         weight = FontWeights.Normal;
-                        {
-                            break;
-                        }
+                        break;
                 }
 
                 for (int j = 0; j < numRows; j++)

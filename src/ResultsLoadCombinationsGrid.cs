@@ -142,7 +142,7 @@ namespace RetainMaster
             {
                 // Without a masonry stem the third column is collapsed to zero width rather than
                 // removed, keeping child indexes unchanged.
-                if (hasMasonryStem == false && i == 2)
+                if (!hasMasonryStem && i == 2)
                 {
                     grid.ColumnDefinitions[i].Width = new GridLength(0);
                 }
@@ -159,8 +159,6 @@ namespace RetainMaster
         /// </summary>
         public void DrawResultsLoadCombinationsGrid(MainWindow mainWindow)
         {
-            mainWindow.GetStemList();
-
             // Titles sit in row 0 of each column, at child indexes 0, numRows and 2 * numRows.
             int ii = 0;
             ((TextBlock)((Border)grid.Children[ii]).Child).Text = RetainMaster.Properties.Resources.ResultsLoadCombinationsStabilityTitle;

@@ -50,7 +50,7 @@ namespace RetainMaster
                         // The title cell spans every column, so the cells of other columns in row
                         // 0 lie beneath it.
                         colSpan = numColumns; hAlign = HorizontalAlignment.Left; weight = FontWeights.Bold;
-                        { break; }
+                        break;
 
                        case 1:
                        case 2:
@@ -65,7 +65,7 @@ namespace RetainMaster
                         }
                         
                         weight = FontWeights.Normal;
-                        { break; }
+                        break;
 
                         default:
                         colSpan = 1;
@@ -79,7 +79,7 @@ namespace RetainMaster
                         }
 
                         weight = FontWeights.Normal;
-                        { break; }
+                        break;
                     }
 
                     // Cells are added column by column, giving child index i * numRows + j, which

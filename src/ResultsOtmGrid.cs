@@ -49,7 +49,7 @@ namespace RetainMaster
                         case 0:
                         // The title cell spans every column, covering the other cells in row 0.
                         colSpan = numColumns; hAlign = HorizontalAlignment.Left; weight = FontWeights.Bold;
-                        { break; }
+                        break;
 
                        case 1:
                        case 2:
@@ -64,7 +64,7 @@ namespace RetainMaster
                         }
                         
                         weight = FontWeights.Normal;
-                        { break; }
+                        break;
 
                         default:
                         colSpan = 1;
@@ -78,7 +78,7 @@ namespace RetainMaster
                         }
 
                         weight = FontWeights.Normal;
-                        { break; }
+                        break;
                     }
 
                     // Child index is i * numRows + j because cells are created column by column.

@@ -54,9 +54,7 @@ namespace RetainMaster
                         break;
                     }
                     default: hAlign = HorizontalAlignment.Right; weight = FontWeights.Normal;
-                    {
                         break;
-                    }
                 }
 
                 for (int j = 0; j < numRows; j++)
