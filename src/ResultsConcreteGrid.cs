@@ -132,11 +132,11 @@ namespace RetainMaster
                                                (int)ControllingLoadTypes.FtgToeGov);
             // footingCalculationError holds a footing-level error from the toe's governing
             // combination, or else from the heel's.
-            footingCalculationError = mainWindow.GetLoadCombinationsList(2)[jj].GetFootingCalculationError();
+            footingCalculationError = mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[jj].GetFootingCalculationError();
             if (footingCalculationError == 0)
             {
                 jj = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgHeelGov);
-                footingCalculationError = mainWindow.GetLoadCombinationsList(2)[jj].GetFootingCalculationError();
+                footingCalculationError = mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[jj].GetFootingCalculationError();
             }
 
             /* If there is an error in the load calculation, indicate that here */
@@ -163,7 +163,7 @@ namespace RetainMaster
             for (int ii = 0; ii < concreteStemCount; ii++)
             {
                 // The stem load is found by the entry's stem index, as the row drawing does.
-                stemError = mainWindow.GetLoadCombinationsList(2)[concreteStemDesignIndexList[ii].GetLoadCombinationIndex()].GetStemLoadList()[concreteStemDesignIndexList[ii].GetStemIndex()].GetCalculationError();
+                stemError = mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[concreteStemDesignIndexList[ii].GetLoadCombinationIndex()].GetStemLoadList()[concreteStemDesignIndexList[ii].GetStemIndex()].GetCalculationError();
                 // The ReinforcingRequired state still has numbers to show, so it is treated as no
                 // error and the row stays unmerged.
                 if ((stemError == 0) || (stemError == (int)StemErrors.ReinforcingRequired))
@@ -243,7 +243,7 @@ namespace RetainMaster
                     cellIndex = jj * numRows + ii + resultsConcreteFirstStemRow;
                     cell = (Border)grid.Children[cellIndex];
 
-                    stemError = mainWindow.GetLoadCombinationsList(2)[concreteStemDesignIndexList[ii].GetLoadCombinationIndex()].GetStemLoadList()[concreteStemDesignIndexList[ii].GetStemIndex()].GetCalculationError();
+                    stemError = mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[concreteStemDesignIndexList[ii].GetLoadCombinationIndex()].GetStemLoadList()[concreteStemDesignIndexList[ii].GetStemIndex()].GetCalculationError();
                     if ((stemError != 0) && (stemError != (int)StemErrors.ReinforcingRequired) &&
                         (jj > 1) && (jj < numColumns))
                     {
@@ -357,12 +357,12 @@ namespace RetainMaster
             // Resets the heel row to Auto height in case it had been collapsed.
             grid.RowDefinitions[resultsConcreteHeelRow].Height = GridLength.Auto;
             loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgToeGov);
-            mainWindow.GetLoadCombinationsList(2)[loadCombinationIndex].DrawResultsConcreteGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Toe,
+            mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[loadCombinationIndex].DrawResultsConcreteGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Toe,
                                                                                  0, 0, units, numColumns, numRows,
                                                                                  resultsConcreteToeRow);
 
             loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgHeelGov);
-            mainWindow.GetLoadCombinationsList(2)[loadCombinationIndex].DrawResultsConcreteGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Heel,
+            mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[loadCombinationIndex].DrawResultsConcreteGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Heel,
                                                                                  0, 0, units, numColumns, numRows,
                                                                                  resultsConcreteHeelRow);
 
@@ -376,7 +376,7 @@ namespace RetainMaster
             {
                 grid.RowDefinitions[resultsConcreteKeyRow].Height = GridLength.Auto;
                 loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgKeyGov);
-                mainWindow.GetLoadCombinationsList(2)[loadCombinationIndex].DrawResultsConcreteGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Key,
+                mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[loadCombinationIndex].DrawResultsConcreteGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Key,
                                                                                      0, 0, units, numColumns, numRows,
                                                                                      resultsConcreteKeyRow);
             }
@@ -385,7 +385,7 @@ namespace RetainMaster
             // that list is in concrete stem order.
             for (int ii = 0; ii < concreteStemDesignIndexList.Count; ii++)
             {
-                mainWindow.GetLoadCombinationsList(2)[concreteStemDesignIndexList[ii].GetLoadCombinationIndex()].DrawResultsConcreteGridRow(mainWindow, grid, 0,
+                mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[concreteStemDesignIndexList[ii].GetLoadCombinationIndex()].DrawResultsConcreteGridRow(mainWindow, grid, Constants.stemElement,
                                                                              concreteStemDesignIndexList[ii].GetStemIndex(),
                                                                              concreteStemDesignIndexList[ii].GetCalculationValuesIndex(),
                                                                              units, numColumns, numRows,

@@ -17,7 +17,7 @@ namespace RetainMaster {
             this.type = type;
 
             //  Set the canvas margins
-            this.canvas.Margin = new System.Windows.Thickness(4, 0, 0, 16);
+            this.canvas.Margin = new System.Windows.Thickness(Constants.resultsDiagramsCanvasMarginLeft, Constants.resultsDiagramsCanvasMarginTop, Constants.resultsDiagramsCanvasMarginRight, Constants.resultsDiagramsCanvasMarginBottom);
         }
 
         //  Public Methods

@@ -169,14 +169,14 @@ namespace RetainMaster
             // Load combination list 2 supplies footing and concrete stem results, and list 1
             // supplies masonry stem results; the same mapping is used everywhere below.
             jj = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgToeGov);
-            loadCombination = mainWindow.GetLoadCombinationsList(2)[jj];
+            loadCombination = mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[jj];
             footingError = loadCombination.GetFootingCalculationError();
             // The heel's governing combination is checked only when the toe's has no error, so
             // footingError holds the first error found.
             if (footingError == 0)
             {
                 jj = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgHeelGov);
-                loadCombination = mainWindow.GetLoadCombinationsList(2)[jj];
+                loadCombination = mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[jj];
                 footingError = loadCombination.GetFootingCalculationError();
             }
             // Toe, heel and key values are read only without a footing error, each from its own
@@ -185,7 +185,7 @@ namespace RetainMaster
             if (footingError == 0)
             {
                 jj = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgToeGov);
-                ConcreteCalculationValues values = mainWindow.GetLoadCombinationsList(2)[jj].GetFootingConcreteCalculationValues(
+                ConcreteCalculationValues values = mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[jj].GetFootingConcreteCalculationValues(
                                                             (int)ConcreteCalculationTypes.Toe);
                 toeError = values.GetCalculationError();
                 toeSpacingCount = values.GetRebarSpacingList().Count;
@@ -200,7 +200,7 @@ namespace RetainMaster
             if (footingError == 0)
             {
                 jj = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgKeyGov);
-                ConcreteCalculationValues values = mainWindow.GetLoadCombinationsList(2)[jj].GetFootingConcreteCalculationValues(
+                ConcreteCalculationValues values = mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[jj].GetFootingConcreteCalculationValues(
                                                             (int)ConcreteCalculationTypes.Key);
                 keyError = values.GetCalculationError();
                 keySpacingCount = values.GetRebarSpacingList().Count;
@@ -267,7 +267,7 @@ namespace RetainMaster
                 {
                     concreteStemDesignIndex = concreteStemDesignIndex + 1;
                     jj = concreteIndexList[concreteStemDesignIndex].GetLoadCombinationIndex();
-                    loadCombination = mainWindow.GetLoadCombinationsList(2)[jj];
+                    loadCombination = mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[jj];
                     stemLoad = loadCombination.GetStemLoadList()[ii];
                     spacingCount = stemLoad.GetStemConcreteCalculationValuesList()[concreteIndexList[concreteStemDesignIndex].GetCalculationValuesIndex()].GetRebarSpacingList().Count;
                 }
@@ -275,7 +275,7 @@ namespace RetainMaster
                 {
                     masonryStemDesignIndex = masonryStemDesignIndex + 1;
                     jj = masonryIndexList[masonryStemDesignIndex].GetLoadCombinationIndex();
-                    loadCombination = mainWindow.GetLoadCombinationsList(1)[jj];
+                    loadCombination = mainWindow.GetLoadCombinationsList(Constants.masonryLoadCombinationsListType)[jj];
                     stemLoad = loadCombination.GetStemLoadList()[ii];
                     spacingCount = stemLoad.GetStemMasonryCalculationValuesList()[masonryIndexList[masonryStemDesignIndex].GetCalculationValuesIndex()].GetRebarSpacingList().Count;
                 }
@@ -378,13 +378,13 @@ namespace RetainMaster
                     if (stemList[ii].GetStemMaterialType() == MaterialType.Concrete)
                     {
                         concreteStemDesignIndex = concreteStemDesignIndex + 1;
-                        stemLoad = mainWindow.GetLoadCombinationsList(2)[concreteIndexList[concreteStemDesignIndex].GetLoadCombinationIndex()].GetStemLoadList()[ii];
+                        stemLoad = mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[concreteIndexList[concreteStemDesignIndex].GetLoadCombinationIndex()].GetStemLoadList()[ii];
                         spacingCount = stemLoad.GetStemConcreteCalculationValuesList()[concreteIndexList[concreteStemDesignIndex].GetCalculationValuesIndex()].GetRebarSpacingList().Count;
                     }
                     else
                     {
                         masonryStemDesignIndex = masonryStemDesignIndex + 1;
-                        stemLoad = mainWindow.GetLoadCombinationsList(1)[masonryIndexList[masonryStemDesignIndex].GetLoadCombinationIndex()].GetStemLoadList()[ii];
+                        stemLoad = mainWindow.GetLoadCombinationsList(Constants.masonryLoadCombinationsListType)[masonryIndexList[masonryStemDesignIndex].GetLoadCombinationIndex()].GetStemLoadList()[ii];
                         spacingCount = stemLoad.GetStemMasonryCalculationValuesList()[masonryIndexList[masonryStemDesignIndex].GetCalculationValuesIndex()].GetRebarSpacingList().Count;
                     }
 
@@ -504,12 +504,12 @@ namespace RetainMaster
                 grid.RowDefinitions[resultsEmbedmentHeelRow].Height = GridLength.Auto;
             }
             loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgToeGov);
-            mainWindow.GetLoadCombinationsList(2)[loadCombinationIndex].DrawResultsEmbedmentGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Toe,
+            mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[loadCombinationIndex].DrawResultsEmbedmentGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Toe,
                                                                                   0, 0, units, numColumns, numRows,
                                                                                   resultsEmbedmentToeRow);
 
             loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgHeelGov);
-            mainWindow.GetLoadCombinationsList(2)[loadCombinationIndex].DrawResultsEmbedmentGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Heel,
+            mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[loadCombinationIndex].DrawResultsEmbedmentGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Heel,
                                                                                   0, 0, units, numColumns, numRows,
                                                                                   resultsEmbedmentHeelRow);
 
@@ -523,7 +523,7 @@ namespace RetainMaster
             {
                 grid.RowDefinitions[resultsEmbedmentKeyRow].Height = GridLength.Auto;
                 loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgKeyGov);
-                mainWindow.GetLoadCombinationsList(2)[loadCombinationIndex].DrawResultsEmbedmentGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Key,
+                mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[loadCombinationIndex].DrawResultsEmbedmentGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Key,
                                                                                       0, 0, units, numColumns, numRows,
                                                                                       resultsEmbedmentKeyRow);
             }
@@ -535,7 +535,7 @@ namespace RetainMaster
                     // Stems are matched by stem index rather than by position, so concrete and
                     // masonry stems interleave correctly.
                     stemDesignIndex = GetControllingStemDesignIndex(concreteStemDesignIndexList, ii);
-                    mainWindow.GetLoadCombinationsList(2)[concreteStemDesignIndexList[stemDesignIndex].GetLoadCombinationIndex()].DrawResultsEmbedmentGridRow(mainWindow, grid, 0,
+                    mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[concreteStemDesignIndexList[stemDesignIndex].GetLoadCombinationIndex()].DrawResultsEmbedmentGridRow(mainWindow, grid, Constants.stemElement,
                                                                                  concreteStemDesignIndexList[stemDesignIndex].GetStemIndex(),
                                                                                  concreteStemDesignIndexList[stemDesignIndex].GetCalculationValuesIndex(),
                                                                                  units, numColumns, numRows,
@@ -544,7 +544,7 @@ namespace RetainMaster
                 else
                 {
                     stemDesignIndex = GetControllingStemDesignIndex(masonryStemDesignIndexList, ii);
-                    mainWindow.GetLoadCombinationsList(1)[masonryStemDesignIndexList[stemDesignIndex].GetLoadCombinationIndex()].DrawResultsEmbedmentGridRow(mainWindow, grid, 0,
+                    mainWindow.GetLoadCombinationsList(Constants.masonryLoadCombinationsListType)[masonryStemDesignIndexList[stemDesignIndex].GetLoadCombinationIndex()].DrawResultsEmbedmentGridRow(mainWindow, grid, Constants.stemElement,
                                                                                  masonryStemDesignIndexList[stemDesignIndex].GetStemIndex(),
                                                                                  masonryStemDesignIndexList[stemDesignIndex].GetCalculationValuesIndex(),
                                                                                  units, numColumns, numRows,

@@ -153,15 +153,15 @@ namespace RetainMaster
             numberOfRows = minimumRows + maximumStemCount;
 
             // Search for the controlling footing load combination
-            loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(2);
-            LoadCombination loadCombination = mainWindow.GetLoadCombinationsList(2)[loadCombinationIndex];
+            loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgToeGov);
+            LoadCombination loadCombination = mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[loadCombinationIndex];
             footingCalculationError = loadCombination.GetFootingCalculationError();
             
             // Without a footing calculation error, the heel's controlling load combination is checked as well
             if (footingCalculationError == 0)
             {
-                loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(3);
-                loadCombination = mainWindow.GetLoadCombinationsList(2)[loadCombinationIndex];
+                loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgHeelGov);
+                loadCombination = mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[loadCombinationIndex];
                 footingCalculationError = loadCombination.GetFootingCalculationError();
             }
 
@@ -179,9 +179,9 @@ namespace RetainMaster
                 // These values are read only when the footing calculation succeeded, each from the
                 // controlling load combination its row is drawn from. Otherwise the counts stay at
                 // 0, and the checks below keep the toe, heel and key rows spanned.
-                ConcreteCalculationValues toeConcreteCalculationValues = mainWindow.GetLoadCombinationsList(2)[mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(2)].GetFootingConcreteCalculationValues(1);
-                ConcreteCalculationValues heelConcreteCalculationValues = loadCombination.GetFootingConcreteCalculationValues(2);
-                ConcreteCalculationValues keyConcreteCalculationValues = mainWindow.GetLoadCombinationsList(2)[mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(4)].GetFootingConcreteCalculationValues(4);
+                ConcreteCalculationValues toeConcreteCalculationValues = mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgToeGov)].GetFootingConcreteCalculationValues((int)ConcreteCalculationTypes.Toe);
+                ConcreteCalculationValues heelConcreteCalculationValues = loadCombination.GetFootingConcreteCalculationValues((int)ConcreteCalculationTypes.Heel);
+                ConcreteCalculationValues keyConcreteCalculationValues = mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgKeyGov)].GetFootingConcreteCalculationValues((int)ConcreteCalculationTypes.Key);
                 toeCalculationError = toeConcreteCalculationValues.GetCalculationError();
                 toeNumberRebarSpacingAreaDefined = toeConcreteCalculationValues.GetRebarSpacingList().Count;
                 heelCalculationError = heelConcreteCalculationValues.GetCalculationError();
@@ -225,10 +225,10 @@ namespace RetainMaster
             for (int stemListIndex = 0; stemListIndex < stemListCount; stemListIndex++)
             {
                 // Stem is concrete
-                if (stemList[stemListIndex].GetStemMaterialType() == 0)
+                if (stemList[stemListIndex].GetStemMaterialType() == Constants.materialTypesConcreteId)
                 {
                     concreteStemIndex++;
-                    loadCombination = mainWindow.GetLoadCombinationsList(2)[concreteStemControllingDesignIndexList[concreteStemIndex].GetLoadCombinationIndex()];
+                    loadCombination = mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[concreteStemControllingDesignIndexList[concreteStemIndex].GetLoadCombinationIndex()];
                     stemLoad = loadCombination.GetStemLoadList()[stemListIndex];
                     numberOfRebarSpacingAreaDefined = stemLoad.GetStemConcreteCalculationValuesList()[concreteStemControllingDesignIndexList[concreteStemIndex].GetCalculationValuesIndex()].GetRebarSpacingList().Count;
                 }
@@ -236,7 +236,7 @@ namespace RetainMaster
                 else
                 {
                     masonryStemIndex++;
-                    loadCombination = mainWindow.GetLoadCombinationsList(1)[masonryStemControllingDesignIndexList[masonryStemIndex].GetLoadCombinationIndex()];
+                    loadCombination = mainWindow.GetLoadCombinationsList(Constants.masonryLoadCombinationsListType)[masonryStemControllingDesignIndexList[masonryStemIndex].GetLoadCombinationIndex()];
                     stemLoad = loadCombination.GetStemLoadList()[stemListIndex];
                     numberOfRebarSpacingAreaDefined = stemLoad.GetStemMasonryCalculationValuesList()[masonryStemControllingDesignIndexList[masonryStemIndex].GetCalculationValuesIndex()].GetRebarSpacingList().Count;
                 }
@@ -333,16 +333,16 @@ namespace RetainMaster
                     Border cell = (Border)grid.Children[index];
                     // The concrete and masonry counters are reset above so this second pass walks
                     // the controlling lists in the same order as the first pass.
-                    if (stemList[stemListIndex].GetStemMaterialType() == 0)
+                    if (stemList[stemListIndex].GetStemMaterialType() == Constants.materialTypesConcreteId)
                     {
                         concreteStemIndex++;
-                        stemLoad = mainWindow.GetLoadCombinationsList(2)[concreteStemControllingDesignIndexList[concreteStemIndex].GetLoadCombinationIndex()].GetStemLoadList()[stemListIndex];
+                        stemLoad = mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[concreteStemControllingDesignIndexList[concreteStemIndex].GetLoadCombinationIndex()].GetStemLoadList()[stemListIndex];
                         numberOfRebarSpacingAreaDefined = stemLoad.GetStemConcreteCalculationValuesList()[concreteStemControllingDesignIndexList[concreteStemIndex].GetCalculationValuesIndex()].GetRebarSpacingList().Count;
                     }
                     else
                     {
                         masonryStemIndex++;
-                        stemLoad = mainWindow.GetLoadCombinationsList(1)[masonryStemControllingDesignIndexList[masonryStemIndex].GetLoadCombinationIndex()].GetStemLoadList()[stemListIndex];
+                        stemLoad = mainWindow.GetLoadCombinationsList(Constants.masonryLoadCombinationsListType)[masonryStemControllingDesignIndexList[masonryStemIndex].GetLoadCombinationIndex()].GetStemLoadList()[stemListIndex];
                         numberOfRebarSpacingAreaDefined = stemLoad.GetStemMasonryCalculationValuesList()[masonryStemControllingDesignIndexList[masonryStemIndex].GetCalculationValuesIndex()].GetRebarSpacingList().Count;
                     }
 
@@ -390,7 +390,7 @@ namespace RetainMaster
         {
             bool asError = false;
             bool useKey = mainWindow.GetFooting().GetFootingUseKey();
-            int loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(2);
+            int loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgToeGov);
             List<ControllingStemDesignIndex> concreteStemDesignIndexList = new List<ControllingStemDesignIndex>(mainWindow.GetCalculateNow().GetControllingConcreteStemDesignIndexList());
             List<ControllingStemDesignIndex> masonryStemDesignIndexList = new List<ControllingStemDesignIndex>(mainWindow.GetCalculateNow().GetControllingMasonryStemDesignIndexList());
             List<Stem> stemList = mainWindow.GetStemList();
@@ -416,7 +416,7 @@ namespace RetainMaster
 
             // Units row
             cellIndex = 2 * numRows + 1;
-            (((grid.Children[cellIndex] as Decorator).Child) as TextBlock).Text = Utilities.GetUnitString(16, units, true);
+            (((grid.Children[cellIndex] as Decorator).Child) as TextBlock).Text = Utilities.GetUnitString(Constants.asSpacingUnit, units, true);
 
             // Toe rows
             cellIndex = 3 * numRows + 1;
@@ -457,15 +457,15 @@ namespace RetainMaster
             }
 
             // Find the controlling footing toe design
-            loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(2);
-            if (mainWindow.GetLoadCombinationsList(2)[loadCombinationIndex].DrawResultsRebarSpacingGridRow(mainWindow, grid, 1, 0, 0, units, numColumns, numRows, resultsRebarSpacingToeRow))
+            loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgToeGov);
+            if (mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[loadCombinationIndex].DrawResultsRebarSpacingGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Toe, 0, 0, units, numColumns, numRows, resultsRebarSpacingToeRow))
             {
                 asError = true;
             }
 
             // Find the controlling footing heel design
-            loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(3);
-            if (mainWindow.GetLoadCombinationsList(2)[loadCombinationIndex].DrawResultsRebarSpacingGridRow(mainWindow, grid, 2, 0, 0, units, numColumns, numRows, resultsRebarSpacingHeelRow))
+            loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgHeelGov);
+            if (mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[loadCombinationIndex].DrawResultsRebarSpacingGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Heel, 0, 0, units, numColumns, numRows, resultsRebarSpacingHeelRow))
             {
                 asError = true;
             }
@@ -478,8 +478,8 @@ namespace RetainMaster
             else
             {
                 grid.RowDefinitions[resultsRebarSpacingKeyRow].Height = GridLength.Auto;
-                loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(4);
-                if (mainWindow.GetLoadCombinationsList(2)[loadCombinationIndex].DrawResultsRebarSpacingGridRow(mainWindow, grid, 4, 0, 0, units, numColumns, numRows, resultsRebarSpacingKeyRow))
+                loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex((int)ControllingLoadTypes.FtgKeyGov);
+                if (mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[loadCombinationIndex].DrawResultsRebarSpacingGridRow(mainWindow, grid, (int)ConcreteCalculationTypes.Key, 0, 0, units, numColumns, numRows, resultsRebarSpacingKeyRow))
                 {
                     asError = true;
                 }
@@ -488,7 +488,7 @@ namespace RetainMaster
             // Find the controlling stem designs for the bending moment cases
             for (int stemIndex = 0; stemIndex < stemList.Count; stemIndex++)
             {
-                if (stemList[stemIndex].GetStemMaterialType() == 0)
+                if (stemList[stemIndex].GetStemMaterialType() == Constants.materialTypesConcreteId)
                 {
                     // This looks up the controlling design entry for this stem. If no entry
                     // matches the stem index, position 0 is used.
@@ -504,7 +504,7 @@ namespace RetainMaster
                     }
                     // The stem row is at resultsRebarSpacingFirstStemRow + stemIndex, matching the
                     // span set in SetResultsRebarSpacingColumnWidths.
-                    if (mainWindow.GetLoadCombinationsList(2)[concreteStemDesignIndexList[concreteListPosition].GetLoadCombinationIndex()].DrawResultsRebarSpacingGridRow(mainWindow, grid, 0, concreteStemDesignIndexList[concreteListPosition].GetStemIndex(), concreteStemDesignIndexList[concreteListPosition].GetCalculationValuesIndex(), units, numColumns, numRows, resultsRebarSpacingFirstStemRow + stemIndex))
+                    if (mainWindow.GetLoadCombinationsList(Constants.concreteLoadCombinationsListType)[concreteStemDesignIndexList[concreteListPosition].GetLoadCombinationIndex()].DrawResultsRebarSpacingGridRow(mainWindow, grid, Constants.stemElement, concreteStemDesignIndexList[concreteListPosition].GetStemIndex(), concreteStemDesignIndexList[concreteListPosition].GetCalculationValuesIndex(), units, numColumns, numRows, resultsRebarSpacingFirstStemRow + stemIndex))
                     {
                         asError = true;
                     }
@@ -521,7 +521,7 @@ namespace RetainMaster
                             break;
                         }
                     }
-                    if (mainWindow.GetLoadCombinationsList(1)[masonryStemDesignIndexList[masonryListPosition].GetLoadCombinationIndex()].DrawResultsRebarSpacingGridRow(mainWindow, grid, 0, masonryStemDesignIndexList[masonryListPosition].GetStemIndex(), masonryStemDesignIndexList[masonryListPosition].GetCalculationValuesIndex(), units, numColumns, numRows, resultsRebarSpacingFirstStemRow + stemIndex))
+                    if (mainWindow.GetLoadCombinationsList(Constants.masonryLoadCombinationsListType)[masonryStemDesignIndexList[masonryListPosition].GetLoadCombinationIndex()].DrawResultsRebarSpacingGridRow(mainWindow, grid, Constants.stemElement, masonryStemDesignIndexList[masonryListPosition].GetStemIndex(), masonryStemDesignIndexList[masonryListPosition].GetCalculationValuesIndex(), units, numColumns, numRows, resultsRebarSpacingFirstStemRow + stemIndex))
                     {
                         asError = true;
                     }
@@ -646,8 +646,8 @@ namespace RetainMaster
             // Initialize the local (non-static) variables
             int loadCombinationIndex = 0;
 
-            loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(0);
-            LoadCombination loadCombination = mainWindow.GetLoadCombinationsList(0)[loadCombinationIndex];
+            loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(Constants.controllingStabilityLoadCombinationIndexType);
+            LoadCombination loadCombination = mainWindow.GetLoadCombinationsList(Constants.stabilityLoadCombinationsListType)[loadCombinationIndex];
             int units = mainWindow.GetUnits();
             // The load combination writes its own values into the cells that were created by
             // InitializeResultsRmGrid.
@@ -769,8 +769,8 @@ namespace RetainMaster
             // Initialize the local (non-static) variables
             int loadCombinationIndex = 0;
             
-            loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(0);
-            LoadCombination loadCombination = mainWindow.GetLoadCombinationsList(0)[loadCombinationIndex];
+            loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(Constants.controllingStabilityLoadCombinationIndexType);
+            LoadCombination loadCombination = mainWindow.GetLoadCombinationsList(Constants.stabilityLoadCombinationsListType)[loadCombinationIndex];
             int units = mainWindow.GetUnits();
             loadCombination.DrawResultsReportSfGrid(mainWindow, grid, units, numRows, resultsSfSlidingRow, resultsSfVerticalComponentRow);
         }
@@ -866,8 +866,8 @@ namespace RetainMaster
         {
             // Initialize the local (non-static) variables
             bool useWallRestraint = mainWindow.GetWallRestraint().GetUseWallRestraint();
-            int loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(0);
-            LoadCombination loadCombination = mainWindow.GetLoadCombinationsList(0)[loadCombinationIndex];
+            int loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(Constants.controllingStabilityLoadCombinationIndexType);
+            LoadCombination loadCombination = mainWindow.GetLoadCombinationsList(Constants.stabilityLoadCombinationsListType)[loadCombinationIndex];
             int index = 0;
 
             for (int column = 0; column < numColumns; column++)
@@ -928,8 +928,8 @@ namespace RetainMaster
         public void DrawResultsSummaryStabilityGrid(MainWindow mainWindow)
         {
             // Initialize the local (non-static) variables
-            int loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(0);
-            LoadCombination loadCombination = mainWindow.GetLoadCombinationsList(0)[loadCombinationIndex];
+            int loadCombinationIndex = mainWindow.GetCalculateNow().GetControllingLoadCombinationIndex(Constants.controllingStabilityLoadCombinationIndexType);
+            LoadCombination loadCombination = mainWindow.GetLoadCombinationsList(Constants.stabilityLoadCombinationsListType)[loadCombinationIndex];
             int units = mainWindow.GetUnits();
             // Spans and borders are refreshed before the values are written, since the footing
             // error state can change between calculations.
