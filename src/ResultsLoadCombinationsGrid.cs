@@ -23,7 +23,7 @@ namespace RetainMaster
 
         public void InitializeResultsLoadCombinationsGrid(MainWindow mainWindow)
         {
-            double bt = 0; double bb = 0; double bl = 0; double br = 0.25;
+            double borderTop = 0; double borderBottom = 0; double borderLeft = 0; double borderRight = 0.25;
             int selectedCount = 0; int maximumSelectedCount = 0;
             FontWeight weight = FontWeights.Normal;
             HorizontalAlignment hAlign = HorizontalAlignment.Right;
@@ -106,11 +106,11 @@ namespace RetainMaster
                 // The last column has no right border so the table has no outer right edge.
                 if (i == numColumns - 1)
                 {
-                    br = 0;
+                    borderRight = 0;
                 }
                 else
                 {
-                    br = 0.25;
+                    borderRight = 0.25;
                 }
 
                 hAlign = System.Windows.HorizontalAlignment.Left;
@@ -120,16 +120,16 @@ namespace RetainMaster
                     // Only the title row gets a bottom border, separating it from the names.
                     if (j == 0)
                     {
-                        bb = 0.25;
+                        borderBottom = 0.25;
                     }
                     else
                     {
-                        bb = 0;
+                        borderBottom = 0;
                     }
 
                     // Children are added column by column, so column c, row r is child c * numRows
                     // + r.
-                    CreateResultsViewGridCell(j, i, 1, weight, hAlign, bl, bt, br, bb);
+                    CreateResultsViewGridCell(j, i, 1, weight, hAlign, borderLeft, borderTop, borderRight, borderBottom);
                 }
             }
 
