@@ -24,10 +24,10 @@ namespace RetainMaster {
       public void LoadLoadCombinationsLists() {
         // Only building code values 0 to 3 add rows in the code-dependent blocks. Any other value
         // leaves those blocks empty, though the footing block further down still adds its rows.
-        int isStemTypeCMS = designCriteria.GetBuildingCode();
-        int stemStabilityLoadCombinations = designCriteria.GetLoadCombinations(0);
-        int stemStrengthLoadCombinations = designCriteria.GetLoadCombinations(1);
-        int footingStrengthLoadCombinations = designCriteria.GetLoadCombinations(2);
+        int buildingCode = designCriteria.GetBuildingCode();
+        int stabilityLoadCombinations = designCriteria.GetLoadCombinations(Constants.stabilityLoadCombinationsType);
+        int masonryLoadCombinations = designCriteria.GetLoadCombinations(Constants.masonryLoadCombinationsType);
+        int concreteLoadCombinations = designCriteria.GetLoadCombinations(Constants.concreteLoadCombinationsType);
 
         stabilityLoadCombinationsList.Clear();
         stabilityLoadCombinationsList.TrimExcess();
@@ -38,8 +38,8 @@ namespace RetainMaster {
 
         // Stability method 3 selects all three groups below, so the list holds the rows of methods
         // 0, 1 and 2, in that order. Duplicate titles across groups are expected.
-        if (stemStabilityLoadCombinations == 0 || stemStabilityLoadCombinations == 3) {
-          if (isStemTypeCMS == 0 || isStemTypeCMS == 1 || isStemTypeCMS == 2 || isStemTypeCMS == 3) {
+        if (stabilityLoadCombinations == Constants.stabilityLoadCombinationIbcId || stabilityLoadCombinations == Constants.stabilityLoadCombinationAllThreeId) {
+          if (buildingCode == Constants.buildingCodeIbc2009Id || buildingCode == Constants.buildingCodeIbc2012Id || buildingCode == Constants.buildingCodeIbc2015Id || buildingCode == Constants.buildingCodeIbc2018Id) {
             stabilityLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDHTitle, 1, 0, 0, 0, 0, 1, 1, true));
             stabilityLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDLHTitle, 1, 1, 0, 0, 0, 1, 1, true));
             stabilityLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDSHTitle, 1, 0, 1, 0, 0, 1, 1, true));
@@ -52,8 +52,8 @@ namespace RetainMaster {
 
         // In this group, 0.525 is 0.75 × 0.7, so the earthquake factor is reduced together with
         // the other transient factors.
-        if (stemStabilityLoadCombinations == 1 || stemStabilityLoadCombinations == 3) {
-          if (isStemTypeCMS == 0) {
+        if (stabilityLoadCombinations == Constants.stabilityLoadCombinationStandardId || stabilityLoadCombinations == Constants.stabilityLoadCombinationAllThreeId) {
+          if (buildingCode == Constants.buildingCodeIbc2009Id) {
             stabilityLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDHTitle, 1, 0, 0, 0, 0, 1, 1, true));
             stabilityLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDLHTitle, 1, 1, 0, 0, 0, 1, 1, true));
             stabilityLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDSHTitle, 1, 0, 1, 0, 0, 1, 1, true));
@@ -64,7 +64,7 @@ namespace RetainMaster {
             stabilityLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCD07EHTitle, 1, 0, 0, 0, 0.7, 1, 1, true));
             stabilityLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LC06D07EHTitle, 0.6, 0, 0, 0, 0.7, 1, 1, true));
             stabilityLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LC06DWHTitle, 0.6, 0, 0, 1, 0, 1, 1, true));
-          } else if (isStemTypeCMS == 1 || isStemTypeCMS == 2 || isStemTypeCMS == 3) {
+          } else if (buildingCode == Constants.buildingCodeIbc2012Id || buildingCode == Constants.buildingCodeIbc2015Id || buildingCode == Constants.buildingCodeIbc2018Id) {
             stabilityLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDHTitle, 1, 0, 0, 0, 0, 1, 1, true));
             stabilityLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDLHTitle, 1, 1, 0, 0, 0, 1, 1, true));
             stabilityLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDSHTitle, 1, 0, 1, 0, 0, 1, 1, true));
@@ -82,9 +82,9 @@ namespace RetainMaster {
 
         // The rows from here on pass 1.333 as the last numeric argument, while the rows above pass
         // 1.
-        if (stemStabilityLoadCombinations == 2 || stemStabilityLoadCombinations == 3) {
-          if (isStemTypeCMS == 0) {
-            stabilityLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDLSHTitle, 1, 1, 1, 0, 0, 1, 1, true)); ;
+        if (stabilityLoadCombinations == Constants.stabilityLoadCombinationAlternateId || stabilityLoadCombinations == Constants.stabilityLoadCombinationAllThreeId) {
+          if (buildingCode == Constants.buildingCodeIbc2009Id) {
+            stabilityLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDLSHTitle, 1, 1, 1, 0, 0, 1, 1, true));
             stabilityLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCD13WHTitle, 1, 0, 0, 1.3, 0, 1, 1.333, true));
             stabilityLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDL13WHTitle, 1, 1, 0, 1.3, 0, 1, 1.333, true));
             stabilityLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDL13WS2HTitle, 1, 1, 0.5, 1.3, 0, 1, 1.333, true));
@@ -93,7 +93,7 @@ namespace RetainMaster {
             // 0.7143 is roughly 1 / 1.4.
             stabilityLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDLSE14HTitle, 1, 1, 1, 0, 0.7143, 1, 1.333, true));
             stabilityLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LC09DE14HTitle, 0.9, 0, 0, 0, 0.7143, 1, 1.333, true));
-          } else if (isStemTypeCMS == 1 || isStemTypeCMS == 2 || isStemTypeCMS == 3) {
+          } else if (buildingCode == Constants.buildingCodeIbc2012Id || buildingCode == Constants.buildingCodeIbc2015Id || buildingCode == Constants.buildingCodeIbc2018Id) {
             stabilityLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDLSHTitle, 1, 1, 1, 0, 0, 1, 1, true));
             // 0.78 is 1.3 × 0.6, and 0.39 further down is half of that.
             stabilityLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCD1306WHTitle, 1, 0, 0, 0.78, 0, 1, 1.333, true));
@@ -108,8 +108,8 @@ namespace RetainMaster {
         // Strength method 2 selects both stem groups, so the masonry list holds the method 0 rows
         // followed by the method 1 rows. These rows repeat the stability rows of the same method
         // and code, and the two must be kept in step by hand.
-        if (stemStrengthLoadCombinations == 0 || stemStrengthLoadCombinations == 2) {
-          if (isStemTypeCMS == 0) {
+        if (masonryLoadCombinations == Constants.masonryLoadCombinationStandardId || masonryLoadCombinations == Constants.masonryLoadCombinationBothId) {
+          if (buildingCode == Constants.buildingCodeIbc2009Id) {
             masonryLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDHTitle, 1, 0, 0, 0, 0, 1, 1, true));
             masonryLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDLHTitle, 1, 1, 0, 0, 0, 1, 1, true));
             masonryLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDSHTitle, 1, 0, 1, 0, 0, 1, 1, true));
@@ -120,7 +120,7 @@ namespace RetainMaster {
             masonryLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCD07EHTitle, 1, 0, 0, 0, 0.7, 1, 1, true));
             masonryLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LC06D07EHTitle, 0.6, 0, 0, 0, 0.7, 1, 1, true));
             masonryLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LC06DWHTitle, 0.6, 0, 0, 1, 0, 1, 1, true));
-          } else if (isStemTypeCMS == 1 || isStemTypeCMS == 2 || isStemTypeCMS == 3) {
+          } else if (buildingCode == Constants.buildingCodeIbc2012Id || buildingCode == Constants.buildingCodeIbc2015Id || buildingCode == Constants.buildingCodeIbc2018Id) {
             masonryLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDHTitle, 1, 0, 0, 0, 0, 1, 1, true));
             masonryLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDLHTitle, 1, 1, 0, 0, 0, 1, 1, true));
             masonryLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDSHTitle, 1, 0, 1, 0, 0, 1, 1, true));
@@ -134,16 +134,16 @@ namespace RetainMaster {
           }
         }
 
-        if (stemStrengthLoadCombinations == 1 || stemStrengthLoadCombinations == 2) {
-          if (isStemTypeCMS == 0) {
-            masonryLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDLSHTitle, 1, 1, 1, 0, 0, 1, 1, true)); ;
+        if (masonryLoadCombinations == Constants.masonryLoadCombinationAlternateId || masonryLoadCombinations == Constants.masonryLoadCombinationBothId) {
+          if (buildingCode == Constants.buildingCodeIbc2009Id) {
+            masonryLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDLSHTitle, 1, 1, 1, 0, 0, 1, 1, true));
             masonryLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCD13WHTitle, 1, 0, 0, 1.3, 0, 1, 1.333, true));
             masonryLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDL13WHTitle, 1, 1, 0, 1.3, 0, 1, 1.333, true));
             masonryLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDL13WS2HTitle, 1, 1, 0.5, 1.3, 0, 1, 1.333, true));
             masonryLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDLS13W2HTitle, 1, 1, 1, 0.65, 0, 1, 1.333, true));
             masonryLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDLSE14HTitle, 1, 1, 1, 0, 0.7143, 1, 1.333, true));
             masonryLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LC09DE14HTitle, 0.9, 0, 0, 0, 0.7143, 1, 1.333, true));
-          } else if (isStemTypeCMS == 1 || isStemTypeCMS == 2 || isStemTypeCMS == 3) {
+          } else if (buildingCode == Constants.buildingCodeIbc2012Id || buildingCode == Constants.buildingCodeIbc2015Id || buildingCode == Constants.buildingCodeIbc2018Id) {
             masonryLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDLSHTitle, 1, 1, 1, 0, 0, 1, 1, true));
             masonryLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCD1306WHTitle, 1, 0, 0, 0.78, 0, 1, 1.333, true));
             masonryLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LCDL1306WHTitle, 1, 1, 0, 0.78, 0, 1, 1.333, true));
@@ -155,8 +155,8 @@ namespace RetainMaster {
         }
 
         // Footing method 2 selects both footing groups.
-        if (footingStrengthLoadCombinations == 0 || footingStrengthLoadCombinations == 2) {
-          if (isStemTypeCMS == 0) {
+        if (concreteLoadCombinations == Constants.concreteLoadCombinationStandardId || concreteLoadCombinations == Constants.concreteLoadCombinationBothId) {
+          if (buildingCode == Constants.buildingCodeIbc2009Id) {
             concreteLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LC12D16L05S16HTitle, 1.2, 1.6, 0.5, 0, 0, 1.6, 1, true));
             concreteLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LC12D16SL16HTitle, 1.2, 1, 1.6, 0, 0, 1.6, 1, true));
             concreteLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LC12D16L08W16HTitle, 1.2, 1.6, 0, 0.8, 0, 1.6, 1, true));
@@ -165,7 +165,7 @@ namespace RetainMaster {
             concreteLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LC12DEL07S16HTitle, 1.2, 1, 0.7, 0, 1, 1.6, 1, true));
             concreteLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LC09D16W16HTitle, 0.9, 0, 0, 1.6, 0, 1.6, 1, true));
             concreteLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LC09DE16HTitle, 0.9, 0, 0, 0, 1, 1.6, 1, true));
-          } else if (isStemTypeCMS == 1 || isStemTypeCMS == 2 || isStemTypeCMS == 3) {
+          } else if (buildingCode == Constants.buildingCodeIbc2012Id || buildingCode == Constants.buildingCodeIbc2015Id || buildingCode == Constants.buildingCodeIbc2018Id) {
             concreteLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LC12D16L05S16HTitle, 1.2, 1.6, 0.5, 0, 0, 1.6, 1, true));
             concreteLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LC12D16SL16HTitle, 1.2, 1, 1.6, 0, 0, 1.6, 1, true));
             concreteLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LC12D16L05W16HTitle, 1.2, 1.6, 0, 0.5, 0, 1.6, 1, true));
@@ -178,7 +178,7 @@ namespace RetainMaster {
         }
 
         // This group does not depend on the building code, so it is added for every code value.
-        if (footingStrengthLoadCombinations == 1 || footingStrengthLoadCombinations == 2) {
+        if (concreteLoadCombinations == Constants.concreteLoadCombinationAlternateId || concreteLoadCombinations == Constants.concreteLoadCombinationBothId) {
           concreteLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LC14D17L17S17HTitle, 1.4, 1.7, 1.7, 0, 0, 1.7, 1, true));
           // 1.05 is 0.75 × 1.4 and 1.275 is 0.75 × 1.7.
           concreteLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LC07514D17L17S17W17HTitle, 1.05, 1.275, 1.275, 1.275, 0, 1.275, 1, true));
@@ -187,7 +187,7 @@ namespace RetainMaster {
           concreteLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LC09D17HTitle, 0.9, 0, 0, 0, 0, 1.7, 1, true));
           concreteLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LC09D13W17HTitle, 0.9, 0, 0, 1.3, 0, 1.7, 1, true));
           // 1.43 is 1.3 × 1.1.
-          concreteLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LC09D143E17HTitle, 0.9, 0, 0, 0, 1.43, 1.7, 1, true)); ;
+          concreteLoadCombinationsList.Add(new LoadCombination(RetainMaster.Properties.Resources.LC09D143E17HTitle, 0.9, 0, 0, 0, 1.43, 1.7, 1, true));
         }
       }
 
@@ -200,11 +200,11 @@ namespace RetainMaster {
       /// returns null. The live lists are returned, not copies.
       /// </summary>
       public List<LoadCombination> GetLoadCombinationsList(int loadCombinationsType) {
-        if (loadCombinationsType == 0) {
+        if (loadCombinationsType == Constants.stabilityLoadCombinationsListType) {
           return stabilityLoadCombinationsList;
-        } else if (loadCombinationsType == 1) {
+        } else if (loadCombinationsType == Constants.masonryLoadCombinationsListType) {
           return masonryLoadCombinationsList;
-        } else if (loadCombinationsType == 2) {
+        } else if (loadCombinationsType == Constants.concreteLoadCombinationsListType) {
           return concreteLoadCombinationsList;
         }
         return null;
