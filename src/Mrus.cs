@@ -25,7 +25,7 @@ namespace RetainMaster {
             //  If the given menu index is zero and the MRU list is empty, change the menu title back to
             //  the default title and return true.
 
-            if ((mruIndex == 0) && (this.isListEmpty() == true)) {
+            if ((mruIndex == 0) && (this.IsListEmpty())) {
                 // With nothing stored, the first item stays visible with the default title instead
                 // of collapsing, so the menu never ends up with no items.
                 mainWindow.MruMenu1.Header = Properties.Resources.MenuMruTitle;
@@ -118,16 +118,14 @@ namespace RetainMaster {
         /// <summary>
         /// Returns true when every entry is "", including when the list has no entries.
         /// </summary>
-        private bool isListEmpty() {
-            bool result = true;
-
+        private bool IsListEmpty() {
             foreach (string fileName in this.mruList) {
                 if (fileName != "") {
                     return false;
                 }
             }
 
-            return result;
+            return true;
         }
 
         public void SetMrus(string fileName) {
@@ -135,7 +133,7 @@ namespace RetainMaster {
             //  Remove the given file from the ListMru list so that the file name may be
             //  added back to it (the the top).
 
-            int i = 0;
+            int count = 0;
             // The match is exact and case-sensitive, so only an identical string moves to the top.
             int removeIndex = this.mruList.FindIndex(x => x == fileName);
 
@@ -149,13 +147,13 @@ namespace RetainMaster {
 
             //  Remove all but the last 8 names
 
-            i = this.mruList.Count;
+            count = this.mruList.Count;
 
             // A new name makes the count nine, and a name already present leaves it at eight.
             // Trimming back to eight drops the oldest name and keeps SaveMruList's indexes 0 to 7
             // valid. For example, eight names plus a new one gives RemoveRange(8, 1).
-            if (i > 8) {
-                this.mruList.RemoveRange(8, i - 8);
+            if (count > Constants.mruMaxCount) {
+                this.mruList.RemoveRange(Constants.mruMaxCount, count - Constants.mruMaxCount);
             }
 
             this.SaveMruList();
@@ -165,7 +163,7 @@ namespace RetainMaster {
             // The file is checked each time it is picked. A missing file's slot is removed and ""
             // is appended at the end, so the count stays at eight. Callers must handle the null
             // return.
-            if (File.Exists(this.mruList[index]) == true) {
+            if (File.Exists(this.mruList[index])) {
                 return this.mruList[index];
             }
             else {
@@ -197,33 +195,14 @@ namespace RetainMaster {
         /// Mru1 to Mru8 map in order to indexes 0 to 7.
         /// </summary>
         private void LoadMruList() {
-            string item = "";
-
-            item = Properties.Settings.Default.Mru1;
-            this.mruList.Add(item);
-
-            item = Properties.Settings.Default.Mru2;
-            this.mruList.Add(item);
-
-            item = Properties.Settings.Default.Mru3;
-            this.mruList.Add(item);
-
-            item = Properties.Settings.Default.Mru4;
-            this.mruList.Add(item);
-
-            item = Properties.Settings.Default.Mru5;
-            this.mruList.Add(item);
-
-            item = Properties.Settings.Default.Mru6;
-            this.mruList.Add(item);
-
-            item = Properties.Settings.Default.Mru7;
-            this.mruList.Add(item);
-
-            item = Properties.Settings.Default.Mru8;
-            this.mruList.Add(item);
-
-            return;
+            this.mruList.Add(Properties.Settings.Default.Mru1);
+            this.mruList.Add(Properties.Settings.Default.Mru2);
+            this.mruList.Add(Properties.Settings.Default.Mru3);
+            this.mruList.Add(Properties.Settings.Default.Mru4);
+            this.mruList.Add(Properties.Settings.Default.Mru5);
+            this.mruList.Add(Properties.Settings.Default.Mru6);
+            this.mruList.Add(Properties.Settings.Default.Mru7);
+            this.mruList.Add(Properties.Settings.Default.Mru8);
         }
     }
 }
