@@ -650,7 +650,7 @@ namespace RetainMaster {
             double adjustedSfBorderWidth = 0;
             double borderSpacerWidth = 10;
 
-            if (this.wallRestraint.GetUseWallRestraint() == false) {
+            if (!this.wallRestraint.GetUseWallRestraint()) {
                 adjustedOtmBorderWidth = 0.7 * usableRegionMaximumWidth / 2.0;
                 adjustedRmBorderWidth = adjustedOtmBorderWidth + borderSpacerWidth;
                 adjustedSfBorderWidth = usableRegionMaximumWidth - adjustedOtmBorderWidth - adjustedRmBorderWidth;
