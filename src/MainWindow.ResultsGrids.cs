@@ -14,7 +14,7 @@ namespace RetainMaster {
             }
 
             // Create the ResultsReportPropertiesGrid with 3 columns and 10 rows
-            this.resultsReportPropertiesGrid = new ResultsPropertiesGrid(3, 10);
+            this.resultsReportPropertiesGrid = new ResultsPropertiesGrid(Constants.numResultsPropertiesColumns, Constants.numResultsPropertiesRows);
 
             // Call the InitializeResultsPropertiesGrid() method of ResultsReportPropertiesGrid
             this.resultsReportPropertiesGrid.InitializeResultsPropertiesGrid();
@@ -43,10 +43,10 @@ namespace RetainMaster {
             }
 
             // Create the ResultsReportHeelSoilGrid with 3 columns and 13 rows
-            this.resultsReportHeelSoilGrid = new ResultsHeelSoilGrid(3, 13);
+            this.resultsReportHeelSoilGrid = new ResultsHeelSoilGrid(Constants.numResultsHeelSoilColumns, Constants.numResultsHeelSoilRows);
             
             // Call the InitializeResultsHeelSoilGrid() method of ResultsReportHeelSoilGrid
-            this.resultsReportHeelSoilGrid.InitializeResultsHeelSoilGrid( 7, 10);
+            this.resultsReportHeelSoilGrid.InitializeResultsHeelSoilGrid( Constants.resultsPageHeelSoilCoulombRankineStartRow, Constants.resultsPageHeelSoilUseVerticalComponentStartRow);
         }
         
         /// <summary>
@@ -72,10 +72,10 @@ namespace RetainMaster {
             }
 
             // Create the ResultsReportToeSoilGrid with 3 columns and 8 rows
-            this.resultsReportToeSoilGrid = new ResultsToeSoilGrid(3, 8);
+            this.resultsReportToeSoilGrid = new ResultsToeSoilGrid(Constants.numResultsToeSoilColumns, Constants.numResultsToeSoilRows);
             
             // Call the InitializeResultsToeSoilGrid() method of ResultsReportToeSoilGrid
-            this.resultsReportToeSoilGrid.InitializeResultsToeSoilGrid( 5, 2);
+            this.resultsReportToeSoilGrid.InitializeResultsToeSoilGrid( Constants.resultsPageToeSoilCoulombRankineStartRow, Constants.resultsPageToeIgnoreSoilRow);
         }
         
         /// <summary>
@@ -114,7 +114,7 @@ namespace RetainMaster {
             }
 
             // Create the ResultsReportOtmGrid
-            this.resultsReportOtmGrid = new ResultsOtmGrid(4, 12);
+            this.resultsReportOtmGrid = new ResultsOtmGrid(Constants.numResultsOtmColumns, Constants.numResultsOtmRows);
 
             // Call the InitializeResultsOtmGrid() method of ResultsReportOtmGrid
             this.resultsReportOtmGrid.InitializeResultsOtmGrid();
@@ -143,7 +143,7 @@ namespace RetainMaster {
             }
 
             // Create the ResultsReportRmGrid
-            this.resultsReportRmGrid = new ResultsRmGrid(4, 17);
+            this.resultsReportRmGrid = new ResultsRmGrid(Constants.numResultsRmColumns, Constants.numResultsRmRows);
 
             // Call the InitializeResultsRmGrid() method of ResultsReportRmGrid
             this.resultsReportRmGrid.InitializeResultsRmGrid();
@@ -172,7 +172,7 @@ namespace RetainMaster {
             }
 
             // Create the ResultsReportMomentGrid
-            this.resultsReportMomentGrid = new ResultsMomentGrid(5, 18);
+            this.resultsReportMomentGrid = new ResultsMomentGrid(Constants.numResultsMomentColumns, Constants.numResultsMomentRows);
 
             // Call the InitializeResultsMomentGrid() method of ResultsReportMomentGrid
             this.resultsReportMomentGrid.InitializeResultsMomentGrid();
@@ -201,10 +201,10 @@ namespace RetainMaster {
             }
 
             // Create the ResultsReportSfGrid
-            this.resultsReportSfGrid = new ResultsSfGrid(3, 19);
+            this.resultsReportSfGrid = new ResultsSfGrid(Constants.numResultsSfColumns, Constants.numResultsSfRows);
 
             // Call the InitializeResultsSfGrid() method of ResultsReportSfGrid
-            this.resultsReportSfGrid.InitializeResultsSfGrid(15, 5);
+            this.resultsReportSfGrid.InitializeResultsSfGrid(Constants.resultsSfVerticalComponentRow, Constants.resultsSfSlidingRow);
         }
         
         /// <summary>
@@ -217,7 +217,7 @@ namespace RetainMaster {
             }
 
             // Create the ResultsSummaryStabilityGrid with 8 columns and 3 rows
-            this.resultsSummaryStabilityGrid = new ResultsSummaryStabilityGrid(8, 3);
+            this.resultsSummaryStabilityGrid = new ResultsSummaryStabilityGrid(Constants.numResultsSummaryStabilityGridColumns, Constants.numResultsSummaryStabilityGridRows);
             
             // Call the InitializeResultsSummaryStabilityGrid() method of ResultsSummaryStabilityGrid
             this.resultsSummaryStabilityGrid.InitializeResultsSummaryStabilityGrid(this);
@@ -232,11 +232,11 @@ namespace RetainMaster {
                 this.resultsConcreteGrid = null;
             }
 
-            // Create the ResultsConcreteGrid with 10 rows and 5 columns
-            this.resultsConcreteGrid = new ResultsConcreteGrid(10, 5);
+            // Create the ResultsConcreteGrid with 10 columns and 5 rows
+            this.resultsConcreteGrid = new ResultsConcreteGrid(Constants.numResultsConcreteGridColumns, Constants.numResultsConcreteGridRows);
 
             // Call the InitializeResultsCocreteGrid() method of ResultsConcreteGrid
-            this.resultsConcreteGrid.InitializeResultsConcreteGrid(this, 2, 3, 4, 5);
+            this.resultsConcreteGrid.InitializeResultsConcreteGrid(this, Constants.resultsConcreteToeRow, Constants.resultsConcreteHeelRow, Constants.resultsConcreteKeyRow, Constants.resultsConcreteFirstStemRow);
         }
         
         /// <summary>
@@ -248,11 +248,11 @@ namespace RetainMaster {
                 this.resultsReportConcreteGrid = null;
             }
 
-            // Create the ResultsConcreteGrid with 10 rows and 5 columns
-            this.resultsReportConcreteGrid = new ResultsConcreteGrid(10, 5);
+            // Create the ResultsConcreteGrid with 10 columns and 5 rows
+            this.resultsReportConcreteGrid = new ResultsConcreteGrid(Constants.numResultsConcreteGridColumns, Constants.numResultsConcreteGridRows);
 
             // Call the InitializeResultsCocreteGrid() method of ResultsConcreteGrid
-            this.resultsReportConcreteGrid.InitializeResultsConcreteGrid(this, 2, 3, 4, 5);
+            this.resultsReportConcreteGrid.InitializeResultsConcreteGrid(this, Constants.resultsConcreteToeRow, Constants.resultsConcreteHeelRow, Constants.resultsConcreteKeyRow, Constants.resultsConcreteFirstStemRow);
         }
         
         private void InitializeResultsMasonryGridTitle() {
@@ -292,7 +292,7 @@ namespace RetainMaster {
             }
             
             // Create the ResultsMasonryGrid
-            this.resultsMasonryGrid = new ResultsMasonryGrid(15, 2);
+            this.resultsMasonryGrid = new ResultsMasonryGrid(Constants.numResultsMasonryGridColumns, Constants.numResultsMasonryGridRows);
 
             // Call the InitializeResultsMasonryGrid() method of ResultsMasonryGrid
             this.resultsMasonryGrid.InitializeResultsMasonryGrid(this);
@@ -342,7 +342,7 @@ namespace RetainMaster {
             }
             
             // Create the ResultsMasonryGrid
-            this.resultsReportMasonryGrid = new ResultsMasonryGrid(15, 2);
+            this.resultsReportMasonryGrid = new ResultsMasonryGrid(Constants.numResultsMasonryGridColumns, Constants.numResultsMasonryGridRows);
 
             // Call the InitializeResultsMasonryGrid() method of ResultsMasonryGrid
             this.resultsReportMasonryGrid.InitializeResultsMasonryGrid(this);
@@ -359,7 +359,7 @@ namespace RetainMaster {
             bool showGrid = false;
 
             for (int i = 0; i < stemList.Count; i++ ) {
-                if (stemList[i].GetStemMaterialType() == 1) {
+                if (stemList[i].GetStemMaterialType() == Constants.materialTypesMasonryId) {
                     showGrid = true;
                     break;
                 }
@@ -370,7 +370,7 @@ namespace RetainMaster {
         
         public void InitializeResultsSummaryReportRebarSpacingGrid() {
             bool showGrid = true;
-            int maximumStemCount = 3;
+            int maximumStemCount = Constants.resultsRebarSpacingMaximumStemCount;
 
             // Determine if the Rebar Spacing Grid should be hidden or shown
             this.GetMaximumStemCountAndShowGrid(ref maximumStemCount, ref showGrid, this.resultsSummaryFixedDocument);
@@ -381,10 +381,10 @@ namespace RetainMaster {
             }
 
             // Create the Rebar Spacing Grid
-            this.resultsRebarSpacingGrid = new ResultsRebarSpacingGrid(4, 5);
+            this.resultsRebarSpacingGrid = new ResultsRebarSpacingGrid(Constants.numResultsRebarSpacingGridColumns, Constants.numResultsRebarSpacingGridRows);
 
             // Call the InitializeResultsRebarSpacingGrid() method of ResultsRebarSpacingGrid
-            this.resultsRebarSpacingGrid.InitializeResultsRebarSpacingGrid(this, maximumStemCount, false, 2, 3, 4, 5);
+            this.resultsRebarSpacingGrid.InitializeResultsRebarSpacingGrid(this, maximumStemCount, false, Constants.resultsRebarSpacingToeRow, Constants.resultsRebarSpacingHeelRow, Constants.resultsRebarSpacingKeyRow, Constants.resultsRebarSpacingFirstStemRow);
         }
 
         private void InitializeResultsSummaryReportRebarSpacingGridTitle2() {
@@ -425,7 +425,7 @@ namespace RetainMaster {
 
         public void InitializeResultsSummaryReportRebarSpacingGrid2() {
             bool showGrid = false;
-            int maximumStemCount = 3;
+            int maximumStemCount = Constants.resultsRebarSpacingMaximumStemCount;
 
             // Determine if the Rebar Spacing Grid should be hidden or shown
             this.GetMaximumStemCountAndShowGrid(ref maximumStemCount, ref showGrid, this.resultsSummaryFixedDocument);
@@ -436,10 +436,10 @@ namespace RetainMaster {
             }
 
             // Create the Rebar Spacing Grid
-            this.resultsRebarSpacingGrid2 = new ResultsRebarSpacingGrid(4, 5);
+            this.resultsRebarSpacingGrid2 = new ResultsRebarSpacingGrid(Constants.numResultsRebarSpacingGridColumns, Constants.numResultsRebarSpacingGridRows);
 
             // Call the InitializeResultsRebarSpacingGrid() method of ResultsRebarSpacingGrid
-            this.resultsRebarSpacingGrid2.InitializeResultsRebarSpacingGrid(this, maximumStemCount, true, 2, 3, 4, 5);
+            this.resultsRebarSpacingGrid2.InitializeResultsRebarSpacingGrid(this, maximumStemCount, true, Constants.resultsRebarSpacingToeRow, Constants.resultsRebarSpacingHeelRow, Constants.resultsRebarSpacingKeyRow, Constants.resultsRebarSpacingFirstStemRow);
 
             if (showGrid) {
                 this.resultsRebarSpacingGridTitle2.Visibility = System.Windows.Visibility.Visible;
@@ -455,7 +455,7 @@ namespace RetainMaster {
         
         public void InitializeResultsReportRebarSpacingGrid() {
             bool showGrid = true;
-            int maximumStemCount = 1;
+            int maximumStemCount = Constants.resultsReportRebarSpacingMaximumStemCount;
 
             // Determine if the Rebar Spacing Grid should be hidden or shown
             this.GetMaximumStemCountAndShowGrid(ref maximumStemCount, ref showGrid, this.resultsReportFixedDocument);
@@ -466,10 +466,10 @@ namespace RetainMaster {
             }
 
             // Create the Rebar Spacing Grid
-            this.resultsReportRebarSpacingGrid = new ResultsRebarSpacingGrid(4, 5);
+            this.resultsReportRebarSpacingGrid = new ResultsRebarSpacingGrid(Constants.numResultsRebarSpacingGridColumns, Constants.numResultsRebarSpacingGridRows);
             
             // Call the InitializeResultsRebarSpacingGrid() method of ResultsRebarSpacingGrid
-            this.resultsReportRebarSpacingGrid.InitializeResultsRebarSpacingGrid(this, maximumStemCount, false, 2, 3, 4, 5);
+            this.resultsReportRebarSpacingGrid.InitializeResultsRebarSpacingGrid(this, maximumStemCount, false, Constants.resultsRebarSpacingToeRow, Constants.resultsRebarSpacingHeelRow, Constants.resultsRebarSpacingKeyRow, Constants.resultsRebarSpacingFirstStemRow);
         }
         
         private void InitializeResultsReportRebarSpacingGridAsInputError() {
@@ -510,7 +510,7 @@ namespace RetainMaster {
 
         public void InitializeResultsReportRebarSpacingGrid2() {
             bool showGrid = false;
-            int maximumStemCount = 1;
+            int maximumStemCount = Constants.resultsReportRebarSpacingMaximumStemCount;
 
             // Determine if the Rebar Spacing Grid should be hidden or shown
             this.GetMaximumStemCountAndShowGrid(ref maximumStemCount, ref showGrid, this.resultsReportFixedDocument);
@@ -521,10 +521,10 @@ namespace RetainMaster {
             }
 
             // Create the Rebar Spacing Grid
-            this.resultsReportRebarSpacingGrid2 = new ResultsRebarSpacingGrid(4, 5);
+            this.resultsReportRebarSpacingGrid2 = new ResultsRebarSpacingGrid(Constants.numResultsRebarSpacingGridColumns, Constants.numResultsRebarSpacingGridRows);
 
             // Call the InitializeResultsRebarSpacingGrid() method of ResultsRebarSpacingGrid
-            this.resultsReportRebarSpacingGrid2.InitializeResultsRebarSpacingGrid(this, maximumStemCount, true, 2, 3, 4, 5);
+            this.resultsReportRebarSpacingGrid2.InitializeResultsRebarSpacingGrid(this, maximumStemCount, true, Constants.resultsRebarSpacingToeRow, Constants.resultsRebarSpacingHeelRow, Constants.resultsRebarSpacingKeyRow, Constants.resultsRebarSpacingFirstStemRow);
 
             if (showGrid) {
                 this.resultsReportRebarSpacingGridTitle2.Visibility = System.Windows.Visibility.Visible;
@@ -543,7 +543,7 @@ namespace RetainMaster {
             int soilAnalysisType = this.loads.GetSoilAnalysisType(true);
 
             // Determine if the Rebar Spacing Grid should be hidden or shown
-            if (numberOfStems > maximumStemCount || (soilAnalysisType == 1 || soilAnalysisType == 2) && numberOfStems >= maximumStemCount) {
+            if (numberOfStems > maximumStemCount || (soilAnalysisType == Constants.soilAnalysisTypeCoulombId || soilAnalysisType == Constants.soilAnalysisTypeRankineId) && numberOfStems >= maximumStemCount) {
                 // Must break to a new page
                 showGrid = true;
                 maximumStemCount--;
@@ -554,7 +554,7 @@ namespace RetainMaster {
         
         public int InitializeResultsReportEmbedmentGrid() {
             bool showGrid = true;
-            int maximumStemCount = 3;
+            int maximumStemCount = Constants.resultsEmbedmentMaximumStemCount;
 
             // Determine if the Embedment Grid should be hidden or shown
             this.GetMaximumStemCountAndShowGrid(ref maximumStemCount, ref showGrid, this.resultsReportFixedDocument);
@@ -565,17 +565,17 @@ namespace RetainMaster {
             }
 
             // Create the Embedment Grid
-            this.resultsReportEmbedmentGrid = new ResultsEmbedmentGrid(4, 4);
+            this.resultsReportEmbedmentGrid = new ResultsEmbedmentGrid(Constants.numResultsEmbedmentGridColumns, Constants.numResultsEmbedmentGridRows);
             
             // Call the InitializeResultsEmbedmentGrid() method of ResultsEmbedmentGrid
-            this.resultsReportEmbedmentGrid.InitializeResultsEmbedmentGrid(this, maximumStemCount, false, 1, 2, 3, 4);
+            this.resultsReportEmbedmentGrid.InitializeResultsEmbedmentGrid(this, maximumStemCount, false, Constants.resultsEmbedmentToeRow, Constants.resultsEmbedmentHeelRow, Constants.resultsEmbedmentKeyRow, Constants.resultsEmbedmentFirstStemRow);
 
             return maximumStemCount;
         }
 
         public void InitializeResultsReportEmbedmentGrid2() {
             bool showGrid = true;
-            int maximumStemCount = 3;
+            int maximumStemCount = Constants.resultsEmbedmentMaximumStemCount;
 
             // Determine if the Embedment Grid should be hidden or shown
             this.GetMaximumStemCountAndShowGrid(ref maximumStemCount, ref showGrid, this.resultsReportFixedDocument);
@@ -586,10 +586,10 @@ namespace RetainMaster {
             }
 
             // Create the Embedment Grid
-            this.resultsReportEmbedmentGrid2 = new ResultsEmbedmentGrid(4, 4);
+            this.resultsReportEmbedmentGrid2 = new ResultsEmbedmentGrid(Constants.numResultsEmbedmentGridColumns, Constants.numResultsEmbedmentGridRows);
 
             // Call the InitializeResultsEmbedmentGrid() method of ResultsEmbedmentGrid
-            this.resultsReportEmbedmentGrid2.InitializeResultsEmbedmentGrid(this, maximumStemCount, true, 1, 2, 3, 4);
+            this.resultsReportEmbedmentGrid2.InitializeResultsEmbedmentGrid(this, maximumStemCount, true, Constants.resultsEmbedmentToeRow, Constants.resultsEmbedmentHeelRow, Constants.resultsEmbedmentKeyRow, Constants.resultsEmbedmentFirstStemRow);
         }
         
         /// <summary>
@@ -602,7 +602,7 @@ namespace RetainMaster {
             }
 
             // Create the ResultsReportLoadCombinationsGrid
-            this.resultsReportLoadCombinationsGrid = new ResultsLoadCombinationsGrid(3, 1);
+            this.resultsReportLoadCombinationsGrid = new ResultsLoadCombinationsGrid(Constants.numResultsLoadCombinationsGridColumns, Constants.numResultsLoadCombinationsGridRows);
 
             // Call the InitializeResultsLoadCombinationsGrid() method of ResultsReportLoadCombinationsGrid
             this.resultsReportLoadCombinationsGrid.InitializeResultsLoadCombinationsGrid(this);
@@ -643,7 +643,7 @@ namespace RetainMaster {
         }
 
         public void TweakResultsViewOtmRmMomentWidths() {
-            double usableRegionMaximumWidth = 720;
+            double usableRegionMaximumWidth = Constants.resultsPagesDockPanelWidth;
             double adjustedOtmBorderWidth = 0;
             double adjustedRmBorderWidth = 0;
             double adjustedMomentBorderWidth = 0;
