@@ -48,7 +48,7 @@ namespace RetainMaster
             // above it, which is the height GetMaximumCanvasHeight gives the report canvas.
             dockPanel = AddResultsPage(resultsReportFixedDocument, true);
 
-            resultsReportPropertiesToeHeelSoilGridBorder = CreateBorder(System.Windows.Media.Brushes.Black, 0.25, 0.25, 0.25, 0.25,
+            resultsReportPropertiesToeHeelSoilGridBorder = CreateBorder(System.Windows.Media.Brushes.Black, Constants.resultsPageStandardGridBorderLeft, Constants.resultsPageStandardGridBorderTop, Constants.resultsPageStandardGridBorderRight, Constants.resultsPageStandardGridBorderBottom,
                 Constants.resultsPropertiesToeHeelSoilGridMarginLeft, Constants.resultsPropertiesToeHeelSoilGridMarginTop,
                 Constants.resultsPropertiesToeHeelSoilGridMarginRight, Constants.resultsPropertiesToeHeelSoilGridMarginBottom);
             stackPanel = CreateStackPanel(Orientation.Horizontal);
@@ -83,7 +83,7 @@ namespace RetainMaster
             // Page 2: stability, concrete, masonry and rebar spacing.
             dockPanel = AddResultsPage(resultsReportFixedDocument, false);
 
-            resultsReportControllingStabilityLoadCombinationTitle = CreateTextBlock("", FontWeights.Bold, 14, "Calibri", 0, 16, 0, 4);
+            resultsReportControllingStabilityLoadCombinationTitle = CreateTextBlock("", FontWeights.Bold, 14, "Calibri", Constants.resultsPageStandardGridTitleMarginLeft, Constants.resultsPageStandardGridTitleMarginTop, Constants.resultsPageStandardGridTitleMarginRight, Constants.resultsPageStandardGridTitleMarginBottom);
             AddDockedTop(dockPanel, resultsReportControllingStabilityLoadCombinationTitle);
 
             // TweakResultsViewOtmRmMomentWidths gives the OTM, RM, moment and SF borders their widths.
@@ -281,17 +281,17 @@ namespace RetainMaster
 
             fixedDocument.Pages.Add(pageContent);
 
-            fixedPage = CreateFixedPage(8.5 * 96.0, 11 * 96.0, 0.5 * 96.0, 0.5 * 96.0, 0.5 * 96.0, 0.5 * 96.0);
+            fixedPage = CreateFixedPage(Constants.resultsPagesWidth, Constants.resultsPagesHeight, Constants.resultsPagesMarginLeft, Constants.resultsPagesMarginTop, Constants.resultsPagesMarginRight, Constants.resultsPagesMarginBottom);
             pageContent.Child = fixedPage;
 
-            dockPanel = CreateDockPanel(8.5 * 96.0 - (2 * 0.5 * 96));
+            dockPanel = CreateDockPanel(Constants.resultsPagesDockPanelWidth);
             if (fillPage)
             {
-                dockPanel.Height = 11 * 96.0 - (2 * 0.5 * 96);
+                dockPanel.Height = Constants.resultsPagesHeight - Constants.resultsPagesMarginTop - Constants.resultsPagesMarginBottom;
             }
             fixedPage.Children.Add(dockPanel);
 
-            border = CreateBorder(System.Windows.Media.Brushes.Black, 0, 0, 0, 0.5, 0, 0, 0, 0);
+            border = CreateBorder(System.Windows.Media.Brushes.Black, Constants.resultsHeaderBorderLeft, Constants.resultsHeaderBorderTop, Constants.resultsHeaderBorderRight, Constants.resultsHeaderBorderBottom, Constants.resultsHeaderMarginLeft, Constants.resultsHeaderMarginTop, Constants.resultsHeaderMarginRight, Constants.resultsHeaderMarginBottom);
             AddDockedTop(dockPanel, border);
 
             resultsHeadingGrid = new ResultsHeadingGrid(Constants.numResultsHeaderColumns, Constants.numResultsHeaderRows);
@@ -322,7 +322,7 @@ namespace RetainMaster
         {
             if (title != null)
             {
-                AddDockedTop(dockPanel, CreateTextBlock(title, FontWeights.Bold, 14, "Calibri", 0, 16, 0, 4));
+                AddDockedTop(dockPanel, CreateTextBlock(title, FontWeights.Bold, 14, "Calibri", Constants.resultsPageStandardGridTitleMarginLeft, Constants.resultsPageStandardGridTitleMarginTop, Constants.resultsPageStandardGridTitleMarginRight, Constants.resultsPageStandardGridTitleMarginBottom));
             }
             AddDockedTop(dockPanel, border);
             border.Child = child;
@@ -330,7 +330,7 @@ namespace RetainMaster
 
         private Border CreateResultsGridBorder()
         {
-            return CreateBorder(System.Windows.Media.Brushes.Black, 0.25, 0.25, 0.25, 0.25, 0, 0, 0, 0);
+            return CreateBorder(System.Windows.Media.Brushes.Black, Constants.resultsPageStandardGridBorderLeft, Constants.resultsPageStandardGridBorderTop, Constants.resultsPageStandardGridBorderRight, Constants.resultsPageStandardGridBorderBottom, Constants.resultsPageStandardGridBorderMarginLeft, Constants.resultsPageStandardGridBorderMarginTop, Constants.resultsPageStandardGridBorderMarginRight, Constants.resultsPageStandardGridBorderMarginBottom);
         }
 
         private static void AddDockedTop(DockPanel dockPanel, UIElement element)

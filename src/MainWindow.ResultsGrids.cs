@@ -88,7 +88,7 @@ namespace RetainMaster {
             }
 
             // Create the border
-            this.resultsReportStabilityGridBorder = this.CreateBorder(System.Windows.Media.Brushes.Black, 0.25, 0.25, 0.25, 0.25, 0, 0, 0, 0);
+            this.resultsReportStabilityGridBorder = this.CreateBorder(System.Windows.Media.Brushes.Black, Constants.resultsPageStandardGridBorderLeft, Constants.resultsPageStandardGridBorderTop, Constants.resultsPageStandardGridBorderRight, Constants.resultsPageStandardGridBorderBottom, Constants.resultsPageStandardGridBorderMarginLeft, Constants.resultsPageStandardGridBorderMarginTop, Constants.resultsPageStandardGridBorderMarginRight, Constants.resultsPageStandardGridBorderMarginBottom);
         }
         
         /// <summary>
@@ -261,7 +261,7 @@ namespace RetainMaster {
                 this.resultsMasonryGridTitle = null;
             }
 
-            this.resultsMasonryGridTitle = this.CreateTextBlock(Properties.Resources.ResultsMasonryGridTitle, System.Windows.FontWeights.Bold, 14, "Calibri", 0, 16, 0, 4);
+            this.resultsMasonryGridTitle = this.CreateTextBlock(Properties.Resources.ResultsMasonryGridTitle, System.Windows.FontWeights.Bold, 14, "Calibri", Constants.resultsPageStandardGridTitleMarginLeft, Constants.resultsPageStandardGridTitleMarginTop, Constants.resultsPageStandardGridTitleMarginRight, Constants.resultsPageStandardGridTitleMarginBottom);
 
             if (this.ShowMasonryGrid()) {
                 this.resultsMasonryGridTitle.Visibility = System.Windows.Visibility.Visible;
@@ -276,7 +276,7 @@ namespace RetainMaster {
                 this.resultsMasonryGridBorder = null;
             }
 
-            this.resultsMasonryGridBorder = this.CreateBorder(System.Windows.Media.Brushes.Black, 0.25, 0.25, 0.25, 0.25, 0, 0, 0, 0);
+            this.resultsMasonryGridBorder = this.CreateBorder(System.Windows.Media.Brushes.Black, Constants.resultsPageStandardGridBorderLeft, Constants.resultsPageStandardGridBorderTop, Constants.resultsPageStandardGridBorderRight, Constants.resultsPageStandardGridBorderBottom, Constants.resultsPageStandardGridBorderMarginLeft, Constants.resultsPageStandardGridBorderMarginTop, Constants.resultsPageStandardGridBorderMarginRight, Constants.resultsPageStandardGridBorderMarginBottom);
 
             if (this.ShowMasonryGrid()) {
                 this.resultsMasonryGridBorder.Visibility = System.Windows.Visibility.Visible;
@@ -311,7 +311,7 @@ namespace RetainMaster {
                 this.resultsReportMasonryGridTitle = null;
             }
 
-            this.resultsReportMasonryGridTitle = this.CreateTextBlock(Properties.Resources.ResultsMasonryGridTitle, System.Windows.FontWeights.Bold, 14, "Calibri", 0, 16, 0, 4);
+            this.resultsReportMasonryGridTitle = this.CreateTextBlock(Properties.Resources.ResultsMasonryGridTitle, System.Windows.FontWeights.Bold, 14, "Calibri", Constants.resultsPageStandardGridTitleMarginLeft, Constants.resultsPageStandardGridTitleMarginTop, Constants.resultsPageStandardGridTitleMarginRight, Constants.resultsPageStandardGridTitleMarginBottom);
 
             if (this.ShowMasonryGrid()) {
                 this.resultsReportMasonryGridTitle.Visibility = System.Windows.Visibility.Visible;
@@ -326,7 +326,7 @@ namespace RetainMaster {
                 this.resultsReportMasonryGridBorder = null;
             }
 
-            this.resultsReportMasonryGridBorder = this.CreateBorder(System.Windows.Media.Brushes.Black, 0.25, 0.25, 0.25, 0.25, 0, 0, 0, 0);
+            this.resultsReportMasonryGridBorder = this.CreateBorder(System.Windows.Media.Brushes.Black, Constants.resultsPageStandardGridBorderLeft, Constants.resultsPageStandardGridBorderTop, Constants.resultsPageStandardGridBorderRight, Constants.resultsPageStandardGridBorderBottom, Constants.resultsPageStandardGridBorderMarginLeft, Constants.resultsPageStandardGridBorderMarginTop, Constants.resultsPageStandardGridBorderMarginRight, Constants.resultsPageStandardGridBorderMarginBottom);
 
             if (this.ShowMasonryGrid()) {
                 this.resultsReportMasonryGridBorder.Visibility = System.Windows.Visibility.Visible;
@@ -393,7 +393,7 @@ namespace RetainMaster {
                 this.resultsRebarSpacingGridTitle2 = null;
             }
 
-            this.resultsRebarSpacingGridTitle2 = this.CreateTextBlock(Properties.Resources.ResultsRebarSpacingGridTitle + Properties.Resources.ResultsContinuedTitle, System.Windows.FontWeights.Bold, 14, "Calibri", 0, 16, 0, 4);
+            this.resultsRebarSpacingGridTitle2 = this.CreateTextBlock(Properties.Resources.ResultsRebarSpacingGridTitle + Properties.Resources.ResultsContinuedTitle, System.Windows.FontWeights.Bold, 14, "Calibri", Constants.resultsPageStandardGridTitleMarginLeft, Constants.resultsPageStandardGridTitleMarginTop, Constants.resultsPageStandardGridTitleMarginRight, Constants.resultsPageStandardGridTitleMarginBottom);
         }
         
         private void InitializeResultsSummaryReportRebarSpacingGridAsInputError() {
@@ -402,7 +402,7 @@ namespace RetainMaster {
                 this.resultsRebarSpacingGridAsInputError = null;
             }
 
-            this.resultsRebarSpacingGridAsInputError = this.CreateTextBlock(Properties.Resources.AsInputError, System.Windows.FontWeights.Normal, 14, "Calibri", 0, 0, 0, 0);
+            this.resultsRebarSpacingGridAsInputError = this.CreateTextBlock(Properties.Resources.AsInputError, System.Windows.FontWeights.Normal, 14, "Calibri", Constants.resultsRebarSpacingGridAsInputErrorMarginLeft, Constants.resultsRebarSpacingGridAsInputErrorMarginTop, Constants.resultsRebarSpacingGridAsInputErrorMarginRight, Constants.resultsRebarSpacingGridAsInputErrorMarginBottom);
         }
 
         private void InitializeResultsSummaryReportRebarSpacingGridAsInputError2() {
@@ -411,7 +411,7 @@ namespace RetainMaster {
                 this.resultsRebarSpacingGridAsInputError2 = null;
             }
 
-            this.resultsRebarSpacingGridAsInputError2 = this.CreateTextBlock(Properties.Resources.AsInputError, System.Windows.FontWeights.Normal, 14, "Calibri", 0, 0, 0, 0);
+            this.resultsRebarSpacingGridAsInputError2 = this.CreateTextBlock(Properties.Resources.AsInputError, System.Windows.FontWeights.Normal, 14, "Calibri", Constants.resultsRebarSpacingGridAsInputErrorMarginLeft, Constants.resultsRebarSpacingGridAsInputErrorMarginTop, Constants.resultsRebarSpacingGridAsInputErrorMarginRight, Constants.resultsRebarSpacingGridAsInputErrorMarginBottom);
         }
 
         private void InitializeResultsSummaryReportRebarSpacingGridBorder2() {
@@ -420,7 +420,7 @@ namespace RetainMaster {
                 this.resultsRebarSpacingGridBorder2 = null;
             }
 
-            this.resultsRebarSpacingGridBorder2 = CreateBorder(System.Windows.Media.Brushes.Black, 0.25, 0.25, 0.25, 0.25, 0, 0, 0, 0);
+            this.resultsRebarSpacingGridBorder2 = CreateBorder(System.Windows.Media.Brushes.Black, Constants.resultsPageStandardGridBorderLeft, Constants.resultsPageStandardGridBorderTop, Constants.resultsPageStandardGridBorderRight, Constants.resultsPageStandardGridBorderBottom, Constants.resultsPageStandardGridBorderMarginLeft, Constants.resultsPageStandardGridBorderMarginTop, Constants.resultsPageStandardGridBorderMarginRight, Constants.resultsPageStandardGridBorderMarginBottom);
         }
 
         public void InitializeResultsSummaryReportRebarSpacingGrid2() {
@@ -478,7 +478,7 @@ namespace RetainMaster {
                 this.resultsReportRebarSpacingGridAsInputError = null;
             }
 
-            this.resultsReportRebarSpacingGridAsInputError = this.CreateTextBlock(Properties.Resources.AsInputError, System.Windows.FontWeights.Normal, 14, "Calibri", 0, 0, 0, 0);
+            this.resultsReportRebarSpacingGridAsInputError = this.CreateTextBlock(Properties.Resources.AsInputError, System.Windows.FontWeights.Normal, 14, "Calibri", Constants.resultsRebarSpacingGridAsInputErrorMarginLeft, Constants.resultsRebarSpacingGridAsInputErrorMarginTop, Constants.resultsRebarSpacingGridAsInputErrorMarginRight, Constants.resultsRebarSpacingGridAsInputErrorMarginBottom);
         }
         
         private void InitializeResultsReportRebarSpacingGridAsInputError2() {
@@ -487,7 +487,7 @@ namespace RetainMaster {
                 this.resultsReportRebarSpacingGridAsInputError2 = null;
             }
 
-            this.resultsReportRebarSpacingGridAsInputError2 = this.CreateTextBlock(Properties.Resources.AsInputError, System.Windows.FontWeights.Normal, 14, "Calibri", 0, 0, 0, 0);
+            this.resultsReportRebarSpacingGridAsInputError2 = this.CreateTextBlock(Properties.Resources.AsInputError, System.Windows.FontWeights.Normal, 14, "Calibri", Constants.resultsRebarSpacingGridAsInputErrorMarginLeft, Constants.resultsRebarSpacingGridAsInputErrorMarginTop, Constants.resultsRebarSpacingGridAsInputErrorMarginRight, Constants.resultsRebarSpacingGridAsInputErrorMarginBottom);
         }
         
         private void InitializeResultsReportRebarSpacingGridTitle2() {
@@ -496,7 +496,7 @@ namespace RetainMaster {
                 this.resultsReportRebarSpacingGridTitle2 = null;
             }
 
-            this.resultsReportRebarSpacingGridTitle2 = this.CreateTextBlock(Properties.Resources.ResultsRebarSpacingGridTitle + Properties.Resources.ResultsContinuedTitle, System.Windows.FontWeights.Bold, 14, "Calibri", 0, 16, 0, 4);
+            this.resultsReportRebarSpacingGridTitle2 = this.CreateTextBlock(Properties.Resources.ResultsRebarSpacingGridTitle + Properties.Resources.ResultsContinuedTitle, System.Windows.FontWeights.Bold, 14, "Calibri", Constants.resultsPageStandardGridTitleMarginLeft, Constants.resultsPageStandardGridTitleMarginTop, Constants.resultsPageStandardGridTitleMarginRight, Constants.resultsPageStandardGridTitleMarginBottom);
         }
         
         private void InitializeResultsReportRebarSpacingGridBorder2() {
@@ -505,7 +505,7 @@ namespace RetainMaster {
                 this.resultsReportRebarSpacingGridBorder2 = null;
             }
 
-            this.resultsReportRebarSpacingGridBorder2 = CreateBorder(System.Windows.Media.Brushes.Black, 0.25, 0.25, 0.25, 0.25, 0, 0, 0, 0);
+            this.resultsReportRebarSpacingGridBorder2 = CreateBorder(System.Windows.Media.Brushes.Black, Constants.resultsPageStandardGridBorderLeft, Constants.resultsPageStandardGridBorderTop, Constants.resultsPageStandardGridBorderRight, Constants.resultsPageStandardGridBorderBottom, Constants.resultsPageStandardGridBorderMarginLeft, Constants.resultsPageStandardGridBorderMarginTop, Constants.resultsPageStandardGridBorderMarginRight, Constants.resultsPageStandardGridBorderMarginBottom);
         }
 
         public void InitializeResultsReportRebarSpacingGrid2() {

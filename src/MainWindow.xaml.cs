@@ -424,30 +424,30 @@ namespace RetainMaster
 
             // WPF units are 1/96 inch, so this is a US Letter page of 8.5 by 11 inches (816 by
             // 1056 units) with half-inch margins (48 units) on every side.
-            fixedPage = CreateFixedPage(8.5 * 96.0, 11 * 96.0, 0.5 * 96.0, 0.5 * 96.0, 0.5 * 96.0, 0.5 * 96.0);
+            fixedPage = CreateFixedPage(Constants.resultsPagesWidth, Constants.resultsPagesHeight, Constants.resultsPagesMarginLeft, Constants.resultsPagesMarginTop, Constants.resultsPagesMarginRight, Constants.resultsPagesMarginBottom);
             pageContent.Child = fixedPage;
 
             // Panel width is the page width less both side margins: 816 - 2 * 48 = 720 units, so
             // content fits inside the printable area.
-            dockPanel = CreateDockPanel(8.5 * 96.0 - (2 * 0.5 * 96));
+            dockPanel = CreateDockPanel(Constants.resultsPagesDockPanelWidth);
             fixedPage.Children.Add(dockPanel);
 
-            border = CreateBorder(System.Windows.Media.Brushes.Black, 0, 0, 0, 0.5, 0, 0, 0, 0);
+            border = CreateBorder(System.Windows.Media.Brushes.Black, Constants.resultsHeaderBorderLeft, Constants.resultsHeaderBorderTop, Constants.resultsHeaderBorderRight, Constants.resultsHeaderBorderBottom, Constants.resultsHeaderMarginLeft, Constants.resultsHeaderMarginTop, Constants.resultsHeaderMarginRight, Constants.resultsHeaderMarginBottom);
             DockPanel.SetDock(border, Dock.Top);
             dockPanel.Children.Add(border);
 
-            resultsHeadingGrid = new ResultsHeadingGrid(numColumns: 3, numRows: 5);
+            resultsHeadingGrid = new ResultsHeadingGrid(Constants.numResultsHeaderColumns, Constants.numResultsHeaderRows);
             resultsHeadingGrid.InitializeResultsHeadingGrid(this);
             border.Child = resultsHeadingGrid.GetGrid();
             // Kept in the list so every page heading can be updated later, not only the first.
             resultsHeadingGridList.Add(resultsHeadingGrid);
 
             textBlock = CreateTextBlock(Properties.Resources.ResultsSummaryStabilityGridTitle,
-                                            FontWeights.Bold, 14, "Calibri", 0, 16, 0, 4);
+                                            FontWeights.Bold, 14, "Calibri", Constants.resultsPageStandardGridTitleMarginLeft, Constants.resultsPageStandardGridTitleMarginTop, Constants.resultsPageStandardGridTitleMarginRight, Constants.resultsPageStandardGridTitleMarginBottom);
             DockPanel.SetDock(textBlock, Dock.Top);
             dockPanel.Children.Add(textBlock);
 
-            border = CreateBorder(System.Windows.Media.Brushes.Black, 0.25, 0.25, 0.25, 0.25, 0, 0, 0, 0);
+            border = CreateBorder(System.Windows.Media.Brushes.Black, Constants.resultsPageStandardGridBorderLeft, Constants.resultsPageStandardGridBorderTop, Constants.resultsPageStandardGridBorderRight, Constants.resultsPageStandardGridBorderBottom, Constants.resultsPageStandardGridBorderMarginLeft, Constants.resultsPageStandardGridBorderMarginTop, Constants.resultsPageStandardGridBorderMarginRight, Constants.resultsPageStandardGridBorderMarginBottom);
             DockPanel.SetDock(border, Dock.Top);
             dockPanel.Children.Add(border);
 
@@ -455,11 +455,11 @@ namespace RetainMaster
             border.Child = resultsSummaryStabilityGrid.GetGrid();
 
             textBlock = CreateTextBlock(Properties.Resources.ResultsConcreteGridTitle,
-                                           FontWeights.Bold, 14, "Calibri", 0, 16, 0, 4);
+                                           FontWeights.Bold, 14, "Calibri", Constants.resultsPageStandardGridTitleMarginLeft, Constants.resultsPageStandardGridTitleMarginTop, Constants.resultsPageStandardGridTitleMarginRight, Constants.resultsPageStandardGridTitleMarginBottom);
             DockPanel.SetDock(textBlock, Dock.Top);
             dockPanel.Children.Add(textBlock);
 
-            border = CreateBorder(System.Windows.Media.Brushes.Black, 0.25, 0.25, 0.25, 0.25, 0, 0, 0, 0);
+            border = CreateBorder(System.Windows.Media.Brushes.Black, Constants.resultsPageStandardGridBorderLeft, Constants.resultsPageStandardGridBorderTop, Constants.resultsPageStandardGridBorderRight, Constants.resultsPageStandardGridBorderBottom, Constants.resultsPageStandardGridBorderMarginLeft, Constants.resultsPageStandardGridBorderMarginTop, Constants.resultsPageStandardGridBorderMarginRight, Constants.resultsPageStandardGridBorderMarginBottom);
             DockPanel.SetDock(border, Dock.Top);
             dockPanel.Children.Add(border);
 
@@ -479,11 +479,11 @@ namespace RetainMaster
             resultsMasonryGridBorder.Child = resultsMasonryGrid.GetGrid();
 
             textBlock = CreateTextBlock(Properties.Resources.ResultsRebarSpacingGridTitle,
-                                            FontWeights.Bold, 14, "Calibri", 0, 16, 0, 4);
+                                            FontWeights.Bold, 14, "Calibri", Constants.resultsPageStandardGridTitleMarginLeft, Constants.resultsPageStandardGridTitleMarginTop, Constants.resultsPageStandardGridTitleMarginRight, Constants.resultsPageStandardGridTitleMarginBottom);
             DockPanel.SetDock(textBlock, Dock.Top);
             dockPanel.Children.Add(textBlock);
 
-            border = CreateBorder(System.Windows.Media.Brushes.Black, 0.25, 0.25, 0.25, 0.25, 0, 0, 0, 0);
+            border = CreateBorder(System.Windows.Media.Brushes.Black, Constants.resultsPageStandardGridBorderLeft, Constants.resultsPageStandardGridBorderTop, Constants.resultsPageStandardGridBorderRight, Constants.resultsPageStandardGridBorderBottom, Constants.resultsPageStandardGridBorderMarginLeft, Constants.resultsPageStandardGridBorderMarginTop, Constants.resultsPageStandardGridBorderMarginRight, Constants.resultsPageStandardGridBorderMarginBottom);
             DockPanel.SetDock(border, Dock.Top);
             dockPanel.Children.Add(border);
 
@@ -507,17 +507,17 @@ namespace RetainMaster
                 pageContent = new PageContent();
                 resultsSummaryFixedDocument.Pages.Add(pageContent);
 
-                fixedPage = CreateFixedPage(8.5 * 96.0, 11 * 96.0, 0.5 * 96.0, 0.5 * 96.0, 0.5 * 96.0, 0.5 * 96.0);
+                fixedPage = CreateFixedPage(Constants.resultsPagesWidth, Constants.resultsPagesHeight, Constants.resultsPagesMarginLeft, Constants.resultsPagesMarginTop, Constants.resultsPagesMarginRight, Constants.resultsPagesMarginBottom);
                 pageContent.Child = fixedPage;
 
-                dockPanel = CreateDockPanel(8.5 * 96.0 - (2 * 0.5 * 96));
+                dockPanel = CreateDockPanel(Constants.resultsPagesDockPanelWidth);
                 fixedPage.Children.Add(dockPanel);
 
-                border = CreateBorder(System.Windows.Media.Brushes.Black, 0, 0, 0, 0.5, 0, 0, 0, 0);
+                border = CreateBorder(System.Windows.Media.Brushes.Black, Constants.resultsHeaderBorderLeft, Constants.resultsHeaderBorderTop, Constants.resultsHeaderBorderRight, Constants.resultsHeaderBorderBottom, Constants.resultsHeaderMarginLeft, Constants.resultsHeaderMarginTop, Constants.resultsHeaderMarginRight, Constants.resultsHeaderMarginBottom);
                 DockPanel.SetDock(border, Dock.Top);
                 dockPanel.Children.Add(border);
 
-                resultsHeadingGrid = new ResultsHeadingGrid(numColumns: 3, numRows: 5);
+                resultsHeadingGrid = new ResultsHeadingGrid(Constants.numResultsHeaderColumns, Constants.numResultsHeaderRows);
                 resultsHeadingGrid.InitializeResultsHeadingGrid(this);
                 border.Child = resultsHeadingGrid.GetGrid();
                 resultsHeadingGridList.Add(resultsHeadingGrid);
