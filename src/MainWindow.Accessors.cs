@@ -468,9 +468,9 @@ namespace RetainMaster {
       /// </summary>
       public double GetStemOffsetAtHeelSoilFromBase() {
         double offset = 0;
-        Stem stemAtHeelSoil = GetStemAtHeight(loads.GetSoilLoadProperty(0));
+        Stem stemAtHeelSoil = GetStemAtHeight(loads.GetSoilLoadProperty(Constants.soilHeightType));
         double slope = stemAtHeelSoil.GetStemSlope(this, app);
-        double heightFromStemBase = loads.GetSoilLoadProperty(0);
+        double heightFromStemBase = loads.GetSoilLoadProperty(Constants.soilHeightType);
         foreach (Stem stem in stemList) {
           if (stem == stemAtHeelSoil) break;
           // Each lower stem adds the difference between its base thickness and the base thickness
@@ -480,7 +480,7 @@ namespace RetainMaster {
         }
         // Math.Tan takes radians, so the slope must be in radians. The remaining height is scaled
         // by 12 before use. For example, 2 × 12 × tan(0.1) gives about 2.41.
-        offset += heightFromStemBase * 12 * Math.Tan(slope);
+        offset += heightFromStemBase * Constants.inchesInAFoot * Math.Tan(slope);
 
         return offset;
       }
@@ -520,25 +520,25 @@ namespace RetainMaster {
       /// </summary>
       private double GetMaximumCanvasHeight(int canvasId, double fontHeight, double fontHeightBold) {
         double canvasHeight;
-        if (canvasId == 0) {
+        if (canvasId == Constants.inputCanvas) {
           // This assumes a tab is selected. A null SelectedItem throws here.
           TabItem tabItem = (TabItem)(DisplayTabs.SelectedItem);
           double tabItemHeight = tabItem.ActualHeight + tabItem.Padding.Top + tabItem.Padding.Bottom;
           // The tab header and a fixed 16 margin are taken off the tab control height.
           canvasHeight = DisplayTabs.ActualHeight - (16 + tabItemHeight);
-        } else if (canvasId == 1) {
+        } else if (canvasId == Constants.fullSheetReportCanvas) {
           // This requires at least one heading grid, because First throws on an empty list.
-          canvasHeight = 1056 - (48 +
+          canvasHeight = Constants.resultsPagesHeight - (Constants.resultsPagesMarginTop +
                         resultsHeadingGridList.First().GetGrid().ActualHeight + 16 +
                         resultsReportPropertiesGrid.GetGrid().ActualHeight + 8 +
-                        48);
+                        Constants.resultsPagesMarginBottom);
         } else {
           // What is left after the heading and two bold title lines is split between two canvases
           // on one page.
-          canvasHeight = (1056 - (48 +
+          canvasHeight = (Constants.resultsPagesHeight - (Constants.resultsPagesMarginTop +
                         resultsHeadingGridList.First().GetGrid().ActualHeight +
                         2 * (fontHeightBold + 4 + 0) +
-                        48)) / 2;
+                        Constants.resultsPagesMarginBottom)) / 2;
         }
         return canvasHeight;
       }
