@@ -22,9 +22,9 @@ namespace RetainMaster
             // Define variables used to define and populate rows in the load view.
             ColumnDefinition columnDefinition;
             string stringData, mouseDownToolTip;
-            int rowIndex, columnIndex, columnSpanIndex;
+            int rowIndex, columnIndex, columnSpan;
             int mouseDown;
-            string sourImage;
+            string imageSource;
             double width, height;
             HorizontalAlignment horizontalAlignment;
             string[] pointLabels = new string[] { Properties.Resources.LoadsDeadLoadTitle, Properties.Resources.LoadsLiveLoadTitle, Properties.Resources.LoadsSnowLoadTitle, Properties.Resources.LoadsWindLoadTitle, Properties.Resources.LoadsSeismicLoadTitle };
@@ -116,17 +116,17 @@ namespace RetainMaster
                     // A column of -1 leaves the column unset, so the heading starts in column 0.
                     // With a span of 3 it stretches across the label, value and arrow columns.
                     columnIndex = -1;
-                    columnSpanIndex = 3;
+                    columnSpan = 3;
                     stringData = Properties.Resources.LoadsVerticalPointLoadsTitle + " - " + Properties.Resources.LoadsVerticalPointLoadsShortTitle;
                     horizontalAlignment = HorizontalAlignment.Left;
                     LoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 16, FontWeights.Bold,
-                        rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                        rowIndex, columnIndex, columnSpan, horizontalAlignment,
                         null, "", -1));
                     // Report cells pass a null cursor, an empty tooltip and -1 for the click
                     // action. They therefore never get a hand cursor, tooltip or editor handler.
                     // Only the screen grid's cells open an editor.
                     resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 14, FontWeights.Bold,
-                        rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                        rowIndex, columnIndex, columnSpan, horizontalAlignment,
                         null, "", -1));
                 }
                 // Rows 1 to 6 are the vertical point load section: five loads followed by the
@@ -138,7 +138,7 @@ namespace RetainMaster
                     rowIndex = rowCount;
                     // A span of 0 is ignored by CreateLoadViewTextBlock, so each value cell stays
                     // in a single column.
-                    columnSpanIndex = 0;
+                    columnSpan = 0;
                     mouseDownToolTip = Properties.Resources.ToolTipVerticalPointLoads;
                     // This number chooses the editor that opens on click: 0 vertical point, 1
                     // moment, 2 horizontal point, 3 horizontal distributed, 4 heel surcharge, 5
@@ -163,7 +163,7 @@ namespace RetainMaster
                                 {
                                     stringData = Properties.Resources.LoadsEccentricityTitle;
                                 }
-                                sourImage = "";
+                                imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Left;
                                 break;
                             case 1:
@@ -183,7 +183,7 @@ namespace RetainMaster
                                     stringData = Utilities.CreateValueString(verticalPointLoadData[rowCount - 1],
                                         2, units, "N1", false, true, true);
                                 }
-                                sourImage = "";
+                                imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Right;
                                 break;
                             case 2:
@@ -191,19 +191,19 @@ namespace RetainMaster
                                 stringData = "";
                                 if (rowCount < 6)
                                 {
-                                    sourImage = "Resources/LoadArrowDown.png";
+                                    imageSource = "Resources/LoadArrowDown.png";
                                 }
                                 else
                                 {
                                     // The eccentricity row shows a left arrow, while the load rows
                                     // show a down arrow.
-                                    sourImage = "Resources/LoadArrowLeft.png";
+                                    imageSource = "Resources/LoadArrowLeft.png";
                                 }
                                 horizontalAlignment = HorizontalAlignment.Right;
                                 break;
                             default:
                                 stringData = "";
-                                sourImage = "";
+                                imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Left;
                                 break;
                         }
@@ -212,18 +212,18 @@ namespace RetainMaster
                         if (columnCount < 2)
                         {
                             LoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 16, FontWeights.Normal,
-                                rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                                rowIndex, columnIndex, columnSpan, horizontalAlignment,
                                 Cursors.Hand, mouseDownToolTip, mouseDown));
                             resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 14, FontWeights.Normal,
-                                rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                                rowIndex, columnIndex, columnSpan, horizontalAlignment,
                                 null, "", -1));
                         }
                         else
                         {
-                            LoadViewGrid.Children.Add(this.CreateLoadViewArrow(sourImage, width, height,
+                            LoadViewGrid.Children.Add(this.CreateLoadViewArrow(imageSource, width, height,
                                 rowIndex, columnIndex, horizontalAlignment,
                                 Cursors.Hand, mouseDownToolTip, mouseDown));
-                            resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewArrow(sourImage, width, height,
+                            resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewArrow(imageSource, width, height,
                                 rowIndex, columnIndex, horizontalAlignment,
                                 null, "", -1));
                         }
@@ -234,16 +234,16 @@ namespace RetainMaster
                     // Create and add the blank row above the moment loads heading.
                     rowIndex = rowCount;
                     columnIndex = -1;
-                    columnSpanIndex = 3;
+                    columnSpan = 3;
                     // Spacer rows are empty bold TextBlocks that span all three columns. They
                     // separate the load sections.
                     stringData = "";
                     horizontalAlignment = HorizontalAlignment.Left;
                     LoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 16, FontWeights.Bold,
-                        rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                        rowIndex, columnIndex, columnSpan, horizontalAlignment,
                         null, "", -1));
                     resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 14, FontWeights.Bold,
-                        rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                        rowIndex, columnIndex, columnSpan, horizontalAlignment,
                         null, "", -1));
                 }
                 if (rowCount > 7 &
@@ -252,14 +252,14 @@ namespace RetainMaster
                     // Create and add the moment loads properties heading title.
                     rowIndex = rowCount;
                     columnIndex = -1;
-                    columnSpanIndex = 3;
+                    columnSpan = 3;
                     stringData = Properties.Resources.LoadsMomentLoadsTitle + " - " + Properties.Resources.LoadsMomentLoadsShortTitle;
                     horizontalAlignment = HorizontalAlignment.Left;
                     LoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 16, FontWeights.Bold,
-                        rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                        rowIndex, columnIndex, columnSpan, horizontalAlignment,
                         null, "", -1));
                     resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 14, FontWeights.Bold,
-                        rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                        rowIndex, columnIndex, columnSpan, horizontalAlignment,
                         null, "", -1));
                 }
                 // Rows 9 to 13 are the five moment loads, one for each label in pointLabels, read
@@ -269,7 +269,7 @@ namespace RetainMaster
                 {
                     // Create and add the moment load property TextBlocks.
                     rowIndex = rowCount;
-                    columnSpanIndex = 0;
+                    columnSpan = 0;
                     mouseDownToolTip = Properties.Resources.ToolTipMomentLoads;
                     mouseDown = 1;
                     for (int columnCount = 0; columnCount < 3; columnCount++)
@@ -280,44 +280,44 @@ namespace RetainMaster
                             case 0:
                                 // Create and add the moment load labels.
                                 stringData = pointLabels[rowCount - 9];
-                                sourImage = "";
+                                imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Left;
                                 break;
                             case 1:
                                 // Create and add the moment load value fields.
                                 stringData = Utilities.CreateValueString(momentLoadData[rowCount - 9],
                                     7, units, "N1", false, true, true);
-                                sourImage = "";
+                                imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Right;
                                 break;
                             case 2:
                                 // Create and add the moment load unit arrows.
                                 stringData = "";
                                 // Moment loads use the counterclockwise arrow on every row.
-                                sourImage = "Resources/MomentArrowCcw.png";
+                                imageSource = "Resources/MomentArrowCcw.png";
                                 horizontalAlignment = HorizontalAlignment.Right;
                                 break;
                             default:
                                 stringData = "";
-                                sourImage = "";
+                                imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Left;
                                 break;
                         }
                         if (columnCount < 2)
                         {
                             LoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 16, FontWeights.Normal,
-                                rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                                rowIndex, columnIndex, columnSpan, horizontalAlignment,
                                 Cursors.Hand, mouseDownToolTip, mouseDown));
                             resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 14, FontWeights.Normal,
-                                rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                                rowIndex, columnIndex, columnSpan, horizontalAlignment,
                                 null, "", -1));
                         }
                         else
                         {
-                            LoadViewGrid.Children.Add(this.CreateLoadViewArrow(sourImage, width, height,
+                            LoadViewGrid.Children.Add(this.CreateLoadViewArrow(imageSource, width, height,
                                 rowIndex, columnIndex, horizontalAlignment,
                                 Cursors.Hand, mouseDownToolTip, mouseDown));
-                            resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewArrow(sourImage, width, height,
+                            resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewArrow(imageSource, width, height,
                                 rowIndex, columnIndex, horizontalAlignment,
                                 null, "", -1));
                         }
@@ -328,14 +328,14 @@ namespace RetainMaster
                     // Create and add the blank row above the horizontal point loads heading.
                     rowIndex = rowCount;
                     columnIndex = -1;
-                    columnSpanIndex = 3;
+                    columnSpan = 3;
                     stringData = "";
                     horizontalAlignment = HorizontalAlignment.Left;
                     LoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 16, FontWeights.Bold,
-                        rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                        rowIndex, columnIndex, columnSpan, horizontalAlignment,
                         null, "", -1));
                     resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 14, FontWeights.Bold,
-                        rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                        rowIndex, columnIndex, columnSpan, horizontalAlignment,
                         null, "", -1));
                 }
                 if (rowCount > 14 &
@@ -344,14 +344,14 @@ namespace RetainMaster
                     // Create and add the horizontal point loads properties heading title.
                     rowIndex = rowCount;
                     columnIndex = -1;
-                    columnSpanIndex = 3;
+                    columnSpan = 3;
                     stringData = Properties.Resources.LoadsHorizontalPointLoadsTitle + " - " + Properties.Resources.LoadsHorizontalPointLoadsShortTitle;
                     horizontalAlignment = HorizontalAlignment.Left;
                     LoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 16, FontWeights.Bold,
-                        rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                        rowIndex, columnIndex, columnSpan, horizontalAlignment,
                         null, "", -1));
                     resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 14, FontWeights.Bold,
-                        rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                        rowIndex, columnIndex, columnSpan, horizontalAlignment,
                         null, "", -1));
                 }
                 // Rows 16 and 17 are the two horizontal point load rows.
@@ -360,7 +360,7 @@ namespace RetainMaster
                 {
                     // Create and add the horizontal point load property TextBlocks.
                     rowIndex = rowCount;
-                    columnSpanIndex = 0;
+                    columnSpan = 0;
                     mouseDownToolTip = Properties.Resources.ToolTipHorizontalPointLoads;
                     mouseDown = 2;
                     for (int columnCount = 0; columnCount < 3; columnCount++)
@@ -371,43 +371,43 @@ namespace RetainMaster
                             case 0:
                                 // Create and add the horizontal point load labels.
                                 stringData = pointLabels[rowCount - 16 + 3];
-                                sourImage = "";
+                                imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Left;
                                 break;
                             case 1:
                                 // Create and add the horizontal point load value fields.
                                 stringData = Utilities.CreateValueString(horizontalPointLoadData[rowCount - 16],
                                     5, units, "N1", false, true, true);
-                                sourImage = "";
+                                imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Right;
                                 break;
                             case 2:
                                 // Create and add the horizontal point load unit arrows.
                                 stringData = "";
-                                sourImage = "Resources/LoadArrowLeft.png";
+                                imageSource = "Resources/LoadArrowLeft.png";
                                 horizontalAlignment = HorizontalAlignment.Right;
                                 break;
                             default:
                                 stringData = "";
-                                sourImage = "";
+                                imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Left;
                                 break;
                         }
                         if (columnCount < 2)
                         {
                             LoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 16, FontWeights.Normal,
-                                rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                                rowIndex, columnIndex, columnSpan, horizontalAlignment,
                                 Cursors.Hand, mouseDownToolTip, mouseDown));
                             resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 14, FontWeights.Normal,
-                                rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                                rowIndex, columnIndex, columnSpan, horizontalAlignment,
                                 null, "", -1));
                         }
                         else
                         {
-                            LoadViewGrid.Children.Add(this.CreateLoadViewArrow(sourImage, width, height,
+                            LoadViewGrid.Children.Add(this.CreateLoadViewArrow(imageSource, width, height,
                                 rowIndex, columnIndex, horizontalAlignment,
                                 Cursors.Hand, mouseDownToolTip, mouseDown));
-                            resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewArrow(sourImage, width, height,
+                            resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewArrow(imageSource, width, height,
                                 rowIndex, columnIndex, horizontalAlignment,
                                 null, "", -1));
                         }
@@ -418,14 +418,14 @@ namespace RetainMaster
                     // Create and add the blank row above the horizontal distributed loads heading.
                     rowIndex = rowCount;
                     columnIndex = -1;
-                    columnSpanIndex = 3;
+                    columnSpan = 3;
                     stringData = "";
                     horizontalAlignment = HorizontalAlignment.Left;
                     LoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 16, FontWeights.Bold,
-                        rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                        rowIndex, columnIndex, columnSpan, horizontalAlignment,
                         null, "", -1));
                     resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 14, FontWeights.Bold,
-                        rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                        rowIndex, columnIndex, columnSpan, horizontalAlignment,
                         null, "", -1));
                 }
                 if (rowCount > 18 &
@@ -434,14 +434,14 @@ namespace RetainMaster
                     // Create and add the horizontal distributed loads properties heading title.
                     rowIndex = rowCount;
                     columnIndex = -1;
-                    columnSpanIndex = 3;
+                    columnSpan = 3;
                     stringData = Properties.Resources.LoadsHorizontalDistributedLoadsTitle + " - " + Properties.Resources.LoadsHorizontalDistributedLoadsShortTitle;
                     horizontalAlignment = HorizontalAlignment.Left;
                     LoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 16, FontWeights.Bold,
-                        rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                        rowIndex, columnIndex, columnSpan, horizontalAlignment,
                         null, "", -1));
                     resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 14, FontWeights.Bold,
-                        rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                        rowIndex, columnIndex, columnSpan, horizontalAlignment,
                         null, "", -1));
                 }
                 // Rows 20 to 23 are two distributed load values followed by the top and base
@@ -451,7 +451,7 @@ namespace RetainMaster
                 {
                     // Create and add the horizontal distributed load property TextBlocks.
                     rowIndex = rowCount;
-                    columnSpanIndex = 0;
+                    columnSpan = 0;
                     mouseDownToolTip = Properties.Resources.ToolTipHorizontalDistributedLoads;
                     mouseDown = 3;
                     for (int columnCount = 0; columnCount < 3; columnCount++)
@@ -480,7 +480,7 @@ namespace RetainMaster
                                 {
                                     stringData = "";
                                 }
-                                sourImage = "";
+                                imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Left;
                                 break;
                             case 1:
@@ -508,7 +508,7 @@ namespace RetainMaster
                                 {
                                     stringData = "";
                                 }
-                                sourImage = "";
+                                imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Right;
                                 break;
                             case 2:
@@ -516,37 +516,37 @@ namespace RetainMaster
                                 stringData = "";
                                 if (rowCount < 22)
                                 {
-                                    sourImage = "Resources/LoadArrowLeft.png";
+                                    imageSource = "Resources/LoadArrowLeft.png";
                                 }
                                 else
                                 {
                                     // Location rows get an empty image source, so column 2 of
                                     // those rows shows no arrow.
-                                    sourImage = "";
+                                    imageSource = "";
                                 }
                                 horizontalAlignment = HorizontalAlignment.Right;
                                 break;
                             default:
                                 stringData = "";
-                                sourImage = "";
+                                imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Left;
                                 break;
                         }
                         if (columnCount < 2)
                         {
                             LoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 16, FontWeights.Normal,
-                                rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                                rowIndex, columnIndex, columnSpan, horizontalAlignment,
                                 Cursors.Hand, mouseDownToolTip, mouseDown));
                             resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 14, FontWeights.Normal,
-                                rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                                rowIndex, columnIndex, columnSpan, horizontalAlignment,
                                 null, "", -1));
                         }
                         else
                         {
-                            LoadViewGrid.Children.Add(this.CreateLoadViewArrow(sourImage, width, height,
+                            LoadViewGrid.Children.Add(this.CreateLoadViewArrow(imageSource, width, height,
                                 rowIndex, columnIndex, horizontalAlignment,
                                 Cursors.Hand, mouseDownToolTip, mouseDown));
-                            resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewArrow(sourImage, width, height,
+                            resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewArrow(imageSource, width, height,
                                 rowIndex, columnIndex, horizontalAlignment,
                                 null, "", -1));
                         }
@@ -557,14 +557,14 @@ namespace RetainMaster
                     // Create and add the blank row above the heel surcharge loads heading.
                     rowIndex = rowCount;
                     columnIndex = -1;
-                    columnSpanIndex = 3;
+                    columnSpan = 3;
                     stringData = "";
                     horizontalAlignment = HorizontalAlignment.Left;
                     LoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 16, FontWeights.Bold,
-                        rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                        rowIndex, columnIndex, columnSpan, horizontalAlignment,
                         null, "", -1));
                     resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 14, FontWeights.Bold,
-                        rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                        rowIndex, columnIndex, columnSpan, horizontalAlignment,
                         null, "", -1));
                 }
                 if (rowCount > 24 &
@@ -573,14 +573,14 @@ namespace RetainMaster
                     // Create and add the heel surcharge loads properties heading title.
                     rowIndex = rowCount;
                     columnIndex = -1;
-                    columnSpanIndex = 3;
+                    columnSpan = 3;
                     stringData = Properties.Resources.LoadsHeelSurchargeLoadsTitle + " - " + Properties.Resources.LoadsHeelSurchargeLoadsShortTitle;
                     horizontalAlignment = HorizontalAlignment.Left;
                     LoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 16, FontWeights.Bold,
-                        rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                        rowIndex, columnIndex, columnSpan, horizontalAlignment,
                         null, "", -1));
                     resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 14, FontWeights.Bold,
-                        rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                        rowIndex, columnIndex, columnSpan, horizontalAlignment,
                         null, "", -1));
                 }
                 // Rows 26 to 28 are the heel surcharge section.
@@ -589,7 +589,7 @@ namespace RetainMaster
                 {
                     // Create and add the heel surcharge load property TextBlocks.
                     rowIndex = rowCount;
-                    columnSpanIndex = 0;
+                    columnSpan = 0;
                     mouseDownToolTip = Properties.Resources.ToolTipHeelSurchargeLoads;
                     mouseDown = 4;
                     for (int columnCount = 0; columnCount < 3; columnCount++)
@@ -600,14 +600,14 @@ namespace RetainMaster
                             case 0:
                                 // Create and add the heel surcharge load labels.
                                 stringData = pointLabels[rowCount - 26];
-                                sourImage = "";
+                                imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Left;
                                 break;
                             case 1:
                                 // Create and add the heel surcharge load value fields.
                                 stringData = Utilities.CreateValueString(heelSurchargeLoadData[rowCount - 26],
                                     10, units, "N1", false, true, true);
-                                sourImage = "";
+                                imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Right;
                                 break;
                             case 2:
@@ -615,30 +615,30 @@ namespace RetainMaster
                                 stringData = "";
                                 // Surcharge rows have no direction image, but column 2 still gets
                                 // an Image so the column layout matches the other sections.
-                                sourImage = "";
+                                imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Right;
                                 break;
                             default:
                                 stringData = "";
-                                sourImage = "";
+                                imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Left;
                                 break;
                         }
                         if (columnCount < 2)
                         {
                             LoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 16, FontWeights.Normal,
-                                rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                                rowIndex, columnIndex, columnSpan, horizontalAlignment,
                                 Cursors.Hand, mouseDownToolTip, mouseDown));
                             resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 14, FontWeights.Normal,
-                                rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                                rowIndex, columnIndex, columnSpan, horizontalAlignment,
                                 null, "", -1));
                         }
                         else
                         {
-                            LoadViewGrid.Children.Add(this.CreateLoadViewArrow(sourImage, width, height,
+                            LoadViewGrid.Children.Add(this.CreateLoadViewArrow(imageSource, width, height,
                                 rowIndex, columnIndex, horizontalAlignment,
                                 Cursors.Hand, mouseDownToolTip, mouseDown));
-                            resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewArrow(sourImage, width, height,
+                            resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewArrow(imageSource, width, height,
                                 rowIndex, columnIndex, horizontalAlignment,
                                 null, "", -1));
                         }
@@ -649,14 +649,14 @@ namespace RetainMaster
                     // Create and add the blank row above the toe surcharge loads heading.
                     rowIndex = rowCount;
                     columnIndex = -1;
-                    columnSpanIndex = 3;
+                    columnSpan = 3;
                     stringData = "";
                     horizontalAlignment = HorizontalAlignment.Left;
                     LoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 16, FontWeights.Bold,
-                        rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                        rowIndex, columnIndex, columnSpan, horizontalAlignment,
                         null, "", -1));
                     resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 14, FontWeights.Bold,
-                        rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                        rowIndex, columnIndex, columnSpan, horizontalAlignment,
                         null, "", -1));
                 }
                 if (rowCount > 29 &
@@ -665,14 +665,14 @@ namespace RetainMaster
                     // Create and add the toe surcharge loads properties heading title.
                     rowIndex = rowCount;
                     columnIndex = -1;
-                    columnSpanIndex = 3;
+                    columnSpan = 3;
                     stringData = Properties.Resources.LoadsToeSurchargeLoadsTitle + " - " + Properties.Resources.LoadsToeSurchargeLoadsShortTitle;
                     horizontalAlignment = HorizontalAlignment.Left;
                     LoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 16, FontWeights.Bold,
-                        rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                        rowIndex, columnIndex, columnSpan, horizontalAlignment,
                         null, "", -1));
                     resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 14, FontWeights.Bold,
-                        rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                        rowIndex, columnIndex, columnSpan, horizontalAlignment,
                         null, "", -1));
                 }
                 // Rows 31 to 33 are the toe surcharge section. Row 33 is the last row the loops
@@ -682,7 +682,7 @@ namespace RetainMaster
                 {
                     // Create and add the toe surcharge load property TextBlocks.
                     rowIndex = rowCount;
-                    columnSpanIndex = 0;
+                    columnSpan = 0;
                     mouseDownToolTip = Properties.Resources.ToolTipToeSurchargeLoads;
                     mouseDown = 5;
                     for (int columnCount = 0; columnCount < 3; columnCount++)
@@ -693,43 +693,43 @@ namespace RetainMaster
                             case 0:
                                 // Create and add the toe surcharge load labels.
                                 stringData = pointLabels[rowCount - 31];
-                                sourImage = "";
+                                imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Left;
                                 break;
                             case 1:
                                 // Create and add the toe surcharge load value fields.
                                 stringData = Utilities.CreateValueString(toeSurchargeLoadData[rowCount - 31],
                                     10, units, "N1", false, true, true);
-                                sourImage = "";
+                                imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Right;
                                 break;
                             case 2:
                                 // Create and add the toe surcharge load unit arrows.
                                 stringData = "";
-                                sourImage = "";
+                                imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Right;
                                 break;
                             default:
                                 stringData = "";
-                                sourImage = "";
+                                imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Left;
                                 break;
                         }
                         if (columnCount < 2)
                         {
                             LoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 16, FontWeights.Normal,
-                                rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                                rowIndex, columnIndex, columnSpan, horizontalAlignment,
                                 Cursors.Hand, mouseDownToolTip, mouseDown));
                             resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 14, FontWeights.Normal,
-                                rowIndex, columnIndex, columnSpanIndex, horizontalAlignment,
+                                rowIndex, columnIndex, columnSpan, horizontalAlignment,
                                 null, "", -1));
                         }
                         else
                         {
-                            LoadViewGrid.Children.Add(this.CreateLoadViewArrow(sourImage, width, height,
+                            LoadViewGrid.Children.Add(this.CreateLoadViewArrow(imageSource, width, height,
                                 rowIndex, columnIndex, horizontalAlignment,
                                 Cursors.Hand, mouseDownToolTip, mouseDown));
-                            resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewArrow(sourImage, width, height,
+                            resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewArrow(imageSource, width, height,
                                 rowIndex, columnIndex, horizontalAlignment,
                                 null, "", -1));
                         }
