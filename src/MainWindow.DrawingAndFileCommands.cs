@@ -82,10 +82,10 @@ namespace RetainMaster
             // the usable width below.
             if (canvasId == Constants.inputCanvas || canvasId == Constants.fullSheetReportCanvas)
             {
-                foreach (Stem Stem in stemList)
+                foreach (Stem stem in stemList)
                 {
-                    maxTextLineLength = Math.Max(maxTextLineLength, Stem.GetMaxTextLineLength(this, app, canvasId));
-                    maxDimensionLineLength = Math.Max(maxDimensionLineLength, Stem.GetMaxDimensionLineLength(units, canvasId));
+                    maxTextLineLength = Math.Max(maxTextLineLength, stem.GetMaxTextLineLength(this, app, canvasId));
+                    maxDimensionLineLength = Math.Max(maxDimensionLineLength, stem.GetMaxDimensionLineLength(units, canvasId));
                 }
 
                 maxTextLineLength = Math.Max(maxTextLineLength, footing.GetMaxTextLineLength(wallRestraint.UseWallRestraint(), this, app, canvasId));
@@ -268,26 +268,26 @@ namespace RetainMaster
         /// </summary>
         private void DrawWallGeometryView(Canvas theCanvas, int verticalDiagramIndex = 0, int horizontalDiagramIndex=0, LoadCombination loadCombination = null, bool isStemCanvas = false)
         {
-            Stem onlyStem = stemList.First();
+            Stem baseStem = stemList.First();
 
-            double toeStemThickness = onlyStem.GetStemThickness(true, app);
-            double topStemThickness = onlyStem.GetStemThickness(false, app);
-            double totalStemHeight = onlyStem.GetStemHeight()*12;
+            double toeStemThickness = baseStem.GetStemThickness(true, app);
+            double topStemThickness = baseStem.GetStemThickness(false, app);
+            double totalStemHeight = baseStem.GetStemHeight()*12;
             // Taper is the change in thickness per inch of height. For example, 12 in at the base
             // and 8 in at the top over 96 in gives 4/96, about 0.042. A zero stem height would
             // divide by zero here.
             double tapered = (toeStemThickness - topStemThickness) / totalStemHeight;
-            bool useWallRestaint = wallRestraint.UseWallRestraint();
+            bool useWallRestraint = wallRestraint.UseWallRestraint();
 
             SetScaleAndStartPoint(theCanvas, horizontalDiagramIndex, verticalDiagramIndex,loadCombination);
 
             theCanvas.Children.Clear();
 
-            footing.DrawGeometryView(theCanvas, toeStemThickness, tapered, onlyStem.GetStemRebarCl(), useWallRestaint,  this, app);
+            footing.DrawGeometryView(theCanvas, toeStemThickness, tapered, baseStem.GetStemRebarCl(), useWallRestraint,  this, app);
 
-            stemList.ForEach((stem) => { stem.DrawGeometryView(theCanvas, GetStemBaseHeight(stem), toeStemThickness, footing, useWallRestaint, this, app); });
+            stemList.ForEach((stem) => { stem.DrawGeometryView(theCanvas, GetStemBaseHeight(stem), toeStemThickness, footing, useWallRestraint, this, app); });
 
-            loads.DrawGeometryView(theCanvas, this, app, stemList, onlyStem, footing, wallRestraint, loadCombination,isStemCanvas);
+            loads.DrawGeometryView(theCanvas, this, app, stemList, baseStem, footing, wallRestraint, loadCombination,isStemCanvas);
 
             // draw wall restraint description on Wall tab
             wallRestraint.DrawGeometryView(theCanvas, this, stemList.Last());
@@ -426,20 +426,20 @@ namespace RetainMaster
         }
 
         /// <summary>
-        /// DoSerialize returns true on success, so this name holds the opposite meaning. On a false
+        /// DoSerialize returns true when the file is opened. On a false
         /// result the file name and title are reset.
         /// </summary>
         private bool DoOpen()
         {
-            bool didError = DoSerialize(false);
-            if (didError == false)
+            bool isOpened = DoSerialize(false);
+            if (!isOpened)
             {
                 fileName = "";
                 this.Title = app.applicationName;
 
                 DrawAll();
             }
-            return didError;
+            return isOpened;
         }
 
         /// <summary>
@@ -1040,53 +1040,53 @@ namespace RetainMaster
         /// </summary>
         public object GetUndoRedoObject(int objectType, int listIndex)
         {
-            object @object = null;
+            object undoRedoObject = null;
 
             switch (objectType)
             {
                 case Constants.undoRedoPreferencesType:
-                    @object = app.preferences;
+                    undoRedoObject = app.preferences;
                     break;
                 case Constants.undoRedoHeadingType:
-                    @object = heading;
+                    undoRedoObject = heading;
                     break;
                 case Constants.undoRedoObjectTypeUnits:
-                    @object = units;
+                    undoRedoObject = units;
                     break;
                 case Constants.undoRedoMaterialPropertiesType:
-                    @object = materialProperties;
+                    undoRedoObject = materialProperties;
                     break;
                 case Constants.undoRedoDesignCriteriaType:
-                    @object = designCriteria;
+                    undoRedoObject = designCriteria;
                     break;
                 case Constants.undoRedoLoadsType:
-                    @object = loads;
+                    undoRedoObject = loads;
                     break;
                 case Constants.undoRedoFootingType:
-                    @object = footing;
+                    undoRedoObject = footing;
                     break;
                 case Constants.undoRedoObjectTypeStem:
                     if (listIndex == -1 || listIndex >= stemList.Count)
                     {
                         listIndex = stemList.Count - 1;
                     }
-                    @object = stemList.ElementAt(listIndex);
+                    undoRedoObject = stemList.ElementAt(listIndex);
                     break;
                 case Constants.undoRedoWallRestraintType:
-                    @object = wallRestraint;
+                    undoRedoObject = wallRestraint;
                     break;
                 case Constants.undoRedoStabilityLoadCombinationsType:
-                    @object = stabilityLoadCombinationsList;
+                    undoRedoObject = stabilityLoadCombinationsList;
                     break;
                 case Constants.undoRedoMasonryLoadCombinationsType:
-                    @object = masonryLoadCombinationsList;
+                    undoRedoObject = masonryLoadCombinationsList;
                     break;
                 case Constants.undoRedoConcreteLoadCombinationsType:
-                    @object = concreteLoadCombinationsList;
+                    undoRedoObject = concreteLoadCombinationsList;
                     break;
             }
 
-            return @object;
+            return undoRedoObject;
         }
     }
 }
