@@ -44,9 +44,9 @@ namespace RetainMaster
                         designCriteria = undoRedo.GetDesignCriteria();
                         // Each list is rebuilt from copies, so later edits to the live lists
                         // cannot change the objects held in the undo-redo record.
-                        SetUndoRedoLoadCombinationsList((int)objectTypes.STABILITY_LOAD_COMBINATIONS, undoRedo.GetLoadCombinationsList((int)stabilityComboIndex));
-                        SetUndoRedoLoadCombinationsList((int)objectTypes.MASONRY_LOAD_COMBINATIONS, undoRedo.GetLoadCombinationsList((int)masonryComboIndex));
-                        SetUndoRedoLoadCombinationsList((int)objectTypes.CONCRETE_LOAD_COMBINATIONS, undoRedo.GetLoadCombinationsList((int)concreteComboIndex));
+                        SetUndoRedoLoadCombinationsList((int)objectTypes.STABILITY_LOAD_COMBINATIONS, undoRedo.GetLoadCombinationsList(stabilityComboIndex));
+                        SetUndoRedoLoadCombinationsList((int)objectTypes.MASONRY_LOAD_COMBINATIONS, undoRedo.GetLoadCombinationsList(masonryComboIndex));
+                        SetUndoRedoLoadCombinationsList((int)objectTypes.CONCRETE_LOAD_COMBINATIONS, undoRedo.GetLoadCombinationsList(concreteComboIndex));
                     }
                     break;
 
@@ -69,9 +69,9 @@ namespace RetainMaster
                 case (int)objectTypes.DESIGN_CRITERIA:
                     designCriteria = null;
                     designCriteria = (DesignCriteria)undoRedo.GetUndoRedoObject();
-                    SetUndoRedoLoadCombinationsList((int)objectTypes.STABILITY_LOAD_COMBINATIONS, undoRedo.GetLoadCombinationsList((int)stabilityComboIndex));
-                    SetUndoRedoLoadCombinationsList((int)objectTypes.MASONRY_LOAD_COMBINATIONS, undoRedo.GetLoadCombinationsList((int)masonryComboIndex));
-                    SetUndoRedoLoadCombinationsList((int)objectTypes.CONCRETE_LOAD_COMBINATIONS, undoRedo.GetLoadCombinationsList((int)concreteComboIndex));
+                    SetUndoRedoLoadCombinationsList((int)objectTypes.STABILITY_LOAD_COMBINATIONS, undoRedo.GetLoadCombinationsList(stabilityComboIndex));
+                    SetUndoRedoLoadCombinationsList((int)objectTypes.MASONRY_LOAD_COMBINATIONS, undoRedo.GetLoadCombinationsList(masonryComboIndex));
+                    SetUndoRedoLoadCombinationsList((int)objectTypes.CONCRETE_LOAD_COMBINATIONS, undoRedo.GetLoadCombinationsList(concreteComboIndex));
                    break;
 
                 case (int)objectTypes.LOADS:
@@ -91,7 +91,7 @@ namespace RetainMaster
                             // Undo of an Add removes the last stem, which holds only while an
                             // added stem is always appended at the end of the list, as OnAddStem
                             // does.
-                            if (isUndo == true) // undo-redo Add
+                            if (isUndo) // undo-redo Add
                                 stemList.RemoveAt(stemList.Count - 1);
                             else
                                 stemList.Add((Stem)undoRedo.GetUndoRedoObject());
@@ -107,7 +107,7 @@ namespace RetainMaster
                         case Constants.undoRedoDelete:
                             // Undo of a Delete puts the stem back at its recorded index so the
                             // stems below and above keep their positions.
-                            if (isUndo == true) // undo-redo Delete
+                            if (isUndo) // undo-redo Delete
                                 stemList.Insert(index, (Stem)undoRedo.GetUndoRedoObject());
                             else
                                 stemList.RemoveAt(index);
@@ -648,7 +648,7 @@ namespace RetainMaster
         private void OnSelectStabilityLoadCombinations(object sender, RoutedEventArgs e)
         {
             LoadCombinationsDialog dlg = new LoadCombinationsDialog(this, stabilityLoadCombinationsList,
-                (int)stabilityComboIndex);
+                stabilityComboIndex);
             if ((bool)dlg.ShowDialog())
             {
                 isDirty = true;
@@ -660,7 +660,7 @@ namespace RetainMaster
         private void OnSelectMasonryLoadCombinations(object sender, RoutedEventArgs e)
         {
             LoadCombinationsDialog dlg = new LoadCombinationsDialog(this, masonryLoadCombinationsList,
-                (int)masonryComboIndex);
+                masonryComboIndex);
             if ((bool)dlg.ShowDialog())
             {
                 isDirty = true;
@@ -672,7 +672,7 @@ namespace RetainMaster
         private void OnSelectConcreteLoadCombinations(object sender, RoutedEventArgs e)
         {
             LoadCombinationsDialog dlg = new LoadCombinationsDialog(this, concreteLoadCombinationsList,
-                (int)concreteComboIndex);
+                concreteComboIndex);
             if ((bool)dlg.ShowDialog())
             {
                 isDirty = true;
@@ -716,13 +716,13 @@ namespace RetainMaster
             int checkCount = Properties.Settings.Default.CheckForUpdatesCount;
             bool isCritical = false;
             isNewVersion = CheckForUpdates(ref isCritical);
-            if (isMenu == false)
+            if (!isMenu)
             {
                 checkCount++;
                 // With no critical release a dialog is shown only every tenth automatic check; a
                 // critical one gives checkCount of at least 1, so the limit of 1 never holds and
                 // the count resets and the dialog shows at once.
-                if ((isCritical == false && checkCount < 10) || (isCritical == true && checkCount < 1))
+                if ((!isCritical && checkCount < 10) || (isCritical && checkCount < 1))
                 {
                     Properties.Settings.Default.CheckForUpdatesCount = checkCount;
                     Properties.Settings.Default.Save();
@@ -733,7 +733,7 @@ namespace RetainMaster
             Properties.Settings.Default.Save();
             // An automatic check stays silent unless a newer release exists; a menu check always
             // shows the dialog, including the no-update case.
-            if (isMenu == false && isNewVersion == false)
+            if (!isMenu && !isNewVersion)
                 return;
             CheckForUpdatesDialog dlg = new CheckForUpdatesDialog(this,
                 isNewVersion, isCritical, app.applicationVersionMajor);
