@@ -30,15 +30,15 @@ namespace RetainMaster
             string[] pointLabels = new string[] { Properties.Resources.LoadsDeadLoadTitle, Properties.Resources.LoadsLiveLoadTitle, Properties.Resources.LoadsSnowLoadTitle, Properties.Resources.LoadsWindLoadTitle, Properties.Resources.LoadsSeismicLoadTitle };
 
             // Get the load data for display.
-            double[] verticalPointLoadData = loads.GetLoads(0);
-            double[] momentLoadData = loads.GetLoads(1);
-            double[] horizontalPointLoadData = loads.GetLoads(2);
-            double[] horizontalDistributedLoadData = loads.GetLoads(3);
+            double[] verticalPointLoadData = loads.GetLoads(Constants.vpLoadsType);
+            double[] momentLoadData = loads.GetLoads(Constants.momentLoadsType);
+            double[] horizontalPointLoadData = loads.GetLoads(Constants.hpLoadsType);
+            double[] horizontalDistributedLoadData = loads.GetLoads(Constants.hdLoadsType);
             // Toe surcharge data comes from GetLoads(5) and heel surcharge from GetLoads(4). The
             // same numbers, 5 and 4, select the toe and heel editors through mouseDown, so the
             // order of these two calls does not follow the display order.
-            double[] toeSurchargeLoadData = loads.GetLoads(5);
-            double[] heelSurchargeLoadData = loads.GetLoads(4);
+            double[] toeSurchargeLoadData = loads.GetLoads(Constants.tsLoadsType);
+            double[] heelSurchargeLoadData = loads.GetLoads(Constants.hsLoadsType);
 
             // Initialize the load view dock panel margin (centers the grid).
             LoadViewDockPanel.Margin = new Thickness(0, 0, 8, 8);
@@ -62,34 +62,34 @@ namespace RetainMaster
             resultsReportLoadViewGrid = new Grid();
 
             // Set the load view grid margins.
-            LoadViewGrid.Margin = new Thickness(8, 8, 8, 0);
+            LoadViewGrid.Margin = new Thickness(Constants.loadViewMarginLeft, Constants.loadViewMarginTop, Constants.loadViewMarginRight, Constants.loadViewMarginBottom);
             // The report grid gets a 4 unit left margin instead of 8, so the report is indented
             // less than the screen view.
-            resultsReportLoadViewGrid.Margin = new Thickness(4, 8, 8, 0);
+            resultsReportLoadViewGrid.Margin = new Thickness(Constants.resultsLoadViewMarginLeft, Constants.resultsLoadViewMarginTop, Constants.resultsLoadViewMarginRight, Constants.resultsLoadViewMarginBottom);
 
             // Initialize the grid layout.
             LoadViewGrid.VerticalAlignment = VerticalAlignment.Top;
             // Setting this to null removes the dashed focus outline from the grid.
             LoadViewGrid.FocusVisualStyle = null;
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(100);
+            columnDefinition.Width = new GridLength(Constants.loadViewColumn1Width);
             LoadViewGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(110);
+            columnDefinition.Width = new GridLength(Constants.loadViewColumn2Width);
             LoadViewGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(32);
+            columnDefinition.Width = new GridLength(Constants.loadViewColumn3Width);
             LoadViewGrid.ColumnDefinitions.Add(columnDefinition);
             resultsReportLoadViewGrid.VerticalAlignment = VerticalAlignment.Top;
             resultsReportLoadViewGrid.FocusVisualStyle = null;
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(100);
+            columnDefinition.Width = new GridLength(Constants.loadViewColumn1Width);
             resultsReportLoadViewGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(110);
+            columnDefinition.Width = new GridLength(Constants.loadViewColumn2Width);
             resultsReportLoadViewGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(32);
+            columnDefinition.Width = new GridLength(Constants.loadViewColumn3Width);
             resultsReportLoadViewGrid.ColumnDefinitions.Add(columnDefinition);
             // Rows 0 to 33 give 34 rows, which must cover the highest rowIndex used below (33).
             // Adding a row to the layout means raising both loop limits. Screen rows size to their
@@ -103,8 +103,8 @@ namespace RetainMaster
             }
 
             // Create and populate the rows in the load display properties.
-            width = 16;
-            height = 16;
+            width = Constants.loadViewLoadArrowWidth;
+            height = Constants.loadViewLoadArrowHeight;
             // Each section is a blank spacer row, then a heading row, then its value rows. The row
             // ranges in the conditions below must stay contiguous and must not overlap.
             for (int rowCount = 0; rowCount <= 33; rowCount++)
@@ -144,7 +144,7 @@ namespace RetainMaster
                     // moment, 2 horizontal point, 3 horizontal distributed, 4 heel surcharge, 5
                     // toe surcharge. It must match the switch in CreateLoadViewTextBlock and
                     // CreateLoadViewArrow.
-                    mouseDown = 0;
+                    mouseDown = Constants.vpLoadsType;
                     for (int columnCount = 0; columnCount < 3; columnCount++)
                     {
                         columnIndex = columnCount;
@@ -171,7 +171,7 @@ namespace RetainMaster
                                 if (rowCount < 6)
                                 {
                                     stringData = Utilities.CreateValueString(verticalPointLoadData[rowCount - 1],
-                                        5, units, "N1", false, true, true);
+                                        Constants.verticalHorizontalPointUnit, units, "N1", false, true, true);
                                 }
                                 else
                                 {
@@ -181,7 +181,7 @@ namespace RetainMaster
                                     // (2 instead of 5), so eccentricity is formatted with its own
                                     // setting.
                                     stringData = Utilities.CreateValueString(verticalPointLoadData[rowCount - 1],
-                                        2, units, "N1", false, true, true);
+                                        Constants.thicknessUnit, units, "N1", false, true, true);
                                 }
                                 imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Right;
@@ -271,7 +271,7 @@ namespace RetainMaster
                     rowIndex = rowCount;
                     columnSpan = 0;
                     mouseDownToolTip = Properties.Resources.ToolTipMomentLoads;
-                    mouseDown = 1;
+                    mouseDown = Constants.momentLoadsType;
                     for (int columnCount = 0; columnCount < 3; columnCount++)
                     {
                         columnIndex = columnCount;
@@ -286,7 +286,7 @@ namespace RetainMaster
                             case 1:
                                 // Create and add the moment load value fields.
                                 stringData = Utilities.CreateValueString(momentLoadData[rowCount - 9],
-                                    7, units, "N1", false, true, true);
+                                    Constants.momentUnit, units, "N1", false, true, true);
                                 imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Right;
                                 break;
@@ -362,7 +362,7 @@ namespace RetainMaster
                     rowIndex = rowCount;
                     columnSpan = 0;
                     mouseDownToolTip = Properties.Resources.ToolTipHorizontalPointLoads;
-                    mouseDown = 2;
+                    mouseDown = Constants.hpLoadsType;
                     for (int columnCount = 0; columnCount < 3; columnCount++)
                     {
                         columnIndex = columnCount;
@@ -377,7 +377,7 @@ namespace RetainMaster
                             case 1:
                                 // Create and add the horizontal point load value fields.
                                 stringData = Utilities.CreateValueString(horizontalPointLoadData[rowCount - 16],
-                                    5, units, "N1", false, true, true);
+                                    Constants.verticalHorizontalPointUnit, units, "N1", false, true, true);
                                 imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Right;
                                 break;
@@ -453,7 +453,7 @@ namespace RetainMaster
                     rowIndex = rowCount;
                     columnSpan = 0;
                     mouseDownToolTip = Properties.Resources.ToolTipHorizontalDistributedLoads;
-                    mouseDown = 3;
+                    mouseDown = Constants.hdLoadsType;
                     for (int columnCount = 0; columnCount < 3; columnCount++)
                     {
                         columnIndex = columnCount;
@@ -492,17 +492,17 @@ namespace RetainMaster
                                     // load values use formatting argument 6, and the two locations
                                     // use 0.
                                     stringData = Utilities.CreateValueString(horizontalDistributedLoadData[rowCount - 20],
-                                        6, units, "N1", false, true, true);
+                                        Constants.horizontalDistributedUnit, units, "N1", false, true, true);
                                 }
                                 else if (rowCount == 22)
                                 {
                                     stringData = Utilities.CreateValueString(horizontalDistributedLoadData[rowCount - 20],
-                                        0, units, "N1", false, true, true);
+                                        Constants.heightUnit, units, "N1", false, true, true);
                                 }
                                 else if (rowCount == 23)
                                 {
                                     stringData = Utilities.CreateValueString(horizontalDistributedLoadData[rowCount - 20],
-                                        0, units, "N1", false, true, true);
+                                        Constants.heightUnit, units, "N1", false, true, true);
                                 }
                                 else
                                 {
@@ -591,7 +591,7 @@ namespace RetainMaster
                     rowIndex = rowCount;
                     columnSpan = 0;
                     mouseDownToolTip = Properties.Resources.ToolTipHeelSurchargeLoads;
-                    mouseDown = 4;
+                    mouseDown = Constants.hsLoadsType;
                     for (int columnCount = 0; columnCount < 3; columnCount++)
                     {
                         columnIndex = columnCount;
@@ -606,7 +606,7 @@ namespace RetainMaster
                             case 1:
                                 // Create and add the heel surcharge load value fields.
                                 stringData = Utilities.CreateValueString(heelSurchargeLoadData[rowCount - 26],
-                                    10, units, "N1", false, true, true);
+                                    Constants.surchargeUnit, units, "N1", false, true, true);
                                 imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Right;
                                 break;
@@ -684,7 +684,7 @@ namespace RetainMaster
                     rowIndex = rowCount;
                     columnSpan = 0;
                     mouseDownToolTip = Properties.Resources.ToolTipToeSurchargeLoads;
-                    mouseDown = 5;
+                    mouseDown = Constants.tsLoadsType;
                     for (int columnCount = 0; columnCount < 3; columnCount++)
                     {
                         columnIndex = columnCount;
@@ -699,7 +699,7 @@ namespace RetainMaster
                             case 1:
                                 // Create and add the toe surcharge load value fields.
                                 stringData = Utilities.CreateValueString(toeSurchargeLoadData[rowCount - 31],
-                                    10, units, "N1", false, true, true);
+                                    Constants.surchargeUnit, units, "N1", false, true, true);
                                 imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Right;
                                 break;
@@ -771,22 +771,22 @@ namespace RetainMaster
                 // each time, so handlers do not build up across rebuilds.
                 switch (mouseDown)
                 {
-                    case 0:
+                    case Constants.vpLoadsType:
                         textBlock.MouseDown += LoadsView_EditVerticalPointLoads;
                         break;
-                    case 1:
+                    case Constants.momentLoadsType:
                         textBlock.MouseDown += LoadsView_EditMomentLoads;
                         break;
-                    case 2:
+                    case Constants.hpLoadsType:
                         textBlock.MouseDown += LoadsView_EditHorizontalPointLoads;
                         break;
-                    case 3:
+                    case Constants.hdLoadsType:
                         textBlock.MouseDown += LoadsView_EditHorizontalDistributedLoads;
                         break;
-                    case 4:
+                    case Constants.hsLoadsType:
                         textBlock.MouseDown += LoadsView_EditHeelSurchargeLoads;
                         break;
-                    case 5:
+                    case Constants.tsLoadsType:
                         textBlock.MouseDown += LoadsView_EditToeSurchargeLoads;
                         break;
                     default:
@@ -821,22 +821,22 @@ namespace RetainMaster
             {
                 switch (mouseDown)
                 {
-                    case 0:
+                    case Constants.vpLoadsType:
                         image.MouseDown += LoadsView_EditVerticalPointLoads;
                         break;
-                    case 1:
+                    case Constants.momentLoadsType:
                         image.MouseDown += LoadsView_EditMomentLoads;
                         break;
-                    case 2:
+                    case Constants.hpLoadsType:
                         image.MouseDown += LoadsView_EditHorizontalPointLoads;
                         break;
-                    case 3:
+                    case Constants.hdLoadsType:
                         image.MouseDown += LoadsView_EditHorizontalDistributedLoads;
                         break;
-                    case 4:
+                    case Constants.hsLoadsType:
                         image.MouseDown += LoadsView_EditHeelSurchargeLoads;
                         break;
-                    case 5:
+                    case Constants.tsLoadsType:
                         image.MouseDown += LoadsView_EditToeSurchargeLoads;
                         break;
                     default:
@@ -862,7 +862,7 @@ namespace RetainMaster
         private void DisplayTabs_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // Draw the geometry view whenever the tab selection changes to the geometry view.
-            if (DisplayTabs.SelectedIndex == 0)
+            if (DisplayTabs.SelectedIndex == Constants.tabInputId)
             {
                 DrawWallGeometryView(GeometryCanvas, 0, 0, null, false);
             }
