@@ -27,7 +27,7 @@ namespace RetainMaster
             double toeWidth = 0, heelWidth = 0;
             // Stem height comes in feet and is converted to inches here, so it matches the other
             // dimensions added to the scale factors.
-            double totalStemHeight = GetTotalStemHeight()*12;
+            double totalStemHeight = GetTotalStemHeight()*Constants.footToInch;
             double newHorizontalScaleFactor, newVerticalScaleFactor;
             double minHorizontalSize, minVerticalSize;
             
@@ -49,8 +49,8 @@ namespace RetainMaster
 
             textHeight = new CanvasTextBlock(false, canvasId) { Text = "12" }.MeasureText().Height;
             textHeightBold = new CanvasTextBlock(true, canvasId) { Text = "12" }.MeasureText().Height;
-            stemTextHeight = new CanvasTextBlock(false, 2) { Text = "12" }.MeasureText().Height;
-            stemTextHeightBold = new CanvasTextBlock(true, 2) { Text = "12" }.MeasureText().Height;
+            stemTextHeight = new CanvasTextBlock(false, Constants.resultsViewTextId) { Text = "12" }.MeasureText().Height;
+            stemTextHeightBold = new CanvasTextBlock(true, Constants.resultsViewTextId) { Text = "12" }.MeasureText().Height;
 
             if (canvasId == Constants.inputCanvas)
             {
@@ -95,10 +95,10 @@ namespace RetainMaster
             else
             {
                 // combined results canvas
-                theCanvasTextBlock.Text = Utilities.CreateValueString(Math.Abs(loadCombination.GetCalculatedSoilValue(13)), 4, units, "N1", false, true, true);
+                theCanvasTextBlock.Text = Utilities.CreateValueString(Math.Abs(loadCombination.GetCalculatedSoilValue(Constants.baseReactionType)), Constants.shearAxialUnit, units, "N1", false, true, true);
                 maxTextLineLength = Math.Max(maxTextLineLength, theCanvasTextBlock.MeasureText().Width);
 
-                theCanvasTextBlock.Text = Utilities.CreateValueString(Math.Abs(loadCombination.GetCalculatedSoilValue(14)), 4, units, "N1", false, true, true);
+                theCanvasTextBlock.Text = Utilities.CreateValueString(Math.Abs(loadCombination.GetCalculatedSoilValue(Constants.topReactionType)), Constants.shearAxialUnit, units, "N1", false, true, true);
                 maxTextLineLength = Math.Max(maxTextLineLength, theCanvasTextBlock.MeasureText().Width);
             }
 
@@ -134,7 +134,7 @@ namespace RetainMaster
 
                 currentPixelHeight -= (stemVerticalSpacing * textHeight + textHeightBold);
             }
-            else if (canvasId == 3)
+            else if (canvasId == Constants.resultsDiagramsViewCanvasId)
             {
                 currentPixelWidth -= maxTextLineLength;
                 currentPixelHeight -= (stemTextHeight + 16);
@@ -143,8 +143,8 @@ namespace RetainMaster
                 maxTextLineLength = Math.Max(maxTextLineLength, loadCombination.GetCanvasMaxTextLineLength(units, canvasId));
             }
 
-            toeWidth = loads.GetSoilBaseWidth(1, footing);
-            heelWidth = loads.GetSoilBaseWidth(2, footing);
+            toeWidth = loads.GetSoilBaseWidth(Constants.footingToeElement, footing);
+            heelWidth = loads.GetSoilBaseWidth(Constants.footingHeelElement, footing);
 
             if (canvasId == Constants.inputCanvas || canvasId == Constants.fullSheetReportCanvas)
             {
@@ -153,7 +153,7 @@ namespace RetainMaster
                     edgeSpacing;
                 // The footing thickness in inches is added to the footing depth in feet times 12,
                 // so the whole vertical extent is in inches.
-                newVerticalScaleFactor = soilVerticalSpacing * (Constants.dimLineOffset + Constants.verticalDimLineLength) + footing.GetFootingProperty(0) + footing.GetFootingProperty(7)*12 + totalStemHeight + hundredthSpacing + 3 + 4;
+                newVerticalScaleFactor = soilVerticalSpacing * (Constants.dimLineOffset + Constants.verticalDimLineLength) + footing.GetFootingProperty(Constants.footingThicknessType) + footing.GetFootingProperty(Constants.keyDepthType)*Constants.footToInch + totalStemHeight + hundredthSpacing + 3 + 4;
             }
             else
             {
@@ -161,14 +161,14 @@ namespace RetainMaster
                      stemList.First().GetStemThickness(true, app) + heelWidth + (9+33) + horizontalSoilSpacing * Constants.textSpacing +
                      edgeSpacing;
 
-                newVerticalScaleFactor = footing.GetFootingProperty(0) + footing.GetFootingProperty(7) * 12 + totalStemHeight + hundredthSpacing + 3 + 4 + 18 + 3;
+                newVerticalScaleFactor = footing.GetFootingProperty(Constants.footingThicknessType) + footing.GetFootingProperty(Constants.keyDepthType) * Constants.footToInch + totalStemHeight + hundredthSpacing + 3 + 4 + 18 + 3;
             }
 
             // Height needed for the heel soil: the soil depth in inches plus the rise of the
             // sloped surface across the heel and stem offset (tan of the slope in degrees), plus
             // room for a text label. For a 4 ft depth at a 0 degree slope, that is 48 plus the
             // text allowance.
-            minHorizontalSize = loads.GetSoilLoadProperty(0) * 12 + (heelWidth + GetStemOffsetAtHeelSoilFromBase()) * (Math.Tan(loads.GetSoilLoadProperty(1) * (Math.PI / 180.0))) + Constants.halfTextHeight + Constants.textOffsetVertical;
+            minHorizontalSize = loads.GetSoilLoadProperty(Constants.soilHeightType) * Constants.footToInch + (heelWidth + GetStemOffsetAtHeelSoilFromBase()) * (Math.Tan(loads.GetSoilLoadProperty(Constants.soilSlopeType) * Constants.degreeToRadian)) + Constants.halfTextHeight + Constants.textOffsetVertical;
 
             minVerticalSize = Constants.textOffsetVertical + 3 + 4 + totalStemHeight;
 
@@ -190,7 +190,7 @@ namespace RetainMaster
 
             // Floors the scale at 0.5 so a very small window still draws legibly; the drawing may
             // then overflow the canvas instead of shrinking further.
-            scale = Math.Max(scale, .5);
+            scale = Math.Max(scale, Constants.minimumScale);
 
             if (canvasId == Constants.inputCanvas)
             {
@@ -204,12 +204,12 @@ namespace RetainMaster
             if (canvasId == Constants.inputCanvas || canvasId == Constants.fullSheetReportCanvas)
             {
                 // start here for autoscaling
-                startPoint.X = maxDimensionLineLength + (Constants.dimLineOffset + Constants.horizontalDimLineLength + Constants.textOffsetHorizontal + 2) * scale + rebarClDelta + canvasWidth + (6 + toeWidth - footing.GetFootingProperty(1) * 12) * scale;
+                startPoint.X = maxDimensionLineLength + (Constants.dimLineOffset + Constants.horizontalDimLineLength + Constants.textOffsetHorizontal + 2) * scale + rebarClDelta + canvasWidth + (6 + toeWidth - footing.GetFootingProperty(Constants.toeWidthType) * Constants.footToInch) * scale;
                 startPoint.Y = edgeSpacing + textHeightBold + (Constants.textOffsetVertical + 3 + 4 + totalStemHeight) * scale;
             }
             else
             {
-                startPoint.X = maxTextLineLength + 14 * scale + (6 + toeWidth - footing.GetFootingProperty(1) * 12) * scale + 4;
+                startPoint.X = maxTextLineLength + 14 * scale + (6 + toeWidth - footing.GetFootingProperty(Constants.toeWidthType) * Constants.footToInch) * scale + 4;
 
                 // When height governs on a results canvas, there is spare width, so the drawing
                 // shifts right by half of it, in pixels.
@@ -218,7 +218,7 @@ namespace RetainMaster
                     startPoint.X += (currentPixelWidth - newHorizontalScaleFactor * scale) / 2.0;
                 }
 
-                startPoint.Y -= ((footing.GetFootingProperty(0) + footing.GetFootingProperty(7) * 12) * scale);
+                startPoint.Y -= ((footing.GetFootingProperty(Constants.footingThicknessType) + footing.GetFootingProperty(Constants.keyDepthType) * Constants.footToInch) * scale);
                 // When width governs, the drawing shifts up by half the spare height. Otherwise a
                 // fixed 29 unit gap is kept: it is scaled only when the scale is 1 or more, so it
                 // never shrinks below 29 px.
@@ -272,7 +272,7 @@ namespace RetainMaster
 
             double toeStemThickness = baseStem.GetStemThickness(true, app);
             double topStemThickness = baseStem.GetStemThickness(false, app);
-            double totalStemHeight = baseStem.GetStemHeight()*12;
+            double totalStemHeight = baseStem.GetStemHeight()*Constants.footToInch;
             // Taper is the change in thickness per inch of height. For example, 12 in at the base
             // and 8 in at the top over 96 in gives 4/96, about 0.042. A zero stem height would
             // divide by zero here.
@@ -321,19 +321,19 @@ namespace RetainMaster
             calculateNow.DrawResults(this, units);
             loadCombination = stabilityLoadCombinationsList[calculateNow.GetControllingLoadCombinationIndex(Constants.controllingStabilityLoadCombinationIndexType)];
 
-            DrawWallGeometryView(resultsDiagramsControllingGeometryCanvasList[0].GetCanvas(), 0, 0, loadCombination);
+            DrawWallGeometryView(resultsDiagramsControllingGeometryCanvasList[Constants.resultsDiagramsCanvasStabilityType].GetCanvas(), 0, 0, loadCombination);
             // The key diagram uses slot 1 only when the footing has a key. Otherwise slot 1 is
             // left as it was drawn before.
             if (footing.GetFootingUseKey())
             {
                 loadCombination = concreteLoadCombinationsList[calculateNow.GetControllingLoadCombinationIndex(Constants.controllingConcreteKeyLoadCombinationIndexType)];
-                DrawWallGeometryView(resultsDiagramsControllingGeometryCanvasList[1].GetCanvas(), 0, 1, loadCombination);
+                DrawWallGeometryView(resultsDiagramsControllingGeometryCanvasList[Constants.resultsDiagramsCanvasKeyType].GetCanvas(), 0, 1, loadCombination);
             }
             loadCombination = concreteLoadCombinationsList[calculateNow.GetControllingLoadCombinationIndex(Constants.controllingConcreteToeLoadCombinationIndexType)];
-            DrawWallGeometryView(resultsDiagramsControllingGeometryCanvasList[2].GetCanvas(), 1, 0, loadCombination);
+            DrawWallGeometryView(resultsDiagramsControllingGeometryCanvasList[Constants.resultsDiagramsCanvasToeType].GetCanvas(), 1, 0, loadCombination);
 
             loadCombination = concreteLoadCombinationsList[calculateNow.GetControllingLoadCombinationIndex(Constants.controllingConcreteHeelLoadCombinationIndexType)];
-            DrawWallGeometryView(resultsDiagramsControllingGeometryCanvasList[3].GetCanvas(), 1, 1, loadCombination);
+            DrawWallGeometryView(resultsDiagramsControllingGeometryCanvasList[Constants.resultsDiagramsCanvasHeelType].GetCanvas(), 1, 1, loadCombination);
 
             verticalDiagramIndex = 0;
             masonryCounter = -1;
@@ -347,14 +347,14 @@ namespace RetainMaster
                 {
                     concreteCounter++;
                     loadCombination = concreteLoadCombinationsList[GetCalculateNow().GetControllingConcreteStemDesignIndexList()[concreteCounter].GetLoadCombinationIndex()];
-                    DrawWallGeometryView(resultsDiagramsControllingGeometryCanvasList[i+4].GetCanvas(), verticalDiagramIndex, 0, loadCombination, true);
+                    DrawWallGeometryView(resultsDiagramsControllingGeometryCanvasList[i+Constants.resultsDiagramsCanvasStemType].GetCanvas(), verticalDiagramIndex, 0, loadCombination, true);
                     verticalDiagramIndex++;
                 }
                 else
                 {
                     masonryCounter++;
                     loadCombination = masonryLoadCombinationsList[GetCalculateNow().GetControllingMasonryStemDesignIndexList()[masonryCounter].GetLoadCombinationIndex()];
-                    DrawWallGeometryView(resultsDiagramsControllingGeometryCanvasList[i+4].GetCanvas(), verticalDiagramIndex, 0, loadCombination, true);
+                    DrawWallGeometryView(resultsDiagramsControllingGeometryCanvasList[i+Constants.resultsDiagramsCanvasStemType].GetCanvas(), verticalDiagramIndex, 0, loadCombination, true);
                     verticalDiagramIndex++;
                 }
 
@@ -779,7 +779,7 @@ namespace RetainMaster
         {
             // Print is turned off on tab 0. The null check covers calls made before the tab
             // control exists.
-            if (DisplayTabs != null && DisplayTabs.SelectedIndex == 0)
+            if (DisplayTabs != null && DisplayTabs.SelectedIndex == Constants.tabInputId)
             {
                 e.CanExecute = false;
             }

@@ -722,7 +722,7 @@ namespace RetainMaster
                 // With no critical release a dialog is shown only every tenth automatic check; a
                 // critical one gives checkCount of at least 1, so the limit of 1 never holds and
                 // the count resets and the dialog shows at once.
-                if ((!isCritical && checkCount < 10) || (isCritical && checkCount < 1))
+                if ((!isCritical && checkCount < Constants.checkForUpdateMaximumCount) || (isCritical && checkCount < Constants.checkForUpdateCriticalMaximumCount))
                 {
                     Properties.Settings.Default.CheckForUpdatesCount = checkCount;
                     Properties.Settings.Default.Save();
