@@ -23,7 +23,7 @@ namespace RetainMaster
             ColumnDefinition columnDefinition;
             string stringData, mouseDownToolTip;
             int rowIndex, columnIndex, columnSpan;
-            int mouseDown;
+            int loadType;
             string imageSource;
             double width, height;
             HorizontalAlignment horizontalAlignment;
@@ -35,7 +35,7 @@ namespace RetainMaster
             double[] horizontalPointLoadData = loads.GetLoads(Constants.hpLoadsType);
             double[] horizontalDistributedLoadData = loads.GetLoads(Constants.hdLoadsType);
             // Toe surcharge data comes from GetLoads(5) and heel surcharge from GetLoads(4). The
-            // same numbers, 5 and 4, select the toe and heel editors through mouseDown, so the
+            // same numbers, 5 and 4, select the toe and heel editors through loadType, so the
             // order of these two calls does not follow the display order.
             double[] toeSurchargeLoadData = loads.GetLoads(Constants.tsLoadsType);
             double[] heelSurchargeLoadData = loads.GetLoads(Constants.hsLoadsType);
@@ -144,7 +144,7 @@ namespace RetainMaster
                     // moment, 2 horizontal point, 3 horizontal distributed, 4 heel surcharge, 5
                     // toe surcharge. It must match the switch in CreateLoadViewTextBlock and
                     // CreateLoadViewArrow.
-                    mouseDown = Constants.vpLoadsType;
+                    loadType = Constants.vpLoadsType;
                     for (int columnCount = 0; columnCount < 3; columnCount++)
                     {
                         columnIndex = columnCount;
@@ -213,7 +213,7 @@ namespace RetainMaster
                         {
                             LoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 16, FontWeights.Normal,
                                 rowIndex, columnIndex, columnSpan, horizontalAlignment,
-                                Cursors.Hand, mouseDownToolTip, mouseDown));
+                                Cursors.Hand, mouseDownToolTip, loadType));
                             resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 14, FontWeights.Normal,
                                 rowIndex, columnIndex, columnSpan, horizontalAlignment,
                                 null, "", -1));
@@ -222,7 +222,7 @@ namespace RetainMaster
                         {
                             LoadViewGrid.Children.Add(this.CreateLoadViewArrow(imageSource, width, height,
                                 rowIndex, columnIndex, horizontalAlignment,
-                                Cursors.Hand, mouseDownToolTip, mouseDown));
+                                Cursors.Hand, mouseDownToolTip, loadType));
                             resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewArrow(imageSource, width, height,
                                 rowIndex, columnIndex, horizontalAlignment,
                                 null, "", -1));
@@ -271,7 +271,7 @@ namespace RetainMaster
                     rowIndex = rowCount;
                     columnSpan = 0;
                     mouseDownToolTip = Properties.Resources.ToolTipMomentLoads;
-                    mouseDown = Constants.momentLoadsType;
+                    loadType = Constants.momentLoadsType;
                     for (int columnCount = 0; columnCount < 3; columnCount++)
                     {
                         columnIndex = columnCount;
@@ -307,7 +307,7 @@ namespace RetainMaster
                         {
                             LoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 16, FontWeights.Normal,
                                 rowIndex, columnIndex, columnSpan, horizontalAlignment,
-                                Cursors.Hand, mouseDownToolTip, mouseDown));
+                                Cursors.Hand, mouseDownToolTip, loadType));
                             resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 14, FontWeights.Normal,
                                 rowIndex, columnIndex, columnSpan, horizontalAlignment,
                                 null, "", -1));
@@ -316,7 +316,7 @@ namespace RetainMaster
                         {
                             LoadViewGrid.Children.Add(this.CreateLoadViewArrow(imageSource, width, height,
                                 rowIndex, columnIndex, horizontalAlignment,
-                                Cursors.Hand, mouseDownToolTip, mouseDown));
+                                Cursors.Hand, mouseDownToolTip, loadType));
                             resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewArrow(imageSource, width, height,
                                 rowIndex, columnIndex, horizontalAlignment,
                                 null, "", -1));
@@ -362,7 +362,7 @@ namespace RetainMaster
                     rowIndex = rowCount;
                     columnSpan = 0;
                     mouseDownToolTip = Properties.Resources.ToolTipHorizontalPointLoads;
-                    mouseDown = Constants.hpLoadsType;
+                    loadType = Constants.hpLoadsType;
                     for (int columnCount = 0; columnCount < 3; columnCount++)
                     {
                         columnIndex = columnCount;
@@ -397,7 +397,7 @@ namespace RetainMaster
                         {
                             LoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 16, FontWeights.Normal,
                                 rowIndex, columnIndex, columnSpan, horizontalAlignment,
-                                Cursors.Hand, mouseDownToolTip, mouseDown));
+                                Cursors.Hand, mouseDownToolTip, loadType));
                             resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 14, FontWeights.Normal,
                                 rowIndex, columnIndex, columnSpan, horizontalAlignment,
                                 null, "", -1));
@@ -406,7 +406,7 @@ namespace RetainMaster
                         {
                             LoadViewGrid.Children.Add(this.CreateLoadViewArrow(imageSource, width, height,
                                 rowIndex, columnIndex, horizontalAlignment,
-                                Cursors.Hand, mouseDownToolTip, mouseDown));
+                                Cursors.Hand, mouseDownToolTip, loadType));
                             resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewArrow(imageSource, width, height,
                                 rowIndex, columnIndex, horizontalAlignment,
                                 null, "", -1));
@@ -453,7 +453,7 @@ namespace RetainMaster
                     rowIndex = rowCount;
                     columnSpan = 0;
                     mouseDownToolTip = Properties.Resources.ToolTipHorizontalDistributedLoads;
-                    mouseDown = Constants.hdLoadsType;
+                    loadType = Constants.hdLoadsType;
                     for (int columnCount = 0; columnCount < 3; columnCount++)
                     {
                         columnIndex = columnCount;
@@ -536,7 +536,7 @@ namespace RetainMaster
                         {
                             LoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 16, FontWeights.Normal,
                                 rowIndex, columnIndex, columnSpan, horizontalAlignment,
-                                Cursors.Hand, mouseDownToolTip, mouseDown));
+                                Cursors.Hand, mouseDownToolTip, loadType));
                             resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 14, FontWeights.Normal,
                                 rowIndex, columnIndex, columnSpan, horizontalAlignment,
                                 null, "", -1));
@@ -545,7 +545,7 @@ namespace RetainMaster
                         {
                             LoadViewGrid.Children.Add(this.CreateLoadViewArrow(imageSource, width, height,
                                 rowIndex, columnIndex, horizontalAlignment,
-                                Cursors.Hand, mouseDownToolTip, mouseDown));
+                                Cursors.Hand, mouseDownToolTip, loadType));
                             resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewArrow(imageSource, width, height,
                                 rowIndex, columnIndex, horizontalAlignment,
                                 null, "", -1));
@@ -591,7 +591,7 @@ namespace RetainMaster
                     rowIndex = rowCount;
                     columnSpan = 0;
                     mouseDownToolTip = Properties.Resources.ToolTipHeelSurchargeLoads;
-                    mouseDown = Constants.hsLoadsType;
+                    loadType = Constants.hsLoadsType;
                     for (int columnCount = 0; columnCount < 3; columnCount++)
                     {
                         columnIndex = columnCount;
@@ -628,7 +628,7 @@ namespace RetainMaster
                         {
                             LoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 16, FontWeights.Normal,
                                 rowIndex, columnIndex, columnSpan, horizontalAlignment,
-                                Cursors.Hand, mouseDownToolTip, mouseDown));
+                                Cursors.Hand, mouseDownToolTip, loadType));
                             resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 14, FontWeights.Normal,
                                 rowIndex, columnIndex, columnSpan, horizontalAlignment,
                                 null, "", -1));
@@ -637,7 +637,7 @@ namespace RetainMaster
                         {
                             LoadViewGrid.Children.Add(this.CreateLoadViewArrow(imageSource, width, height,
                                 rowIndex, columnIndex, horizontalAlignment,
-                                Cursors.Hand, mouseDownToolTip, mouseDown));
+                                Cursors.Hand, mouseDownToolTip, loadType));
                             resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewArrow(imageSource, width, height,
                                 rowIndex, columnIndex, horizontalAlignment,
                                 null, "", -1));
@@ -684,7 +684,7 @@ namespace RetainMaster
                     rowIndex = rowCount;
                     columnSpan = 0;
                     mouseDownToolTip = Properties.Resources.ToolTipToeSurchargeLoads;
-                    mouseDown = Constants.tsLoadsType;
+                    loadType = Constants.tsLoadsType;
                     for (int columnCount = 0; columnCount < 3; columnCount++)
                     {
                         columnIndex = columnCount;
@@ -719,7 +719,7 @@ namespace RetainMaster
                         {
                             LoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 16, FontWeights.Normal,
                                 rowIndex, columnIndex, columnSpan, horizontalAlignment,
-                                Cursors.Hand, mouseDownToolTip, mouseDown));
+                                Cursors.Hand, mouseDownToolTip, loadType));
                             resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewTextBlock(stringData, 14, FontWeights.Normal,
                                 rowIndex, columnIndex, columnSpan, horizontalAlignment,
                                 null, "", -1));
@@ -728,7 +728,7 @@ namespace RetainMaster
                         {
                             LoadViewGrid.Children.Add(this.CreateLoadViewArrow(imageSource, width, height,
                                 rowIndex, columnIndex, horizontalAlignment,
-                                Cursors.Hand, mouseDownToolTip, mouseDown));
+                                Cursors.Hand, mouseDownToolTip, loadType));
                             resultsReportLoadViewGrid.Children.Add(this.CreateLoadViewArrow(imageSource, width, height,
                                 rowIndex, columnIndex, horizontalAlignment,
                                 null, "", -1));
@@ -741,7 +741,7 @@ namespace RetainMaster
 
         // Creates a TextBlock for the load view.
         private TextBlock CreateLoadViewTextBlock(string text, double fontSize, FontWeight fontWeight, int row, int column, int columnSpan,
-            HorizontalAlignment horizontalAlignment, Cursor cursor, string toolTip, int mouseDown)
+            HorizontalAlignment horizontalAlignment, Cursor cursor, string toolTip, int loadType)
         {
             // Declare variables and return a empty TextBlock object.
             TextBlock textBlock = new TextBlock();
@@ -765,11 +765,11 @@ namespace RetainMaster
             if (toolTip != "") textBlock.ToolTip = toolTip;
             // A negative number attaches no handler. Any value above 5 falls to the default branch
             // and also attaches nothing.
-            if (mouseDown >= 0)
+            if (loadType >= 0)
             {
                 // Each number adds exactly one handler to this element. Elements are newly created
                 // each time, so handlers do not build up across rebuilds.
-                switch (mouseDown)
+                switch (loadType)
                 {
                     case Constants.vpLoadsType:
                         textBlock.MouseDown += LoadsView_EditVerticalPointLoads;
@@ -800,7 +800,7 @@ namespace RetainMaster
 
         // Creates an Image for the load view.
         private Image CreateLoadViewArrow(string source, double width, double height, int row, int column,
-            HorizontalAlignment horizontalAlignment, Cursor cursor, string toolTip, int mouseDown)
+            HorizontalAlignment horizontalAlignment, Cursor cursor, string toolTip, int loadType)
         {
             // Declare variables and return a empty Image object.
             Image image = new Image();
@@ -817,9 +817,9 @@ namespace RetainMaster
             if (toolTip != "") image.ToolTip = toolTip;
             // The numbers here must stay in step with the switch in CreateLoadViewTextBlock. Then
             // clicking the arrow opens the same editor as clicking the text.
-            if (mouseDown >= 0)
+            if (loadType >= 0)
             {
-                switch (mouseDown)
+                switch (loadType)
                 {
                     case Constants.vpLoadsType:
                         image.MouseDown += LoadsView_EditVerticalPointLoads;
