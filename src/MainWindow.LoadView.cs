@@ -27,7 +27,7 @@ namespace RetainMaster
             string imageSource;
             double width, height;
             HorizontalAlignment horizontalAlignment;
-            string[] pointLabels = new string[] { Properties.Resources.LoadsDeadLoadTitle, Properties.Resources.LoadsLiveLoadTitle, Properties.Resources.LoadsSnowLoadTitle, Properties.Resources.LoadsWindLoadTitle, Properties.Resources.LoadsSeismicLoadTitle };
+            string[] loadCaseLabels = new string[] { Properties.Resources.LoadsDeadLoadTitle, Properties.Resources.LoadsLiveLoadTitle, Properties.Resources.LoadsSnowLoadTitle, Properties.Resources.LoadsWindLoadTitle, Properties.Resources.LoadsSeismicLoadTitle };
 
             // Get the load data for display.
             double[] verticalPointLoadData = loads.GetLoads(Constants.vpLoadsType);
@@ -154,10 +154,10 @@ namespace RetainMaster
                                 // Create and add the vertical point load labels.
                                 if (rowCount < 6)
                                 {
-                                    // Rows 1 to 5 take labels 0 to 4 of pointLabels, so row 3
-                                    // shows pointLabels[2]. Row 6 is the eccentricity row, which
-                                    // has no entry in pointLabels.
-                                    stringData = pointLabels[rowCount - 1];
+                                    // Rows 1 to 5 take labels 0 to 4 of loadCaseLabels, so row 3
+                                    // shows loadCaseLabels[2]. Row 6 is the eccentricity row, which
+                                    // has no entry in loadCaseLabels.
+                                    stringData = loadCaseLabels[rowCount - 1];
                                 }
                                 else
                                 {
@@ -262,7 +262,7 @@ namespace RetainMaster
                         rowIndex, columnIndex, columnSpan, horizontalAlignment,
                         null, "", -1));
                 }
-                // Rows 9 to 13 are the five moment loads, one for each label in pointLabels, read
+                // Rows 9 to 13 are the five moment loads, one for each label in loadCaseLabels, read
                 // from momentLoadData[0] to [4].
                 if (rowCount >= 9 &
                     rowCount <= 13)
@@ -279,7 +279,7 @@ namespace RetainMaster
                         {
                             case 0:
                                 // Create and add the moment load labels.
-                                stringData = pointLabels[rowCount - 9];
+                                stringData = loadCaseLabels[rowCount - 9];
                                 imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Left;
                                 break;
@@ -370,7 +370,7 @@ namespace RetainMaster
                         {
                             case 0:
                                 // Create and add the horizontal point load labels.
-                                stringData = pointLabels[rowCount - 16 + 3];
+                                stringData = loadCaseLabels[rowCount - 16 + 3];
                                 imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Left;
                                 break;
@@ -463,10 +463,10 @@ namespace RetainMaster
                                 // Create and add the horizontal distributed load labels.
                                 if (rowCount < 22)
                                 {
-                                    // Rows 20 and 21 take pointLabels[3] and [4], the same two
+                                    // Rows 20 and 21 take loadCaseLabels[3] and [4], the same two
                                     // labels used for the horizontal point loads. Rows 22 and 23
                                     // are location rows with their own titles.
-                                    stringData = pointLabels[rowCount - 20 + 3];
+                                    stringData = loadCaseLabels[rowCount - 20 + 3];
                                 }
                                 else if (rowCount == 22)
                                 {
@@ -599,7 +599,7 @@ namespace RetainMaster
                         {
                             case 0:
                                 // Create and add the heel surcharge load labels.
-                                stringData = pointLabels[rowCount - 26];
+                                stringData = loadCaseLabels[rowCount - 26];
                                 imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Left;
                                 break;
@@ -692,7 +692,7 @@ namespace RetainMaster
                         {
                             case 0:
                                 // Create and add the toe surcharge load labels.
-                                stringData = pointLabels[rowCount - 31];
+                                stringData = loadCaseLabels[rowCount - 31];
                                 imageSource = "";
                                 horizontalAlignment = HorizontalAlignment.Left;
                                 break;
