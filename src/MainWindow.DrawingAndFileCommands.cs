@@ -29,7 +29,7 @@ namespace RetainMaster
             // dimensions added to the scale factors.
             double totalStemHeight = GetTotalStemHeight()*Constants.footToInch;
             double newHorizontalScaleFactor, newVerticalScaleFactor;
-            double minHorizontalSize, minVerticalSize;
+            double heelSoilTopHeight, stemTopHeight;
             
             int horizontalStemSpacing = 0, horizontalSoilSpacing = 0, soilVerticalSpacing = 0, stemVerticalSpacing = 0;
             
@@ -168,17 +168,17 @@ namespace RetainMaster
             // sloped surface across the heel and stem offset (tan of the slope in degrees), plus
             // room for a text label. For a 4 ft depth at a 0 degree slope, that is 48 plus the
             // text allowance.
-            minHorizontalSize = loads.GetSoilLoadProperty(Constants.soilHeightType) * Constants.footToInch + (heelWidth + GetStemOffsetAtHeelSoilFromBase()) * (Math.Tan(loads.GetSoilLoadProperty(Constants.soilSlopeType) * Constants.degreeToRadian)) + Constants.halfTextHeight + Constants.textOffsetVertical;
+            heelSoilTopHeight = loads.GetSoilLoadProperty(Constants.soilHeightType) * Constants.footToInch + (heelWidth + GetStemOffsetAtHeelSoilFromBase()) * (Math.Tan(loads.GetSoilLoadProperty(Constants.soilSlopeType) * Constants.degreeToRadian)) + Constants.halfTextHeight + Constants.textOffsetVertical;
 
-            minVerticalSize = Constants.textOffsetVertical + 3 + 4 + totalStemHeight;
+            stemTopHeight = Constants.textOffsetVertical + 3 + 4 + totalStemHeight;
 
             // When the sloped soil rises above the stem top, the extra rise is added to the
             // vertical extent so the scale leaves room for it. The same difference shifts
             // startPoint.Y down at the end.
-            if (minHorizontalSize > minVerticalSize)
+            if (heelSoilTopHeight > stemTopHeight)
             {
                 //diagram will be limited by height, not by width
-                newVerticalScaleFactor += (minHorizontalSize - minVerticalSize);
+                newVerticalScaleFactor += (heelSoilTopHeight - stemTopHeight);
             }
 
             // T1 and T2 are the pixels available per drawing unit in each direction. For example,
@@ -239,12 +239,12 @@ namespace RetainMaster
                 }
                 // Zeroing this on results canvases skips the later Y shift from the soil slope,
                 // since their Y position was already set from the canvas bottom.
-                minHorizontalSize = 0.0;
+                heelSoilTopHeight = 0.0;
             }
 
-            if (minHorizontalSize > minVerticalSize)
+            if (heelSoilTopHeight > stemTopHeight)
             {
-                startPoint.Y += (minHorizontalSize - minVerticalSize) * scale;
+                startPoint.Y += (heelSoilTopHeight - stemTopHeight) * scale;
             }
         }
 
@@ -975,13 +975,13 @@ namespace RetainMaster
 
         private string GetUndoRedoMenuText(bool isUndo)
         {
-            int undoRedoType = 0;
-            int undoRedoSubType = 0;
+            int objectType = 0;
+            int addEditDelete = 0;
             string menuText = "";
 
-            undoRedoStack.GetCurrentUndoRedoType(isUndo, ref undoRedoType, ref undoRedoSubType);
+            undoRedoStack.GetCurrentUndoRedoType(isUndo, ref objectType, ref addEditDelete);
 
-            switch (undoRedoType)
+            switch (objectType)
             {
                 case Constants.undoRedoPreferencesType:
                     menuText = Properties.Resources.MenuUndoRedoEditPreferencesTitle;
@@ -1005,7 +1005,7 @@ namespace RetainMaster
                     menuText = Properties.Resources.MenuUndoRedoEditFootingTitle;
                     break;
                 case Constants.undoRedoObjectTypeStem:
-                    switch (undoRedoSubType)
+                    switch (addEditDelete)
                     {
                         case Constants.undoRedoAdd:
                             menuText = Properties.Resources.MenuUndoRedoAddStemTitle;
