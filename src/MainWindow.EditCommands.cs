@@ -221,8 +221,8 @@ namespace RetainMaster
         {
             // Count + 1 gives names numbered from 1, so with two stems the new one gets the prefix
             // plus 3.
-            int index = stemList.Count + 1;
-            Stem newStem = new Stem(Properties.Resources.StemNamePrefix + index.ToString());
+            int stemNumber = stemList.Count + 1;
+            Stem newStem = new Stem(Properties.Resources.StemNamePrefix + stemNumber.ToString());
             StemDialog dlg = new StemDialog(this, newStem, false, false,
                 app.materialTypesList, app.masonryDimensionsList,
                 app.GetRebarList(units), app.masonryRebarClList,
