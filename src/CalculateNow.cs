@@ -82,8 +82,8 @@ namespace RetainMaster
             Footing footing = mainWindow.GetFooting();
             MaterialProperties materialProperties = mainWindow.GetMaterialProperties();
             List<LoadCombination> stabilityLoadCombos = mainWindow.GetLoadCombinationsList((int)LoadCombination.LoadCombinationType.Stability);
-            List<LoadCombination> designForwardLoadCombos = mainWindow.GetLoadCombinationsList((int)LoadCombination.LoadCombinationType.DesignForward);
-            List<LoadCombination> designReverseLoadCombos = mainWindow.GetLoadCombinationsList((int)LoadCombination.LoadCombinationType.DesignReverse);
+            List<LoadCombination> concreteLoadCombos = mainWindow.GetLoadCombinationsList((int)LoadCombination.LoadCombinationType.DesignForward);
+            List<LoadCombination> masonryLoadCombos = mainWindow.GetLoadCombinationsList((int)LoadCombination.LoadCombinationType.DesignReverse);
             Loads loads = mainWindow.GetLoads();
             WallRestraint wallRestraint = mainWindow.GetWallRestraint();
             DesignCriteria designCriteria = mainWindow.GetDesignCriteria();
@@ -96,59 +96,59 @@ namespace RetainMaster
             Boolean     useWallRestraint = wallRestraint.GetUseWallRestraint();
             Boolean     footingUseKey = footing.GetFootingUseKey();
             Double footingToe = footing.GetFootingProperty(FootingGrid.FOOTING_TOE);
-            Double footingTop = footing.GetFootingProperty(FootingGrid.FOOTING_TOP);
+            Double heelRebarCl = footing.GetFootingProperty(FootingGrid.FOOTING_TOP);
             Double footingHeel = footing.GetFootingProperty(FootingGrid.FOOTING_HEEL);
             // Stem thickness is multiplied by 1/12 to join the toe and heel lengths. For example,
             // toe 2.0 + 12 in stem (1.0) + heel 4.0 gives 7.0.
             Double footingWidth = footingToe + (stemList[0].GetStemThickness(true, app) * (1.0 / 12.0)) + footingHeel;
-            Double footingHeight = footing.GetFootingProperty(FootingGrid.FOOTING_HEIGHT);
+            Double footingThickness = footing.GetFootingProperty(FootingGrid.FOOTING_HEIGHT);
             Double rmY = 0.0;
-            Int32 i, x, i2, i3, stemCount, valuesCount;
+            Int32 i, loadCombinationCount, i2, i3, stemCount, valuesCount;
             Int32 stemCalculationError = 0;
             Int32 sectionCalculationError = 0;
             Double cCsrStab = 0.0;
-            Double rspEGreaterFooting = 0.0;
-            Double rspETempGreaterFooting = 0.0;
-            Double rspETempGreater = 0.0;
-            Double rspEGreater = 0.0;
-            Double rspeTStemController = 0.0;
-            double rspETmpGreaterIncHeelTmp = 0.0;
-            double rspETmpGreaterIncHeel = 0.0;
-            double rspETmpGreaterIncToeTmp = 0.0;
-            double rspETmpGreaterIncKeyTmp = 0.0;
-            Int32 rspE1GreaterCount = 0;
-            Double cCsrStem = 0.0;
-            Double cCsrStemTmp = 0.0;
-            Double cCsrStemMax = 0.0;
-            Double cVuHeel = 0.0;
-            Double cPhiVc2Heel = 0.0;
-            Double cVuHeelTemp = 0.0;
-            Double cPhiVc2HeelTemp = 0.0;
-            Double cVuToe = 0.0;
-            Double cPhiVc2Toe = 0.0;
-            Double cVuToeTemp = 0.0;
-            Double cPhiVc2ToeTemp = 0.0;
-            Double cVuKey = 0.0;
-            Double cPhiVc2Key = 0.0;
-            Double cVuStemTemp = 0.0;
-            Double cPhiVc2ToeMax = 0.0;
-            Double cPhiVc2HeelMax = 0.0;
-            Double cPhiVc2KeyMax = 0.0;
-            Double rmTemp = 0.0;
-            int ControllingStemMaxMomentLCStabilityIndex = 0;
-            int ControllingStemMaxMomentLCToeIndex = 0;
-            int ControllingStemMaxMomentLCHeelIndex = 0;
-            Int32 lcStem1 = 0;
-            Int32 lcStem2 = 0;
-            Double cAsMaxStemMax = 0.0;
-            Double cAsStemRequiredMax = 0.0;
-            Double cAsStemRequiredMaxSave = 0.0;
-            Double cAsRequiredHeelMax = 0.0;
-            Double cAsMaxHeelMax = 0.0;
-            Double cAsRequiredToeMax = 0.0;
-            Double cAsMaxToeMax = 0.0;
-            Boolean cAsMaxMaxLCfound = false;
-            Double cAsRequiredMax = 0.0;
+            Double slidingCsr = 0.0;
+            Double bearingCsr = 0.0;
+            Double sectionRebarSpacing = 0.0;
+            Double maxRebarSpacing = 0.0;
+            Double overturningCsr = 0.0;
+            double sectionStressRatio = 0.0;
+            double maxStressRatio = 0.0;
+            double sectionFsCsr = 0.0;
+            double sectionFvCsr = 0.0;
+            Int32 controllingMasonrySectionIndex = 0;
+            Double maxSectionShearCsr = 0.0;
+            Double sectionShearCsr = 0.0;
+            Double controllingShearCsr = 0.0;
+            Double controllingHeelAsRequired = 0.0;
+            Double controllingHeelShearCsr = 0.0;
+            Double heelAsRequired = 0.0;
+            Double heelShearCsr = 0.0;
+            Double controllingToeAsRequired = 0.0;
+            Double controllingToeShearCsr = 0.0;
+            Double toeOrKeyAsRequired = 0.0;
+            Double toeOrKeyShearCsr = 0.0;
+            Double controllingKeyAsRequired = 0.0;
+            Double controllingKeyShearCsr = 0.0;
+            Double elementMoment = 0.0;
+            Double controllingToeMoment = 0.0;
+            Double controllingHeelMoment = 0.0;
+            Double controllingKeyMoment = 0.0;
+            Double sectionMoment = 0.0;
+            int maxShearCsrSectionIndex = 0;
+            int maxNegativeMomentSectionIndex = 0;
+            int maxPositiveMomentSectionIndex = 0;
+            Int32 controllingLoadCombinationIndex = 0;
+            Int32 controllingSectionIndex = 0;
+            Double maxAbsMoment = 0.0;
+            Double sectionAsRequired = 0.0;
+            Double maxSectionAsRequired = 0.0;
+            Double maxPositiveMoment = 0.0;
+            Double controllingNegativeMoment = 0.0;
+            Double maxNegativeMoment = 0.0;
+            Double controllingPositiveMoment = 0.0;
+            Boolean sectionErrorFound = false;
+            Double controllingAsRequired = 0.0;
 
             // The cursor is reset only at the end of this method, so an exception thrown in
             // between leaves the wait cursor showing.
@@ -158,7 +158,7 @@ namespace RetainMaster
             // resisting or overturning moments.
             loads.CalculateSoilLoads(app, mainWindow.GetStemAtHeight(loads.GetSoilLoadProperty(Constants.soilHeightType)));   
             loads.CalculateRm(app, mainWindow, stemList, wallRestraint, footingWidth, 
-                footingToe, footingHeel, footingHeight, footingTop);
+                footingToe, footingHeel, footingThickness, heelRebarCl);
             // Every Rm and Otm step runs before the load combinations below, because
             // CalculateReactions reads the results.
             footing.CalculateRm(mainWindow, stemList[0].GetStemThickness(true, app));
@@ -169,7 +169,7 @@ namespace RetainMaster
                 stemSeg.CalculateRm(app, mainWindow, rmY, footingToe);
                 rmY += stemSeg.GetStemHeight();
             } 
-            loads.CalculateOtm(app, mainWindow, stemList, footingWidth, footingToe, footingHeel, footingHeight);
+            loads.CalculateOtm(app, mainWindow, stemList, footingWidth, footingToe, footingHeel, footingThickness);
 
             // Stability. 
             // Only need to run for unfactored conditions
@@ -192,14 +192,14 @@ namespace RetainMaster
             // Index 0 is the default. If no combination is selected, the first one in the list is
             // reported as controlling.
             cCsrStab = 0.0;
-            x = loadCombos.Count;
-            for (i = 0; i < x; i++)
+            loadCombinationCount = loadCombos.Count;
+            for (i = 0; i < loadCombinationCount; i++)
             {
                 if (loadCombos[i].GetIsSelected())
                 {
-                    rspEGreaterFooting = loadCombos[i].GetCsrValue((int)LoadCombination.CsrSequence.Otm2Rm1Slide);
-                    rspETempGreaterFooting = loadCombos[i].GetCsrValue((int)LoadCombination.CsrSequence.OtmRm);
-                    rspeTStemController = loadCombos[i].GetCsrValue((int)LoadCombination.CsrSequence.Rm);
+                    slidingCsr = loadCombos[i].GetCsrValue((int)LoadCombination.CsrSequence.Otm2Rm1Slide);
+                    bearingCsr = loadCombos[i].GetCsrValue((int)LoadCombination.CsrSequence.OtmRm);
+                    overturningCsr = loadCombos[i].GetCsrValue((int)LoadCombination.CsrSequence.Rm);
 
                     // The first selected combination with a footing error controls, and the search
                     // stops there.
@@ -216,24 +216,24 @@ namespace RetainMaster
                     if (useWallRestraint)
                     {
                         // With wall restraint use OTM + 2*RM1/Sliding and OTM + RM
-                        if (rspETempGreaterFooting > cCsrStab || rspEGreaterFooting > cCsrStab)
+                        if (bearingCsr > cCsrStab || slidingCsr > cCsrStab)
                         {
                             // Keeps the largest ratio seen so far. For example, ratios 0.8 and 1.1
                             // set cCsrStab to 1.1, and a later combination needs a ratio above 1.1
                             // to take over.
-                            cCsrStab = Math.Max(rspETempGreaterFooting, rspEGreaterFooting);
+                            cCsrStab = Math.Max(bearingCsr, slidingCsr);
                             controllingStabilityIndex = i;
                         }
                     }
                     else
                     {
                         // Without wall restraint use OTM + 2*RM1/Sliding and OTM + RM and RM   
-                        if (rspETempGreaterFooting > cCsrStab
-                            || rspeTStemController > cCsrStab
-                            || rspEGreaterFooting > cCsrStab)
+                        if (bearingCsr > cCsrStab
+                            || overturningCsr > cCsrStab
+                            || slidingCsr > cCsrStab)
                         {
-                            cCsrStab = Math.Max(rspeTStemController, rspETempGreaterFooting);
-                            cCsrStab = Math.Max(cCsrStab, rspEGreaterFooting);
+                            cCsrStab = Math.Max(overturningCsr, bearingCsr);
+                            cCsrStab = Math.Max(cCsrStab, slidingCsr);
                             controllingStabilityIndex = i;
                         }
                     }
@@ -241,8 +241,8 @@ namespace RetainMaster
             }
 
             // Design
-            loadCombos = designForwardLoadCombos;
-            // Forward combinations get the full calculation chain in this order: reactions, then
+            loadCombos = concreteLoadCombos;
+            // Concrete combinations get the full calculation chain in this order: reactions, then
             // stem V/M, then footing design, then stem design.
             foreach (LoadCombination lc in loadCombos)
             {
@@ -255,18 +255,18 @@ namespace RetainMaster
                     lc.CalculateStemDesign(app, mainWindow, stemList, wallRestraint, materialProperties, designCriteria, units);
                 }
             }
-            // The toe, heel and key indices are taken from the forward design list.
+            // The toe, heel and key indices are taken from the concrete design list.
             controllingConcreteHeelIndex = 0;
             controllingConcreteToeIndex = 0;
             controllingConcreteKeyIndex = 0;
-            cVuHeel = 0.0;
-            cPhiVc2Heel = 0.0;
-            cVuToe = 0.0;
-            cPhiVc2Toe = 0.0;
-            cPhiVc2Key = 0.0;
-            cVuKey = 0.0;
-            x = loadCombos.Count;
-            for (i = 0; i < x; i++) 
+            controllingHeelAsRequired = 0.0;
+            controllingHeelShearCsr = 0.0;
+            controllingToeAsRequired = 0.0;
+            controllingToeShearCsr = 0.0;
+            controllingKeyShearCsr = 0.0;
+            controllingKeyAsRequired = 0.0;
+            loadCombinationCount = loadCombos.Count;
+            for (i = 0; i < loadCombinationCount; i++) 
             {
                 if (loadCombos[i].GetIsSelected())
                 {
@@ -285,45 +285,44 @@ namespace RetainMaster
                         break;
                     }
                     // As required / shear CSR heel
-                    cVuHeelTemp = loadCombos[i].GetFootingConcreteCalculationValues(FootingGrid.FOOTING_HEEL).GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.AsRequired);
-                    cPhiVc2HeelTemp = loadCombos[i].GetFootingConcreteCalculationValues(FootingGrid.FOOTING_HEEL).GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.ShearCsr);
-                    cVuStemTemp = loadCombos[i].GetFootingConcreteCalculationValues(FootingGrid.FOOTING_HEEL).GetConcreteCalculationProperty((int)ConcreteCalculationValues.ConcreteProperty.Moment);
+                    heelAsRequired = loadCombos[i].GetFootingConcreteCalculationValues(FootingGrid.FOOTING_HEEL).GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.AsRequired);
+                    heelShearCsr = loadCombos[i].GetFootingConcreteCalculationValues(FootingGrid.FOOTING_HEEL).GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.ShearCsr);
+                    elementMoment = loadCombos[i].GetFootingConcreteCalculationValues(FootingGrid.FOOTING_HEEL).GetConcreteCalculationProperty((int)ConcreteCalculationValues.ConcreteProperty.Moment);
                     // A combination takes over when its moment is larger and its As Required is no
                     // smaller, or when its shear CSR exceeds both 1.0 and the best so far.
-                    // cPhiVc2HeelMax holds the moment, not a shear value.
-                    if ((cVuStemTemp > cPhiVc2HeelMax && cVuHeelTemp >= cVuHeel) || (cPhiVc2HeelTemp > cPhiVc2Heel && cPhiVc2HeelTemp > 1.0))
+                    if ((elementMoment > controllingHeelMoment && heelAsRequired >= controllingHeelAsRequired) || (heelShearCsr > controllingHeelShearCsr && heelShearCsr > 1.0))
                     {
-                        cPhiVc2Heel = cPhiVc2HeelTemp;
-                        cPhiVc2HeelMax = cVuStemTemp;
-                        cVuHeel = cVuHeelTemp;
+                        controllingHeelShearCsr = heelShearCsr;
+                        controllingHeelMoment = elementMoment;
+                        controllingHeelAsRequired = heelAsRequired;
                         controllingConcreteHeelIndex = i;
                     }
 
                     // As required / shear CSR toe
-                    cVuToeTemp = loadCombos[i].GetFootingConcreteCalculationValues(FootingGrid.FOOTING_TOE).GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.AsRequired);
-                    cPhiVc2ToeTemp = loadCombos[i].GetFootingConcreteCalculationValues(FootingGrid.FOOTING_TOE).GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.ShearCsr);
-                    cVuStemTemp = loadCombos[i].GetFootingConcreteCalculationValues(FootingGrid.FOOTING_TOE).GetConcreteCalculationProperty((int)ConcreteCalculationValues.ConcreteProperty.Moment);
+                    toeOrKeyAsRequired = loadCombos[i].GetFootingConcreteCalculationValues(FootingGrid.FOOTING_TOE).GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.AsRequired);
+                    toeOrKeyShearCsr = loadCombos[i].GetFootingConcreteCalculationValues(FootingGrid.FOOTING_TOE).GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.ShearCsr);
+                    elementMoment = loadCombos[i].GetFootingConcreteCalculationValues(FootingGrid.FOOTING_TOE).GetConcreteCalculationProperty((int)ConcreteCalculationValues.ConcreteProperty.Moment);
                     // Uses the same rule as the heel, applied to the toe values.
-                    if ((cVuStemTemp > cPhiVc2ToeMax && cVuToeTemp >= cVuToe) || (cPhiVc2ToeTemp > cPhiVc2Toe && cPhiVc2ToeTemp > 1.0))
+                    if ((elementMoment > controllingToeMoment && toeOrKeyAsRequired >= controllingToeAsRequired) || (toeOrKeyShearCsr > controllingToeShearCsr && toeOrKeyShearCsr > 1.0))
                     {
-                        cPhiVc2Toe = cPhiVc2ToeTemp;
-                        cPhiVc2ToeMax = cVuStemTemp;
-                        cVuToe = cVuToeTemp;
+                        controllingToeShearCsr = toeOrKeyShearCsr;
+                        controllingToeMoment = elementMoment;
+                        controllingToeAsRequired = toeOrKeyAsRequired;
                         controllingConcreteToeIndex = i;
                     }
 
                     if (footingUseKey)
                     {
                         // As required / shear CSR key
-                        cVuToeTemp = loadCombos[i].GetFootingConcreteCalculationValues(FootingGrid.FOOTING_KEY).GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.AsRequired);
-                        cPhiVc2ToeTemp = loadCombos[i].GetFootingConcreteCalculationValues(FootingGrid.FOOTING_KEY).GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.ShearCsr);
-                        cVuStemTemp = loadCombos[i].GetFootingConcreteCalculationValues(FootingGrid.FOOTING_KEY).GetConcreteCalculationProperty((int)ConcreteCalculationValues.ConcreteProperty.Moment);
+                        toeOrKeyAsRequired = loadCombos[i].GetFootingConcreteCalculationValues(FootingGrid.FOOTING_KEY).GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.AsRequired);
+                        toeOrKeyShearCsr = loadCombos[i].GetFootingConcreteCalculationValues(FootingGrid.FOOTING_KEY).GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.ShearCsr);
+                        elementMoment = loadCombos[i].GetFootingConcreteCalculationValues(FootingGrid.FOOTING_KEY).GetConcreteCalculationProperty((int)ConcreteCalculationValues.ConcreteProperty.Moment);
                         // The key reuses the toe scratch variables but keeps its own maxima.
-                        if ((cVuStemTemp > cPhiVc2KeyMax && cVuToeTemp >= cVuKey) || (cPhiVc2ToeTemp > cPhiVc2Key && cPhiVc2ToeTemp > 1.0))
+                        if ((elementMoment > controllingKeyMoment && toeOrKeyAsRequired >= controllingKeyAsRequired) || (toeOrKeyShearCsr > controllingKeyShearCsr && toeOrKeyShearCsr > 1.0))
                         {
-                            cPhiVc2Key = cPhiVc2ToeTemp;
-                            cPhiVc2KeyMax = cVuStemTemp;
-                            cVuKey = cVuToeTemp;
+                            controllingKeyShearCsr = toeOrKeyShearCsr;
+                            controllingKeyMoment = elementMoment;
+                            controllingKeyAsRequired = toeOrKeyAsRequired;
                             controllingConcreteKeyIndex = i;
                         }
                     }
@@ -334,19 +333,19 @@ namespace RetainMaster
             // Also, if there are multiple stems, the controlling stem may differ for each stem. We need to 
             // determine controlling stems for each load combination and add them to the list.
 
-            lcStem1 = 0;
-            lcStem2 = 0;
-            cCsrStem = 0.0;
-            cAsStemRequiredMaxSave = 0.0;
-            cAsMaxStemMax = 0.0;
-            cAsRequiredToeMax = 0.0;
-            cAsRequiredHeelMax = 0.0;
-            cCsrStemMax = 0.0;
-            cAsRequiredMax = 0.0;
-            ControllingStemMaxMomentLCHeelIndex = -1;
-            ControllingStemMaxMomentLCToeIndex = -1;
-            ControllingStemMaxMomentLCStabilityIndex = 0;
-            cAsMaxMaxLCfound = false;
+            controllingLoadCombinationIndex = 0;
+            controllingSectionIndex = 0;
+            maxSectionShearCsr = 0.0;
+            maxSectionAsRequired = 0.0;
+            maxAbsMoment = 0.0;
+            maxNegativeMoment = 0.0;
+            maxPositiveMoment = 0.0;
+            controllingShearCsr = 0.0;
+            controllingAsRequired = 0.0;
+            maxPositiveMomentSectionIndex = -1;
+            maxNegativeMomentSectionIndex = -1;
+            maxShearCsrSectionIndex = 0;
+            sectionErrorFound = false;
             // The list is rebuilt on every run, so repeated calculations do not pile up entries.
             if (controllingConcreteStemDesignIndexList != null)
             {
@@ -363,21 +362,21 @@ namespace RetainMaster
                     // Per-stem maxima are reset here. Inside the combination loop they keep
                     // growing across combinations, so each stem is compared against every selected
                     // combination.
-                    cCsrStem = 0.0;
-                    lcStem2 = 0;
-                    cAsStemRequiredMaxSave = 0.0;
-                    cAsMaxStemMax = 0.0;
-                    cAsRequiredToeMax = 0.0;
-                    cAsRequiredHeelMax = 0.0;
-                    ControllingStemMaxMomentLCHeelIndex = -1;
-                    ControllingStemMaxMomentLCToeIndex = -1;
-                    ControllingStemMaxMomentLCStabilityIndex = 0;
-                    cCsrStemMax = 0.0;
-                    cAsRequiredMax = 0.0;
-                    cAsMaxToeMax = 0.0;
-                    cAsMaxHeelMax = 0.0;
-                    cAsMaxMaxLCfound = false;
-                    for (i2 = 0; i2 < x; i2++)
+                    maxSectionShearCsr = 0.0;
+                    controllingSectionIndex = 0;
+                    maxSectionAsRequired = 0.0;
+                    maxAbsMoment = 0.0;
+                    maxNegativeMoment = 0.0;
+                    maxPositiveMoment = 0.0;
+                    maxPositiveMomentSectionIndex = -1;
+                    maxNegativeMomentSectionIndex = -1;
+                    maxShearCsrSectionIndex = 0;
+                    controllingShearCsr = 0.0;
+                    controllingAsRequired = 0.0;
+                    controllingPositiveMoment = 0.0;
+                    controllingNegativeMoment = 0.0;
+                    sectionErrorFound = false;
+                    for (i2 = 0; i2 < loadCombinationCount; i2++)
                     {
                         if (loadCombos[i2].GetIsSelected())
                         {
@@ -395,13 +394,13 @@ namespace RetainMaster
                                 valuesCount = concreteCalculationValuesList.Count;
                                 for (i3 = 0; i3 < valuesCount; i3++)
                                 {
-                                    rmTemp = Math.Abs(concreteCalculationValuesList[i3].GetConcreteCalculationProperty((int)ConcreteCalculationValues.ConcreteProperty.Moment));
-                                    if (rmTemp > cAsMaxStemMax)
+                                    sectionMoment = Math.Abs(concreteCalculationValuesList[i3].GetConcreteCalculationProperty((int)ConcreteCalculationValues.ConcreteProperty.Moment));
+                                    if (sectionMoment > maxAbsMoment)
                                     {
                                         // Found new max.
-                                        cAsMaxStemMax = rmTemp;
-                                        lcStem2 = i3;
-                                        lcStem1 = i2;
+                                        maxAbsMoment = sectionMoment;
+                                        controllingSectionIndex = i3;
+                                        controllingLoadCombinationIndex = i2;
                                     }
                                 }
                                 break;
@@ -410,8 +409,8 @@ namespace RetainMaster
                             if (stemCalculationError != (int)Stem.CalculationError.None)
                             {
                                 // Stem calculation error, this load combination controls.
-                                lcStem1 = i2;
-                                lcStem2 = 0;
+                                controllingLoadCombinationIndex = i2;
+                                controllingSectionIndex = 0;
                                 break;
                             }
                             concreteCalculationValuesList = stemLoadList[i].GetStemConcreteCalculationValuesList();
@@ -430,112 +429,110 @@ namespace RetainMaster
                                 // combinations stops below.
                                 if (sectionCalculationError != (int)Stem.CalculationError.None)
                                 {
-                                    lcStem2 = i3;
-                                    lcStem1 = i2;
-                                    cAsMaxMaxLCfound = true;
+                                    controllingSectionIndex = i3;
+                                    controllingLoadCombinationIndex = i2;
+                                    sectionErrorFound = true;
                                     break;
                                 }
 
-                                cAsMaxMaxLCfound = false;
-                                rmTemp = concreteCalculationValuesList[i3].GetConcreteCalculationProperty((int)ConcreteCalculationValues.ConcreteProperty.Moment);
-                                cAsStemRequiredMax = concreteCalculationValuesList[i3].GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.AsRequired);
-                                cCsrStemTmp = concreteCalculationValuesList[i3].GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.ShearCsr);
+                                sectionErrorFound = false;
+                                sectionMoment = concreteCalculationValuesList[i3].GetConcreteCalculationProperty((int)ConcreteCalculationValues.ConcreteProperty.Moment);
+                                sectionAsRequired = concreteCalculationValuesList[i3].GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.AsRequired);
+                                sectionShearCsr = concreteCalculationValuesList[i3].GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.ShearCsr);
 
-                                // Positive and negative moments are tracked apart. The largest
-                                // positive goes to the Heel index and the most negative to the Toe
-                                // index.
-                                if (rmTemp >= 0.0)
+                                // Positive and negative moments are tracked apart.
+                                if (sectionMoment >= 0.0)
                                 {
-                                    if (rmTemp > cAsRequiredHeelMax)
+                                    if (sectionMoment > maxPositiveMoment)
                                     {
-                                        cAsRequiredHeelMax = rmTemp;
-                                        ControllingStemMaxMomentLCHeelIndex = i3;
+                                        maxPositiveMoment = sectionMoment;
+                                        maxPositiveMomentSectionIndex = i3;
                                     }
                                 }
-                                if (rmTemp < 0.0)
+                                if (sectionMoment < 0.0)
                                 {
-                                    if (rmTemp < cAsRequiredToeMax)
+                                    if (sectionMoment < maxNegativeMoment)
                                     {
-                                        cAsRequiredToeMax = rmTemp;
-                                        ControllingStemMaxMomentLCToeIndex = i3;
+                                        maxNegativeMoment = sectionMoment;
+                                        maxNegativeMomentSectionIndex = i3;
                                     }
                                 }
-                                if (cAsStemRequiredMax > cAsStemRequiredMaxSave) { cAsStemRequiredMaxSave = cAsStemRequiredMax; }
-                                if (cCsrStemTmp > cCsrStem)
+                                if (sectionAsRequired > maxSectionAsRequired) { maxSectionAsRequired = sectionAsRequired; }
+                                if (sectionShearCsr > maxSectionShearCsr)
                                 {
-                                    cCsrStem = cCsrStemTmp;
-                                    ControllingStemMaxMomentLCStabilityIndex = i3;
+                                    maxSectionShearCsr = sectionShearCsr;
+                                    maxShearCsrSectionIndex = i3;
                                 }
                             }
-                            if (cAsMaxMaxLCfound)
+                            if (sectionErrorFound)
                             {
                                 break;
                             }
                             // This runs only when no section error was found in this combination's
                             // sections.
-                            if (!cAsMaxMaxLCfound)
+                            if (!sectionErrorFound)
                             {
                                 // Once any section's shear CSR so far is above 1.0, shear decides
                                 // the section. Otherwise the decision goes by moment and As
                                 // Required.
-                                if (cCsrStem > 1.0)
+                                if (maxSectionShearCsr > 1.0)
                                 {
                                     // Shear is overstressed so it controls.
-                                    lcStem2 = ControllingStemMaxMomentLCStabilityIndex;
+                                    controllingSectionIndex = maxShearCsrSectionIndex;
                                 }
                                 else
                                 {
                                     // Use the max. pos. or neg. moment section with the highest As Required.
-                                    if (ControllingStemMaxMomentLCHeelIndex >= 0)
+                                    if (maxPositiveMomentSectionIndex >= 0)
                                     {
-                                        cAsStemRequiredMax = concreteCalculationValuesList[ControllingStemMaxMomentLCHeelIndex].GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.AsRequired);
+                                        sectionAsRequired = concreteCalculationValuesList[maxPositiveMomentSectionIndex].GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.AsRequired);
                                         // A moment section wins only if its As Required equals the
                                         // largest As Required seen. The toe check runs second, so
                                         // it wins a tie.
-                                        if (cAsStemRequiredMax >= cAsStemRequiredMaxSave)
+                                        if (sectionAsRequired >= maxSectionAsRequired)
                                         {
-                                            lcStem2 = ControllingStemMaxMomentLCHeelIndex;
+                                            controllingSectionIndex = maxPositiveMomentSectionIndex;
                                         }
                                     }
-                                    if (ControllingStemMaxMomentLCToeIndex >= 0)
+                                    if (maxNegativeMomentSectionIndex >= 0)
                                     {
-                                        cAsStemRequiredMax = concreteCalculationValuesList[ControllingStemMaxMomentLCToeIndex].GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.AsRequired);
-                                        if (cAsStemRequiredMax >= cAsStemRequiredMaxSave)
+                                        sectionAsRequired = concreteCalculationValuesList[maxNegativeMomentSectionIndex].GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.AsRequired);
+                                        if (sectionAsRequired >= maxSectionAsRequired)
                                         {
-                                            lcStem2 = ControllingStemMaxMomentLCToeIndex;
+                                            controllingSectionIndex = maxNegativeMomentSectionIndex;
                                         }
                                     }
                                 }
-                                // lcStem2 must index concreteCalculationValuesList of the current
+                                // controllingSectionIndex must index concreteCalculationValuesList of the current
                                 // combination.
-                                cCsrStemTmp = concreteCalculationValuesList[lcStem2].GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.ShearCsr);
-                                cAsStemRequiredMax = concreteCalculationValuesList[lcStem2].GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.AsRequired);
-                                rmTemp = concreteCalculationValuesList[lcStem2].GetConcreteCalculationProperty((int)ConcreteCalculationValues.ConcreteProperty.Moment);
+                                sectionShearCsr = concreteCalculationValuesList[controllingSectionIndex].GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.ShearCsr);
+                                sectionAsRequired = concreteCalculationValuesList[controllingSectionIndex].GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.AsRequired);
+                                sectionMoment = concreteCalculationValuesList[controllingSectionIndex].GetConcreteCalculationProperty((int)ConcreteCalculationValues.ConcreteProperty.Moment);
                                 // A shear-overstressed section replaces the controlling
                                 // combination only when its CSR is higher than the best so far.
-                                if (cCsrStemTmp > 1.0 && cCsrStemTmp > cCsrStemMax)
+                                if (sectionShearCsr > 1.0 && sectionShearCsr > controllingShearCsr)
                                 {
                                     // Shear is overstressed for this one so keep it
                                     // as the controlling value.
-                                    lcStem1 = i2;
-                                    cCsrStemMax = concreteCalculationValuesList[lcStem2].GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.ShearCsr);
+                                    controllingLoadCombinationIndex = i2;
+                                    controllingShearCsr = concreteCalculationValuesList[controllingSectionIndex].GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.ShearCsr);
                                 }
-                                else if (cCsrStemTmp <= 1.0 && cCsrStemMax <= 1.0)
+                                else if (sectionShearCsr <= 1.0 && controllingShearCsr <= 1.0)
                                 {
                                     // Neither is overstressed in shear, so the higher As Required
                                     // or the larger moment controls.
-                                    if (cAsStemRequiredMax > cAsRequiredMax
-                                        || (rmTemp >= 0.0 && rmTemp > cAsMaxToeMax)
-                                        || (rmTemp < 0.0 && rmTemp < cAsMaxHeelMax))
+                                    if (sectionAsRequired > controllingAsRequired
+                                        || (sectionMoment >= 0.0 && sectionMoment > controllingPositiveMoment)
+                                        || (sectionMoment < 0.0 && sectionMoment < controllingNegativeMoment))
                                     {
                                         // Control value.
-                                        lcStem1 = i2;
-                                        if (cAsStemRequiredMax > cAsRequiredMax)
+                                        controllingLoadCombinationIndex = i2;
+                                        if (sectionAsRequired > controllingAsRequired)
                                         {
-                                            cAsRequiredMax = concreteCalculationValuesList[lcStem2].GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.AsRequired);
+                                            controllingAsRequired = concreteCalculationValuesList[controllingSectionIndex].GetConcreteCalculationCalculatedProperty((int)ConcreteCalculationValues.CalculatedProperty.AsRequired);
                                         }
-                                        if (rmTemp > cAsMaxToeMax) { cAsMaxToeMax = concreteCalculationValuesList[lcStem2].GetConcreteCalculationProperty((int)ConcreteCalculationValues.ConcreteProperty.Moment); }
-                                        if (rmTemp < cAsMaxHeelMax) { cAsMaxHeelMax = concreteCalculationValuesList[lcStem2].GetConcreteCalculationProperty((int)ConcreteCalculationValues.ConcreteProperty.Moment); }
+                                        if (sectionMoment > controllingPositiveMoment) { controllingPositiveMoment = concreteCalculationValuesList[controllingSectionIndex].GetConcreteCalculationProperty((int)ConcreteCalculationValues.ConcreteProperty.Moment); }
+                                        if (sectionMoment < controllingNegativeMoment) { controllingNegativeMoment = concreteCalculationValuesList[controllingSectionIndex].GetConcreteCalculationProperty((int)ConcreteCalculationValues.ConcreteProperty.Moment); }
                                     }
                                 }
                             }
@@ -544,16 +541,16 @@ namespace RetainMaster
                     // Create new ControllingStemDesignIndex object.
                     controllingStemDesignIndex = new ControllingStemDesignIndex();
                     // Add the controlling indices to the list
-                    controllingStemDesignIndex.SetStemDesignIndex(lcStem1, lcStem2, i);
+                    controllingStemDesignIndex.SetStemDesignIndex(controllingLoadCombinationIndex, controllingSectionIndex, i);
                     // Add controlling stem design index to list
                     controllingConcreteStemDesignIndexList.Add(controllingStemDesignIndex);
                 }
             }
 
-            // x is recounted because the masonry loop below indexes the reverse list. Reverse
+            // loadCombinationCount is recounted because the masonry loop below indexes the masonry list. Masonry
             // combinations skip footing design.
-            loadCombos = designReverseLoadCombos;
-            x = loadCombos.Count;
+            loadCombos = masonryLoadCombos;
+            loadCombinationCount = loadCombos.Count;
             foreach (LoadCombination lc in loadCombos)
             {
                 if (lc.GetIsSelected())
@@ -578,16 +575,16 @@ namespace RetainMaster
                 controllingMasonryStemDesignIndexList = null;
             }
             controllingMasonryStemDesignIndexList = new List<ControllingStemDesignIndex>();
-            rspETmpGreaterIncHeel = 0.0;
-            rspEGreater = 0.0;
+            maxStressRatio = 0.0;
+            maxRebarSpacing = 0.0;
             stemCount = stemList.Count;
             for (i = 0; i < stemCount; i++)
             {
                 if (stemList[i].GetStemMaterialType() == Constants.materialTypesMasonryId)
                 {
-                    rspETmpGreaterIncHeel = 0.0;
-                    rspEGreater = 0.0;
-                    for (i2 = 0; i2 < x; i2++)
+                    maxStressRatio = 0.0;
+                    maxRebarSpacing = 0.0;
+                    for (i2 = 0; i2 < loadCombinationCount; i2++)
                     {
                         if (loadCombos[i2].GetIsSelected())
                         {
@@ -596,8 +593,8 @@ namespace RetainMaster
                             // search for this stem.
                             if (stemLoadList[i].GetCalculationError() != (int)Stem.CalculationError.None)
                             {
-                                lcStem1 = i2;
-                                rspE1GreaterCount = 0;
+                                controllingLoadCombinationIndex = i2;
+                                controllingMasonrySectionIndex = 0;
                                 break;
                             }
                             masonryCalculationValuesList = stemLoadList[i].GetStemMasonryCalculationValuesList();
@@ -607,32 +604,32 @@ namespace RetainMaster
                                 //
                                 // Determine the Controlling LC.
                                 //
-                                rspETmpGreaterIncHeelTmp = masonryCalculationValuesList[i3].GetMasonryCalculationCalculatedProperty((int)MasonryCalculationValues.CalculatedProperty.RmpHeel);
-                                rspETmpGreaterIncToeTmp = masonryCalculationValuesList[i3].GetMasonryCalculationCalculatedProperty((int)MasonryCalculationValues.CalculatedProperty.RmpToe);
-                                rspETmpGreaterIncKeyTmp = masonryCalculationValuesList[i3].GetMasonryCalculationCalculatedProperty((int)MasonryCalculationValues.CalculatedProperty.RmpKey);
+                                sectionStressRatio = masonryCalculationValuesList[i3].GetMasonryCalculationCalculatedProperty((int)MasonryCalculationValues.CalculatedProperty.RmpHeel);
+                                sectionFsCsr = masonryCalculationValuesList[i3].GetMasonryCalculationCalculatedProperty((int)MasonryCalculationValues.CalculatedProperty.RmpToe);
+                                sectionFvCsr = masonryCalculationValuesList[i3].GetMasonryCalculationCalculatedProperty((int)MasonryCalculationValues.CalculatedProperty.RmpKey);
                                 // First() throws InvalidOperationException if a section has no
                                 // rebar spacing entries.
-                                rspETempGreater = masonryCalculationValuesList[i3].GetRebarSpacingList().First().GetRebarSpacingProperty(Constants.rebarSpacingRebarSpacingType);
+                                sectionRebarSpacing = masonryCalculationValuesList[i3].GetRebarSpacingList().First().GetRebarSpacingProperty(Constants.rebarSpacingRebarSpacingType);
                                 // Of the heel, toe and key ratios, only the largest takes part in
                                 // the comparison.
-                                rspETmpGreaterIncHeelTmp = Math.Max(rspETmpGreaterIncHeelTmp, rspETmpGreaterIncToeTmp);
-                                rspETmpGreaterIncHeelTmp = Math.Max(rspETmpGreaterIncHeelTmp, rspETmpGreaterIncKeyTmp);
+                                sectionStressRatio = Math.Max(sectionStressRatio, sectionFsCsr);
+                                sectionStressRatio = Math.Max(sectionStressRatio, sectionFvCsr);
                                 // The larger rebar spacing wins. When spacings are equal, the
                                 // larger heel/toe/key ratio breaks the tie.
-                                if (rspETempGreater > rspEGreater
-                                    || (rspEGreater == rspETempGreater && rspETmpGreaterIncHeelTmp > rspETmpGreaterIncHeel))
+                                if (sectionRebarSpacing > maxRebarSpacing
+                                    || (maxRebarSpacing == sectionRebarSpacing && sectionStressRatio > maxStressRatio))
                                 {
-                                    rspEGreater = rspETempGreater;
-                                    rspETmpGreaterIncHeel = rspETmpGreaterIncHeelTmp;
-                                    rspE1GreaterCount = i3;
-                                    lcStem1 = i2;
+                                    maxRebarSpacing = sectionRebarSpacing;
+                                    maxStressRatio = sectionStressRatio;
+                                    controllingMasonrySectionIndex = i3;
+                                    controllingLoadCombinationIndex = i2;
                                 }
                             }
                         }
                     }
                     // Create new ControllingStemDesignIndex object.
                     controllingStemDesignIndex = new ControllingStemDesignIndex();
-                    controllingStemDesignIndex.SetStemDesignIndex(lcStem1, rspE1GreaterCount, i);
+                    controllingStemDesignIndex.SetStemDesignIndex(controllingLoadCombinationIndex, controllingMasonrySectionIndex, i);
                     controllingMasonryStemDesignIndexList.Add(controllingStemDesignIndex);
                 }
             }
