@@ -4,7 +4,7 @@ using System;
 namespace RetainMaster
 {
     /// <summary>
-    /// Factored cl, vau and d1 at points up one stem, plus concrete and masonry value lists holding
+    /// Factored axial, shear and moment at points up one stem, plus concrete and masonry value lists holding
     /// one entry per point.
     /// </summary>
     public class StemLoad
@@ -24,7 +24,7 @@ namespace RetainMaster
         public void SetStemLoad(App app, MainWindow mainWindow, LoadCombination loadCombination, int stemId, Stem stem,
             Footing footing, WallRestraint wallRestraint, Loads loads, MaterialProperties materialProperties, double lastHeight, StemLoad previousStemLoad)
         {
-            calculationError = 0;
+            calculationError = Constants.noCalculationError;
             // Stored before the lists are built, because stem 0 takes its starting values from the
             // load combination and every later stem takes them from previousStemLoad.
             this.stemId = stemId;
@@ -65,38 +65,38 @@ namespace RetainMaster
             double _d;
             double _e;
 
-            double cl;
-            double vau;
+            double axial;
+            double shear;
             int n;
-            double d1;
-            double l;
+            double moment;
+            double effectiveDepth;
             double rebar_cl;
 
-            bool nws = wallRestraint.GetUseWallRestraint();
+            bool useWallRestraint = wallRestraint.GetUseWallRestraint();
 
             /* load factors */
-            double load_factor_ep_lower = loadCombination.GetLoadFactor(0);
-            double load_factor_ep_upper = loadCombination.GetLoadFactor(1);
-            double load_factor_terrain = loadCombination.GetLoadFactor(2);
-            double load_factor_vertical_live = loadCombination.GetLoadFactor(3);
-            double load_factor_horizontal_live = loadCombination.GetLoadFactor(4);
-            double load_factor_soil = loadCombination.GetLoadFactor(5);
+            double deadFactor = loadCombination.GetLoadFactor(Constants.loadFactorDType);
+            double liveFactor = loadCombination.GetLoadFactor(Constants.loadFactorLType);
+            double snowFactor = loadCombination.GetLoadFactor(Constants.loadFactorSType);
+            double windFactor = loadCombination.GetLoadFactor(Constants.loadFactorWType);
+            double seismicFactor = loadCombination.GetLoadFactor(Constants.loadFactorEType);
+            double soilFactor = loadCombination.GetLoadFactor(Constants.loadFactorHType);
 
             /* loads */
-            double sv1 = loads.GetSoilLoadCalculatedValue(0) * load_factor_soil;
-            double sh1 = loads.GetSoilLoadCalculatedValue(1) * load_factor_soil;
-            double[] ll1 = loads.GetLoads(3);
-            _f[0] = ll1[0] * load_factor_vertical_live;
-            _f[1] = ll1[1] * load_factor_horizontal_live;
-            _f[2] = ll1[2];
-            _f[3] = ll1[3];
+            double sv1 = loads.GetSoilLoadCalculatedValue(Constants.soilPressureType) * soilFactor;
+            double sh1 = loads.GetSoilLoadCalculatedValue(Constants.saturatedSoilPressureType) * soilFactor;
+            double[] ll1 = loads.GetLoads(Constants.hdLoadsType);
+            _f[Constants.hdWind] = ll1[Constants.hdWind] * windFactor;
+            _f[Constants.hdSeismic] = ll1[Constants.hdSeismic] * seismicFactor;
+            _f[Constants.hdTop] = ll1[Constants.hdTop];
+            _f[Constants.hdBase] = ll1[Constants.hdBase];
 
             // Segment loads are skipped when this sum is zero. The band points are added whenever a
             // band load is entered, so every combination has the same points: CalculateNow compares
             // section indices across combinations.
-            double llv = _f[0] + _f[1];
+            double llv = _f[Constants.hdWind] + _f[Constants.hdSeismic];
 
-            double[] stemLoads = loads.GetLoadCalculatedValue(13);
+            double[] stemLoads = loads.GetLoadCalculatedValue(Constants.hsLoadsStemDesignType);
 
             double localStemHeight = (stem.GetStemHeight()) * 12.0;    // inches
             // Rounded up so whole-inch points cover the full height. For 4.3 ft, 51.6 in gives
@@ -154,7 +154,7 @@ namespace RetainMaster
             stemVmaList.Add(vma);
 
             /* add location to consider Lateral Force of Wall Restraint on back of stem */
-            if (nws)
+            if (useWallRestraint)
             {
                 // Total stem height less the restraint distance, in inches.
                 wall_e = (mainWindow.GetTotalStemHeight() - wallRestraint.GetWallRestraintDistance()) * 12.0;  // inches
@@ -166,8 +166,8 @@ namespace RetainMaster
                 // restraint step is taken later on the zero-length segment between the copies, not at b.
                 for (int loop = 1; loop < n; loop++)
                 {
-                    if (stemVmaList[loop].GetStemVmaProperty(0) >= (wall_e)
-                        && stemVmaList[loop - 1].GetStemVmaProperty(0) < (wall_e))
+                    if (stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaLocationType) >= (wall_e)
+                        && stemVmaList[loop - 1].GetStemVmaProperty(Constants.stemVmaLocationType) < (wall_e))
                     {
                         b = loop;
                         b_flag = true;
@@ -185,8 +185,8 @@ namespace RetainMaster
                     stemVmaList.Insert(b, vma);
                     b++;
 
-                    if (stemVmaList[b - 1].GetStemVmaProperty(0) !=
-                        stemVmaList[b].GetStemVmaProperty(0))
+                    if (stemVmaList[b - 1].GetStemVmaProperty(Constants.stemVmaLocationType) !=
+                        stemVmaList[b].GetStemVmaProperty(Constants.stemVmaLocationType))
                     {
                         vma = new StemVma();
                         vma.SetLocation(wall_e);
@@ -199,7 +199,7 @@ namespace RetainMaster
             }
 
             /* add location to consider SoilSlope */
-            soil_l = loads.GetSoilLoadProperty(0) * 12.0;    // inches
+            soil_l = loads.GetSoilLoadProperty(Constants.soilHeightType) * 12.0;    // inches
             b_flag = false;
             n = stemVmaList.Count;
 
@@ -208,8 +208,8 @@ namespace RetainMaster
             // straddling soil_l, since the soil load below tests whole segments.
             for (int loop = 1; loop < n; loop++)
             {
-                if (stemVmaList[loop].GetStemVmaProperty(0) > (soil_l) &&
-                    stemVmaList[loop - 1].GetStemVmaProperty(0) < (soil_l))
+                if (stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaLocationType) > (soil_l) &&
+                    stemVmaList[loop - 1].GetStemVmaProperty(Constants.stemVmaLocationType) < (soil_l))
                 {
                     p = loop;
                     b_flag = true;
@@ -225,7 +225,7 @@ namespace RetainMaster
             }
 
             /* add location to consider SoilSlope_Height if exists */
-            soil_ld = loads.GetSoilLoadProperty(3) * 12.0;    // inches
+            soil_ld = loads.GetSoilLoadProperty(Constants.waterHeightType) * 12.0;    // inches
             b_flag = false;
             n = stemVmaList.Count;
 
@@ -233,8 +233,8 @@ namespace RetainMaster
             // branches.
             for (int loop = 1; loop < n; loop++)
             {
-                if (stemVmaList[loop].GetStemVmaProperty(0) > (soil_ld) &&
-                    stemVmaList[loop - 1].GetStemVmaProperty(0) < (soil_ld))
+                if (stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaLocationType) > (soil_ld) &&
+                    stemVmaList[loop - 1].GetStemVmaProperty(Constants.stemVmaLocationType) < (soil_ld))
                 {
                     p = loop;
                     b_flag = true;
@@ -250,10 +250,10 @@ namespace RetainMaster
             }
 
             /* add location for lx and ly if there is line load */
-            if (ll1[0] != 0.0 || ll1[1] != 0.0)
+            if (ll1[Constants.hdWind] != 0.0 || ll1[Constants.hdSeismic] != 0.0)
             {
-                _d = _f[2] * 12.0;
-                _e = _f[3] * 12.0;
+                _d = _f[Constants.hdTop] * 12.0;
+                _e = _f[Constants.hdBase] * 12.0;
 
                 b_flag = false;
                 n = stemVmaList.Count;
@@ -261,8 +261,8 @@ namespace RetainMaster
                 // Both bounds are inserted so the whole-segment line-load test is exact.
                 for (int loop = 1; loop < n; loop++)
                 {
-                    if (stemVmaList[loop].GetStemVmaProperty(0) > _e
-                        && stemVmaList[loop - 1].GetStemVmaProperty(0) < _e)
+                    if (stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaLocationType) > _e
+                        && stemVmaList[loop - 1].GetStemVmaProperty(Constants.stemVmaLocationType) < _e)
                     {
                         p = loop;
                         b_flag = true;
@@ -282,8 +282,8 @@ namespace RetainMaster
 
                 for (int loop = 1; loop < n; loop++)
                 {
-                    if (stemVmaList[loop].GetStemVmaProperty(0) > _d
-                        && stemVmaList[loop - 1].GetStemVmaProperty(0) < _d)
+                    if (stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaLocationType) > _d
+                        && stemVmaList[loop - 1].GetStemVmaProperty(Constants.stemVmaLocationType) < _d)
                     {
                         p = loop;
                         b_flag = true;
@@ -303,18 +303,18 @@ namespace RetainMaster
             // find Wa, Vau, n from previous stem
             if (stemId == 0)
             {
-                // First stem: starting values come from the load combination. With restraint, vau
-                // is the negated restraint value and d1 starts at zero.
-                cl = loadCombination.GetCalculatedWallValue(0);
-                if (nws)
+                // First stem: starting values come from the load combination. With restraint, shear
+                // is the negated restraint value and moment starts at zero.
+                axial = loadCombination.GetCalculatedWallValue(Constants.totalVerticalLoadBaseType);
+                if (useWallRestraint)
                 {
-                    vau = -1.0 * loadCombination.GetCalculatedWallValue(2);
-                    d1 = 0.0;
+                    shear = -1.0 * loadCombination.GetCalculatedWallValue(Constants.wallBaseShearType);
+                    moment = 0.0;
                 }
                 else
                 {
-                    vau = loadCombination.GetCalculatedWallValue(1);
-                    d1 = loadCombination.GetCalculatedWallValue(3);
+                    shear = loadCombination.GetCalculatedWallValue(Constants.totalHorizontalLoadBaseType);
+                    moment = loadCombination.GetCalculatedWallValue(Constants.otmWallBaseType);
                 }
             }
             else
@@ -324,34 +324,34 @@ namespace RetainMaster
                 List<StemVma> previousStemVmaList = previousStemLoad.GetStemVmaList();
                 StemVma previousStemVma = previousStemVmaList[previousStemVmaList.Count - 1];
 
-                cl = previousStemVma.GetStemVmaProperty(3);
-                vau = previousStemVma.GetStemVmaProperty(4);
-                d1 = previousStemVma.GetStemVmaProperty(5);
+                axial = previousStemVma.GetStemVmaProperty(Constants.stemVmaAxialType);
+                shear = previousStemVma.GetStemVmaProperty(Constants.stemVmaShearType);
+                moment = previousStemVma.GetStemVmaProperty(Constants.stemVmaMomentType);
             }
 
             wall_thickness = stem.GetStemThickness(true, app);
             rebar_cl = stem.GetStemRebarCl();
 
-            // && binds before ||. l is thickness less cover when d1 is at least zero without
-            // restraint or at most zero with it; otherwise l is the cover alone.
-            if (!nws && d1 >= 0.0 || nws && d1 <= 0.0)
+            // && binds before ||. effectiveDepth is thickness less cover when moment is at least zero without
+            // restraint or at most zero with it; otherwise effectiveDepth is the cover alone.
+            if (!useWallRestraint && moment >= 0.0 || useWallRestraint && moment <= 0.0)
             {
-                l = wall_thickness - rebar_cl;
+                effectiveDepth = wall_thickness - rebar_cl;
             }
             else
             {
-                l = rebar_cl;
+                effectiveDepth = rebar_cl;
             }
 
             // Values within 1e-6 of zero are snapped so rounding noise cannot flip sign tests or
-            // trip the cl < 0 error check.
-            if (Math.Abs(cl) < 0.000001)
-            { cl = 0.0; }
+            // trip the axial < 0 error check.
+            if (Math.Abs(axial) < Constants.tolerance)
+            { axial = 0.0; }
 
-            stemVmaList[0].SetVma(wall_thickness, l, cl, vau, d1);
+            stemVmaList[0].SetVma(wall_thickness, effectiveDepth, axial, shear, moment);
 
             // calculate thickness change
-            if (stem.GetStemMaterialType() == 0)
+            if (stem.GetStemMaterialType() == Constants.materialTypesConcreteId)
             {
                 // Thickness change per inch, 0 for masonry. GetStemThickness(true) applies at the
                 // lowest point. Example: 12 there and 8 at the top over 48 in gives 4 / 48 =
@@ -363,37 +363,37 @@ namespace RetainMaster
                 wall_f = 0.0;
             }
 
-            wall_w = stem.GetMaterialWeight(app, mainWindow) * load_factor_ep_lower;
+            wall_w = stem.GetMaterialWeight(app, mainWindow) * deadFactor;
 
             pp = stemVmaList.Count;
 
             for (int loop = 1; loop < pp; loop++)
             {
                 // location
-                wall_d = stemVmaList[loop].GetStemVmaProperty(0);
-                wall_e = stemVmaList[loop - 1].GetStemVmaProperty(0);
+                wall_d = stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaLocationType);
+                wall_e = stemVmaList[loop - 1].GetStemVmaProperty(Constants.stemVmaLocationType);
 
                 // wall_l length of segment in feet
                 wall_l = (wall_d - wall_e) / 12.0;
 
                 // Cl
-                cl = stemVmaList[loop - 1].GetStemVmaProperty(3);
+                axial = stemVmaList[loop - 1].GetStemVmaProperty(Constants.stemVmaAxialType);
 
-                vau = stemVmaList[(loop - 1)].GetStemVmaProperty(4);
+                shear = stemVmaList[(loop - 1)].GetStemVmaProperty(Constants.stemVmaShearType);
 
-                // d1 steps with the shear from the lower point before vau changes. Moving this
+                // moment steps with the shear from the lower point before shear changes. Moving this
                 // later would put the segment's own loads into its moment step.
-                d1 = stemVmaList[(loop - 1)].GetStemVmaProperty(5) - vau * wall_l;
-                // Added after d1, so the restraint step changes the moment only from the next
+                moment = stemVmaList[(loop - 1)].GetStemVmaProperty(Constants.stemVmaMomentType) - shear * wall_l;
+                // Added after moment, so the restraint step changes the moment only from the next
                 // segment up. It is taken in the zero-length segment between the two copies of the
                 // restraint location (b may have moved with the soil and band points inserted since).
-                if (nws && wall_l == 0.0)
+                if (useWallRestraint && wall_l == 0.0)
                 {
-                    vau = vau + loadCombination.GetCalculatedWallValue(1) + loadCombination.GetCalculatedWallValue(2);
+                    shear = shear + loadCombination.GetCalculatedWallValue(Constants.totalHorizontalLoadBaseType) + loadCombination.GetCalculatedWallValue(Constants.wallBaseShearType);
                 }
 
                 // wall_Wa
-                if (stem.GetStemMaterialType() == 0)
+                if (stem.GetStemMaterialType() == Constants.materialTypesConcreteId)
                 {
                     /* concrete */
                     if (stem.GetStemThickness(true, app) != stem.GetStemThickness(false, app))
@@ -404,39 +404,39 @@ namespace RetainMaster
                         // lastHeight is 12 - 2 = 10 thick.
                         wall_thickness = wall_b;
                         // The segment weight uses the mean of its two thicknesses, as Stem.CalculateRm does.
-                        cl = cl - wall_l * wall_w * (wall_b + stemVmaList[loop - 1].GetStemVmaProperty(1)) / 24.0;
+                        axial = axial - wall_l * wall_w * (wall_b + stemVmaList[loop - 1].GetStemVmaProperty(Constants.stemVmaThicknessType)) / 24.0;
                     }
                     else
                     {
                         /* uniform */
                         wall_thickness = stem.GetStemThickness(true, app);
 
-                        // Uniform concrete reduces cl by the segment weight, wall_w times length
+                        // Uniform concrete reduces axial by the segment weight, wall_w times length
                         // times thickness / 12. Masonry below uses wall_w times length, without
                         // thickness.
-                        cl = cl - wall_l * wall_w * stem.GetStemThickness(true, app) / 12.0;
+                        axial = axial - wall_l * wall_w * stem.GetStemThickness(true, app) / 12.0;
                     }
                 }
                 else
                 {
                     wall_thickness = stem.GetStemThickness(true, app);
 
-                    cl = cl - wall_l * wall_w;
+                    axial = axial - wall_l * wall_w;
                 }
 
                 /* Lx and Ly */
-                if ((_f[2] * 12.0) >= wall_d && (_f[3] * 12.0) <= wall_e && llv != 0.0)
+                if ((_f[Constants.hdTop] * 12.0) >= wall_d && (_f[Constants.hdBase] * 12.0) <= wall_e && llv != 0.0)
                 {
-                    vau = vau - (llv * wall_l);
-                    d1 = d1 + ((llv * wall_l * wall_l) / 2.0);
+                    shear = shear - (llv * wall_l);
+                    moment = moment + ((llv * wall_l * wall_l) / 2.0);
                 }
 
                 // calculate soil load
-                soil_h = loads.GetSoilLoadProperty(0);
+                soil_h = loads.GetSoilLoadProperty(Constants.soilHeightType);
                 // soil_h is in feet, while soil_l and soil_ld are in inches.
                 if (soil_ld > 0.0)
                 {
-                    soil_h -= loads.GetSoilLoadProperty(3);
+                    soil_h -= loads.GetSoilLoadProperty(Constants.waterHeightType);
                 }
 
                 /* calculate soil load */
@@ -447,14 +447,14 @@ namespace RetainMaster
                     if (soil_ld >= wall_d)
                     {
                         // upper
-                        wall_q = (soil_ld - wall_e) / 12.0 * load_factor_soil * 62.4;
-                        wall_p = (soil_ld - wall_d) / 12.0 * load_factor_soil * 62.4;
+                        wall_q = (soil_ld - wall_e) / 12.0 * soilFactor * Constants.waterDensity;
+                        wall_p = (soil_ld - wall_d) / 12.0 * soilFactor * Constants.waterDensity;
 
                         wall_m = Utilities.TrapezoidArea(wall_p, wall_q, wall_l);
                         wall_y = wall_l - Utilities.TrapezoidCy(wall_p, wall_q, wall_l);
 
-                        vau = vau - wall_m;
-                        d1 = d1 + (wall_m * wall_y);
+                        shear = shear - wall_m;
+                        moment = moment + (wall_m * wall_y);
 
                         // lower
                         wall_p = sv1 * soil_h;
@@ -464,13 +464,13 @@ namespace RetainMaster
                         wall_m = Utilities.TrapezoidArea(wall_p, wall_q, wall_l);
                         wall_y = wall_l - Utilities.TrapezoidCy(wall_p, wall_q, wall_l);
 
-                        vau = vau - wall_m;
-                        d1 = d1 + (wall_m * wall_y);
+                        shear = shear - wall_m;
+                        moment = moment + (wall_m * wall_y);
                     }
                     else
                     {
                         /* all lower */
-                        soil_h = loads.GetSoilLoadProperty(0);
+                        soil_h = loads.GetSoilLoadProperty(Constants.soilHeightType);
 
                         // Pressure grows with depth below soil_h. Example: soil_h 6 ft, sv1 30,
                         // segment 36 to 37 in: q = (6 - 3) × 30 = 90 at the bottom, p = (6 -
@@ -481,77 +481,77 @@ namespace RetainMaster
                         wall_m = Utilities.TrapezoidArea(wall_p, wall_q, wall_l);
                         wall_y = wall_l - Utilities.TrapezoidCy(wall_p, wall_q, wall_l);
 
-                        vau = vau - wall_m;
-                        d1 = d1 + (wall_m * wall_y);
+                        shear = shear - wall_m;
+                        moment = moment + (wall_m * wall_y);
                     }
 
                     // fv
-                    wall_p = (load_factor_soil / load_factor_ep_lower) * (stemLoads[0] * load_factor_ep_lower + stemLoads[1] * load_factor_ep_upper + stemLoads[2] * load_factor_terrain);
-                    // load_factor_ep_lower divides the line above, so it must not be zero. A
+                    wall_p = (soilFactor / deadFactor) * (stemLoads[0] * deadFactor + stemLoads[1] * liveFactor + stemLoads[2] * snowFactor);
+                    // deadFactor divides the line above, so it must not be zero. A
                     // uniform load w over length l adds w × l to shear and w × l² / 2 to moment.
                     if (wall_p != 0.0)
                     {
-                        vau = vau - (wall_p * wall_l);
-                        d1 = d1 + ((wall_p * wall_l * wall_l) / 2.0);
+                        shear = shear - (wall_p * wall_l);
+                        moment = moment + ((wall_p * wall_l * wall_l) / 2.0);
                     }
                 }
 
-                // Unlike the first point, d1 is rounded to four decimals on the restraint side, so
+                // Unlike the first point, moment is rounded to four decimals on the restraint side, so
                 // residuals below 0.00005 count as zero.
-                if (!nws && d1 >= 0.0 || nws && (Math.Round(d1, 4) <= 0.0))
+                if (!useWallRestraint && moment >= 0.0 || useWallRestraint && (Math.Round(moment, 4) <= 0.0))
                 {
-                    l = wall_thickness - rebar_cl;
+                    effectiveDepth = wall_thickness - rebar_cl;
                 }
                 else
                 {
-                    l = rebar_cl;
+                    effectiveDepth = rebar_cl;
                 }
 
-                if (Math.Abs(cl) < 0.000001)
-                { cl = 0.0; }
-                if (Math.Abs(vau) < 0.000001)
-                { vau = 0.0; }
-                if (Math.Abs(d1) < 0.000001)
-                { d1 = 0.0; }
+                if (Math.Abs(axial) < Constants.tolerance)
+                { axial = 0.0; }
+                if (Math.Abs(shear) < Constants.tolerance)
+                { shear = 0.0; }
+                if (Math.Abs(moment) < Constants.tolerance)
+                { moment = 0.0; }
 
-                stemVmaList[loop].SetVma(wall_thickness, l, cl, vau, d1);
+                stemVmaList[loop].SetVma(wall_thickness, effectiveDepth, axial, shear, moment);
             }
 
             // Entry 0 is the starting point itself. Both lists stay index-aligned with
             // stemVmaList.
             ccv = new ConcreteCalculationValues();
-            ccv.SetActualValues(stemVmaList[0].GetStemVmaProperty(4),
-                stemVmaList[0].GetStemVmaProperty(5), stemVmaList[0].GetStemVmaProperty(2));
+            ccv.SetActualValues(stemVmaList[0].GetStemVmaProperty(Constants.stemVmaShearType),
+                stemVmaList[0].GetStemVmaProperty(Constants.stemVmaMomentType), stemVmaList[0].GetStemVmaProperty(Constants.stemVmaDType));
             stemConcreteCalculationValuesList.Add(ccv);
 
             mcv = new MasonryCalculationValues();
-            mcv.SetActualValues(stemVmaList[0].GetStemVmaProperty(3),
-                stemVmaList[0].GetStemVmaProperty(4), stemVmaList[0].GetStemVmaProperty(5), stemVmaList[0].GetStemVmaProperty(2));
+            mcv.SetActualValues(stemVmaList[0].GetStemVmaProperty(Constants.stemVmaAxialType),
+                stemVmaList[0].GetStemVmaProperty(Constants.stemVmaShearType), stemVmaList[0].GetStemVmaProperty(Constants.stemVmaMomentType), stemVmaList[0].GetStemVmaProperty(Constants.stemVmaDType));
             stemMasonryCalculationValuesList.Add(mcv);
 
             for (int loop = 1; loop < pp; loop++)
             {
                 /* calculation values */
                 ccv = new ConcreteCalculationValues();
-                ccv.SetActualValues(stemVmaList[loop].GetStemVmaProperty(4),
-                    stemVmaList[loop].GetStemVmaProperty(5), stemVmaList[loop].GetStemVmaProperty(2));
+                ccv.SetActualValues(stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaShearType),
+                    stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaMomentType), stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaDType));
                 stemConcreteCalculationValuesList.Add(ccv);
 
                 mcv = new MasonryCalculationValues();
-                mcv.SetActualValues(stemVmaList[loop].GetStemVmaProperty(3), stemVmaList[loop].GetStemVmaProperty(4),
-                    stemVmaList[loop].GetStemVmaProperty(5), stemVmaList[loop].GetStemVmaProperty(2));
+                mcv.SetActualValues(stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaAxialType), stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaShearType),
+                    stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaMomentType), stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaDType));
                 stemMasonryCalculationValuesList.Add(mcv);
             }
 
             /* after values are stored, determine if there are any errors */
-            calculationError = 0;
-            // Point 0 is not checked. Any later point with negative cl, read as property 3, sets
+            calculationError = Constants.noCalculationError;
+            // Point 0 is not checked. Any later point with negative axial, read as property 3, sets
             // error 6.
             for (int loop = 1; loop < pp; loop++)
             {
-                if (stemVmaList[loop].GetStemVmaProperty(3) < 0.0)
+                if (stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaAxialType) < 0.0)
                 {
-                    calculationError = 6;
+                    calculationError = Constants.calculationStemTensionError;
                     break;
                 }
             }
