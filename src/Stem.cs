@@ -393,17 +393,17 @@ namespace RetainMaster
         /// </summary>
         public double GetMaxTextLineLength( MainWindow mainWindow, App app, int canvasId )
         {
-            string text1 = "";
-            string text2 = "";
+            string rebarClText = "";
+            string rebarText = "";
             double length = 0.0;
             CanvasTextBlock canvasTextBlock = new CanvasTextBlock( false, canvasId );
             
-            text1 = SetRebarClString( mainWindow.GetUnits() );
-            text2 = SetRebarString( mainWindow, app );
+            rebarClText = CreateRebarClString( mainWindow.GetUnits() );
+            rebarText = CreateRebarString( mainWindow, app );
 
-            canvasTextBlock.Text = text1;
+            canvasTextBlock.Text = rebarClText;
             length = Math.Max( length, canvasTextBlock.MeasureText().Width );
-            canvasTextBlock.Text = text2;
+            canvasTextBlock.Text = rebarText;
             return Math.Max( length, canvasTextBlock.MeasureText().Width );
         }
 
@@ -434,13 +434,13 @@ namespace RetainMaster
             return ( GetStemThickness( true, app ) - GetStemThickness( false, app ) ) / ( height * Constants.inchesInAFoot );
         }
 
-        private string SetRebarClString( int units )
+        private string CreateRebarClString( int units )
         {
             return Resources.RebarClTitle + Utilities.CreateValueString( GetStemRebarCl(), (int)Constants.enumUnitTypes.SMALLLENGTH,
                 units, "N2", false, true, true );
         }
 
-        private string SetRebarString( MainWindow mainWindow, App app )
+        private string CreateRebarString( MainWindow mainWindow, App app )
         {
             string text = "";
             if( materialType == (int)Constants.enumStemMaterialType.CONCRETE )
@@ -463,19 +463,19 @@ namespace RetainMaster
             double textHeight = 0.0;
             double oneCharHeight = 0.0;
             double rebarClInchesScaled = 0.0;
-            double materialHeightInchesScaled = 0.0;
+            double toeWidthInchesScaled = 0.0;
             double mainHeightInchesScaled = 0.0;
             double baseHeightInchesScaled = 0.0;
             double baseThicknessInchesScaled = 0.0;
             double topThicknessInchesScaled = 0.0;
-            double ddimLineOffset = 0.0;
+            double dimLineOffset = 0.0;
             double dimLineHorizLength = 0.0;
             double lapLengthScaled = 0.0;
             double topCoverScaled = 0.0;
-            Brush brushFillBrown = null;
+            Brush fillBrush = null;
             ContextMenu contextMenu = ( ContextMenu )mainWindow.Resources["StemContextMenu"];
             int canvasId = Utilities.GetCanvasId( geometryView.Name );
-            bool flag_AddEditing = Utilities.IsGeometryViewCanvas( geometryView.Name );
+            bool isGeometryView = Utilities.IsGeometryViewCanvas( geometryView.Name );
 
             // Every later label line is stepped down by this measured height, so the labels stack
             // without overlapping.
@@ -486,7 +486,7 @@ namespace RetainMaster
             double maxTextLineLength = mainWindow.GetMaxTextLineLength();
             double maxDimLineLength = mainWindow.GetMaxDimensionLineLength();
             Point startPoint = mainWindow.GetStartPoint();
-            ddimLineOffset = Constants.dimLineOffset * scale;
+            dimLineOffset = Constants.dimLineOffset * scale;
             dimLineHorizLength = Constants.horizontalDimLineLength * scale;
 
             // The lap with the stem above is drawn as one foot, in scaled inches.
@@ -496,7 +496,7 @@ namespace RetainMaster
             rebarClInchesScaled = GetStemRebarCl() * scale;
             // The stem's front face is offset to the right of the start point by the footing toe
             // thickness, converted from feet to scaled inches.
-            materialHeightInchesScaled = footing.GetFootingProperty( Constants.toeWidthType ) * Constants.inchesInAFoot * scale;
+            toeWidthInchesScaled = footing.GetFootingProperty( Constants.toeWidthType ) * Constants.inchesInAFoot * scale;
             mainHeightInchesScaled = height * Constants.inchesInAFoot * scale;
             baseHeightInchesScaled = baseHeight * Constants.inchesInAFoot * scale;
             baseThicknessInchesScaled = GetStemThickness( true, app ) * scale;
@@ -505,21 +505,21 @@ namespace RetainMaster
             // determine which colored brush to use
             if( materialType == (int)Constants.enumStemMaterialType.CONCRETE )
             {
-                brushFillBrown = new SolidColorBrush( Color.FromArgb( Constants.concreteColor[0], Constants.concreteColor[1], Constants.concreteColor[2], Constants.concreteColor[3] ) );
+                fillBrush = new SolidColorBrush( Color.FromArgb( Constants.concreteColor[0], Constants.concreteColor[1], Constants.concreteColor[2], Constants.concreteColor[3] ) );
             }
             else
             {
-                brushFillBrown = new SolidColorBrush( Color.FromArgb( Constants.masonryColor[0], Constants.masonryColor[1], Constants.masonryColor[2], Constants.masonryColor[3] ) );
+                fillBrush = new SolidColorBrush( Color.FromArgb( Constants.masonryColor[0], Constants.masonryColor[1], Constants.masonryColor[2], Constants.masonryColor[3] ) );
             }
 
             Polygon stemPolygon = new Polygon();
 
             // Canvas Y grows downward, so heights are subtracted to draw upward from the start
             // point.
-            Point p1 = new Point( startPoint.X + materialHeightInchesScaled, startPoint.Y - baseHeightInchesScaled );
-            Point p2 = new Point( startPoint.X + materialHeightInchesScaled, startPoint.Y - baseHeightInchesScaled - mainHeightInchesScaled );
-            Point p3 = new Point( startPoint.X + materialHeightInchesScaled + topThicknessInchesScaled, startPoint.Y - baseHeightInchesScaled - mainHeightInchesScaled );
-            Point p4 = new Point( startPoint.X + materialHeightInchesScaled + baseThicknessInchesScaled, startPoint.Y - baseHeightInchesScaled );
+            Point p1 = new Point( startPoint.X + toeWidthInchesScaled, startPoint.Y - baseHeightInchesScaled );
+            Point p2 = new Point( startPoint.X + toeWidthInchesScaled, startPoint.Y - baseHeightInchesScaled - mainHeightInchesScaled );
+            Point p3 = new Point( startPoint.X + toeWidthInchesScaled + topThicknessInchesScaled, startPoint.Y - baseHeightInchesScaled - mainHeightInchesScaled );
+            Point p4 = new Point( startPoint.X + toeWidthInchesScaled + baseThicknessInchesScaled, startPoint.Y - baseHeightInchesScaled );
             // The stored outline is replaced on every draw, so GetStemShapePoint reflects the most
             // recent drawing.
             stemPointsList.Clear();
@@ -535,13 +535,13 @@ namespace RetainMaster
             polyPointCollection.Add( p4 );
 
             stemPolygon.Stroke = new SolidColorBrush( Color.FromArgb( Constants.edgeColor[0], Constants.edgeColor[1], Constants.edgeColor[2], Constants.edgeColor[3] ) );
-            stemPolygon.Fill = brushFillBrown;
+            stemPolygon.Fill = fillBrush;
             stemPolygon.StrokeThickness = 0.5;
             stemPolygon.Points = polyPointCollection;
             stemPolygon.Name = stemName;
 
             // editing is only available in the geometry view
-            if( flag_AddEditing )
+            if( isGeometryView )
             {
                 stemPolygon.ToolTip = Resources.ToolTipStem;
                 stemPolygon.MouseEnter += new System.Windows.Input.MouseEventHandler( mainWindow.SetCursorToHand );
@@ -570,14 +570,14 @@ namespace RetainMaster
             Line rebarLine1 = null;
             Line rebarLine2 = null;
             
-            if( ( flag_AddEditing ) || ( geometryView.Name == Resources.TabResultsFullGeometryCanvasName ) )
+            if( ( isGeometryView ) || ( geometryView.Name == Resources.TabResultsFullGeometryCanvasName ) )
             {
                 if( isRestrained == false )
                 {
                     // An unrestrained stem has its bar at clear cover inside the back face. A
                     // restrained stem has it inside the front face.
-                    t1x = startPoint.X + materialHeightInchesScaled + baseThicknessInchesScaled - rebarClInchesScaled;
-                    t2x = startPoint.X + materialHeightInchesScaled + topThicknessInchesScaled - rebarClInchesScaled + m * topCoverScaled;
+                    t1x = startPoint.X + toeWidthInchesScaled + baseThicknessInchesScaled - rebarClInchesScaled;
+                    t2x = startPoint.X + toeWidthInchesScaled + topThicknessInchesScaled - rebarClInchesScaled + m * topCoverScaled;
 
                     if( stemAbove != null )
                     {
@@ -588,20 +588,20 @@ namespace RetainMaster
                         stemAboveThicknessInchesScaled = stemAbove.GetStemThickness( true, app ) * scale;
                         stemAboveRebarClInchesScaled = stemAbove.GetStemRebarCl() * scale;
 
-                        stemAboveRebarT1x = startPoint.X + materialHeightInchesScaled + stemAboveThicknessInchesScaled - stemAboveRebarClInchesScaled;
+                        stemAboveRebarT1x = startPoint.X + toeWidthInchesScaled + stemAboveThicknessInchesScaled - stemAboveRebarClInchesScaled;
                         stemAboveRebarT2x = stemAboveRebarT1x + mAbove * lapLengthScaled;
                     }
                 }
                 else
                 {
-                    t1x = startPoint.X + materialHeightInchesScaled + rebarClInchesScaled;
+                    t1x = startPoint.X + toeWidthInchesScaled + rebarClInchesScaled;
                     t2x = t1x;
 
                     if( stemAbove != null )
                     {
                         stemAboveRebarClInchesScaled = stemAbove.GetStemRebarCl() * scale;
 
-                        stemAboveRebarT1x = startPoint.X + materialHeightInchesScaled + stemAboveRebarClInchesScaled;
+                        stemAboveRebarT1x = startPoint.X + toeWidthInchesScaled + stemAboveRebarClInchesScaled;
                         stemAboveRebarT2x = stemAboveRebarT1x;
                     }
                 }
@@ -630,7 +630,7 @@ namespace RetainMaster
             
 
                 // re bar
-                if( flag_AddEditing )
+                if( isGeometryView )
                 {
                     rebarLine1.Name = stemName;
                     rebarLine1.ToolTip = Resources.ToolTipStem;
@@ -669,14 +669,14 @@ namespace RetainMaster
             double y13 = 0.0;
             double footingWidthPlusInches = 0.0;
 
-            if( ( flag_AddEditing ) || ( geometryView.Name == Resources.TabResultsFullGeometryCanvasName ) )
+            if( ( isGeometryView ) || ( geometryView.Name == Resources.TabResultsFullGeometryCanvasName ) )
             {
                 // height dimension
                 X = maxDimLineLength + 8;
                 dimlineStarty = p3.Y;
                 dimlineEndx = X + dimLineHorizLength;
                 dimlineEndy = dimlineStarty;
-                dimlineStartx = X + ddimLineOffset;
+                dimlineStartx = X + dimLineOffset;
                 x12 = dimlineStartx;
                 y12 = dimlineStarty;
                 x13 = dimlineStartx;
@@ -685,14 +685,14 @@ namespace RetainMaster
                 Utilities.DrawCanvasLine( X, dimlineStarty, dimlineEndx, dimlineEndy, (int)Constants.enumLineWidths.THIN, geometryView, mainWindow );
                 Utilities.DrawCanvasDimensionEllipse( dimlineStartx, dimlineStarty, geometryView );
                 Utilities.DrawCanvasLine( x12, y12, x13, y13, (int)Constants.enumLineWidths.THIN, geometryView, mainWindow );
-                Utilities.DrawCanvasTextBlock( height, units, (int)Constants.enumUnitTypes.LENGTH, "N2", "", dimlineStartx - ddimLineOffset, ( y12 + y13 ) / 2, 2, 4, false, geometryView );
+                Utilities.DrawCanvasTextBlock( height, units, (int)Constants.enumUnitTypes.LENGTH, "N2", "", dimlineStartx - dimLineOffset, ( y12 + y13 ) / 2, 2, 4, false, geometryView );
 
                 // The thickness labels sit past the toe plus 12 inches, but never less than 48
                 // inches from the stem. Example: a 2 ft toe gives max(36, 48) = 48 in, which is
                 // then scaled.
                 footingWidthPlusInches = Math.Max( footing.GetFootingProperty( Constants.toeWidthType ) * Constants.inchesInAFoot + 12, 48 ) * scale;
                 // stem thicknesses dimension
-                x1 = startPoint.X + materialHeightInchesScaled + baseThickness * scale + footingWidthPlusInches + 6.0 * scale;
+                x1 = startPoint.X + toeWidthInchesScaled + baseThickness * scale + footingWidthPlusInches + 6.0 * scale;
                 y1 = p3.Y;
                 x2 = x1 + maxTextLineLength;
                 y2 = y1;
@@ -731,12 +731,12 @@ namespace RetainMaster
                 // re bar clear cover
                 y1 += textHeight;
 
-                Utilities.DrawCanvasTextBlock( SetRebarClString( units ), x1, y1, 0, 3, geometryView ); 
+                Utilities.DrawCanvasTextBlock( CreateRebarClString( units ), x1, y1, 0, 3, geometryView ); 
 
                 // re bar
                 y1 += textHeight;
 
-                Utilities.DrawCanvasTextBlock( SetRebarString( mainWindow, app ), x1, y1, 0, 3, geometryView );
+                Utilities.DrawCanvasTextBlock( CreateRebarString( mainWindow, app ), x1, y1, 0, 3, geometryView );
 
                 if( ( materialType == (int)Constants.enumStemMaterialType.MASONRY ) && ( masonryGroutSolid == true ) )
                 {
@@ -745,7 +745,7 @@ namespace RetainMaster
                 }
 
                 // create mouse-over rectangle
-                if( flag_AddEditing )
+                if( isGeometryView )
                 {
                     // This transparent polygon covers the whole label block, from the top of the
                     // stem to the bottom of the last line. Clicking anywhere on the text then
