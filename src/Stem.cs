@@ -205,7 +205,7 @@ namespace RetainMaster
         {
             if( materialType == (int)Constants.enumStemMaterialType.CONCRETE )
             {
-                if( isBaseThickness == true )
+                if( isBaseThickness )
                 {
                     return baseConcreteThickness;
                 }
@@ -282,7 +282,7 @@ namespace RetainMaster
                 // Solid grout overrides the rebar spacing when the properties entry is chosen.
                 // GetEquivalentThickness and GetR apply the same rule, so all three look up the
                 // same entry.
-                if( masonryGroutSolid == true )
+                if( masonryGroutSolid )
                 {
                     spacingId = (int)( Constants.enumMasonryGroutSpacing.SOLID );
                 }
@@ -290,10 +290,9 @@ namespace RetainMaster
                 {
                     spacingId = masonryRebarSpacing;
                 }
-                double weight = app.GetMasonryPropertiesList().Find( x =>
+                return app.GetMasonryPropertiesList().Find( x =>
                     x.GetMasonryId() == masonryThickness &&
                     x.GetMasonrySpacingId() == spacingId ).GetMasonryBlockWeight( blockWeight );
-                return weight;
             }
         }
 
@@ -304,7 +303,7 @@ namespace RetainMaster
         public double GetEquivalentThickness( App app )
         {
             int spacingId = -1;
-            if( masonryGroutSolid == true )
+            if( masonryGroutSolid )
             {
                 spacingId = (int)( Constants.enumMasonryGroutSpacing.SOLID );
             }
@@ -319,7 +318,7 @@ namespace RetainMaster
         public double GetR ( App app )
         {
             int spacingId = -1;
-            if( masonryGroutSolid == true )
+            if( masonryGroutSolid )
             {
                 spacingId = (int)( Constants.enumMasonryGroutSpacing.SOLID );
             }
@@ -572,7 +571,7 @@ namespace RetainMaster
             
             if( ( isGeometryView ) || ( geometryView.Name == Resources.TabResultsFullGeometryCanvasName ) )
             {
-                if( isRestrained == false )
+                if( !isRestrained )
                 {
                     // An unrestrained stem has its bar at clear cover inside the back face. A
                     // restrained stem has it inside the front face.
@@ -617,7 +616,7 @@ namespace RetainMaster
                 // The bar ends the top cover below the top of this stem.
                 t2y = p2.Y + topCoverScaled;
 
-                rebarLine1 = ( Line )Utilities.DrawCanvasLine( t1x, t1y, t2x, t2y, (int)Constants.enumLineWidths.THICK, geometryView, mainWindow );
+                rebarLine1 = Utilities.DrawCanvasLine( t1x, t1y, t2x, t2y, (int)Constants.enumLineWidths.THICK, geometryView, mainWindow );
 
                 if( stemAbove != null )
                 {
@@ -625,7 +624,7 @@ namespace RetainMaster
                     // lap length into this stem.
                     t3y = p2.Y;
                     t4y = t3y + lapLengthScaled;
-                    rebarLine2 = ( Line )Utilities.DrawCanvasLine( stemAboveRebarT1x, t3y, stemAboveRebarT2x, t4y, (int)Constants.enumLineWidths.THICK, geometryView, mainWindow );
+                    rebarLine2 = Utilities.DrawCanvasLine( stemAboveRebarT1x, t3y, stemAboveRebarT2x, t4y, (int)Constants.enumLineWidths.THICK, geometryView, mainWindow );
                 }
             
 
@@ -738,7 +737,7 @@ namespace RetainMaster
 
                 Utilities.DrawCanvasTextBlock( CreateRebarString( mainWindow, app ), x1, y1, 0, 3, geometryView );
 
-                if( ( materialType == (int)Constants.enumStemMaterialType.MASONRY ) && ( masonryGroutSolid == true ) )
+                if( ( materialType == (int)Constants.enumStemMaterialType.MASONRY ) && ( masonryGroutSolid ) )
                 {
                     y1 += textHeight;
                     Utilities.DrawCanvasTextBlock( Resources.GroutSolidTitle, x1, y1, 0, 3, geometryView );
