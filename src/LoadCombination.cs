@@ -134,7 +134,7 @@ namespace RetainMaster
                 footingConcreteCalculationValues[i] = new ConcreteCalculationValues();
             }
             stemLoadList = new List<StemLoad>();
-            footingCalculationError = 0;
+            footingCalculationError = Constants.noCalculationError;
             eccentricity = totalRm = totalOtm = totalHorizontalLoad = 0.0;
             slidingForce = slidingResistance = 0.0;
             toeBearing = heelBearing = 0.0;
@@ -229,12 +229,12 @@ namespace RetainMaster
                 + footing.GetFootingProperty(Constants.heelWidthType);
 
             // Factored load totals (diagram labels)
-            calculatedSoilValues[Constants.verticalPointLoadsTotalType] = Factored(loads.GetLoads(0), Constants.loadFactorDType, 5);
-            calculatedSoilValues[Constants.momentLoadsTotalType] = Factored(loads.GetLoads(1), Constants.loadFactorDType, 5);
-            calculatedSoilValues[Constants.horizontalPointLoadsTotalType] = Factored(loads.GetLoads(2), Constants.loadFactorWType, 2);
-            calculatedSoilValues[Constants.horizontalDistributedLoadsTotalType] = Factored(loads.GetLoads(3), Constants.loadFactorWType, 2);
-            calculatedSoilValues[Constants.toeSurchargeLoadsTotalType] = Factored(loads.GetLoads(5), Constants.loadFactorDType, 3);
-            calculatedSoilValues[Constants.heelSurchargeLoadsTotalType] = Factored(loads.GetLoads(4), Constants.loadFactorDType, 3);
+            calculatedSoilValues[Constants.verticalPointLoadsTotalType] = Factored(loads.GetLoads(Constants.vpLoadsType), Constants.loadFactorDType, 5);
+            calculatedSoilValues[Constants.momentLoadsTotalType] = Factored(loads.GetLoads(Constants.momentLoadsType), Constants.loadFactorDType, 5);
+            calculatedSoilValues[Constants.horizontalPointLoadsTotalType] = Factored(loads.GetLoads(Constants.hpLoadsType), Constants.loadFactorWType, 2);
+            calculatedSoilValues[Constants.horizontalDistributedLoadsTotalType] = Factored(loads.GetLoads(Constants.hdLoadsType), Constants.loadFactorWType, 2);
+            calculatedSoilValues[Constants.toeSurchargeLoadsTotalType] = Factored(loads.GetLoads(Constants.tsLoadsType), Constants.loadFactorDType, 3);
+            calculatedSoilValues[Constants.heelSurchargeLoadsTotalType] = Factored(loads.GetLoads(Constants.hsLoadsType), Constants.loadFactorDType, 3);
 
             // Resisting moments about the toe; weights take D, the vertical soil pressure components H.
             double stemRmLoad = 0.0;
@@ -250,16 +250,16 @@ namespace RetainMaster
                 d * footing.GetFootingCalculatedValue(Constants.footingRmType));
             AddRow(rmList, Properties.Resources.OtmRmKeyWeightTitle, d * footing.GetFootingCalculatedValue(Constants.keyRmLoadType),
                 d * footing.GetFootingCalculatedValue(Constants.keyRmType));
-            AddRow(rmList, Properties.Resources.OtmRmHeelSoilWeightTitle, d * loads.GetSoilLoadCalculatedValue(4), d * loads.GetSoilLoadCalculatedValue(6));
-            AddRow(rmList, Properties.Resources.OtmRmHeelSaturatedSoilWeightTitle, d * loads.GetSoilLoadCalculatedValue(13), d * loads.GetSoilLoadCalculatedValue(15));
-            AddRow(rmList, Properties.Resources.OtmRmSoilSlopeWeightTitle, d * loads.GetSoilLoadCalculatedValue(28), d * loads.GetSoilLoadCalculatedValue(30));
-            AddRow(rmList, Properties.Resources.OtmRmToeSoilWeightTitle, d * loads.GetSoilLoadCalculatedValue(31), d * loads.GetSoilLoadCalculatedValue(33));
-            AddRow(rmList, Properties.Resources.OtmRmToeSurchargeLoadsTitle, Factored(loads.GetLoadCalculatedValue(14), Constants.loadFactorDType, 3),
-                Factored(loads.GetLoadCalculatedValue(15), Constants.loadFactorDType, 3));
-            AddRow(rmList, Properties.Resources.OtmRmHeelSurchargeLoadsTitle, Factored(loads.GetLoadCalculatedValue(7), Constants.loadFactorDType, 3),
-                Factored(loads.GetLoadCalculatedValue(8), Constants.loadFactorDType, 3));
+            AddRow(rmList, Properties.Resources.OtmRmHeelSoilWeightTitle, d * loads.GetSoilLoadCalculatedValue(Constants.soilRmLoadType), d * loads.GetSoilLoadCalculatedValue(Constants.soilRmType));
+            AddRow(rmList, Properties.Resources.OtmRmHeelSaturatedSoilWeightTitle, d * loads.GetSoilLoadCalculatedValue(Constants.saturatedSoilRmLoadType), d * loads.GetSoilLoadCalculatedValue(Constants.saturatedSoilRmType));
+            AddRow(rmList, Properties.Resources.OtmRmSoilSlopeWeightTitle, d * loads.GetSoilLoadCalculatedValue(Constants.soilSlopeRmLoadType), d * loads.GetSoilLoadCalculatedValue(Constants.soilSlopeRmType));
+            AddRow(rmList, Properties.Resources.OtmRmToeSoilWeightTitle, d * loads.GetSoilLoadCalculatedValue(Constants.toeSoilRmLoadType), d * loads.GetSoilLoadCalculatedValue(Constants.toeSoilRmType));
+            AddRow(rmList, Properties.Resources.OtmRmToeSurchargeLoadsTitle, Factored(loads.GetLoadCalculatedValue(Constants.tsLoadsRmLoadType), Constants.loadFactorDType, 3),
+                Factored(loads.GetLoadCalculatedValue(Constants.tsLoadsRmType), Constants.loadFactorDType, 3));
+            AddRow(rmList, Properties.Resources.OtmRmHeelSurchargeLoadsTitle, Factored(loads.GetLoadCalculatedValue(Constants.hsLoadsRmLoadType), Constants.loadFactorDType, 3),
+                Factored(loads.GetLoadCalculatedValue(Constants.hsLoadsRmType), Constants.loadFactorDType, 3));
             AddRow(rmList, Properties.Resources.OtmRmVerticalPointLoadsTitle, calculatedSoilValues[Constants.verticalPointLoadsTotalType],
-                Factored(loads.GetLoadCalculatedValue(0), Constants.loadFactorDType, 5));
+                Factored(loads.GetLoadCalculatedValue(Constants.vpLoadsRmType), Constants.loadFactorDType, 5));
             double baseLoad = 0.0;
             double baseRm = 0.0;
             foreach (OtmRmResult row in rmList)
@@ -267,28 +267,28 @@ namespace RetainMaster
                 baseLoad += row.GetLoad();
                 baseRm += row.GetMoment();
             }
-            double verticalActiveLoad = h * (loads.GetSoilLoadCalculatedValue(43) + loads.GetSoilLoadCalculatedValue(46));
-            double verticalActiveRm = h * (loads.GetSoilLoadCalculatedValue(45) + loads.GetSoilLoadCalculatedValue(48));
+            double verticalActiveLoad = h * (loads.GetSoilLoadCalculatedValue(Constants.verticalActivePressureRmLoadType) + loads.GetSoilLoadCalculatedValue(Constants.verticalSaturatedActivePressureRmLoadType));
+            double verticalActiveRm = h * (loads.GetSoilLoadCalculatedValue(Constants.verticalActivePressureRmType) + loads.GetSoilLoadCalculatedValue(Constants.verticalSaturatedActivePressureRmType));
             // The vertical components count against overturning only when "Use Vertical Comp. to Resist OTM" is set.
-            double rmUse = loads.GetSoilUseVerticalLoadProperty(0) ? 1.0 : 0.0;
-            AddRow(rmList, Properties.Resources.OtmRmVerticalActivePressureTitle, rmUse * h * loads.GetSoilLoadCalculatedValue(43),
-                rmUse * h * loads.GetSoilLoadCalculatedValue(45));
-            AddRow(rmList, Properties.Resources.OtmRmVerticalSaturatedActivePressureTitle, rmUse * h * loads.GetSoilLoadCalculatedValue(46),
-                rmUse * h * loads.GetSoilLoadCalculatedValue(48));
+            double rmUse = loads.GetSoilUseVerticalLoadProperty(Constants.soilUseVerticalComponentToResistOverturningType) ? 1.0 : 0.0;
+            AddRow(rmList, Properties.Resources.OtmRmVerticalActivePressureTitle, rmUse * h * loads.GetSoilLoadCalculatedValue(Constants.verticalActivePressureRmLoadType),
+                rmUse * h * loads.GetSoilLoadCalculatedValue(Constants.verticalActivePressureRmType));
+            AddRow(rmList, Properties.Resources.OtmRmVerticalSaturatedActivePressureTitle, rmUse * h * loads.GetSoilLoadCalculatedValue(Constants.verticalSaturatedActivePressureRmLoadType),
+                rmUse * h * loads.GetSoilLoadCalculatedValue(Constants.verticalSaturatedActivePressureRmType));
             totalRm = baseRm + rmUse * verticalActiveRm;
             AddRow(rmList, Properties.Resources.OtmRmRmAboutToeTitle, baseLoad + rmUse * verticalActiveLoad, totalRm);
 
             // Overturning moments about the toe at the underside of the footing; soil pressure takes H.
             List<OtmRmResult> otmList = otmRmCalculationsList[Constants.otmCalculationsListIndex];
-            AddRow(otmList, Properties.Resources.OtmRmActivePressureTitle, h * loads.GetSoilLoadCalculatedValue(7), h * loads.GetSoilLoadCalculatedValue(9));
-            AddRow(otmList, Properties.Resources.OtmRmSaturatedActivePressureTitle, h * loads.GetSoilLoadCalculatedValue(16), h * loads.GetSoilLoadCalculatedValue(18));
-            AddRow(otmList, Properties.Resources.OtmRmWaterPressureTitle, h * loads.GetSoilLoadCalculatedValue(22), h * loads.GetSoilLoadCalculatedValue(24));
-            AddRow(otmList, Properties.Resources.OtmRmHeelSurchargeLoadsTitle, surchargeFactor * Factored(loads.GetLoadCalculatedValue(9), Constants.loadFactorDType, 3),
-                surchargeFactor * Factored(loads.GetLoadCalculatedValue(10), Constants.loadFactorDType, 3));
+            AddRow(otmList, Properties.Resources.OtmRmActivePressureTitle, h * loads.GetSoilLoadCalculatedValue(Constants.soilOtmLoadType), h * loads.GetSoilLoadCalculatedValue(Constants.soilOtmType));
+            AddRow(otmList, Properties.Resources.OtmRmSaturatedActivePressureTitle, h * loads.GetSoilLoadCalculatedValue(Constants.saturatedSoilOtmLoadType), h * loads.GetSoilLoadCalculatedValue(Constants.saturatedSoilOtmType));
+            AddRow(otmList, Properties.Resources.OtmRmWaterPressureTitle, h * loads.GetSoilLoadCalculatedValue(Constants.waterOtmLoadType), h * loads.GetSoilLoadCalculatedValue(Constants.waterOtmType));
+            AddRow(otmList, Properties.Resources.OtmRmHeelSurchargeLoadsTitle, surchargeFactor * Factored(loads.GetLoadCalculatedValue(Constants.hsLoadsOtmLoadType), Constants.loadFactorDType, 3),
+                surchargeFactor * Factored(loads.GetLoadCalculatedValue(Constants.hsLoadsOtmType), Constants.loadFactorDType, 3));
             AddRow(otmList, Properties.Resources.OtmRmHorizontalPointLoadsTitle, calculatedSoilValues[Constants.horizontalPointLoadsTotalType],
-                Factored(loads.GetLoadCalculatedValue(2), Constants.loadFactorWType, 2));
-            AddRow(otmList, Properties.Resources.OtmRmHorizontalDistributedLoadsTitle, Factored(loads.GetLoadCalculatedValue(4), Constants.loadFactorWType, 2),
-                Factored(loads.GetLoadCalculatedValue(5), Constants.loadFactorWType, 2));
+                Factored(loads.GetLoadCalculatedValue(Constants.hpLoadsOtmType), Constants.loadFactorWType, 2));
+            AddRow(otmList, Properties.Resources.OtmRmHorizontalDistributedLoadsTitle, Factored(loads.GetLoadCalculatedValue(Constants.hdLoadsOtmLoadType), Constants.loadFactorWType, 2),
+                Factored(loads.GetLoadCalculatedValue(Constants.hdLoadsOtmType), Constants.loadFactorWType, 2));
             // A positive moment load overturns (toward the toe).
             AddRow(otmList, Properties.Resources.OtmRmMomentLoadsTitle, 0.0, calculatedSoilValues[Constants.momentLoadsTotalType]);
             foreach (OtmRmResult row in otmList)
@@ -300,41 +300,41 @@ namespace RetainMaster
 
             // Moments about the stem base (report grid of a restrained wall).
             List<OtmRmResult> momentList = otmRmCalculationsList[Constants.momentCalculationsListIndex];
-            AddRow(momentList, Properties.Resources.OtmRmActivePressureTitle, h * loads.GetSoilLoadCalculatedValue(10), h * loads.GetSoilLoadCalculatedValue(12));
-            AddRow(momentList, Properties.Resources.OtmRmSaturatedActivePressureTitle, h * loads.GetSoilLoadCalculatedValue(19), h * loads.GetSoilLoadCalculatedValue(21));
-            AddRow(momentList, Properties.Resources.OtmRmWaterPressureTitle, h * loads.GetSoilLoadCalculatedValue(25), h * loads.GetSoilLoadCalculatedValue(27));
-            AddRow(momentList, Properties.Resources.OtmRmHeelSurchargeLoadsTitle, surchargeFactor * Factored(loads.GetLoadCalculatedValue(11), Constants.loadFactorDType, 3),
-                surchargeFactor * Factored(loads.GetLoadCalculatedValue(12), Constants.loadFactorDType, 3));
+            AddRow(momentList, Properties.Resources.OtmRmActivePressureTitle, h * loads.GetSoilLoadCalculatedValue(Constants.soilWallBaseOtmLoadType), h * loads.GetSoilLoadCalculatedValue(Constants.soilWallBaseOtmType));
+            AddRow(momentList, Properties.Resources.OtmRmSaturatedActivePressureTitle, h * loads.GetSoilLoadCalculatedValue(Constants.saturatedSoilBaseOtmLoadType), h * loads.GetSoilLoadCalculatedValue(Constants.saturatedSoilBaseOtmType));
+            AddRow(momentList, Properties.Resources.OtmRmWaterPressureTitle, h * loads.GetSoilLoadCalculatedValue(Constants.waterWallBaseOtmLoadType), h * loads.GetSoilLoadCalculatedValue(Constants.waterWallBaseOtmType));
+            AddRow(momentList, Properties.Resources.OtmRmHeelSurchargeLoadsTitle, surchargeFactor * Factored(loads.GetLoadCalculatedValue(Constants.hsLoadsBaseOtmLoadType), Constants.loadFactorDType, 3),
+                surchargeFactor * Factored(loads.GetLoadCalculatedValue(Constants.hsLoadsBaseOtmType), Constants.loadFactorDType, 3));
             AddRow(momentList, Properties.Resources.OtmRmHorizontalPointLoadsTitle, calculatedSoilValues[Constants.horizontalPointLoadsTotalType],
-                Factored(loads.GetLoadCalculatedValue(3), Constants.loadFactorWType, 2));
-            AddRow(momentList, Properties.Resources.OtmRmHorizontalDistributedLoadsTitle, Factored(loads.GetLoadCalculatedValue(4), Constants.loadFactorWType, 2),
-                Factored(loads.GetLoadCalculatedValue(6), Constants.loadFactorWType, 2));
+                Factored(loads.GetLoadCalculatedValue(Constants.hpLoadsBaseOtmType), Constants.loadFactorWType, 2));
+            AddRow(momentList, Properties.Resources.OtmRmHorizontalDistributedLoadsTitle, Factored(loads.GetLoadCalculatedValue(Constants.hdLoadsOtmLoadType), Constants.loadFactorWType, 2),
+                Factored(loads.GetLoadCalculatedValue(Constants.hdLoadsBaseOtmType), Constants.loadFactorWType, 2));
 
             // Stem base values: the lateral rows above (the same terms StemLoad removes going up), plus
             // the loads at the top.
-            double w1 = 0.0, lateralMoment = 0.0;
+            double baseHorizontalLoad = 0.0, lateralMoment = 0.0;
             foreach (OtmRmResult row in momentList)
             {
-                w1 += row.GetLoad();
+                baseHorizontalLoad += row.GetLoad();
                 lateralMoment += row.GetMoment();
             }
             // Vertical point loads sit GetLoads(0)[5] inches toward the toe from the stem centre.
-            double verticalForceMoment = calculatedSoilValues[Constants.verticalPointLoadsTotalType] * loads.GetLoads(0)[5] / 12.0;
-            double w3 = lateralMoment + verticalForceMoment + calculatedSoilValues[Constants.momentLoadsTotalType];
+            double verticalForceMoment = calculatedSoilValues[Constants.verticalPointLoadsTotalType] * loads.GetLoads(Constants.vpLoadsType)[Constants.vpEcc] / 12.0;
+            double wallBaseMoment = lateralMoment + verticalForceMoment + calculatedSoilValues[Constants.momentLoadsTotalType];
             // With restraint the base is pinned and the restraint, restraintHeight ft above the stem base,
-            // takes w3 / restraintHeight, so the stem moment closes at the top (StemLoad adds w1 + w2 there).
+            // takes wallBaseMoment / restraintHeight, so the stem moment closes at the top (StemLoad adds baseHorizontalLoad + wallBaseShear there).
             double restraintHeight = mainWindow.GetTotalStemHeight() - wallRestraint.GetWallRestraintDistance();
             double topReaction = 0.0;
-            double w2 = w1;
+            double wallBaseShear = baseHorizontalLoad;
             if (useWallRestraint && restraintHeight > 0.0)
             {
-                topReaction = w3 / restraintHeight;
-                w2 = topReaction - w1;
+                topReaction = wallBaseMoment / restraintHeight;
+                wallBaseShear = topReaction - baseHorizontalLoad;
             }
             calculatedWallValues[Constants.totalVerticalLoadBaseType] = d * stemRmLoad + calculatedSoilValues[Constants.verticalPointLoadsTotalType];
-            calculatedWallValues[Constants.totalHorizontalLoadBaseType] = w1;
-            calculatedWallValues[Constants.wallBaseShearType] = w2;
-            calculatedWallValues[Constants.otmWallBaseType] = w3;
+            calculatedWallValues[Constants.totalHorizontalLoadBaseType] = baseHorizontalLoad;
+            calculatedWallValues[Constants.wallBaseShearType] = wallBaseShear;
+            calculatedWallValues[Constants.otmWallBaseType] = wallBaseMoment;
 
             // Reactions: the horizontal force left for the footing base, and the restraint force.
             slidingForce = totalHorizontalLoad - topReaction;
@@ -342,12 +342,12 @@ namespace RetainMaster
             calculatedSoilValues[Constants.topReactionType] = topReaction;
 
             // Totals of the moments about the stem base.
-            AddRow(momentList, Properties.Resources.OtmRmMomentHorizontalForceTitle, w1, lateralMoment);
+            AddRow(momentList, Properties.Resources.OtmRmMomentHorizontalForceTitle, baseHorizontalLoad, lateralMoment);
             AddRow(momentList, Properties.Resources.OtmRmMomentVerticalForceTitle, calculatedSoilValues[Constants.verticalPointLoadsTotalType], verticalForceMoment);
             AddRow(momentList, Properties.Resources.OtmRmMomentLoadsTitle, 0.0, calculatedSoilValues[Constants.momentLoadsTotalType]);
-            AddRow(momentList, Properties.Resources.OtmRmOtmMomentTitle, w1, w3);
+            AddRow(momentList, Properties.Resources.OtmRmOtmMomentTitle, baseHorizontalLoad, wallBaseMoment);
             AddRow(momentList, Properties.Resources.OtmRmRmMomentTitle, topReaction, topReaction * Math.Max(restraintHeight, 0.0));
-            AddRow(momentList, Properties.Resources.OtmRmMomentStemBaseShearTitle, w1 - topReaction, 0.0);
+            AddRow(momentList, Properties.Resources.OtmRmMomentStemBaseShearTitle, baseHorizontalLoad - topReaction, 0.0);
 
             // Safety factors; the seismic minimums apply where E acts.
             bool isSeismic = loadFactors[Constants.loadFactorEType] != 0.0;
@@ -361,17 +361,17 @@ namespace RetainMaster
             // less the height to ignore, down to the underside of the footing or of the key.
             isRestrainedFromSliding = loads.GetUseSlab();
             double frictionResistance = materialProperties.GetMaterialPropertiesProperty(Constants.coefficientFrictionType)
-                * Math.Max(baseLoad + (loads.GetSoilUseVerticalLoadProperty(1) ? verticalActiveLoad : 0.0), 0.0);
-            double passiveDepth = Math.Max(loads.GetSoilLoadProperty(9), 0.0) + footingThickness + footing.GetFootingProperty(Constants.keyDepthType);
-            double ignoredDepth = Math.Min(Math.Max(loads.GetSoilLoadProperty(10), 0.0), passiveDepth);
-            double passiveResistance = loads.GetSoilLoadCalculatedValue(49) * (passiveDepth * passiveDepth - ignoredDepth * ignoredDepth) / 2.0;
+                * Math.Max(baseLoad + (loads.GetSoilUseVerticalLoadProperty(Constants.soilUseVerticalComponentToResistSlidingType) ? verticalActiveLoad : 0.0), 0.0);
+            double passiveDepth = Math.Max(loads.GetSoilLoadProperty(Constants.toeSoilHeightType), 0.0) + footingThickness + footing.GetFootingProperty(Constants.keyDepthType);
+            double ignoredDepth = Math.Min(Math.Max(loads.GetSoilLoadProperty(Constants.toeIgnoreSoilHeightType), 0.0), passiveDepth);
+            double passiveResistance = loads.GetSoilLoadCalculatedValue(Constants.passivePressureType) * (passiveDepth * passiveDepth - ignoredDepth * ignoredDepth) / 2.0;
             slidingResistance = frictionResistance + passiveResistance;
             sfValues[Constants.sfSlidingType] = (slidingForce > 0.0) ? slidingResistance / slidingForce : 0.0;
 
             // Bearing: resultant from the toe, eccentricity from the footing centre (+ toward the toe),
             // trapezoid within B/6, triangle beyond. The restraint force acts toward the heel.
-            double totalVerticalLoad = baseLoad + (loads.GetSoilUseVerticalLoadProperty(2) ? verticalActiveLoad : 0.0);
-            double bearingMoment = baseRm + (loads.GetSoilUseVerticalLoadProperty(2) ? verticalActiveRm : 0.0)
+            double totalVerticalLoad = baseLoad + (loads.GetSoilUseVerticalLoadProperty(Constants.soilUseVerticalComponentForBearingType) ? verticalActiveLoad : 0.0);
+            double bearingMoment = baseRm + (loads.GetSoilUseVerticalLoadProperty(Constants.soilUseVerticalComponentForBearingType) ? verticalActiveRm : 0.0)
                 - totalOtm + topReaction * (restraintHeight + footingThickness);
             double resultant = (totalVerticalLoad > 0.0) ? bearingMoment / totalVerticalLoad : 0.0;
             eccentricity = footingWidth / 2.0 - resultant;
@@ -457,7 +457,7 @@ namespace RetainMaster
             {
                 footingConcreteCalculationValues[i] = new ConcreteCalculationValues();
             }
-            if (footingCalculationError != 0)
+            if (footingCalculationError != Constants.noCalculationError)
             {
                 return;
             }
@@ -478,8 +478,8 @@ namespace RetainMaster
 
             // Toe: soil pressure up, footing, toe soil and toe surcharge down.
             double toeD = thickness - footing.GetFootingProperty(Constants.toeRebarClType);
-            double toeLoad = footingWeight + Factored(loads.GetLoads(5), Constants.loadFactorDType, 3)
-                + ((toeWidth > 0.0) ? d * loads.GetSoilLoadCalculatedValue(31) / toeWidth : 0.0);
+            double toeLoad = footingWeight + Factored(loads.GetLoads(Constants.tsLoadsType), Constants.loadFactorDType, 3)
+                + ((toeWidth > 0.0) ? d * loads.GetSoilLoadCalculatedValue(Constants.toeSoilRmLoadType) / toeWidth : 0.0);
             upwardForce = BearingForce(0.0, toeWidth, toeWidth, out upwardMoment);
             double toeMoment = Math.Abs(upwardMoment - toeLoad * toeWidth * toeWidth / 2.0);
             double shearLength = toeWidth - toeD / 12.0;
@@ -491,25 +491,25 @@ namespace RetainMaster
             double heelD = thickness - footing.GetFootingProperty(Constants.heelRebarClType);
             double heelShear = footingWeight * heelWidth;
             double heelMoment = footingWeight * heelWidth * heelWidth / 2.0;
-            int[] heelSoil = { 4, 5, 13, 14 };      // load and arm indices of the moist and saturated heel soil
+            int[] heelSoil = { Constants.soilRmLoadType, Constants.soilRmArmType, Constants.saturatedSoilRmLoadType, Constants.saturatedSoilRmArmType };      // load and arm indices of the moist and saturated heel soil
             for (int i = 0; i < heelSoil.Length; i += 2)
             {
                 double load = d * loads.GetSoilLoadCalculatedValue(heelSoil[i]);
                 heelShear += load;
                 heelMoment += load * (loads.GetSoilLoadCalculatedValue(heelSoil[i + 1]) - stemFace);
             }
-            double slopeStart = d * loads.GetSoilLoadCalculatedValue(50);
-            double slopeEnd = d * loads.GetSoilLoadCalculatedValue(51);
+            double slopeStart = d * loads.GetSoilLoadCalculatedValue(Constants.vuSoilSlopeStartLoadType);
+            double slopeEnd = d * loads.GetSoilLoadCalculatedValue(Constants.vuSoilSlopeEndLoadType);
             heelShear += (slopeStart + slopeEnd) / 2.0 * heelWidth;
-            slopeStart = d * loads.GetSoilLoadCalculatedValue(52);
-            slopeEnd = d * loads.GetSoilLoadCalculatedValue(53);
+            slopeStart = d * loads.GetSoilLoadCalculatedValue(Constants.muSoilSlopeStartLoadType);
+            slopeEnd = d * loads.GetSoilLoadCalculatedValue(Constants.muSoilSlopeEndLoadType);
             heelMoment += heelWidth * heelWidth * (slopeStart + 2.0 * slopeEnd) / 6.0;
-            double surchargeLoad = Factored(loads.GetLoadCalculatedValue(7), Constants.loadFactorDType, 3);
+            double surchargeLoad = Factored(loads.GetLoadCalculatedValue(Constants.hsLoadsRmLoadType), Constants.loadFactorDType, 3);
             heelShear += surchargeLoad;
-            heelMoment += surchargeLoad * (loads.GetSoilLoadCalculatedValue(39) - stemFace);
-            if (loads.GetSoilUseVerticalLoadProperty(2))
+            heelMoment += surchargeLoad * (loads.GetSoilLoadCalculatedValue(Constants.hsLoadsRmArmType) - stemFace);
+            if (loads.GetSoilUseVerticalLoadProperty(Constants.soilUseVerticalComponentForBearingType))
             {
-                double verticalLoad = h * (loads.GetSoilLoadCalculatedValue(43) + loads.GetSoilLoadCalculatedValue(46));
+                double verticalLoad = h * (loads.GetSoilLoadCalculatedValue(Constants.verticalActivePressureRmLoadType) + loads.GetSoilLoadCalculatedValue(Constants.verticalSaturatedActivePressureRmLoadType));
                 heelShear += verticalLoad;
                 heelMoment += verticalLoad * heelWidth;
             }
@@ -527,10 +527,10 @@ namespace RetainMaster
             {
                 double keyWidth = footing.GetFootingProperty(Constants.keyWidthType);
                 double keyDepth = footing.GetFootingProperty(Constants.keyDepthType);
-                double keyTop = Math.Max(loads.GetSoilLoadProperty(9), 0.0) + thickness / 12.0;
+                double keyTop = Math.Max(loads.GetSoilLoadProperty(Constants.toeSoilHeightType), 0.0) + thickness / 12.0;
                 double keyBottom = keyTop + keyDepth;
-                double pressureTop = Math.Max(keyTop, Math.Min(Math.Max(loads.GetSoilLoadProperty(10), 0.0), keyBottom));
-                double passivePressure = h * loads.GetSoilLoadCalculatedValue(49);
+                double pressureTop = Math.Max(keyTop, Math.Min(Math.Max(loads.GetSoilLoadProperty(Constants.toeIgnoreSoilHeightType), 0.0), keyBottom));
+                double passivePressure = h * loads.GetSoilLoadCalculatedValue(Constants.passivePressureType);
                 double keyShear = passivePressure * (keyBottom * keyBottom - pressureTop * pressureTop) / 2.0;
                 double keyMoment = passivePressure * ((Math.Pow(keyBottom, 3) - Math.Pow(pressureTop, 3)) / 3.0
                     - keyTop * (keyBottom * keyBottom - pressureTop * pressureTop) / 2.0);
@@ -569,7 +569,7 @@ namespace RetainMaster
                         ConcreteCalculationValues ccv = concreteList[k];
                         int error = DesignConcrete(ccv, ccv.GetConcreteCalculationProperty((int)ConcreteCalculationValues.ConcreteProperty.Shear),
                             ccv.GetConcreteCalculationProperty((int)ConcreteCalculationValues.ConcreteProperty.Moment),
-                            ccv.GetConcreteCalculationProperty((int)ConcreteCalculationValues.ConcreteProperty.d), stemVmaList[k].GetStemVmaProperty(1),
+                            ccv.GetConcreteCalculationProperty((int)ConcreteCalculationValues.ConcreteProperty.d), stemVmaList[k].GetStemVmaProperty(Constants.stemVmaThicknessType),
                             designCriteria.GetDesignCriteriaProperty(Constants.minSteelConcreteWallType),
                             designCriteria.GetDesignCriteriaProperty(Constants.minTsSteelConcreteWallType), stem.GetStemHeight() * 12.0,
                             stem.GetStemRebarSize(), stem.GetStemUseConcreteRebarSpacing() ? stem.GetStemConcreteRebarSpacing() : 0.0,
@@ -602,10 +602,10 @@ namespace RetainMaster
                 int rebarSize = stem.GetStemRebarSize();
                 foreach (MasonryCalculationValues mcv in stemLoadList[i].GetStemMasonryCalculationValuesList())
                 {
-                    double moment = Math.Abs(mcv.GetMasonryCalculationProperty(2)) * 12.0;    // lb-in/ft
-                    double depth = mcv.GetMasonryCalculationProperty(3);
-                    double fa = mcv.GetMasonryCalculationProperty(0) / (equivalentThickness * b);
-                    double fv = (depth > 0.0) ? Math.Abs(mcv.GetMasonryCalculationProperty(1)) / (b * depth) : 0.0;
+                    double moment = Math.Abs(mcv.GetMasonryCalculationProperty(Constants.momentType)) * 12.0;    // lb-in/ft
+                    double depth = mcv.GetMasonryCalculationProperty(Constants.dType);
+                    double fa = mcv.GetMasonryCalculationProperty(Constants.axialType) / (equivalentThickness * b);
+                    double fv = (depth > 0.0) ? Math.Abs(mcv.GetMasonryCalculationProperty(Constants.shearType)) / (b * depth) : 0.0;
                     Rebar bar = null;
                     double areaSteel = 0.0;
                     double fb = 0.0;
@@ -827,7 +827,7 @@ namespace RetainMaster
             double db = rebar.GetRebarProperty(Constants.rebarActualDiameterType);
             double sqrtFc = Math.Sqrt(Math.Min(materialProperties.GetMaterialPropertiesProperty(Constants.fcType), Constants.aci318EmbedmentFcMaximum));
             double fy = materialProperties.GetMaterialPropertiesProperty(Constants.fyType);
-            bool isEnglish = (units == 0);
+            bool isEnglish = (units == Constants.englishUnits);
             double gamma = (nominalDiameter <= (isEnglish ? Constants.embedmentGammaDiameter : Constants.embedmentGammaSiDiameter)) ?
                 Constants.embedmentGammaLte6 : Constants.embedmentGammaGt6;
             double straight = fy * Constants.embedmentBeta * Constants.embedmentLambda * gamma / (20.0 * sqrtFc) * db;
