@@ -37,7 +37,7 @@ namespace RetainMaster
             SetCellText(grid, numRows, 7, 1, Utilities.GetUnitString(Constants.bearingUnit, units, true));
 
             SetCellText(grid, numRows, 0, 2, name);
-            if (footingCalculationError != 0)
+            if (footingCalculationError != Constants.noCalculationError)
             {
                 SetCellText(grid, numRows, 1, 2, Utilities.GetCalculationErrorString(footingCalculationError));
                 for (int column = 2; column < numColumns - 1; column++)
@@ -128,7 +128,7 @@ namespace RetainMaster
         {
             Loads loads = mainWindow.GetLoads();
             bool useVerticalComponent = loads.GetSoilAnalysisType(true) == Constants.soilAnalysisTypeCoulombId || loads.GetSoilAnalysisType(true) == Constants.soilAnalysisTypeRankineId;
-            string[,] rows = new string[numRows, 3];
+            string[,] rows = new string[numRows, Constants.numResultsSfColumns];
             string forceUnit = Utilities.GetUnitString(Constants.shearAxialUnit, units, false);
             string bearingUnit = Utilities.GetUnitString(Constants.bearingUnit, units, false);
             int row;
@@ -178,7 +178,7 @@ namespace RetainMaster
             {
                 rows[row++, 0] = Properties.Resources.UseVerticalComponentForBearingTitle;
             }
-            if (footingCalculationError != 0 && row < numRows)
+            if (footingCalculationError != Constants.noCalculationError && row < numRows)
             {
                 rows[row, 0] = Utilities.GetCalculationErrorString(footingCalculationError);
             }
@@ -186,7 +186,7 @@ namespace RetainMaster
             // Every cell is written, so text from an earlier draw is cleared.
             for (row = 0; row < numRows; row++)
             {
-                for (int column = 0; column < 3; column++)
+                for (int column = 0; column < Constants.numResultsSfColumns; column++)
                 {
                     SetCellText(grid, numRows, column, row, rows[row, column] ?? "");
                 }
@@ -203,7 +203,7 @@ namespace RetainMaster
             ConcreteCalculationValues concreteCalculationValues;
             int calculationError;
 
-            if (element == 0)
+            if (element == Constants.stemElement)
             {
                 calculationError = stemLoadList[stemIndex].GetCalculationError();
                 concreteCalculationValues = stemLoadList[stemIndex].GetStemConcreteCalculationValuesList()[calculationValuesIndex];
@@ -216,7 +216,7 @@ namespace RetainMaster
 
             SetCellText(grid, numRows, 0, row, GetElementName(mainWindow, element, stemIndex));
             SetCellText(grid, numRows, 1, row, name);
-            if (calculationError != 0)
+            if (calculationError != Constants.noCalculationError)
             {
                 SetRowMessage(grid, numRows, numColumns, row, 2, Utilities.GetCalculationErrorString(calculationError));
                 return;
@@ -244,16 +244,16 @@ namespace RetainMaster
 
             SetCellText(grid, numRows, 0, row, mainWindow.GetStemResultsName(stemIndex));
             SetCellText(grid, numRows, 1, row, name);
-            if (calculationError != 0)
+            if (calculationError != Constants.noCalculationError)
             {
                 SetRowMessage(grid, numRows, numColumns, row, 2, Utilities.GetCalculationErrorString(calculationError));
                 return;
             }
 
-            SetCellText(grid, numRows, 2, row, ValueString(masonryCalculationValues.GetMasonryCalculationProperty(3), Constants.thicknessDecimalUnit, units, Constants.dimensionThicknessDisplayDigits));
-            SetCellText(grid, numRows, 3, row, ValueString(masonryCalculationValues.GetMasonryCalculationProperty(0), Constants.shearAxialUnit, units, Constants.loadDisplayDigits));
-            SetCellText(grid, numRows, 4, row, ValueString(masonryCalculationValues.GetMasonryCalculationProperty(2), Constants.momentUnit, units, Constants.loadDisplayDigits));
-            SetCellText(grid, numRows, 5, row, ValueString(masonryCalculationValues.GetMasonryCalculationProperty(1), Constants.shearAxialUnit, units, Constants.loadDisplayDigits));
+            SetCellText(grid, numRows, 2, row, ValueString(masonryCalculationValues.GetMasonryCalculationProperty(Constants.dType), Constants.thicknessDecimalUnit, units, Constants.dimensionThicknessDisplayDigits));
+            SetCellText(grid, numRows, 3, row, ValueString(masonryCalculationValues.GetMasonryCalculationProperty(Constants.axialType), Constants.shearAxialUnit, units, Constants.loadDisplayDigits));
+            SetCellText(grid, numRows, 4, row, ValueString(masonryCalculationValues.GetMasonryCalculationProperty(Constants.momentType), Constants.momentUnit, units, Constants.loadDisplayDigits));
+            SetCellText(grid, numRows, 5, row, ValueString(masonryCalculationValues.GetMasonryCalculationProperty(Constants.shearType), Constants.shearAxialUnit, units, Constants.loadDisplayDigits));
             // Calculated properties 0 to 3 are fa, Fa, fb, Fb, 4 the CSR, 5 and 6 fs, Fs, 8 and 9 fv, Fv.
             for (int column = 6; column <= 14; column++)
             {
@@ -292,7 +292,7 @@ namespace RetainMaster
                 return false;
             }
 
-            if (element != 0)
+            if (element != Constants.stemElement)
             {
                 useInputSpacing = mainWindow.GetFooting().GetFootingUseRebarSpacing(element);
                 concreteCalculationValues = GetFootingConcreteCalculationValues(element);
@@ -311,7 +311,7 @@ namespace RetainMaster
             }
             else
             {
-                tsText = Utilities.CreateValueString(stemLoadList[stemIndex].GetStemMasonryCalculationValuesList()[calculationValuesIndex].GetMasonryCalculationCalculatedProperty(11),
+                tsText = Utilities.CreateValueString(stemLoadList[stemIndex].GetStemMasonryCalculationValuesList()[calculationValuesIndex].GetMasonryCalculationCalculatedProperty(Constants.horizontalSteelType),
                     Constants.asSpacingUnit, units, Constants.asSpacingDigits, false, true, true);
             }
 
@@ -373,7 +373,7 @@ namespace RetainMaster
             // Reactions: the load arrow ends at the left edge of the drawing (toe soil included),
             // pointing toward the heel for a positive reaction, and its value is right aligned before
             // its tail. The restraint reaction is 0 without a wall restraint, and 0 draws nothing.
-            x = startPoint.X - (6 + loads.GetSoilBaseWidth(1, footing) - toeWidth) * scale;
+            x = startPoint.X - (6 + loads.GetSoilBaseWidth(Constants.footingToeElement, footing) - toeWidth) * scale;
             double[] reactionY = { footingBottomY, startPoint.Y - (mainWindow.GetTotalStemHeight() - wallRestraint.GetWallRestraintDistance()) * 12.0 * scale };
             double[] reactions = { calculatedSoilValues[Constants.baseReactionType], calculatedSoilValues[Constants.topReactionType] };
             for (int i = 0; i < reactions.Length; i++)
@@ -395,7 +395,7 @@ namespace RetainMaster
                 {
                     return;
                 }
-                x = startPoint.X + (toeWidth + baseStem.GetStemThickness(true, app) + loads.GetSoilBaseWidth(2, footing) + 9) * scale + halfDepth;
+                x = startPoint.X + (toeWidth + baseStem.GetStemThickness(true, app) + loads.GetSoilBaseWidth(Constants.footingHeelElement, footing) + 9) * scale + halfDepth;
                 y = startPoint.Y - stemVmaList[stemVmaList.Count - 1].GetStemVmaProperty(Constants.stemVmaLocationType) * scale;
                 Utilities.DrawCanvasLine(x, startPoint.Y, x, y, Constants.typeVMDiagramAxisLine, view, mainWindow);
                 DrawStemDiagram(view, stemVmaList, Constants.stemVmaShearType, Constants.typeVMDiagramShearLine, x, startPoint.Y, halfDepth, scale, mainWindow);
@@ -479,9 +479,9 @@ namespace RetainMaster
         {
             int calculationError;
 
-            if (element != 0)
+            if (element != Constants.stemElement)
             {
-                calculationError = footingCalculationError != 0 ? footingCalculationError : GetFootingConcreteCalculationValues(element).GetCalculationError();
+                calculationError = footingCalculationError != Constants.noCalculationError ? footingCalculationError : GetFootingConcreteCalculationValues(element).GetCalculationError();
                 rebarSpacingList = GetFootingConcreteCalculationValues(element).GetRebarSpacingList();
             }
             else
@@ -497,7 +497,7 @@ namespace RetainMaster
                 }
             }
 
-            if (calculationError != 0)
+            if (calculationError != Constants.noCalculationError)
             {
                 return Utilities.GetCalculationErrorString(calculationError);
             }
