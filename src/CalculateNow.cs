@@ -100,7 +100,7 @@ namespace RetainMaster
             Double footingHeel = footing.GetFootingProperty(FootingGrid.FOOTING_HEEL);
             // Stem thickness is multiplied by 1/12 to join the toe and heel lengths. For example,
             // toe 2.0 + 12 in stem (1.0) + heel 4.0 gives 7.0.
-            Double footingWidth = footingToe + (stemList[0].GetStemThickness(true, app) * (1.0 / 12.0)) + footingHeel;
+            Double footingWidth = footingToe + (stemList[0].GetStemThickness(true, app) * Constants.inchToFoot) + footingHeel;
             Double footingThickness = footing.GetFootingProperty(FootingGrid.FOOTING_HEIGHT);
             Double rmY = 0.0;
             Int32 i, loadCombinationCount, i2, i3, stemCount, valuesCount;
@@ -203,7 +203,7 @@ namespace RetainMaster
 
                     // The first selected combination with a footing error controls, and the search
                     // stops there.
-                    if (loadCombos[i].GetFootingCalculationError() != 0)
+                    if (loadCombos[i].GetFootingCalculationError() != Constants.noCalculationError)
                     {
                         // Error footing isn't large enough to hold stem, so don't
                         // bother continuing.
@@ -270,7 +270,7 @@ namespace RetainMaster
             {
                 if (loadCombos[i].GetIsSelected())
                 {
-                    if (loadCombos[i].GetFootingCalculationError() != 0)
+                    if (loadCombos[i].GetFootingCalculationError() != Constants.noCalculationError)
                     {
                         // Error footing isn't large enough to hold stem, so don't
                         // bother continuing.
