@@ -31,12 +31,12 @@ namespace RetainMaster
         private int masonryRebarSpacing;
         private bool masonryGroutSolid;
         private string stemName = "";
-        private double height = 10.0;
-        private double baseConcreteThickness = 12.0;
-        private double topConcreteThickness = 12.0;
-        private double concreteRebarCl = 3.5;
-        private int masonryThickness = 3;
-        private double masonryRebarOtherCl = 5.8125;
+        private double height = Constants.stemHeightDefault;
+        private double baseConcreteThickness = Constants.stemConcreteThicknessDefault;
+        private double topConcreteThickness = Constants.stemConcreteThicknessDefault;
+        private double concreteRebarCl = Constants.stemConcreteRebarClDefault;
+        private int masonryThickness = Constants.stemMasonryThicknessDefault;
+        private double masonryRebarOtherCl = Constants.stemMasonryRebarOtherClDefault;
         private List<Point> stemPointsList = new List<Point>();
 
         public Stem( string stemName )
@@ -684,7 +684,7 @@ namespace RetainMaster
                 Utilities.DrawCanvasLine( X, dimlineStarty, dimlineEndx, dimlineEndy, (int)Constants.enumLineWidths.THIN, geometryView, mainWindow );
                 Utilities.DrawCanvasDimensionEllipse( dimlineStartx, dimlineStarty, geometryView );
                 Utilities.DrawCanvasLine( x12, y12, x13, y13, (int)Constants.enumLineWidths.THIN, geometryView, mainWindow );
-                Utilities.DrawCanvasTextBlock( height, units, (int)Constants.enumUnitTypes.LENGTH, "N2", "", dimlineStartx - dimLineOffset, ( y12 + y13 ) / 2, 2, 4, false, geometryView );
+                Utilities.DrawCanvasTextBlock( height, units, (int)Constants.enumUnitTypes.LENGTH, "N2", "", dimlineStartx - dimLineOffset, ( y12 + y13 ) / 2, Constants.alignmentRight, Constants.alignmentMiddle, false, geometryView );
 
                 // The thickness labels sit past the toe plus 12 inches, but never less than 48
                 // inches from the stem. Example: a 2 ft toe gives max(36, 48) = 48 in, which is
@@ -701,13 +701,13 @@ namespace RetainMaster
                 {
                     if( topConcreteThickness != baseConcreteThickness )
                     {
-                        Utilities.DrawCanvasTextBlock( topConcreteThickness, units, (int)Constants.enumUnitTypes.SMALLLENGTH, "N2", Resources.TopThicknessTitle, x1, y1, 0, 3, false, geometryView );
+                        Utilities.DrawCanvasTextBlock( topConcreteThickness, units, (int)Constants.enumUnitTypes.SMALLLENGTH, "N2", Resources.TopThicknessTitle, x1, y1, Constants.alignmentLeft, Constants.alignmentTop, false, geometryView );
                         y1 += textHeight;
-                        Utilities.DrawCanvasTextBlock( baseConcreteThickness, units, (int)Constants.enumUnitTypes.SMALLLENGTH, "N2", Resources.BaseThicknessTitle, x1, y1, 0, 3, false, geometryView );
+                        Utilities.DrawCanvasTextBlock( baseConcreteThickness, units, (int)Constants.enumUnitTypes.SMALLLENGTH, "N2", Resources.BaseThicknessTitle, x1, y1, Constants.alignmentLeft, Constants.alignmentTop, false, geometryView );
                     }
                     else
                     {
-                        Utilities.DrawCanvasTextBlock( baseConcreteThickness, units, (int)Constants.enumUnitTypes.SMALLLENGTH, "N2", Resources.ThicknessTitle, x1, y1, 0, 3, false, geometryView );
+                        Utilities.DrawCanvasTextBlock( baseConcreteThickness, units, (int)Constants.enumUnitTypes.SMALLLENGTH, "N2", Resources.ThicknessTitle, x1, y1, Constants.alignmentLeft, Constants.alignmentTop, false, geometryView );
                     }
                 }
                 else // masonry
@@ -717,30 +717,30 @@ namespace RetainMaster
                         // In US units the nominal thickness is drawn as a formatted length. In
                         // metric units the value is joined to a unit string as plain text.
                         Utilities.DrawCanvasTextBlock( app.GetMasonryDimensionsList().Find( x => x.GetId() == masonryThickness ).GetNominalThickness( units ),
-                            units, (int)Constants.enumUnitTypes.SMALLLENGTH, "N2", Resources.ThicknessTitle, x1, y1, 0, 3, false, geometryView );
+                            units, (int)Constants.enumUnitTypes.SMALLLENGTH, "N2", Resources.ThicknessTitle, x1, y1, Constants.alignmentLeft, Constants.alignmentTop, false, geometryView );
                     }
                     else // mm
                     {
                         string text = Resources.ThicknessTitle + app.GetMasonryDimensionsList().Find( x => x.GetId() == masonryThickness ).GetNominalThickness(
                             units ) + " " + Utilities.GetUnitString( (int)Constants.enumUnitTypes.SMALLLENGTH, units, false );
-                        Utilities.DrawCanvasTextBlock( text, x1, y1, 0, 3, geometryView );
+                        Utilities.DrawCanvasTextBlock( text, x1, y1, Constants.alignmentLeft, Constants.alignmentTop, geometryView );
                     }
                 }
 
                 // re bar clear cover
                 y1 += textHeight;
 
-                Utilities.DrawCanvasTextBlock( CreateRebarClString( units ), x1, y1, 0, 3, geometryView ); 
+                Utilities.DrawCanvasTextBlock( CreateRebarClString( units ), x1, y1, Constants.alignmentLeft, Constants.alignmentTop, geometryView ); 
 
                 // re bar
                 y1 += textHeight;
 
-                Utilities.DrawCanvasTextBlock( CreateRebarString( mainWindow, app ), x1, y1, 0, 3, geometryView );
+                Utilities.DrawCanvasTextBlock( CreateRebarString( mainWindow, app ), x1, y1, Constants.alignmentLeft, Constants.alignmentTop, geometryView );
 
                 if( ( materialType == (int)Constants.enumStemMaterialType.MASONRY ) && ( masonryGroutSolid ) )
                 {
                     y1 += textHeight;
-                    Utilities.DrawCanvasTextBlock( Resources.GroutSolidTitle, x1, y1, 0, 3, geometryView );
+                    Utilities.DrawCanvasTextBlock( Resources.GroutSolidTitle, x1, y1, Constants.alignmentLeft, Constants.alignmentTop, geometryView );
                 }
 
                 // create mouse-over rectangle
