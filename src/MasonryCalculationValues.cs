@@ -100,13 +100,13 @@ namespace RetainMaster {
 		/// </summary>
 		public double GetMasonryCalculationProperty(int masonryCalculationProperty) {
 			switch (masonryCalculationProperty) {
-				case 0:
+				case Constants.axialType:
 					return axial;
-				case 1:
+				case Constants.shearType:
 					return shear;
-				case 2:
+				case Constants.momentType:
 					return moment;
-				case 3:
+				case Constants.dType:
 					return d;
 			}
 			return -1;
@@ -117,29 +117,29 @@ namespace RetainMaster {
 		/// </summary>
 		public double GetMasonryCalculationCalculatedProperty(int calculatedProperty) {
 			switch (calculatedProperty) {
-				case 0:
+				case Constants.faActualType:
 					return faActual;
-				case 1:
+				case Constants.faAllowableType:
 					return faAllowable;
-				case 2:
+				case Constants.fbActualType:
 					return fbActual;
-				case 3:
+				case Constants.fbAllowableType:
 					return fbAllowable;
-				case 4:
+				case Constants.csrType:
 					return csr;
-				case 5:
+				case Constants.fsActualType:
 					return fsActual;
-				case 6:
+				case Constants.fsAllowableType:
 					return fsAllowable;
-				case 7:
+				case Constants.fsCsrType:
 					return fsCsr;
-				case 8:
+				case Constants.fvActualType:
 					return fvActual;
-				case 9:
+				case Constants.fvAllowableType:
 					return fvAllowable;
-				case 10:
+				case Constants.fvCsrType:
 					return fvCsr;
-				case 11:
+				case Constants.horizontalSteelType:
 					return horizontalSteel;
 			}
 			return 0;
