@@ -50,17 +50,17 @@ namespace RetainMaster
 		}
 		private void SetBeta1()
 		{
-			if (fc <= 4000)
+			if (fc <= Constants.betaFc)
 			{
 				beta1 = 0.85;
 			}
 			else
 			{
 				// Drops 0.05 per 1000 above 4000. Example: fc 5000 gives 0.80.
-				beta1 = 0.85 - 0.05 * (fc - 4000) / 1000;
+				beta1 = 0.85 - 0.05 * (fc - Constants.betaFc) / 1000;
 			}
 			// The floor takes over from fc 8000 upward, where the formula reaches 0.65.
-			beta1 = Math.Max(beta1, 0.65);
+			beta1 = Math.Max(beta1, Constants.minBeta);
 		}
 		//**********************************************
 		public MaterialProperties Copy()
@@ -112,23 +112,23 @@ namespace RetainMaster
 			// and is read through GetMasonryBlockWeight. Unknown codes return -1.
 			switch (materialPropertiesType)
 			{
-				case 0:
+				case Constants.fcType:
 					return fc;
-				case 1:
+				case Constants.concreteWeightType:
 					return concreteWeight;
-				case 2:
+				case Constants.fmType:
 					return fm;
-				case 3:
+				case Constants.fyType:
 					return fy;
-				case 4:
+				case Constants.fsType:
 					return fs;
-				case 5:
+				case Constants.allowableSoilBearingType:
 					return allowableSoilBearing;
-				case 6:
+				case Constants.coefficientFrictionType:
 					return coefficientFriction;
-				case 7:
+				case Constants.mType:
 					return m;
-				case 8:
+				case Constants.beta1Type:
 					return beta1;
 				default:
 					return -1;
@@ -231,14 +231,14 @@ namespace RetainMaster
 
 			row += numRows;
 
-			((TextBlock)((Decorator)grid.Children[row]).Child).Text = Utilities.ConvertUnit(fc, 15, units, 2).ToString("N1");
-			((TextBlock)((Decorator)grid.Children[row + 1]).Child).Text = Utilities.ConvertUnit(concreteWeight, 12, units, 2).ToString("N1");
-			((TextBlock)((Decorator)grid.Children[row + 2]).Child).Text = Utilities.ConvertUnit(fm, 15, units, 2).ToString("N1");
+			((TextBlock)((Decorator)grid.Children[row]).Child).Text = Utilities.ConvertUnit(fc, Constants.stressUnit, units, Constants.fromDefaultUnit).ToString("N1");
+			((TextBlock)((Decorator)grid.Children[row + 1]).Child).Text = Utilities.ConvertUnit(concreteWeight, Constants.densityUnit, units, Constants.fromDefaultUnit).ToString("N1");
+			((TextBlock)((Decorator)grid.Children[row + 2]).Child).Text = Utilities.ConvertUnit(fm, Constants.stressUnit, units, Constants.fromDefaultUnit).ToString("N1");
 			((TextBlock)((Decorator)grid.Children[row + 3]).Child).Text = app.masonryBlockWeightList[masonryBlockWeight].GetWeight();
-			((TextBlock)((Decorator)grid.Children[row + 4]).Child).Text = Utilities.ConvertUnit(fy, 15, units, 2).ToString("N1");
-			((TextBlock)((Decorator)grid.Children[row + 5]).Child).Text = Utilities.ConvertUnit(fs, 15, units, 2).ToString("N1");
+			((TextBlock)((Decorator)grid.Children[row + 4]).Child).Text = Utilities.ConvertUnit(fy, Constants.stressUnit, units, Constants.fromDefaultUnit).ToString("N1");
+			((TextBlock)((Decorator)grid.Children[row + 5]).Child).Text = Utilities.ConvertUnit(fs, Constants.stressUnit, units, Constants.fromDefaultUnit).ToString("N1");
 			((TextBlock)((Decorator)grid.Children[row + 6]).Child).Text = Utilities.ConvertUnit(allowableSoilBearing
-				, 9, units, 2).ToString("N1");
+				, Constants.bearingUnit, units, Constants.fromDefaultUnit).ToString("N1");
 			((TextBlock)((Decorator)grid.Children[row + 7]).Child).Text = coefficientFriction.ToString("N2");
 
 			// The masonry block weight and friction coefficient rows, offsets 3 and 7, get no unit
@@ -246,18 +246,18 @@ namespace RetainMaster
 			row += numRows;
 
 			((TextBlock)((Decorator)grid.Children[row]).Child).Text =
-				Utilities.GetUnitString(15, units, false);
+				Utilities.GetUnitString(Constants.stressUnit, units, false);
 			((TextBlock)((Decorator)grid.Children[row + 1]).Child).Text =
-				Utilities.GetUnitString(12, units, false);
+				Utilities.GetUnitString(Constants.densityUnit, units, false);
 			((TextBlock)((Decorator)grid.Children[row + 2]).Child).Text =
-				Utilities.GetUnitString(15, units, false);
+				Utilities.GetUnitString(Constants.stressUnit, units, false);
 			//row +3
 			((TextBlock)((Decorator)grid.Children[row + 4]).Child).Text =
-				Utilities.GetUnitString(15, units, false);
+				Utilities.GetUnitString(Constants.stressUnit, units, false);
 			((TextBlock)((Decorator)grid.Children[row + 5]).Child).Text =
-				Utilities.GetUnitString(15, units, false);
+				Utilities.GetUnitString(Constants.stressUnit, units, false);
 			((TextBlock)((Decorator)grid.Children[row + 6]).Child).Text =
-				Utilities.GetUnitString(9, units, false);
+				Utilities.GetUnitString(Constants.bearingUnit, units, false);
 			//row +7
 		}
 		//**************************************
@@ -291,21 +291,21 @@ namespace RetainMaster
 					length = Math.Max(length, mainWindow.MeasureText(text, fontSize, fontWeight));
 					break;
 				case 1://value
-					text = Utilities.ConvertUnit(fc, 15, units, 2).ToString("N1");
+					text = Utilities.ConvertUnit(fc, Constants.stressUnit, units, Constants.fromDefaultUnit).ToString("N1");
 					length = Math.Max(length, mainWindow.MeasureText(text, fontSize, fontWeight));
-					text = Utilities.ConvertUnit(concreteWeight, 12, units, 2).ToString("N1");
+					text = Utilities.ConvertUnit(concreteWeight, Constants.densityUnit, units, Constants.fromDefaultUnit).ToString("N1");
 					length = Math.Max(length, mainWindow.MeasureText(text, fontSize, fontWeight));
-					text = Utilities.ConvertUnit(fm, 15, units, 2).ToString("N1");
+					text = Utilities.ConvertUnit(fm, Constants.stressUnit, units, Constants.fromDefaultUnit).ToString("N1");
 					length = Math.Max(length, mainWindow.MeasureText(text, fontSize, fontWeight));
 					// masonryBlockWeight is used as an index into app.masonryBlockWeightList, so
 					// it must be within that list's range.
 					text = app.masonryBlockWeightList[masonryBlockWeight].GetWeight();
 					length = Math.Max(length, mainWindow.MeasureText(text, fontSize, fontWeight));
-					text = Utilities.ConvertUnit(fy, 15, units, 2).ToString("N1");
+					text = Utilities.ConvertUnit(fy, Constants.stressUnit, units, Constants.fromDefaultUnit).ToString("N1");
 					length = Math.Max(length, mainWindow.MeasureText(text, fontSize, fontWeight));
-					text = Utilities.ConvertUnit(fs, 15, units, 2).ToString("N1");
+					text = Utilities.ConvertUnit(fs, Constants.stressUnit, units, Constants.fromDefaultUnit).ToString("N1");
 					length = Math.Max(length, mainWindow.MeasureText(text, fontSize, fontWeight));
-					text = Utilities.ConvertUnit(allowableSoilBearing, 9, units, 2).ToString("N1");
+					text = Utilities.ConvertUnit(allowableSoilBearing, Constants.bearingUnit, units, Constants.fromDefaultUnit).ToString("N1");
 					length = Math.Max(length, mainWindow.MeasureText(text, fontSize, fontWeight));
 					text = coefficientFriction.ToString("N2");
 					length = Math.Max(length, mainWindow.MeasureText(text, fontSize, fontWeight));
@@ -313,11 +313,11 @@ namespace RetainMaster
 				// Only the three unit strings actually shown are measured, since two rows have no
 				// unit.
 				case 3://units
-					text = Utilities.GetUnitString(15, units, false);
+					text = Utilities.GetUnitString(Constants.stressUnit, units, false);
 					length = Math.Max(length, mainWindow.MeasureText(text, fontSize, fontWeight));
-					text = Utilities.GetUnitString(12, units, false);
+					text = Utilities.GetUnitString(Constants.densityUnit, units, false);
 					length = Math.Max(length, mainWindow.MeasureText(text, fontSize, fontWeight));
-					text = Utilities.GetUnitString(9, units, false);
+					text = Utilities.GetUnitString(Constants.bearingUnit, units, false);
 					length = Math.Max(length, mainWindow.MeasureText(text, fontSize, fontWeight));
 					break;
 			}
