@@ -56,10 +56,10 @@ namespace RetainMaster
             double wall_q;
             double wall_w;
             double wall_y;
-            double wall_thickness;
-            double soil_h;
-            double soil_l;
-            double soil_ld;
+            double thickness;
+            double soilHeight;
+            double soilHeightInches;
+            double waterHeightInches;
             double[] _f = new double[4];
 
             double _d;
@@ -70,7 +70,7 @@ namespace RetainMaster
             int n;
             double moment;
             double effectiveDepth;
-            double rebar_cl;
+            double rebarCl;
 
             bool useWallRestraint = wallRestraint.GetUseWallRestraint();
 
@@ -199,17 +199,17 @@ namespace RetainMaster
             }
 
             /* add location to consider SoilSlope */
-            soil_l = loads.GetSoilLoadProperty(Constants.soilHeightType) * 12.0;    // inches
+            soilHeightInches = loads.GetSoilLoadProperty(Constants.soilHeightType) * 12.0;    // inches
             b_flag = false;
             n = stemVmaList.Count;
 
             // A point is added only strictly between two existing points, so a location already on
             // the grid or outside the stem adds nothing. Inserting it keeps any segment from
-            // straddling soil_l, since the soil load below tests whole segments.
+            // straddling soilHeightInches, since the soil load below tests whole segments.
             for (int loop = 1; loop < n; loop++)
             {
-                if (stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaLocationType) > (soil_l) &&
-                    stemVmaList[loop - 1].GetStemVmaProperty(Constants.stemVmaLocationType) < (soil_l))
+                if (stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaLocationType) > (soilHeightInches) &&
+                    stemVmaList[loop - 1].GetStemVmaProperty(Constants.stemVmaLocationType) < (soilHeightInches))
                 {
                     p = loop;
                     b_flag = true;
@@ -220,21 +220,21 @@ namespace RetainMaster
             if (b_flag)
             {
                 vma = new StemVma();
-                vma.SetLocation(soil_l);
+                vma.SetLocation(soilHeightInches);
                 stemVmaList.Insert(p, vma);
             }
 
             /* add location to consider SoilSlope_Height if exists */
-            soil_ld = loads.GetSoilLoadProperty(Constants.waterHeightType) * 12.0;    // inches
+            waterHeightInches = loads.GetSoilLoadProperty(Constants.waterHeightType) * 12.0;    // inches
             b_flag = false;
             n = stemVmaList.Count;
 
-            // Same rule for soil_ld, which splits segments between the upper and lower soil
+            // Same rule for waterHeightInches, which splits segments between the upper and lower soil
             // branches.
             for (int loop = 1; loop < n; loop++)
             {
-                if (stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaLocationType) > (soil_ld) &&
-                    stemVmaList[loop - 1].GetStemVmaProperty(Constants.stemVmaLocationType) < (soil_ld))
+                if (stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaLocationType) > (waterHeightInches) &&
+                    stemVmaList[loop - 1].GetStemVmaProperty(Constants.stemVmaLocationType) < (waterHeightInches))
                 {
                     p = loop;
                     b_flag = true;
@@ -245,7 +245,7 @@ namespace RetainMaster
             if (b_flag)
             {
                 vma = new StemVma();
-                vma.SetLocation(soil_ld);
+                vma.SetLocation(waterHeightInches);
                 stemVmaList.Insert(p, vma);
             }
 
@@ -329,18 +329,18 @@ namespace RetainMaster
                 moment = previousStemVma.GetStemVmaProperty(Constants.stemVmaMomentType);
             }
 
-            wall_thickness = stem.GetStemThickness(true, app);
-            rebar_cl = stem.GetStemRebarCl();
+            thickness = stem.GetStemThickness(true, app);
+            rebarCl = stem.GetStemRebarCl();
 
             // && binds before ||. effectiveDepth is thickness less cover when moment is at least zero without
             // restraint or at most zero with it; otherwise effectiveDepth is the cover alone.
             if (!useWallRestraint && moment >= 0.0 || useWallRestraint && moment <= 0.0)
             {
-                effectiveDepth = wall_thickness - rebar_cl;
+                effectiveDepth = thickness - rebarCl;
             }
             else
             {
-                effectiveDepth = rebar_cl;
+                effectiveDepth = rebarCl;
             }
 
             // Values within 1e-6 of zero are snapped so rounding noise cannot flip sign tests or
@@ -348,7 +348,7 @@ namespace RetainMaster
             if (Math.Abs(axial) < Constants.tolerance)
             { axial = 0.0; }
 
-            stemVmaList[0].SetVma(wall_thickness, effectiveDepth, axial, shear, moment);
+            stemVmaList[0].SetVma(thickness, effectiveDepth, axial, shear, moment);
 
             // calculate thickness change
             if (stem.GetStemMaterialType() == Constants.materialTypesConcreteId)
@@ -402,14 +402,14 @@ namespace RetainMaster
                         wall_b = stem.GetStemThickness(true, app) - (wall_f * (wall_d - lastHeight));
                         // With 0.0833 per inch and 12 at the bottom, a point 24 in above
                         // lastHeight is 12 - 2 = 10 thick.
-                        wall_thickness = wall_b;
+                        thickness = wall_b;
                         // The segment weight uses the mean of its two thicknesses, as Stem.CalculateRm does.
                         axial = axial - wall_l * wall_w * (wall_b + stemVmaList[loop - 1].GetStemVmaProperty(Constants.stemVmaThicknessType)) / 24.0;
                     }
                     else
                     {
                         /* uniform */
-                        wall_thickness = stem.GetStemThickness(true, app);
+                        thickness = stem.GetStemThickness(true, app);
 
                         // Uniform concrete reduces axial by the segment weight, wall_w times length
                         // times thickness / 12. Masonry below uses wall_w times length, without
@@ -419,7 +419,7 @@ namespace RetainMaster
                 }
                 else
                 {
-                    wall_thickness = stem.GetStemThickness(true, app);
+                    thickness = stem.GetStemThickness(true, app);
 
                     axial = axial - wall_l * wall_w;
                 }
@@ -432,23 +432,23 @@ namespace RetainMaster
                 }
 
                 // calculate soil load
-                soil_h = loads.GetSoilLoadProperty(Constants.soilHeightType);
-                // soil_h is in feet, while soil_l and soil_ld are in inches.
-                if (soil_ld > 0.0)
+                soilHeight = loads.GetSoilLoadProperty(Constants.soilHeightType);
+                // soilHeight is in feet, while soilHeightInches and waterHeightInches are in inches.
+                if (waterHeightInches > 0.0)
                 {
-                    soil_h -= loads.GetSoilLoadProperty(Constants.waterHeightType);
+                    soilHeight -= loads.GetSoilLoadProperty(Constants.waterHeightType);
                 }
 
                 /* calculate soil load */
-                if (soil_l >= wall_d)
+                if (soilHeightInches >= wall_d)
                 {
-                    // Segments at or below soil_ld take an upper and a lower trapezoid. With
-                    // soil_ld at zero, every segment uses the all-lower branch.
-                    if (soil_ld >= wall_d)
+                    // Segments at or below waterHeightInches take an upper and a lower trapezoid. With
+                    // waterHeightInches at zero, every segment uses the all-lower branch.
+                    if (waterHeightInches >= wall_d)
                     {
                         // upper
-                        wall_q = (soil_ld - wall_e) / 12.0 * soilFactor * Constants.waterDensity;
-                        wall_p = (soil_ld - wall_d) / 12.0 * soilFactor * Constants.waterDensity;
+                        wall_q = (waterHeightInches - wall_e) / 12.0 * soilFactor * Constants.waterDensity;
+                        wall_p = (waterHeightInches - wall_d) / 12.0 * soilFactor * Constants.waterDensity;
 
                         wall_m = Utilities.TrapezoidArea(wall_p, wall_q, wall_l);
                         wall_y = wall_l - Utilities.TrapezoidCy(wall_p, wall_q, wall_l);
@@ -457,8 +457,8 @@ namespace RetainMaster
                         moment = moment + (wall_m * wall_y);
 
                         // lower
-                        wall_p = sv1 * soil_h;
-                        wall_p = wall_p + ((soil_ld - wall_d) / 12.0 * sh1);
+                        wall_p = sv1 * soilHeight;
+                        wall_p = wall_p + ((waterHeightInches - wall_d) / 12.0 * sh1);
                         wall_q = wall_p + wall_l * sh1;
 
                         wall_m = Utilities.TrapezoidArea(wall_p, wall_q, wall_l);
@@ -470,13 +470,13 @@ namespace RetainMaster
                     else
                     {
                         /* all lower */
-                        soil_h = loads.GetSoilLoadProperty(Constants.soilHeightType);
+                        soilHeight = loads.GetSoilLoadProperty(Constants.soilHeightType);
 
-                        // Pressure grows with depth below soil_h. Example: soil_h 6 ft, sv1 30,
+                        // Pressure grows with depth below soilHeight. Example: soilHeight 6 ft, sv1 30,
                         // segment 36 to 37 in: q = (6 - 3) × 30 = 90 at the bottom, p = (6 -
                         // 3.0833) × 30 = 87.5 at the top.
-                        wall_q = (soil_h - wall_e / 12.0) * sv1;
-                        wall_p = (soil_h - wall_d / 12.0) * sv1;
+                        wall_q = (soilHeight - wall_e / 12.0) * sv1;
+                        wall_p = (soilHeight - wall_d / 12.0) * sv1;
 
                         wall_m = Utilities.TrapezoidArea(wall_p, wall_q, wall_l);
                         wall_y = wall_l - Utilities.TrapezoidCy(wall_p, wall_q, wall_l);
@@ -500,11 +500,11 @@ namespace RetainMaster
                 // residuals below 0.00005 count as zero.
                 if (!useWallRestraint && moment >= 0.0 || useWallRestraint && (Math.Round(moment, 4) <= 0.0))
                 {
-                    effectiveDepth = wall_thickness - rebar_cl;
+                    effectiveDepth = thickness - rebarCl;
                 }
                 else
                 {
-                    effectiveDepth = rebar_cl;
+                    effectiveDepth = rebarCl;
                 }
 
                 if (Math.Abs(axial) < Constants.tolerance)
@@ -514,7 +514,7 @@ namespace RetainMaster
                 if (Math.Abs(moment) < Constants.tolerance)
                 { moment = 0.0; }
 
-                stemVmaList[loop].SetVma(wall_thickness, effectiveDepth, axial, shear, moment);
+                stemVmaList[loop].SetVma(thickness, effectiveDepth, axial, shear, moment);
             }
 
             // Entry 0 is the starting point itself. Both lists stay index-aligned with
