@@ -232,12 +232,12 @@ namespace RetainMaster
             bool useKeyRebarSpacing = this.UseKeyRebarSpacing.IsChecked == true;
             double keyRebarSpacing = Utilities.ConvertUnit(Convert.ToDouble(this.KeyRebarSpacing.Text), (int)UnitTypes.THICKNESS, this.units, 1);
 
-            // Worked numbers: toeWidth 3, stemBaseThickness 12 and heelWidth 5 give toeMaxWidth 9
-            // and toeMaxWidthIn 108. A keyWidth of 12 then gives keyWidthMaxDistance 8, the upper
+            // Worked numbers: toeWidth 3, stemBaseThickness 12 and heelWidth 5 give footingWidth 9
+            // and footingWidthIn 108. A keyWidth of 12 then gives keyLocationMax 8, the upper
             // bound for keyLocation.
-            double toeMaxWidth = toeWidth + (stemBaseThickness / 12) + heelWidth;
-            double toeMaxWidthIn = toeMaxWidth * 12;
-            double keyWidthMaxDistance = toeMaxWidth - (keyWidth / 12);
+            double footingWidth = toeWidth + (stemBaseThickness / 12) + heelWidth;
+            double footingWidthIn = footingWidth * 12;
+            double keyLocationMax = footingWidth - (keyWidth / 12);
 
             //Thickness
             if (Utilities.IsDialogError((int)DialogErrorCheckTypes.GREATER_THAN, thickness, 6.5, 0, (int)UnitTypes.THICKNESS, this.units, "N4"))
@@ -302,14 +302,14 @@ namespace RetainMaster
                     return;
                 }
                 //Key Width
-                if (Utilities.IsDialogError((int)DialogErrorCheckTypes.IN_RANGE, keyWidth, 0, toeMaxWidthIn, (int)UnitTypes.THICKNESS, this.units, "N4"))
+                if (Utilities.IsDialogError((int)DialogErrorCheckTypes.IN_RANGE, keyWidth, 0, footingWidthIn, (int)UnitTypes.THICKNESS, this.units, "N4"))
                 {
-                    // Key width is bounded by toeMaxWidthIn, the sum computed above scaled by 12.
+                    // Key width is bounded by footingWidthIn, the sum computed above scaled by 12.
                     this.KeyWidth.Focus();
                     return;
                 }
                 //Key Location
-                if (Utilities.IsDialogError((int)DialogErrorCheckTypes.IN_RANGE_EQUAL_TO, keyLocation, 0, keyWidthMaxDistance, (int)UnitTypes.DISTANCE, this.units, "N4"))
+                if (Utilities.IsDialogError((int)DialogErrorCheckTypes.IN_RANGE_EQUAL_TO, keyLocation, 0, keyLocationMax, (int)UnitTypes.DISTANCE, this.units, "N4"))
                 {
                     this.KeyLocation.Focus();
                     return;

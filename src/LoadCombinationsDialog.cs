@@ -87,41 +87,39 @@ namespace RetainMaster {
 		private void OnOK(object sender, RoutedEventArgs e) {
 			int i;
 			int numGridChildren = LoadCombinationsGrid.Children.Count;
-			bool isError = false;
-			int loadCombinationsId = -1;
+			bool isAnyChecked = false;
+			int undoRedoObjectType = -1;
 
 			switch (loadCombinationsType) {
 				case 0:
-					loadCombinationsId = 10;
+					undoRedoObjectType = 10;
 					break;
 				case 1:
-					loadCombinationsId = 11;
+					undoRedoObjectType = 11;
 					break;
 				case 2:
-					loadCombinationsId = 12;
+					undoRedoObjectType = 12;
 					break;
 			}
 			
 			// Check that at least one load combination is checked
 			for (i = 0; i < numGridChildren; i++) {
-				// Despite its name, isError becomes true when a checked box is found, so false
-				// afterwards means nothing is checked.
 				if ((bool)((System.Windows.Controls.Primitives.ToggleButton)LoadCombinationsGrid.Children[i]).IsChecked) {
-					isError = true;
+					isAnyChecked = true;
 					break;
 				}
 			}
 			
 			// At least one combination must stay selected; with none checked an error is shown and
 			// the list is left unchanged.
-			if (!isError) {
+			if (!isAnyChecked) {
 				Utilities.IsDialogError(8, 0, 0, 0, 0, 0, "");
 				return;
 			}
 			
 			// The undo entry is pushed before the selections change, so it records the state as it
 			// was before this edit.
-			owner.GetUndoRedoStack().AddUndoRedo(loadCombinationsList, loadCombinationsId, 2, 0, owner, false, true);
+			owner.GetUndoRedoStack().AddUndoRedo(loadCombinationsList, undoRedoObjectType, 2, 0, owner, false, true);
 			
 			for (i = 0; i < numGridChildren; i++) {
 				loadCombinationsList[i].SetSelected((bool)((System.Windows.Controls.Primitives.ToggleButton)LoadCombinationsGrid.Children[i]).IsChecked);

@@ -175,8 +175,8 @@ namespace RetainMaster
 
         private void OnOK(object sender, RoutedEventArgs e)
         {
-            bool buildingCodeChanged = false;
-            bool loadCombinationsChanged = false;
+            bool loadCombinationListsChanged = false;
+            bool applyToOpenDesign = false;
             int units = this.Units.SelectedIndex;
             double fc = (Utilities.ConvertUnit(Convert.ToDouble(Fc.Text), (int)Indices.UnitTypes.ConcreteStrength, units, (int)Indices.Units.Si));
             double concreteWeight = (Utilities.ConvertUnit(Convert.ToDouble(ConcreteWeight.Text), (int)Indices.UnitTypes.ConcreteWeight, units, (int)Indices.Units.Si));
@@ -309,13 +309,13 @@ namespace RetainMaster
             }
             else if (result == System.Windows.MessageBoxResult.Yes)
             {
-                loadCombinationsChanged = true;
+                applyToOpenDesign = true;
             }
 
             // This runs before SetPreferences, so the undo entry is made while preferences still
-            // hold the previous values. loadCombinationsChanged is true only when the changes also
+            // hold the previous values. applyToOpenDesign is true only when the changes also
             // go to the open design.
-            owner.GetUndoRedoStack().AddUndoRedo(preferences, (int)Indices.FileType.Preferences, (int)Indices.UndoRedoType.EditPreferences, 0, owner, loadCombinationsChanged, true);;
+            owner.GetUndoRedoStack().AddUndoRedo(preferences, (int)Indices.FileType.Preferences, (int)Indices.UndoRedoType.EditPreferences, 0, owner, applyToOpenDesign, true);
 
             // Material values go in their converted form, with the chosen units index stored
             // alongside.
@@ -336,14 +336,14 @@ namespace RetainMaster
                 if (designCriteria.GetBuildingCode() != this.BuildingCode.SelectedIndex || designCriteria.GetLoadCombinations((int)Indices.WallType.FullRetaining) != StabilityLoadCombination.SelectedIndex || designCriteria.GetLoadCombinations((int)Indices.WallType.ShortStemCantilever) != MasonryLoadCombination.SelectedIndex || 
                     designCriteria.GetLoadCombinations((int)Indices.WallType.TallStemCantilever) != ConcreteLoadCombination.SelectedIndex)
                 {
-                    buildingCodeChanged = true;
+                    loadCombinationListsChanged = true;
                 }
 
                 designCriteria.SetDesignCriteria(this.BuildingCode.SelectedIndex, StabilityLoadCombination.SelectedIndex, MasonryLoadCombination.SelectedIndex, 
                     ConcreteLoadCombination.SelectedIndex, neglectHeelBearing, overTurning, overTurningSeismic, sliding, slidingSeismic, footingFlexuralSteel, concreteWallFlexuralSteel,
                     masonryWallFlexuralSteel, footingTsSteel, concreteWallTsSteel, masonryWallTsSteel);
 
-                if (buildingCodeChanged)
+                if (loadCombinationListsChanged)
                 {
                     // The owner's load combination lists are reloaded only when the building code
                     // or one of the three combinations changed.

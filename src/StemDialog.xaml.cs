@@ -149,14 +149,13 @@ namespace RetainMaster
          */
         private void SetDisabledItems(ComboBox comboBox)
         {
-            // Holds the selected index of whichever combo box was passed in, not only Material.
-            int material = comboBox.SelectedIndex;
+            int selectedIndex = comboBox.SelectedIndex;
 
             if (comboBox == Material)
             {
                 // Index 0 is concrete. Any other index, including -1, enables the masonry group
                 // instead.
-                if (material == 0)
+                if (selectedIndex == 0)
                 {
                     ConcreteGroup.IsEnabled = true;
                     MasonryGroup.IsEnabled = false;
@@ -171,7 +170,7 @@ namespace RetainMaster
             {
                 // Only index 2 lets the user type the other cover; 0 and 1 take it from the
                 // thickness table.
-                if (material == 2)
+                if (selectedIndex == 2)
                 { MasonryRebarOtherCl.IsEnabled = true; }
                 else
                 { MasonryRebarOtherCl.IsEnabled = false; }
@@ -193,15 +192,15 @@ namespace RetainMaster
 
         private void SetMasonryRebarClOther()
         {
-            int rebarCl = MasonryRebarCl.SelectedIndex;
+            int rebarClIndex = MasonryRebarCl.SelectedIndex;
 
             // For indexes 0 and 1 the cover is replaced from the entry whose GetId equals the
             // selected thickness index. Find returns null if none matches, so every selectable
             // thickness needs such an entry. Other indexes, including -1, keep the typed text.
-            if (rebarCl == 0 || rebarCl == 1)
+            if (rebarClIndex == 0 || rebarClIndex == 1)
             {
                 MasonryRebarOtherCl.Text = (Utilities.ConvertUnit(masonryThicknessList.Find(x =>
-                    x.GetId() == MasonryThickness.SelectedIndex).GetRebarCl(rebarCl),
+                    x.GetId() == MasonryThickness.SelectedIndex).GetRebarCl(rebarClIndex),
                     3, units, 2)).ToString("N4");
             }
         }
