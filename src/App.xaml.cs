@@ -87,7 +87,7 @@ namespace RetainMaster
             // arguments are ignored. An empty string means no file was given.
             if (e.Args.Length != 0)
             {
-                openFile = e.Args[0].ToString();
+                openFile = e.Args[0];
             }
             else
             {

@@ -26,10 +26,9 @@ namespace RetainMaster
 
             // Update Go To Update Text and Update Website Text for new major version.
 
-             String title = Properties.Resources.DialogGoToUpdateTitle;
              // Fills the {0} placeholder in the resource text with the major version. Extra
              // placeholders in the resource would make String.Format throw.
-             GoToUpdateText.Text = String.Format(title, majorVersion.ToString());
+             GoToUpdateText.Text = String.Format(Properties.Resources.DialogGoToUpdateTitle, majorVersion.ToString());
              // Built from three resource strings. They must join into an absolute URI, or the Uri
              // constructor throws UriFormatException; with no website resource the link stays unset.
              if (!String.IsNullOrEmpty(Properties.Resources.CompanyWebsite))

@@ -256,7 +256,7 @@ namespace RetainMaster
                 return;
             }
             //Toe Rebar Spacing
-            if (this.ToeRebarSpacing.IsEnabled == true)
+            if (this.ToeRebarSpacing.IsEnabled)
             {
                 // Runs only while the field is enabled, which follows the toe spacing checkbox.
                 if (Utilities.IsDialogError((int)DialogErrorCheckTypes.IN_RANGE, toeRebarSpacing, 1, 18, (int)UnitTypes.THICKNESS, this.units, "N4"))
@@ -267,7 +267,7 @@ namespace RetainMaster
             }
 
             // Heel inputs are hidden under wall restraint, so their checks run only without it.
-            if (this.wallRestraint.UseWallRestraint() == false)
+            if (!this.wallRestraint.UseWallRestraint())
             {
                 //Heel Rebar Cl
                 if (Utilities.IsDialogError((int)DialogErrorCheckTypes.IN_RANGE, heelRebarCl, 0, thickness / 2, (int)UnitTypes.THICKNESS, this.units, "N4"))
@@ -276,7 +276,7 @@ namespace RetainMaster
                     return;
                 }
                 //Heel Rebar Spacing
-                if (this.HeelRebarSpacing.IsEnabled == true)
+                if (this.HeelRebarSpacing.IsEnabled)
                 {
                     if (Utilities.IsDialogError((int)DialogErrorCheckTypes.IN_RANGE, heelRebarSpacing, 1, 18, (int)UnitTypes.THICKNESS, this.units, "N4"))
                     {
@@ -288,7 +288,7 @@ namespace RetainMaster
 
             // Key checks run only when the key is on; otherwise the key values are stored as
             // entered, unchecked.
-            if (useKey == true)
+            if (useKey)
             {
                 //Key Depth
                 if (Utilities.IsDialogError((int)DialogErrorCheckTypes.GREATER_THAN_EQUAL_TO, keyDepth, 0, 0, (int)UnitTypes.DISTANCE, this.units, "N4"))
@@ -322,7 +322,7 @@ namespace RetainMaster
                     return;
                 }
                 //Key Rebar Spacing
-                if (this.KeyRebarSpacing.IsEnabled == true)
+                if (this.KeyRebarSpacing.IsEnabled)
                 {
                     // Reached only when both the key and key spacing are ticked, per
                     // SetDisabledItems.

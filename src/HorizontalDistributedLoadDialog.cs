@@ -22,7 +22,7 @@ namespace RetainMaster
             this.loads = loads;
             Owner = owner;
             this.owner = owner;
-            base.Title = RetainMaster.Properties.Resources.LoadsHorizontalDistributedLoadsTitle + " - " + RetainMaster.Properties.Resources.LoadsHorizontalDistributedLoadsShortTitle;
+            this.Title = RetainMaster.Properties.Resources.LoadsHorizontalDistributedLoadsTitle + " - " + RetainMaster.Properties.Resources.LoadsHorizontalDistributedLoadsShortTitle;
             // This is read once, so the values shown and the values converted back in OnOK always
             // use the same unit system.
             units = owner.GetUnits();

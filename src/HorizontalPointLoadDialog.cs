@@ -22,7 +22,7 @@ namespace RetainMaster
             this.loads = loads;
             Owner = owner;
             this.owner = owner;
-            base.Title = RetainMaster.Properties.Resources.LoadsHorizontalPointLoadsTitle + " - " + RetainMaster.Properties.Resources.LoadsHorizontalPointLoadsShortTitle;
+            this.Title = RetainMaster.Properties.Resources.LoadsHorizontalPointLoadsTitle + " - " + RetainMaster.Properties.Resources.LoadsHorizontalPointLoadsShortTitle;
             units = owner.GetUnits();
             SetValues(loads.GetLoads(2));
         }

@@ -65,8 +65,6 @@ namespace RetainMaster {
             this.EquivalentFluidPressure.Text = (Utilities.ConvertUnit(equivalentFluidPressure, (int)Utilities.Units.UnitWeight1, this.units, 2)).ToString("N1");
             this.Phi.Text = Utilities.ConvertUnit(phi, (int)Utilities.Units.Angle, this.units, 2).ToString("N4");
             this.WallFriction.Text = Utilities.ConvertUnit(wallFriction, (int)Utilities.Units.Angle, this.units, 2).ToString("N4");
-
-            return;
         }
 
         //  Event Handlers
@@ -130,32 +128,32 @@ namespace RetainMaster {
 
             // Checks run in order. Only the first failing field gets focus, and the dialog stays
             // open with nothing saved. Soil height must lie between 0 and the total stem height.
-            if (this.SoilHeightAboveFooting.IsEnabled == true &&
+            if (this.SoilHeightAboveFooting.IsEnabled &&
                 Utilities.IsDialogError((int)Utilities.Tests.WithinRange, soilHeightAboveFooting, 0, this.owner.GetTotalStemHeight(), (int)Utilities.Units.Length, this.units, "N4")) {
                 this.SoilHeightAboveFooting.Focus();
             }
             else
-            if (this.HeightToIgnore.IsEnabled == true &&
+            if (this.HeightToIgnore.IsEnabled &&
                 Utilities.IsDialogError((int)Utilities.Tests.WithinRange, heightToIgnore, 0, soilHeightAboveFooting, (int)Utilities.Units.Length, this.units, "N4")) {
                 this.HeightToIgnore.Focus();
             }
             else
-            if (this.Density.IsEnabled == true &&
+            if (this.Density.IsEnabled &&
                 Utilities.IsDialogError((int)Utilities.Tests.GreaterThanZero, density, 0, 0, (int)Utilities.Units.None, 0, "")) {
                 this.Density.Focus();
             }
             else
-            if (this.EquivalentFluidPressure.IsEnabled == true &&
+            if (this.EquivalentFluidPressure.IsEnabled &&
                 Utilities.IsDialogError((int)Utilities.Tests.GreaterThanZero, equivalentFluidPressure, 0, 0, (int)Utilities.Units.None, 0, "")) {
                 this.EquivalentFluidPressure.Focus();
             }
             else
-            if (this.Phi.IsEnabled == true &&
+            if (this.Phi.IsEnabled &&
                 Utilities.IsDialogError((int)Utilities.Tests.WithinRange, phi, 0, 60, (int)Utilities.Units.Angle, this.units, "N4")) {
                 this.Phi.Focus();
             }
             else
-            if (this.WallFriction.IsEnabled == true && wallFriction > 30 &&
+            if (this.WallFriction.IsEnabled && wallFriction > 30 &&
                 Utilities.IsDialogError((int)Utilities.Tests.WithinRange, wallFriction, 0, 30, (int)Utilities.Units.Angle, this.units, "N4")) {
                 this.WallFriction.Focus();
             }

@@ -55,12 +55,12 @@ namespace RetainMaster
       SeismicLoad.Text = (Utilities.ConvertUnit( Math.Abs( loads[4] ), Constants.forceUnits, units, 2 )).ToString( "N1" );
       Ecc.Text = (Utilities.ConvertUnit( Math.Abs( loads[5] ), Constants.distanceUnits, units, 2 )).ToString( "N4" );
 
-      DeadButton.Content = this.GetButtonArrow( "DeadButton", (loads[0] >= 0) ? true : false );
-      LiveButton.Content = this.GetButtonArrow( "LiveButton", (loads[1] >= 0) ? true : false );
-      SnowButton.Content = this.GetButtonArrow( "SnowButton", (loads[2] >= 0) ? true : false );
-      WindButton.Content = this.GetButtonArrow( "WindButton", (loads[3] >= 0) ? true : false );
-      SeismicButton.Content = this.GetButtonArrow( "SeismicButton", (loads[4] >= 0) ? true : false );
-      EccButton.Content = this.GetButtonArrow( "EccButton", (loads[5] >= 0) ? true : false );
+      DeadButton.Content = this.GetButtonArrow( "DeadButton", loads[0] >= 0 );
+      LiveButton.Content = this.GetButtonArrow( "LiveButton", loads[1] >= 0 );
+      SnowButton.Content = this.GetButtonArrow( "SnowButton", loads[2] >= 0 );
+      WindButton.Content = this.GetButtonArrow( "WindButton", loads[3] >= 0 );
+      SeismicButton.Content = this.GetButtonArrow( "SeismicButton", loads[4] >= 0 );
+      EccButton.Content = this.GetButtonArrow( "EccButton", loads[5] >= 0 );
     }
 
     /// <summary>
