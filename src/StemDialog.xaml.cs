@@ -86,33 +86,33 @@ namespace RetainMaster
 
             // Height uses unit code 1 and every thickness, cover and spacing uses code 3. OnOK
             // converts back with the same codes.
-            StemHeightDim.Text = Utilities.GetUnitString(1, units, false);
-            TopConcreteThicknessDim.Text = Utilities.GetUnitString(3, units, false);
-            BaseConcreteThicknessDim.Text = Utilities.GetUnitString(3, units, false);
-            ConcreteRebarClDim.Text = Utilities.GetUnitString(3, units, false);
-            ConcreteRebarSpacingDim.Text = Utilities.GetUnitString(3, units, false);
-            MasonryThicknessDim.Text = Utilities.GetUnitString(3, units, false);
-            MasonryRebarOtherClDim.Text = Utilities.GetUnitString(3, units, false);
-            MasonryRebarSpacingDim.Text = Utilities.GetUnitString(3, units, false);
+            StemHeightDim.Text = Utilities.GetUnitString(Constants.heightDecimalUnit, units, false);
+            TopConcreteThicknessDim.Text = Utilities.GetUnitString(Constants.thicknessDecimalUnit, units, false);
+            BaseConcreteThicknessDim.Text = Utilities.GetUnitString(Constants.thicknessDecimalUnit, units, false);
+            ConcreteRebarClDim.Text = Utilities.GetUnitString(Constants.thicknessDecimalUnit, units, false);
+            ConcreteRebarSpacingDim.Text = Utilities.GetUnitString(Constants.thicknessDecimalUnit, units, false);
+            MasonryThicknessDim.Text = Utilities.GetUnitString(Constants.thicknessDecimalUnit, units, false);
+            MasonryRebarOtherClDim.Text = Utilities.GetUnitString(Constants.thicknessDecimalUnit, units, false);
+            MasonryRebarSpacingDim.Text = Utilities.GetUnitString(Constants.thicknessDecimalUnit, units, false);
 
             Material.SelectedIndex = materialType;
             // Shown rounded to four decimals with group separators. OnOK parses this text, so
-            // pressing OK without edits stores the rounded value. Conversions here end in 2 and
-            // those in OnOK end in 1, so keep each pair matched.
-            StemHeight.Text = (Utilities.ConvertUnit(stemHeight, 1, units, 2)).ToString("N4");
-            TopConcreteThickness.Text = (Utilities.ConvertUnit(topThickness, 3, units, 2)).ToString("N4");
-            BaseConcreteThickness.Text = (Utilities.ConvertUnit(baseThickness, 3, units, 2)).ToString("N4");
-            ConcreteRebarCl.Text = (Utilities.ConvertUnit(rebarCl, 3, units, 2)).ToString("N4");
+            // pressing OK without edits stores the rounded value. Conversions here use fromDefaultUnit
+            // and those in OnOK toDefaultUnit, so keep each pair matched.
+            StemHeight.Text = (Utilities.ConvertUnit(stemHeight, Constants.heightDecimalUnit, units, Constants.fromDefaultUnit)).ToString("N4");
+            TopConcreteThickness.Text = (Utilities.ConvertUnit(topThickness, Constants.thicknessDecimalUnit, units, Constants.fromDefaultUnit)).ToString("N4");
+            BaseConcreteThickness.Text = (Utilities.ConvertUnit(baseThickness, Constants.thicknessDecimalUnit, units, Constants.fromDefaultUnit)).ToString("N4");
+            ConcreteRebarCl.Text = (Utilities.ConvertUnit(rebarCl, Constants.thicknessDecimalUnit, units, Constants.fromDefaultUnit)).ToString("N4");
             ConcreteRebarSize.SelectedIndex = concreteRebarSize;
             UseConcreteRebarSpacing.IsChecked = useConcreteRebarSpacing;
-            ConcreteRebarSpacing.Text = (Utilities.ConvertUnit(concreteRebarSpacing, 3, units, 2)).ToString("N4");
+            ConcreteRebarSpacing.Text = (Utilities.ConvertUnit(concreteRebarSpacing, Constants.thicknessDecimalUnit, units, Constants.fromDefaultUnit)).ToString("N4");
             // Setting the index raises OnMasonryThickness, which does nothing yet because
             // MasonryRebarCl still has no selection.
             MasonryThickness.SelectedIndex = masonryThickness;
             // This raises OnMasonryRebarCl, which for indexes 0 and 1 fills the other cover from
             // the thickness table. The next line then puts back the stored value.
             MasonryRebarCl.SelectedIndex = masonryRebarClIndex;
-            MasonryRebarOtherCl.Text = (Utilities.ConvertUnit(rebarOtherCl, 3, units, 2)).ToString("N4");
+            MasonryRebarOtherCl.Text = (Utilities.ConvertUnit(rebarOtherCl, Constants.thicknessDecimalUnit, units, Constants.fromDefaultUnit)).ToString("N4");
             MasonryRebarSize.SelectedIndex = masonryRebarSize;
             MasonryRebarSpacing.SelectedIndex = masonryRebarSpacingIndex;
             MasonryGroutSolid.IsChecked = masonryGroutSolid;
@@ -155,7 +155,7 @@ namespace RetainMaster
             {
                 // Index 0 is concrete. Any other index, including -1, enables the masonry group
                 // instead.
-                if (selectedIndex == 0)
+                if (selectedIndex == Constants.materialTypesConcreteId)
                 {
                     ConcreteGroup.IsEnabled = true;
                     MasonryGroup.IsEnabled = false;
@@ -170,7 +170,7 @@ namespace RetainMaster
             {
                 // Only index 2 lets the user type the other cover; 0 and 1 take it from the
                 // thickness table.
-                if (selectedIndex == 2)
+                if (selectedIndex == Constants.masonryRebarClIdOther)
                 { MasonryRebarOtherCl.IsEnabled = true; }
                 else
                 { MasonryRebarOtherCl.IsEnabled = false; }
@@ -197,11 +197,11 @@ namespace RetainMaster
             // For indexes 0 and 1 the cover is replaced from the entry whose GetId equals the
             // selected thickness index. Find returns null if none matches, so every selectable
             // thickness needs such an entry. Other indexes, including -1, keep the typed text.
-            if (rebarClIndex == 0 || rebarClIndex == 1)
+            if (rebarClIndex == Constants.masonryRebarClIdCenter || rebarClIndex == Constants.masonryRebarClIdEdge)
             {
                 MasonryRebarOtherCl.Text = (Utilities.ConvertUnit(masonryThicknessList.Find(x =>
                     x.GetId() == MasonryThickness.SelectedIndex).GetRebarCl(rebarClIndex),
-                    3, units, 2)).ToString("N4");
+                    Constants.thicknessDecimalUnit, units, Constants.fromDefaultUnit)).ToString("N4");
             }
         }
 
@@ -218,26 +218,26 @@ namespace RetainMaster
         private void OnOK(object sender, RoutedEventArgs e)
         {
             int materialType = Material.SelectedIndex;
-            double stemHeight = Utilities.ConvertUnit(Convert.ToDouble(StemHeight.Text), 1, units, 1);
-            double topThickness = Utilities.ConvertUnit(Convert.ToDouble(TopConcreteThickness.Text), 3, units, 1);
-            double baseThickness = Utilities.ConvertUnit(Convert.ToDouble(BaseConcreteThickness.Text), 3, units, 1);
-            double rebarCl = Utilities.ConvertUnit(Convert.ToDouble(ConcreteRebarCl.Text), 3, units, 1);
+            double stemHeight = Utilities.ConvertUnit(Convert.ToDouble(StemHeight.Text), Constants.heightDecimalUnit, units, Constants.toDefaultUnit);
+            double topThickness = Utilities.ConvertUnit(Convert.ToDouble(TopConcreteThickness.Text), Constants.thicknessDecimalUnit, units, Constants.toDefaultUnit);
+            double baseThickness = Utilities.ConvertUnit(Convert.ToDouble(BaseConcreteThickness.Text), Constants.thicknessDecimalUnit, units, Constants.toDefaultUnit);
+            double rebarCl = Utilities.ConvertUnit(Convert.ToDouble(ConcreteRebarCl.Text), Constants.thicknessDecimalUnit, units, Constants.toDefaultUnit);
             int concreteRebarSize = ConcreteRebarSize.SelectedIndex;
             bool useConcreteRebarSpacing = UseConcreteRebarSpacing.IsChecked.Value;
-            double concreteRebarSpacing = Utilities.ConvertUnit(Convert.ToDouble(ConcreteRebarSpacing.Text), 3, units, 1);
+            double concreteRebarSpacing = Utilities.ConvertUnit(Convert.ToDouble(ConcreteRebarSpacing.Text), Constants.thicknessDecimalUnit, units, Constants.toDefaultUnit);
 
             int masonryThickness = MasonryThickness.SelectedIndex;
             // Indexes the list by position, while SetMasonryRebarClOther and the defaults below
             // match GetId. Both reach the same entry only while ids equal positions.
             double thickness = masonryThicknessList[masonryThickness].GetThickness();
             int rebarClIndex = MasonryRebarCl.SelectedIndex;
-            double rebarOtherCl = Utilities.ConvertUnit(Convert.ToDouble(MasonryRebarOtherCl.Text), 3, units, 1);
+            double rebarOtherCl = Utilities.ConvertUnit(Convert.ToDouble(MasonryRebarOtherCl.Text), Constants.thicknessDecimalUnit, units, Constants.toDefaultUnit);
             int rebarSize = MasonryRebarSize.SelectedIndex;
             int rebarSpacingIndex = MasonryRebarSpacing.SelectedIndex;
             bool groutSolid = MasonryGroutSolid.IsChecked.Value;
 
             /* validate dialog entries */
-            if (Utilities.IsDialogError(0, stemHeight, 0.0, 0.0, 1, units, "N4"))
+            if (Utilities.IsDialogError(Constants.errorLTEZero, stemHeight, 0.0, 0.0, Constants.heightDecimalUnit, units, "N4"))
             { StemHeight.Focus(); return; }
 
             // Checks run in order. The first failure focuses its field and returns before the undo
@@ -247,54 +247,54 @@ namespace RetainMaster
             {
                 // Base thickness is checked against top thickness before either is checked against
                 // the supplied limits.
-                if (Utilities.IsDialogError(1, baseThickness, topThickness, 0.0,
-                    3, units, "N4"))
+                if (Utilities.IsDialogError(Constants.errorLTMin, baseThickness, topThickness, 0.0,
+                    Constants.thicknessDecimalUnit, units, "N4"))
                 { BaseConcreteThickness.Focus(); return; }
                 // int.MaxValue means no limit was supplied, so the check is skipped.
-                if (minTopThickness != int.MaxValue && Utilities.IsDialogError(1, topThickness, minTopThickness, 0.0,
-                    3, units, "N4"))
+                if (minTopThickness != int.MaxValue && Utilities.IsDialogError(Constants.errorLTMin, topThickness, minTopThickness, 0.0,
+                    Constants.thicknessDecimalUnit, units, "N4"))
                 { TopConcreteThickness.Focus(); return; }
-                if (maxBaseThickness != int.MaxValue && Utilities.IsDialogError(3, baseThickness, 0.0, maxBaseThickness,
-                    3, units, "N4"))
+                if (maxBaseThickness != int.MaxValue && Utilities.IsDialogError(Constants.errorGTMax, baseThickness, 0.0, maxBaseThickness,
+                    Constants.thicknessDecimalUnit, units, "N4"))
                 { BaseConcreteThickness.Focus(); return; }
 
                 // Cover is bounded above by the top thickness.
-                if (Utilities.IsDialogError(5, rebarCl, 0.0, topThickness,
-                     3, units, "N4"))
+                if (Utilities.IsDialogError(Constants.errorLTEMinGTEMax, rebarCl, 0.0, topThickness,
+                     Constants.thicknessDecimalUnit, units, "N4"))
                 { ConcreteRebarCl.Focus(); return; }
                 // Spacing is checked only while the check box enables its box. The bounds 1.0 and
                 // 18.0 apply to the converted value.
-                if (ConcreteRebarSpacing.IsEnabled && Utilities.IsDialogError(6, concreteRebarSpacing, 1.0, 18.0, 
-                    3, units, "N4"))
+                if (ConcreteRebarSpacing.IsEnabled && Utilities.IsDialogError(Constants.errorLTEMinGTMax, concreteRebarSpacing, 1.0, 18.0, 
+                    Constants.thicknessDecimalUnit, units, "N4"))
                 { ConcreteRebarSpacing.Focus(); return; }
 
                 // allow masonry defaults
-                masonryThickness = 3;
+                masonryThickness = Constants.stemMasonryThicknessDefault;
                 // Masonry fields get fixed values while concrete is chosen. The cover comes from
                 // the entry with GetId 3, which must exist.
-                rebarClIndex = 0;
+                rebarClIndex = Constants.stemMasonryRebarClDefault;
                 rebarOtherCl = masonryThicknessList.Find(x =>
                     x.GetId() == masonryThickness).GetRebarCl(rebarClIndex);
-                rebarSize = 0;
-                rebarSpacingIndex = 0;
-                groutSolid = false;
+                rebarSize = Constants.stemMasonryRebarSizeDefault;
+                rebarSpacingIndex = Constants.stemMasonryRebarSpacingDefault;
+                groutSolid = Constants.stemMasonryGroutSolidDefault;
             }
             else
             {
                 // The single masonry thickness is held to both limits, standing for top and base
                 // alike.
-                if (minTopThickness != int.MaxValue && Utilities.IsDialogError(1, thickness, minTopThickness, 0.0,
-                    3, units, "N4"))
+                if (minTopThickness != int.MaxValue && Utilities.IsDialogError(Constants.errorLTMin, thickness, minTopThickness, 0.0,
+                    Constants.thicknessDecimalUnit, units, "N4"))
                 { MasonryThickness.Focus(); return; }
-                if (maxBaseThickness != int.MaxValue && Utilities.IsDialogError(3, thickness, 0.0, maxBaseThickness,
-                    3, units, "N4"))
+                if (maxBaseThickness != int.MaxValue && Utilities.IsDialogError(Constants.errorGTMax, thickness, 0.0, maxBaseThickness,
+                    Constants.thicknessDecimalUnit, units, "N4"))
                 { MasonryThickness.Focus(); return; }
 
                 // The typed cover is checked only for the location that enables it. Table covers
                 // for indexes 0 and 1 are not checked.
-                if (MasonryRebarOtherCl.IsEnabled && Utilities.IsDialogError(7, rebarOtherCl, 
+                if (MasonryRebarOtherCl.IsEnabled && Utilities.IsDialogError(Constants.errorLTMinGTMax, rebarOtherCl, 
                     masonryThicknessList[masonryThickness].GetMinimumRebarCl(), masonryThicknessList[masonryThickness].GetMaximumRebarCl(),
-                    3, units, "N4"))
+                    Constants.thicknessDecimalUnit, units, "N4"))
                 { MasonryRebarOtherCl.Focus(); return; }
 
                 // allow concrete defaults
@@ -302,20 +302,20 @@ namespace RetainMaster
                     x.GetId() == masonryThickness).GetThickness();
                 // Top and base above both take the masonry thickness, so the concrete fields read
                 // as a uniform wall.
-                rebarCl = 3.5;
-                useConcreteRebarSpacing = false;
-                concreteRebarSpacing = 0.0;
+                rebarCl = Constants.stemConcreteRebarClDefault;
+                useConcreteRebarSpacing = Constants.stemUseRebarSpacingDefault;
+                concreteRebarSpacing = Constants.stemConcreteRebarSpacingDefault;
             }
 
             // Recorded only after all checks pass and before SetStem changes the stem. Change mode
             // passes the stem and its list index; add mode passes null and -1.
             if (isEdit)
             {
-                owner.GetUndoRedoStack().AddUndoRedo(stem, 8, 2, owner.GetStemListIndex(stem), owner, false, true);
+                owner.GetUndoRedoStack().AddUndoRedo(stem, Constants.undoRedoStemType, Constants.undoRedoEdit, owner.GetStemListIndex(stem), owner, false, true);
             }
             else
             {
-                owner.GetUndoRedoStack().AddUndoRedo(null, 8, 1, -1, owner, false, true);
+                owner.GetUndoRedoStack().AddUndoRedo(null, Constants.undoRedoStemType, Constants.undoRedoAdd, -1, owner, false, true);
             }
 
             stem.SetStem(materialType, stemHeight, topThickness, baseThickness, rebarCl, 
