@@ -26,13 +26,13 @@ namespace RetainMaster {
 			this.loadCombinationsList = loadCombinationsList;
 
 			switch (loadCombinationsType) {
-				case 0:
+				case Constants.stabilityLoadCombinationsListType:
 					Title = Properties.Resources.DialogSelectStabilityLCTitle;
 					break;
-				case 1:
+				case Constants.masonryLoadCombinationsListType:
 					Title = Properties.Resources.DialogSelectMasonryLCTitle;
 					break;
-				case 2:
+				case Constants.concreteLoadCombinationsListType:
 					Title = Properties.Resources.DialogSelectConcreteLCTitle;
 					break;
 			}
@@ -91,14 +91,14 @@ namespace RetainMaster {
 			int undoRedoObjectType = -1;
 
 			switch (loadCombinationsType) {
-				case 0:
-					undoRedoObjectType = 10;
+				case Constants.stabilityLoadCombinationsListType:
+					undoRedoObjectType = Constants.undoRedoStabilityLoadCombinationsType;
 					break;
-				case 1:
-					undoRedoObjectType = 11;
+				case Constants.masonryLoadCombinationsListType:
+					undoRedoObjectType = Constants.undoRedoMasonryLoadCombinationsType;
 					break;
-				case 2:
-					undoRedoObjectType = 12;
+				case Constants.concreteLoadCombinationsListType:
+					undoRedoObjectType = Constants.undoRedoConcreteLoadCombinationsType;
 					break;
 			}
 			
@@ -113,13 +113,13 @@ namespace RetainMaster {
 			// At least one combination must stay selected; with none checked an error is shown and
 			// the list is left unchanged.
 			if (!isAnyChecked) {
-				Utilities.IsDialogError(8, 0, 0, 0, 0, 0, "");
+				Utilities.IsDialogError(Constants.errorAtLeastOneChecked, 0, 0, 0, 0, 0, "");
 				return;
 			}
 			
 			// The undo entry is pushed before the selections change, so it records the state as it
 			// was before this edit.
-			owner.GetUndoRedoStack().AddUndoRedo(loadCombinationsList, undoRedoObjectType, 2, 0, owner, false, true);
+			owner.GetUndoRedoStack().AddUndoRedo(loadCombinationsList, undoRedoObjectType, Constants.undoRedoEdit, 0, owner, false, true);
 			
 			for (i = 0; i < numGridChildren; i++) {
 				loadCombinationsList[i].SetSelected((bool)((System.Windows.Controls.Primitives.ToggleButton)LoadCombinationsGrid.Children[i]).IsChecked);

@@ -122,7 +122,7 @@ namespace RetainMaster
 
             // The undo entry is added before SetMaterialProperties changes the object; keep this
             // order.
-            owner.GetUndoRedoStack().AddUndoRedo(materialProperties, 4, Constants.undoRedoEdit, 0, owner, false, true);
+            owner.GetUndoRedoStack().AddUndoRedo(materialProperties, Constants.undoRedoMaterialPropertiesType, Constants.undoRedoEdit, 0, owner, false, true);
             materialProperties.SetMaterialProperties(fc, concreteWeight, fm, MasonryBlockWeight.SelectedIndex, fy, fs,
                 allowableSoilBearing, coefficientFriction, isActivated);
 
