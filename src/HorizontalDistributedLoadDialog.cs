@@ -26,7 +26,7 @@ namespace RetainMaster
             // This is read once, so the values shown and the values converted back in OnOK always
             // use the same unit system.
             units = owner.GetUnits();
-            SetValues(loads.GetLoads(3));
+            SetValues(loads.GetLoads(Constants.hdLoadsType));
         }
 
         /// <summary>
@@ -35,18 +35,18 @@ namespace RetainMaster
         /// </summary>
         private void SetValues(double[] loads)
         {
-            WindDim.Text = Utilities.GetUnitString(6, units);
-            SeismicDim.Text = Utilities.GetUnitString(6, units);
-            TopLocationDim.Text = Utilities.GetUnitString(1, units);
-            BaseLocationDim.Text = Utilities.GetUnitString(1, units);
+            WindDim.Text = Utilities.GetUnitString(Constants.horizontalDistributedUnit, units);
+            SeismicDim.Text = Utilities.GetUnitString(Constants.horizontalDistributedUnit, units);
+            TopLocationDim.Text = Utilities.GetUnitString(Constants.heightDecimalUnit, units);
+            BaseLocationDim.Text = Utilities.GetUnitString(Constants.heightDecimalUnit, units);
             // N1 keeps one decimal, so a converted 12.34 shows as 12.3, and OK saves 12.3 even if
             // nothing was edited.
-            WindLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[0]), 6, units, 2).ToString("N1");
-            SeismicLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[1]), 6, units, 2).ToString("N1");
-            TopLocation.Text = Utilities.ConvertUnit(Math.Abs(loads[2]), 1, units, 2).ToString("N4");
-            BaseLocation.Text = Utilities.ConvertUnit(Math.Abs(loads[3]), 1, units, 2).ToString("N4");
-            WindButton.Content = GetButtonArrow("WindButton", loads[0] >= 0.0);
-            SeismicButton.Content = GetButtonArrow("SeismicButton", loads[1] >= 0.0);
+            WindLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[Constants.hdWind]), Constants.horizontalDistributedUnit, units, Constants.fromDefaultUnit).ToString("N1");
+            SeismicLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[Constants.hdSeismic]), Constants.horizontalDistributedUnit, units, Constants.fromDefaultUnit).ToString("N1");
+            TopLocation.Text = Utilities.ConvertUnit(Math.Abs(loads[Constants.hdTop]), Constants.heightDecimalUnit, units, Constants.fromDefaultUnit).ToString("N4");
+            BaseLocation.Text = Utilities.ConvertUnit(Math.Abs(loads[Constants.hdBase]), Constants.heightDecimalUnit, units, Constants.fromDefaultUnit).ToString("N4");
+            WindButton.Content = GetButtonArrow("WindButton", loads[Constants.hdWind] >= 0.0);
+            SeismicButton.Content = GetButtonArrow("SeismicButton", loads[Constants.hdSeismic] >= 0.0);
         }
 
         private void OnArrowButtonClick(object sender, RoutedEventArgs e)
@@ -108,28 +108,28 @@ namespace RetainMaster
         {
             double[] loads = new double[4]
             {
-            Utilities.ConvertUnit(Convert.ToDouble(WindLoad.Text), 6, units, 1),
-            Utilities.ConvertUnit(Convert.ToDouble(SeismicLoad.Text), 6, units, 1),
-            Utilities.ConvertUnit(Convert.ToDouble(TopLocation.Text), 1, units, 1),
-            Utilities.ConvertUnit(Convert.ToDouble(BaseLocation.Text), 1, units, 1)
+            Utilities.ConvertUnit(Convert.ToDouble(WindLoad.Text), Constants.horizontalDistributedUnit, units, Constants.toDefaultUnit),
+            Utilities.ConvertUnit(Convert.ToDouble(SeismicLoad.Text), Constants.horizontalDistributedUnit, units, Constants.toDefaultUnit),
+            Utilities.ConvertUnit(Convert.ToDouble(TopLocation.Text), Constants.heightDecimalUnit, units, Constants.toDefaultUnit),
+            Utilities.ConvertUnit(Convert.ToDouble(BaseLocation.Text), Constants.heightDecimalUnit, units, Constants.toDefaultUnit)
             };
             // This compares by reference, so it depends on FindResource returning the same
             // instance on every call.
             if (WindButton.Content == FindResource("WindArrowRight"))
             {
-                loads[0] *= -1.0;
+                loads[Constants.hdWind] *= -1.0;
             }
             if (SeismicButton.Content == FindResource("SeismicArrowRight"))
             {
-                loads[1] *= -1.0;
+                loads[Constants.hdSeismic] *= -1.0;
             }
             // Top is checked first, against 0 up to the total stem height. Base is then checked
             // against 0 up to top, so base may equal top but not exceed it.
-            if (Utilities.IsDialogError(6, loads[2], 0.0, owner.GetTotalStemHeight(), 1, units, "N4"))
+            if (Utilities.IsDialogError(Constants.errorLTEMinGTMax, loads[Constants.hdTop], 0.0, owner.GetTotalStemHeight(), Constants.heightDecimalUnit, units, "N4"))
             {
                 TopLocation.Focus();
             }
-            else if (Utilities.IsDialogError(3, loads[3], 0.0, loads[2], 1, units, "N4"))
+            else if (Utilities.IsDialogError(Constants.errorGTMax, loads[Constants.hdBase], 0.0, loads[Constants.hdTop], Constants.heightDecimalUnit, units, "N4"))
             {
                 BaseLocation.Focus();
             }
@@ -137,8 +137,8 @@ namespace RetainMaster
             {
                 // This runs only after both checks pass, and before SetLoads. A failed check only
                 // moves focus, and the dialog stays open.
-                owner.GetUndoRedoStack().AddUndoRedo(this.loads, 6, 2, 0, owner);
-                owner.SetLoads(loads, 3);
+                owner.GetUndoRedoStack().AddUndoRedo(this.loads, Constants.undoRedoLoadsType, Constants.undoRedoEdit, 0, owner);
+                owner.SetLoads(loads, Constants.hdLoadsType);
                 DialogResult = true;
             }
         }

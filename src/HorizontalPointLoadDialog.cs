@@ -24,7 +24,7 @@ namespace RetainMaster
             this.owner = owner;
             this.Title = RetainMaster.Properties.Resources.LoadsHorizontalPointLoadsTitle + " - " + RetainMaster.Properties.Resources.LoadsHorizontalPointLoadsShortTitle;
             units = owner.GetUnits();
-            SetValues(loads.GetLoads(2));
+            SetValues(loads.GetLoads(Constants.hpLoadsType));
         }
 
         /// <summary>
@@ -33,12 +33,12 @@ namespace RetainMaster
         /// </summary>
         private void SetValues(double[] loads)
         {
-            WindDim.Text = Utilities.GetUnitString(5, units);
-            SeismicDim.Text = Utilities.GetUnitString(5, units);
-            WindLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[0]), 5, units, 2).ToString("N1");
-            SeismicLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[1]), 5, units, 2).ToString("N1");
-            WindButton.Content = GetButtonArrow("WindButton", loads[0] >= 0.0);
-            SeismicButton.Content = GetButtonArrow("SeismicButton", loads[1] >= 0.0);
+            WindDim.Text = Utilities.GetUnitString(Constants.verticalHorizontalPointUnit, units);
+            SeismicDim.Text = Utilities.GetUnitString(Constants.verticalHorizontalPointUnit, units);
+            WindLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[Constants.hpWind]), Constants.verticalHorizontalPointUnit, units, Constants.fromDefaultUnit).ToString("N1");
+            SeismicLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[Constants.hpSeismic]), Constants.verticalHorizontalPointUnit, units, Constants.fromDefaultUnit).ToString("N1");
+            WindButton.Content = GetButtonArrow("WindButton", loads[Constants.hpWind] >= 0.0);
+            SeismicButton.Content = GetButtonArrow("SeismicButton", loads[Constants.hpSeismic] >= 0.0);
         }
 
         private void OnArrowButtonClick(object sender, RoutedEventArgs e)
@@ -104,23 +104,23 @@ namespace RetainMaster
         {
             double[] loads = new double[2]
             {
-            Utilities.ConvertUnit(Convert.ToDouble(WindLoad.Text), 5, units, 1),
-            Utilities.ConvertUnit(Convert.ToDouble(SeismicLoad.Text), 5, units, 1)
+            Utilities.ConvertUnit(Convert.ToDouble(WindLoad.Text), Constants.verticalHorizontalPointUnit, units, Constants.toDefaultUnit),
+            Utilities.ConvertUnit(Convert.ToDouble(SeismicLoad.Text), Constants.verticalHorizontalPointUnit, units, Constants.toDefaultUnit)
             };
             // This compares by reference, so it depends on FindResource returning the same
             // instance on every call.
             if (WindButton.Content == FindResource("WindArrowRight"))
             {
-                loads[0] *= -1.0;
+                loads[Constants.hpWind] *= -1.0;
             }
             if (SeismicButton.Content == FindResource("SeismicArrowRight"))
             {
-                loads[1] *= -1.0;
+                loads[Constants.hpSeismic] *= -1.0;
             }
             // This runs before SetLoads, and only when parsing succeeded. A parse exception leaves
             // both the undo stack and the loads unchanged.
-            owner.GetUndoRedoStack().AddUndoRedo(this.loads, 6, 2, 0, owner);
-            owner.SetLoads(loads, 2);
+            owner.GetUndoRedoStack().AddUndoRedo(this.loads, Constants.undoRedoLoadsType, Constants.undoRedoEdit, 0, owner);
+            owner.SetLoads(loads, Constants.hpLoadsType);
             DialogResult = true;
         }
     }
