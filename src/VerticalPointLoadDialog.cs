@@ -48,19 +48,19 @@ namespace RetainMaster
 
       // Forces show one decimal and eccentricity four. Pressing OK without edits stores the
       // rounded figure shown, so a dead load of 12.34 in the display units comes back as 12.3.
-      DeadLoad.Text = (Utilities.ConvertUnit( Math.Abs( loads[0] ), Constants.forceUnits, units, 2 )).ToString( "N1" );
-      LiveLoad.Text = (Utilities.ConvertUnit( Math.Abs( loads[1] ), Constants.forceUnits, units, 2 )).ToString( "N1" );
-      SnowLoad.Text = (Utilities.ConvertUnit( Math.Abs( loads[2] ), Constants.forceUnits, units, 2 )).ToString( "N1" );
-      WindLoad.Text = (Utilities.ConvertUnit( Math.Abs( loads[3] ), Constants.forceUnits, units, 2 )).ToString( "N1" );
-      SeismicLoad.Text = (Utilities.ConvertUnit( Math.Abs( loads[4] ), Constants.forceUnits, units, 2 )).ToString( "N1" );
-      Ecc.Text = (Utilities.ConvertUnit( Math.Abs( loads[5] ), Constants.distanceUnits, units, 2 )).ToString( "N4" );
+      DeadLoad.Text = (Utilities.ConvertUnit( Math.Abs( loads[Constants.vpDead] ), Constants.forceUnits, units, Constants.fromDefaultUnit )).ToString( "N1" );
+      LiveLoad.Text = (Utilities.ConvertUnit( Math.Abs( loads[Constants.vpLive] ), Constants.forceUnits, units, Constants.fromDefaultUnit )).ToString( "N1" );
+      SnowLoad.Text = (Utilities.ConvertUnit( Math.Abs( loads[Constants.vpSnow] ), Constants.forceUnits, units, Constants.fromDefaultUnit )).ToString( "N1" );
+      WindLoad.Text = (Utilities.ConvertUnit( Math.Abs( loads[Constants.vpWind] ), Constants.forceUnits, units, Constants.fromDefaultUnit )).ToString( "N1" );
+      SeismicLoad.Text = (Utilities.ConvertUnit( Math.Abs( loads[Constants.vpSeismic] ), Constants.forceUnits, units, Constants.fromDefaultUnit )).ToString( "N1" );
+      Ecc.Text = (Utilities.ConvertUnit( Math.Abs( loads[Constants.vpEcc] ), Constants.distanceUnits, units, Constants.fromDefaultUnit )).ToString( "N4" );
 
-      DeadButton.Content = this.GetButtonArrow( "DeadButton", loads[0] >= 0 );
-      LiveButton.Content = this.GetButtonArrow( "LiveButton", loads[1] >= 0 );
-      SnowButton.Content = this.GetButtonArrow( "SnowButton", loads[2] >= 0 );
-      WindButton.Content = this.GetButtonArrow( "WindButton", loads[3] >= 0 );
-      SeismicButton.Content = this.GetButtonArrow( "SeismicButton", loads[4] >= 0 );
-      EccButton.Content = this.GetButtonArrow( "EccButton", loads[5] >= 0 );
+      DeadButton.Content = this.GetButtonArrow( "DeadButton", loads[Constants.vpDead] >= 0 );
+      LiveButton.Content = this.GetButtonArrow( "LiveButton", loads[Constants.vpLive] >= 0 );
+      SnowButton.Content = this.GetButtonArrow( "SnowButton", loads[Constants.vpSnow] >= 0 );
+      WindButton.Content = this.GetButtonArrow( "WindButton", loads[Constants.vpWind] >= 0 );
+      SeismicButton.Content = this.GetButtonArrow( "SeismicButton", loads[Constants.vpSeismic] >= 0 );
+      EccButton.Content = this.GetButtonArrow( "EccButton", loads[Constants.vpEcc] >= 0 );
     }
 
     /// <summary>
@@ -201,27 +201,27 @@ namespace RetainMaster
     {
       // Any slots past index 5 stay zero.
       Double[] newLoads = new Double[Constants.loadCount];
-      newLoads[0] = Utilities.ConvertUnit( Convert.ToDouble( DeadLoad.Text ), Constants.forceUnits, units );
-      newLoads[1] = Utilities.ConvertUnit( Convert.ToDouble( LiveLoad.Text ), Constants.forceUnits, units );
-      newLoads[2] = Utilities.ConvertUnit( Convert.ToDouble( SnowLoad.Text ), Constants.forceUnits, units );
-      newLoads[3] = Utilities.ConvertUnit( Convert.ToDouble( WindLoad.Text ), Constants.forceUnits, units );
-      newLoads[4] = Utilities.ConvertUnit( Convert.ToDouble( SeismicLoad.Text ), Constants.forceUnits, units );
-      newLoads[5] = Utilities.ConvertUnit( Convert.ToDouble( Ecc.Text ), Constants.distanceUnits, units );
+      newLoads[Constants.vpDead] = Utilities.ConvertUnit( Convert.ToDouble( DeadLoad.Text ), Constants.forceUnits, units );
+      newLoads[Constants.vpLive] = Utilities.ConvertUnit( Convert.ToDouble( LiveLoad.Text ), Constants.forceUnits, units );
+      newLoads[Constants.vpSnow] = Utilities.ConvertUnit( Convert.ToDouble( SnowLoad.Text ), Constants.forceUnits, units );
+      newLoads[Constants.vpWind] = Utilities.ConvertUnit( Convert.ToDouble( WindLoad.Text ), Constants.forceUnits, units );
+      newLoads[Constants.vpSeismic] = Utilities.ConvertUnit( Convert.ToDouble( SeismicLoad.Text ), Constants.forceUnits, units );
+      newLoads[Constants.vpEcc] = Utilities.ConvertUnit( Convert.ToDouble( Ecc.Text ), Constants.distanceUnits, units );
 
       // The sign is applied after conversion. An up arrow, or a right arrow for eccentricity,
       // stores the value negated, which mirrors how SetValues read it.
       if ( DeadButton.Content == this.FindResource( "DeadArrowUp" ) )
-        newLoads[0] *= -1.0;
+        newLoads[Constants.vpDead] *= -1.0;
       if ( LiveButton.Content == this.FindResource( "LiveArrowUp" ) )
-        newLoads[1] *= -1.0;
+        newLoads[Constants.vpLive] *= -1.0;
       if ( SnowButton.Content == this.FindResource( "SnowArrowUp" ) )
-        newLoads[2] *= -1.0;
+        newLoads[Constants.vpSnow] *= -1.0;
       if ( WindButton.Content == this.FindResource( "WindArrowUp" ) )
-        newLoads[3] *= -1.0;
+        newLoads[Constants.vpWind] *= -1.0;
       if ( SeismicButton.Content == this.FindResource( "SeismicArrowUp" ) )
-        newLoads[4] *= -1.0;
+        newLoads[Constants.vpSeismic] *= -1.0;
       if ( EccButton.Content == this.FindResource( "EccArrowRight" ) )
-        newLoads[5] *= -1.0;
+        newLoads[Constants.vpEcc] *= -1.0;
 
       // This must come before SetLoads, so the undo entry is made while loads still holds the
       // previous values.
