@@ -78,31 +78,31 @@ namespace RetainMaster
                 AllowableSoilBearingDim.Text = Utilities.GetUnitString((int)Indices.UnitTypes.SoilBearingPressure, (int)Indices.Units.Us, false);
                 // These defaults are US values written as is, since the unit system was just set
                 // to US.
-                Fc.Text = 3000.0.ToString("N1");
-                ConcreteWeight.Text = 150.0.ToString("N1");
-                Fm.Text = 1500.0.ToString("N1");
+                Fc.Text = Constants.fcDefault.ToString("N1");
+                ConcreteWeight.Text = Constants.concreteWeightDefault.ToString("N1");
+                Fm.Text = Constants.fmDefault.ToString("N1");
                 this.MasonryBlockWeight.SelectedIndex = (int)Indices.MasonryBlockWeight.Ungrouted8InchCmu;
-                Fy.Text = 60000.0.ToString("N1");
-                Fs.Text = 24000.0.ToString("N1");
-                AllowableSoilBearing.Text = 2000.0.ToString("N1");
-                CoefficientFriction.Text = 0.4.ToString("N2");
+                Fy.Text = Constants.fyDefault.ToString("N1");
+                Fs.Text = Constants.fsDefault.ToString("N1");
+                AllowableSoilBearing.Text = Constants.allowableSoilBearingDefault.ToString("N1");
+                CoefficientFriction.Text = Constants.coefficientFrictionDefault.ToString("N2");
                 this.BuildingCode.SelectedIndex = (int)Indices.BuildingCode.Asce705;
                 StabilityLoadCombination.SelectedIndex = (int)Indices.LoadCombinationType.Asd;
                 MasonryLoadCombination.SelectedIndex = (int)Indices.LoadCombinationType.Asd;
                 ConcreteLoadCombination.SelectedIndex = (int)Indices.LoadCombinationType.Asd;
-                NeglectHeelBearing.IsChecked = true;
-                OverturningSafetyFactor.Text = 1.5.ToString("N1");
-                OverturningSeismicSafetyFactor.Text = 1.1.ToString("N1");
-                SlidingSafetyFactor.Text = 1.5.ToString("N1");
-                SlidingSeismicSafetyFactor.Text = 1.1.ToString("N1");
+                NeglectHeelBearing.IsChecked = Constants.neglectHeelBearingDefault;
+                OverturningSafetyFactor.Text = Constants.safetyFactorOverTurningDefault.ToString("N1");
+                OverturningSeismicSafetyFactor.Text = Constants.safetyFactorOverTurningSeismicDefault.ToString("N1");
+                SlidingSafetyFactor.Text = Constants.safetyFactorSlidingDefault.ToString("N1");
+                SlidingSeismicSafetyFactor.Text = Constants.safetyFactorSlidingSeismicDefault.ToString("N1");
                 // Steel ratios use four decimals so small ratios survive the round trip through
                 // the text box. With N3, 0.0007 would show as 0.001 and be saved that way.
-                FootingFlexuralSteel.Text = 0.0020.ToString("N4");
-                ConcreteWallFlexuralSteel.Text = 0.0015.ToString("N4");
-                MasonryWallFlexuralSteel.Text = 0.0013.ToString("N4");
-                FootingTsSteel.Text = 0.0020.ToString("N4");
-                ConcreteWallTsSteel.Text = 0.0025.ToString("N4");
-                MasonryWallTsSteel.Text = 0.0007.ToString("N4");
+                FootingFlexuralSteel.Text = Constants.minSteelFootingDefault.ToString("N4");
+                ConcreteWallFlexuralSteel.Text = Constants.minSteelConcreteWallDefault.ToString("N4");
+                MasonryWallFlexuralSteel.Text = Constants.minSteelMasonryWallDefault.ToString("N4");
+                FootingTsSteel.Text = Constants.minTsSteelFootingDefault.ToString("N4");
+                ConcreteWallTsSteel.Text = Constants.minTsSteelConcreteWallDefault.ToString("N4");
+                MasonryWallTsSteel.Text = Constants.minTsSteelMasonryWallDefault.ToString("N4");
                 return;
             }
 
