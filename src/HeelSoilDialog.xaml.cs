@@ -102,7 +102,7 @@ namespace RetainMaster
             // fluid, 1 Coulomb, 3 at-rest. Index 2 enables the group and the vertical-component
             // boxes but disables wall friction. With index 0, the wall friction and checkbox
             // states are left as they were, hidden behind the disabled group.
-            if (AnalysisType.SelectedIndex == 0)    // Equivalent fluid pressure
+            if (AnalysisType.SelectedIndex == Constants.soilAnalysisTypeEpfId)    // Equivalent fluid pressure
             {
                 EquivalentFluidPressureGroup.IsEnabled = true;
                 CoulombRankineAtRestGroup.IsEnabled = false;
@@ -111,14 +111,14 @@ namespace RetainMaster
             {
                 EquivalentFluidPressureGroup.IsEnabled = false;
                 CoulombRankineAtRestGroup.IsEnabled = true;
-                if (AnalysisType.SelectedIndex == 1)    // Coulomb
+                if (AnalysisType.SelectedIndex == Constants.soilAnalysisTypeCoulombId)    // Coulomb
                     WallFriction.IsEnabled = true;
                 else
                     WallFriction.IsEnabled = false;
 
                 // With at-rest selected, the boxes cannot be changed, but OnOK still reads and
                 // stores their checked states.
-                if (AnalysisType.SelectedIndex != 3)    // At-rest
+                if (AnalysisType.SelectedIndex != Constants.soilAnalysisTypeAtRestId)    // At-rest
                 {
                     UseVerticalComponentToResistOverturning.IsEnabled = true;
                     UseVerticalComponentToResistSliding.IsEnabled = true;

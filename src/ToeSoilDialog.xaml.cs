@@ -95,7 +95,7 @@ namespace RetainMaster {
                 this.HeightToIgnore.IsEnabled = true;
                 this.AnalysisType.IsEnabled = true;
 
-                if (this.AnalysisType.SelectedIndex == 0) {  //  EnumsIndex.FluidPressure
+                if (this.AnalysisType.SelectedIndex == Constants.soilAnalysisTypeEpfId) {
                     this.EquivalentFluidPressureGroup.IsEnabled = true;
                     this.CoulombRankineAtRestGroup.IsEnabled = false;
                 }
@@ -104,7 +104,7 @@ namespace RetainMaster {
                     this.CoulombRankineAtRestGroup.IsEnabled = true;
                     this.Phi.IsEnabled = true;
 
-                    if (this.AnalysisType.SelectedIndex == 1) {  //   EnumsIndex.Coulomb
+                    if (this.AnalysisType.SelectedIndex == Constants.soilAnalysisTypeCoulombId) {
                         this.WallFriction.IsEnabled = true;
                     }
                     else {
