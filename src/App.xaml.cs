@@ -112,7 +112,7 @@ namespace RetainMaster
         {
             // Any value other than 0 selects the SI list, so an unexpected units value falls back
             // to SI rather than failing.
-            return units == 0 ? rebarUsList : rebarSiList; //0=English, 1=SI
+            return units == Constants.englishUnits ? rebarUsList : rebarSiList; //0=English, 1=SI
         }
 
         public List<MasonryRebarSpacing> GetMasonryRebarSpacingList()
@@ -138,8 +138,8 @@ namespace RetainMaster
         {
             unitsList = new List<Units>
             {
-                new Units(0, RetainMaster.Properties.Resources.UnitsEnglishName),
-                new Units(1, RetainMaster.Properties.Resources.UnitsSiName)
+                new Units(Constants.englishUnits, RetainMaster.Properties.Resources.UnitsEnglishName),
+                new Units(Constants.siUnits, RetainMaster.Properties.Resources.UnitsSiName)
             };
             
         }
@@ -192,7 +192,7 @@ namespace RetainMaster
         {   
             List<Rebar> rebarList = null;
             
-            if (newUnits == 0) //english units
+            if (newUnits == Constants.englishUnits) //english units
             {
                 rebarList = rebarSiList;
             }
@@ -253,9 +253,9 @@ namespace RetainMaster
         {
             masonryRebarClList = new List<MasonryRebarCl>
             {
-                new MasonryRebarCl(0, RetainMaster.Properties.Resources.MasonryRebarClLocationCenter),
-                new MasonryRebarCl(1, RetainMaster.Properties.Resources.MasonryRebarClLocationEdge),
-                new MasonryRebarCl(2, RetainMaster.Properties.Resources.MasonryRebarClLocationOther),
+                new MasonryRebarCl(Constants.masonryRebarClIdCenter, RetainMaster.Properties.Resources.MasonryRebarClLocationCenter),
+                new MasonryRebarCl(Constants.masonryRebarClIdEdge, RetainMaster.Properties.Resources.MasonryRebarClLocationEdge),
+                new MasonryRebarCl(Constants.masonryRebarClIdOther, RetainMaster.Properties.Resources.MasonryRebarClLocationOther),
             };
         }
 
@@ -263,9 +263,9 @@ namespace RetainMaster
         {
             masonryBlockWeightList = new List<MasonryBlockWeight>
             {
-                new MasonryBlockWeight(0, RetainMaster.Properties.Resources.MasonryBlockWeightLightName),
-                new MasonryBlockWeight(1, RetainMaster.Properties.Resources.MasonryBlockWeightMediumName),
-                new MasonryBlockWeight(2, RetainMaster.Properties.Resources.MasonryBlockWeightNormalName),
+                new MasonryBlockWeight(Constants.masonryBlockWeightIdLight, RetainMaster.Properties.Resources.MasonryBlockWeightLightName),
+                new MasonryBlockWeight(Constants.masonryBlockWeightIdMedium, RetainMaster.Properties.Resources.MasonryBlockWeightMediumName),
+                new MasonryBlockWeight(Constants.masonryBlockWeightIdNormal, RetainMaster.Properties.Resources.MasonryBlockWeightNormalName),
             };
         }
 
@@ -322,8 +322,8 @@ namespace RetainMaster
         {
             materialTypesList = new List<MaterialType>
             {
-                new MaterialType(0, RetainMaster.Properties.Resources.MaterialTypesConcreteName),
-                new MaterialType(1, RetainMaster.Properties.Resources.MaterialTypesMasonryName),
+                new MaterialType(Constants.materialTypesConcreteId, RetainMaster.Properties.Resources.MaterialTypesConcreteName),
+                new MaterialType(Constants.materialTypesMasonryId, RetainMaster.Properties.Resources.MaterialTypesMasonryName),
             };
         }
 
@@ -331,10 +331,10 @@ namespace RetainMaster
         {
             soilAnalysisTypesList = new List<SoilAnalysisType>
             {
-                new SoilAnalysisType(0, RetainMaster.Properties.Resources.SoilAnalysisTypeEpfName),
-                new SoilAnalysisType(1, RetainMaster.Properties.Resources.SoilAnalysisTypeCoulombName),
-                new SoilAnalysisType(2, RetainMaster.Properties.Resources.SoilAnalysisTypeRankineName),
-                new SoilAnalysisType(3, RetainMaster.Properties.Resources.SoilAnalysisTypeAtRestName),
+                new SoilAnalysisType(Constants.soilAnalysisTypeEpfId, RetainMaster.Properties.Resources.SoilAnalysisTypeEpfName),
+                new SoilAnalysisType(Constants.soilAnalysisTypeCoulombId, RetainMaster.Properties.Resources.SoilAnalysisTypeCoulombName),
+                new SoilAnalysisType(Constants.soilAnalysisTypeRankineId, RetainMaster.Properties.Resources.SoilAnalysisTypeRankineName),
+                new SoilAnalysisType(Constants.soilAnalysisTypeAtRestId, RetainMaster.Properties.Resources.SoilAnalysisTypeAtRestName),
             };
         }
 
@@ -342,10 +342,10 @@ namespace RetainMaster
         {
             buildingCodeList = new List<BuildingCode>
             {
-                new BuildingCode(0, RetainMaster.Properties.Resources.BuildingCodeIbc2009Name),
-                new BuildingCode(1, RetainMaster.Properties.Resources.BuildingCodeIbc2012Name),
-                new BuildingCode(2, RetainMaster.Properties.Resources.BuildingCodeIbc2015Name),
-                new BuildingCode(3, RetainMaster.Properties.Resources.BuildingCodeIbc2018Name)
+                new BuildingCode(Constants.buildingCodeIbc2009Id, RetainMaster.Properties.Resources.BuildingCodeIbc2009Name),
+                new BuildingCode(Constants.buildingCodeIbc2012Id, RetainMaster.Properties.Resources.BuildingCodeIbc2012Name),
+                new BuildingCode(Constants.buildingCodeIbc2015Id, RetainMaster.Properties.Resources.BuildingCodeIbc2015Name),
+                new BuildingCode(Constants.buildingCodeIbc2018Id, RetainMaster.Properties.Resources.BuildingCodeIbc2018Name)
             };
         }
 
@@ -357,24 +357,24 @@ namespace RetainMaster
         {
             stabilityLoadCombinationsTypeList = new List<LoadCombinationType>
             {
-                new LoadCombinationType(0, RetainMaster.Properties.Resources.StabilityLoadCombinationIbcName),
-                new LoadCombinationType(1, RetainMaster.Properties.Resources.StabilityLoadCombinationStandardName),
-                new LoadCombinationType(2, RetainMaster.Properties.Resources.StabilityLoadCombinationAlternateName),
-                new LoadCombinationType(3, RetainMaster.Properties.Resources.StabilityLoadCombinationAllThreeName),
+                new LoadCombinationType(Constants.stabilityLoadCombinationIbcId, RetainMaster.Properties.Resources.StabilityLoadCombinationIbcName),
+                new LoadCombinationType(Constants.stabilityLoadCombinationStandardId, RetainMaster.Properties.Resources.StabilityLoadCombinationStandardName),
+                new LoadCombinationType(Constants.stabilityLoadCombinationAlternateId, RetainMaster.Properties.Resources.StabilityLoadCombinationAlternateName),
+                new LoadCombinationType(Constants.stabilityLoadCombinationAllThreeId, RetainMaster.Properties.Resources.StabilityLoadCombinationAllThreeName),
             };
 
             masonryLoadCombinationsTypeList = new List<LoadCombinationType>
             {
-                new LoadCombinationType(0, RetainMaster.Properties.Resources.MasonryLoadCombinationStandardName),
-                new LoadCombinationType(1, RetainMaster.Properties.Resources.MasonryLoadCombinationAlternateName),
-                new LoadCombinationType(2, RetainMaster.Properties.Resources.MasonryLoadCombinationBothName),
+                new LoadCombinationType(Constants.masonryLoadCombinationStandardId, RetainMaster.Properties.Resources.MasonryLoadCombinationStandardName),
+                new LoadCombinationType(Constants.masonryLoadCombinationAlternateId, RetainMaster.Properties.Resources.MasonryLoadCombinationAlternateName),
+                new LoadCombinationType(Constants.masonryLoadCombinationBothId, RetainMaster.Properties.Resources.MasonryLoadCombinationBothName),
             };
 
             concreteLoadCombinationsTypeList = new List<LoadCombinationType>
             {
-                new LoadCombinationType(0, RetainMaster.Properties.Resources.ConcreteLoadCombinationStandardName),
-                new LoadCombinationType(1, RetainMaster.Properties.Resources.ConcreteLoadCombinationAlternateName),
-                new LoadCombinationType(2, RetainMaster.Properties.Resources.ConcreteLoadCombinationBothName),
+                new LoadCombinationType(Constants.concreteLoadCombinationStandardId, RetainMaster.Properties.Resources.ConcreteLoadCombinationStandardName),
+                new LoadCombinationType(Constants.concreteLoadCombinationAlternateId, RetainMaster.Properties.Resources.ConcreteLoadCombinationAlternateName),
+                new LoadCombinationType(Constants.concreteLoadCombinationBothId, RetainMaster.Properties.Resources.ConcreteLoadCombinationBothName),
             };
         }
     }
