@@ -28,8 +28,8 @@ namespace RetainMaster
       Double distance = 0.0;
       wallRestraint.GetWallRestraint( ref useWallRestraint, ref distance );
       UseWallRestraint.IsChecked = useWallRestraint;
-      Distance.Text = ( Utilities.ConvertUnit( distance, 0, units, 2 ) ).ToString( "N4" );
-      DistanceDim.Text = Utilities.GetUnitString( 1, units, false );
+      Distance.Text = ( Utilities.ConvertUnit( distance, Constants.heightUnit, units, Constants.fromDefaultUnit ) ).ToString( "N4" );
+      DistanceDim.Text = Utilities.GetUnitString( Constants.heightDecimalUnit, units, false );
       // The distance box is editable only while the restraint is used.
       Distance.IsEnabled = useWallRestraint;
     }
@@ -47,13 +47,13 @@ namespace RetainMaster
     void OnOK( Object sender, RoutedEventArgs e )
     {
       Boolean useWallRestraint = (Boolean)UseWallRestraint.IsChecked;
-      Double distance = Utilities.ConvertUnit( Convert.ToDouble( Distance.Text ), 0, units );
+      Double distance = Utilities.ConvertUnit( Convert.ToDouble( Distance.Text ), Constants.heightUnit, units );
 
       // The range check, from the minimum to the total stem height, runs only while the box is
       // enabled. An unchecked restraint still stores the parsed distance.
       if ( Distance.IsEnabled )
         if ( Utilities.IsDialogError( Constants.errorLTMinGTMax, distance, Constants.wallRestraintDistanceMinimum, owner.GetTotalStemHeight(),
-          1, units, "N4" ) )
+          Constants.heightDecimalUnit, units, "N4" ) )
         {
           // Returning here keeps the dialog open with focus on the out-of-range value.
           Distance.Focus();
