@@ -82,25 +82,25 @@ namespace RetainMaster
             this.KeyRebarClDim.Text = Utilities.GetUnitString((int)UnitTypes.THICKNESS, units, false);
             this.KeyRebarSpacingDim.Text = Utilities.GetUnitString((int)UnitTypes.THICKNESS, units, false);
 
-            this.Thickness.Text = Utilities.ConvertUnit(thickness, (int)UnitTypes.THICKNESS, units, 2).ToString("N4");
-            this.ToeWidth.Text = Utilities.ConvertUnit(toeWidth, (int)UnitTypes.DISTANCE, units, 2).ToString("N4");
-            this.HeelWidth.Text = Utilities.ConvertUnit(heelWidth, (int)UnitTypes.DISTANCE, units, 2).ToString("N4");
-            this.ToeRebarCl.Text = Utilities.ConvertUnit(toeRebarCl, (int)UnitTypes.THICKNESS, units, 2).ToString("N4");
-            this.HeelRebarCl.Text = Utilities.ConvertUnit(heelRebarCl, (int)UnitTypes.THICKNESS, units, 2).ToString("N4");
+            this.Thickness.Text = Utilities.ConvertUnit(thickness, (int)UnitTypes.THICKNESS, units, Constants.fromDefaultUnit).ToString("N4");
+            this.ToeWidth.Text = Utilities.ConvertUnit(toeWidth, (int)UnitTypes.DISTANCE, units, Constants.fromDefaultUnit).ToString("N4");
+            this.HeelWidth.Text = Utilities.ConvertUnit(heelWidth, (int)UnitTypes.DISTANCE, units, Constants.fromDefaultUnit).ToString("N4");
+            this.ToeRebarCl.Text = Utilities.ConvertUnit(toeRebarCl, (int)UnitTypes.THICKNESS, units, Constants.fromDefaultUnit).ToString("N4");
+            this.HeelRebarCl.Text = Utilities.ConvertUnit(heelRebarCl, (int)UnitTypes.THICKNESS, units, Constants.fromDefaultUnit).ToString("N4");
             this.ToeRebarSize.SelectedIndex = toeRebarSize;
             this.HeelRebarSize.SelectedIndex = heelRebarSize;
             this.UseToeRebarSpacing.IsChecked = useToeRebarSpacing;
             this.UseHeelRebarSpacing.IsChecked = useHeelRebarSpacing;
-            this.ToeRebarSpacing.Text = Utilities.ConvertUnit(toeRebarSpacing, (int)UnitTypes.THICKNESS, units, 2).ToString("N4");
-            this.HeelRebarSpacing.Text = Utilities.ConvertUnit(heelRebarSpacing, (int)UnitTypes.THICKNESS, units, 2).ToString("N4");
+            this.ToeRebarSpacing.Text = Utilities.ConvertUnit(toeRebarSpacing, (int)UnitTypes.THICKNESS, units, Constants.fromDefaultUnit).ToString("N4");
+            this.HeelRebarSpacing.Text = Utilities.ConvertUnit(heelRebarSpacing, (int)UnitTypes.THICKNESS, units, Constants.fromDefaultUnit).ToString("N4");
             this.UseKey.IsChecked = useKey;
-            this.KeyDepth.Text = Utilities.ConvertUnit(keyDepth, (int)UnitTypes.DISTANCE, units, 2).ToString("N4");
-            this.KeyWidth.Text = Utilities.ConvertUnit(keyWidth, (int)UnitTypes.THICKNESS, units, 2).ToString("N4");
-            this.KeyLocation.Text = Utilities.ConvertUnit(keyLocation, (int)UnitTypes.DISTANCE, units, 2).ToString("N4");
-            this.KeyRebarCl.Text = Utilities.ConvertUnit(keyRebarCl, (int)UnitTypes.THICKNESS, units, 2).ToString("N4");
+            this.KeyDepth.Text = Utilities.ConvertUnit(keyDepth, (int)UnitTypes.DISTANCE, units, Constants.fromDefaultUnit).ToString("N4");
+            this.KeyWidth.Text = Utilities.ConvertUnit(keyWidth, (int)UnitTypes.THICKNESS, units, Constants.fromDefaultUnit).ToString("N4");
+            this.KeyLocation.Text = Utilities.ConvertUnit(keyLocation, (int)UnitTypes.DISTANCE, units, Constants.fromDefaultUnit).ToString("N4");
+            this.KeyRebarCl.Text = Utilities.ConvertUnit(keyRebarCl, (int)UnitTypes.THICKNESS, units, Constants.fromDefaultUnit).ToString("N4");
             this.KeyRebarSize.SelectedIndex = keyRebarSize;
             this.UseKeyRebarSpacing.IsChecked = useKeyRebarSpacing;
-            this.KeyRebarSpacing.Text = Utilities.ConvertUnit(keyRebarSpacing, (int)UnitTypes.THICKNESS, units, 2).ToString("N4");
+            this.KeyRebarSpacing.Text = Utilities.ConvertUnit(keyRebarSpacing, (int)UnitTypes.THICKNESS, units, Constants.fromDefaultUnit).ToString("N4");
 
             // Enabled states are set only after the values and checkboxes are loaded. Both the
             // UseKey and UseKeyRebarSpacing branches consult UseKey, so the spacing box stays
@@ -212,25 +212,25 @@ namespace RetainMaster
             // Every field is parsed and converted before any check, including disabled and hidden
             // ones. The limits below are compared with the converted values, so 6.5, 1 and 18 are
             // in stored units, not necessarily the displayed ones.
-            double thickness = Utilities.ConvertUnit(Convert.ToDouble(this.Thickness.Text), (int)UnitTypes.THICKNESS, this.units, 1);
-            double toeWidth = Utilities.ConvertUnit(Convert.ToDouble(this.ToeWidth.Text), (int)UnitTypes.DISTANCE, this.units, 1);
-            double heelWidth = Utilities.ConvertUnit(Convert.ToDouble(this.HeelWidth.Text), (int)UnitTypes.DISTANCE, this.units, 1);
-            double toeRebarCl = Utilities.ConvertUnit(Convert.ToDouble(this.ToeRebarCl.Text), (int)UnitTypes.THICKNESS, this.units, 1);
-            double heelRebarCl = Utilities.ConvertUnit(Convert.ToDouble(this.HeelRebarCl.Text), (int)UnitTypes.THICKNESS, this.units, 1);
+            double thickness = Utilities.ConvertUnit(Convert.ToDouble(this.Thickness.Text), (int)UnitTypes.THICKNESS, this.units, Constants.toDefaultUnit);
+            double toeWidth = Utilities.ConvertUnit(Convert.ToDouble(this.ToeWidth.Text), (int)UnitTypes.DISTANCE, this.units, Constants.toDefaultUnit);
+            double heelWidth = Utilities.ConvertUnit(Convert.ToDouble(this.HeelWidth.Text), (int)UnitTypes.DISTANCE, this.units, Constants.toDefaultUnit);
+            double toeRebarCl = Utilities.ConvertUnit(Convert.ToDouble(this.ToeRebarCl.Text), (int)UnitTypes.THICKNESS, this.units, Constants.toDefaultUnit);
+            double heelRebarCl = Utilities.ConvertUnit(Convert.ToDouble(this.HeelRebarCl.Text), (int)UnitTypes.THICKNESS, this.units, Constants.toDefaultUnit);
             int toeRebarSize = this.ToeRebarSize.SelectedIndex;
             int heelRebarSize = this.HeelRebarSize.SelectedIndex;
             bool useToeRebarSpacing = this.UseToeRebarSpacing.IsChecked == true;
             bool useHeelRebarSpacing = this.UseHeelRebarSpacing.IsChecked == true;
-            double toeRebarSpacing = Utilities.ConvertUnit(Convert.ToDouble(this.ToeRebarSpacing.Text), (int)UnitTypes.THICKNESS, this.units, 1);
-            double heelRebarSpacing = Utilities.ConvertUnit(Convert.ToDouble(this.HeelRebarSpacing.Text), (int)UnitTypes.THICKNESS, this.units, 1);
+            double toeRebarSpacing = Utilities.ConvertUnit(Convert.ToDouble(this.ToeRebarSpacing.Text), (int)UnitTypes.THICKNESS, this.units, Constants.toDefaultUnit);
+            double heelRebarSpacing = Utilities.ConvertUnit(Convert.ToDouble(this.HeelRebarSpacing.Text), (int)UnitTypes.THICKNESS, this.units, Constants.toDefaultUnit);
             bool useKey = this.UseKey.IsChecked == true;
-            double keyDepth = Utilities.ConvertUnit(Convert.ToDouble(this.KeyDepth.Text), (int)UnitTypes.DISTANCE, this.units, 1);
-            double keyWidth = Utilities.ConvertUnit(Convert.ToDouble(this.KeyWidth.Text), (int)UnitTypes.THICKNESS, this.units, 1);
-            double keyLocation = Utilities.ConvertUnit(Convert.ToDouble(this.KeyLocation.Text), (int)UnitTypes.DISTANCE, this.units, 1);
-            double keyRebarCl = Utilities.ConvertUnit(Convert.ToDouble(this.KeyRebarCl.Text), (int)UnitTypes.THICKNESS, this.units, 1);
+            double keyDepth = Utilities.ConvertUnit(Convert.ToDouble(this.KeyDepth.Text), (int)UnitTypes.DISTANCE, this.units, Constants.toDefaultUnit);
+            double keyWidth = Utilities.ConvertUnit(Convert.ToDouble(this.KeyWidth.Text), (int)UnitTypes.THICKNESS, this.units, Constants.toDefaultUnit);
+            double keyLocation = Utilities.ConvertUnit(Convert.ToDouble(this.KeyLocation.Text), (int)UnitTypes.DISTANCE, this.units, Constants.toDefaultUnit);
+            double keyRebarCl = Utilities.ConvertUnit(Convert.ToDouble(this.KeyRebarCl.Text), (int)UnitTypes.THICKNESS, this.units, Constants.toDefaultUnit);
             int keyRebarSize = this.KeyRebarSize.SelectedIndex;
             bool useKeyRebarSpacing = this.UseKeyRebarSpacing.IsChecked == true;
-            double keyRebarSpacing = Utilities.ConvertUnit(Convert.ToDouble(this.KeyRebarSpacing.Text), (int)UnitTypes.THICKNESS, this.units, 1);
+            double keyRebarSpacing = Utilities.ConvertUnit(Convert.ToDouble(this.KeyRebarSpacing.Text), (int)UnitTypes.THICKNESS, this.units, Constants.toDefaultUnit);
 
             // Worked numbers: toeWidth 3, stemBaseThickness 12 and heelWidth 5 give footingWidth 9
             // and footingWidthIn 108. A keyWidth of 12 then gives keyLocationMax 8, the upper
