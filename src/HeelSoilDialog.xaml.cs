@@ -73,19 +73,19 @@ namespace RetainMaster
             WallFrictionDim.Text = Utilities.GetUnitString((int)DoubleTextBox.DoubleType.Angle, units, false);
 
             // Set the values
-            SoilHeightAboveFooting.Text = Utilities.ConvertUnit(soilHeightAboveFooting, (int)DoubleTextBox.DoubleType.Length, units, 2).ToString("N4");
-            SoilSlope.Text = Utilities.ConvertUnit(soilSlope, (int)DoubleTextBox.DoubleType.Angle, units, 2).ToString("N4");
-            Density.Text = Utilities.ConvertUnit(density, (int)DoubleTextBox.DoubleType.Density, units, 2).ToString("N1");
+            SoilHeightAboveFooting.Text = Utilities.ConvertUnit(soilHeightAboveFooting, (int)DoubleTextBox.DoubleType.Length, units, Constants.fromDefaultUnit).ToString("N4");
+            SoilSlope.Text = Utilities.ConvertUnit(soilSlope, (int)DoubleTextBox.DoubleType.Angle, units, Constants.fromDefaultUnit).ToString("N4");
+            Density.Text = Utilities.ConvertUnit(density, (int)DoubleTextBox.DoubleType.Density, units, Constants.fromDefaultUnit).ToString("N1");
             // Items must already be filled here. The combo starts at index -1, so this assignment
             // raises SelectionChanged, and SetDisabledItems runs; that handler is the only place
             // the groups get enabled or disabled.
             AnalysisType.SelectedIndex = analysisType;
-            WaterHeightAboveFooting.Text = Utilities.ConvertUnit(waterHeightAboveFooting, (int)DoubleTextBox.DoubleType.Length, units, 2).ToString("N4");
-            SaturatedSoilDensity.Text = Utilities.ConvertUnit(saturatedSoilDensity, (int)DoubleTextBox.DoubleType.Density, units, 2).ToString("N1");
-            EquivalentFluidPressure.Text = Utilities.ConvertUnit(equivalentFluidPressure, (int)DoubleTextBox.DoubleType.Weight, units, 2).ToString("N1");
-            Phi.Text = Utilities.ConvertUnit(phi, (int)DoubleTextBox.DoubleType.Angle, units, 2).ToString("N4");
-            PhiSaturated.Text = Utilities.ConvertUnit(phiSaturated, (int)DoubleTextBox.DoubleType.Angle, units, 2).ToString("N4");
-            WallFriction.Text = Utilities.ConvertUnit(wallFriction, (int)DoubleTextBox.DoubleType.Angle, units, 2).ToString("N4");
+            WaterHeightAboveFooting.Text = Utilities.ConvertUnit(waterHeightAboveFooting, (int)DoubleTextBox.DoubleType.Length, units, Constants.fromDefaultUnit).ToString("N4");
+            SaturatedSoilDensity.Text = Utilities.ConvertUnit(saturatedSoilDensity, (int)DoubleTextBox.DoubleType.Density, units, Constants.fromDefaultUnit).ToString("N1");
+            EquivalentFluidPressure.Text = Utilities.ConvertUnit(equivalentFluidPressure, (int)DoubleTextBox.DoubleType.Weight, units, Constants.fromDefaultUnit).ToString("N1");
+            Phi.Text = Utilities.ConvertUnit(phi, (int)DoubleTextBox.DoubleType.Angle, units, Constants.fromDefaultUnit).ToString("N4");
+            PhiSaturated.Text = Utilities.ConvertUnit(phiSaturated, (int)DoubleTextBox.DoubleType.Angle, units, Constants.fromDefaultUnit).ToString("N4");
+            WallFriction.Text = Utilities.ConvertUnit(wallFriction, (int)DoubleTextBox.DoubleType.Angle, units, Constants.fromDefaultUnit).ToString("N4");
             UseVerticalComponentToResistOverturning.IsChecked = useVerticalOverturning;
             UseVerticalComponentToResistSliding.IsChecked = useVerticalSliding;
             UseVerticalComponentForBearing.IsChecked = useVerticalForBearing;
@@ -136,16 +136,16 @@ namespace RetainMaster
         private void OnOK(object sender, RoutedEventArgs e)
         {
             // Get the data
-            double soilHeightAboveFooting = Utilities.ConvertUnit(Convert.ToDouble(SoilHeightAboveFooting.Text), (int)DoubleTextBox.DoubleType.Length, units, 1);
-            double soilSlope = Utilities.ConvertUnit(Convert.ToDouble(SoilSlope.Text), (int)DoubleTextBox.DoubleType.Angle, units, 1);
-            double density = Utilities.ConvertUnit(Convert.ToDouble(Density.Text), (int)DoubleTextBox.DoubleType.Density, units, 1);
+            double soilHeightAboveFooting = Utilities.ConvertUnit(Convert.ToDouble(SoilHeightAboveFooting.Text), (int)DoubleTextBox.DoubleType.Length, units, Constants.toDefaultUnit);
+            double soilSlope = Utilities.ConvertUnit(Convert.ToDouble(SoilSlope.Text), (int)DoubleTextBox.DoubleType.Angle, units, Constants.toDefaultUnit);
+            double density = Utilities.ConvertUnit(Convert.ToDouble(Density.Text), (int)DoubleTextBox.DoubleType.Density, units, Constants.toDefaultUnit);
             int analysisType = AnalysisType.SelectedIndex;
-            double waterHeightAboveFooting = Utilities.ConvertUnit(Convert.ToDouble(WaterHeightAboveFooting.Text), (int)DoubleTextBox.DoubleType.Length, units, 1);
-            double saturatedSoilDensity = Utilities.ConvertUnit(Convert.ToDouble(SaturatedSoilDensity.Text), (int)DoubleTextBox.DoubleType.Density, units, 1);
-            double equivalentFluidPressure = Utilities.ConvertUnit(Convert.ToDouble(EquivalentFluidPressure.Text), (int)DoubleTextBox.DoubleType.Weight, units, 1);
-            double phi = Utilities.ConvertUnit(Convert.ToDouble(Phi.Text), (int)DoubleTextBox.DoubleType.Angle, units, 1);
-            double phiSaturated = Utilities.ConvertUnit(Convert.ToDouble(PhiSaturated.Text), (int)DoubleTextBox.DoubleType.Angle, units, 1);
-            double wallFriction = Utilities.ConvertUnit(Convert.ToDouble(WallFriction.Text), (int)DoubleTextBox.DoubleType.Angle, units, 1);
+            double waterHeightAboveFooting = Utilities.ConvertUnit(Convert.ToDouble(WaterHeightAboveFooting.Text), (int)DoubleTextBox.DoubleType.Length, units, Constants.toDefaultUnit);
+            double saturatedSoilDensity = Utilities.ConvertUnit(Convert.ToDouble(SaturatedSoilDensity.Text), (int)DoubleTextBox.DoubleType.Density, units, Constants.toDefaultUnit);
+            double equivalentFluidPressure = Utilities.ConvertUnit(Convert.ToDouble(EquivalentFluidPressure.Text), (int)DoubleTextBox.DoubleType.Weight, units, Constants.toDefaultUnit);
+            double phi = Utilities.ConvertUnit(Convert.ToDouble(Phi.Text), (int)DoubleTextBox.DoubleType.Angle, units, Constants.toDefaultUnit);
+            double phiSaturated = Utilities.ConvertUnit(Convert.ToDouble(PhiSaturated.Text), (int)DoubleTextBox.DoubleType.Angle, units, Constants.toDefaultUnit);
+            double wallFriction = Utilities.ConvertUnit(Convert.ToDouble(WallFriction.Text), (int)DoubleTextBox.DoubleType.Angle, units, Constants.toDefaultUnit);
             // The cast assumes IsChecked is never null. That holds while the boxes stay two-state,
             // since SetValues sets them from bools.
             bool useVerticalOverturning = (bool)UseVerticalComponentToResistOverturning.IsChecked;

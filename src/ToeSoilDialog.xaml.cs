@@ -27,8 +27,8 @@ namespace RetainMaster {
         }
 
         /// <summary>
-        /// Values are shown with ConvertUnit direction 2, and OnOK converts them back with
-        /// direction 1. The two must stay paired, or stored values drift.
+        /// Values are shown with ConvertUnit direction fromDefaultUnit, and OnOK converts them
+        /// back with toDefaultUnit. The two must stay paired, or stored values drift.
         /// </summary>
         private void SetValues(List<SoilAnalysisType> analysisTypeList) {
             bool restrainedFromSliding = false;
@@ -55,16 +55,16 @@ namespace RetainMaster {
             this.WallFrictionDim.Text = Utilities.GetUnitString((int)Utilities.Units.Angle, this.units, false);
 
             this.RestrainedFromSliding.IsChecked = restrainedFromSliding;
-            this.SoilHeightAboveFooting.Text = Utilities.ConvertUnit(soilHeightAboveFooting, (int)Utilities.Units.Length, this.units, 2).ToString("N4");
-            this.HeightToIgnore.Text = Utilities.ConvertUnit(heightToIgnore, (int)Utilities.Units.Length, this.units, 2).ToString("N4");
-            this.Density.Text = Utilities.ConvertUnit(density, (int)Utilities.Units.UnitWeight, this.units, 2).ToString("N1");
+            this.SoilHeightAboveFooting.Text = Utilities.ConvertUnit(soilHeightAboveFooting, (int)Utilities.Units.Length, this.units, Constants.fromDefaultUnit).ToString("N4");
+            this.HeightToIgnore.Text = Utilities.ConvertUnit(heightToIgnore, (int)Utilities.Units.Length, this.units, Constants.fromDefaultUnit).ToString("N4");
+            this.Density.Text = Utilities.ConvertUnit(density, (int)Utilities.Units.UnitWeight, this.units, Constants.fromDefaultUnit).ToString("N1");
             // SelectedIndex starts at -1, so setting it raises SelectionChanged and
             // SetDisabledItems runs. IsChecked is set above first, because setting it from code
             // raises no Click.
             this.AnalysisType.SelectedIndex = analysisType;
-            this.EquivalentFluidPressure.Text = (Utilities.ConvertUnit(equivalentFluidPressure, (int)Utilities.Units.UnitWeight1, this.units, 2)).ToString("N1");
-            this.Phi.Text = Utilities.ConvertUnit(phi, (int)Utilities.Units.Angle, this.units, 2).ToString("N4");
-            this.WallFriction.Text = Utilities.ConvertUnit(wallFriction, (int)Utilities.Units.Angle, this.units, 2).ToString("N4");
+            this.EquivalentFluidPressure.Text = (Utilities.ConvertUnit(equivalentFluidPressure, (int)Utilities.Units.UnitWeight1, this.units, Constants.fromDefaultUnit)).ToString("N1");
+            this.Phi.Text = Utilities.ConvertUnit(phi, (int)Utilities.Units.Angle, this.units, Constants.fromDefaultUnit).ToString("N4");
+            this.WallFriction.Text = Utilities.ConvertUnit(wallFriction, (int)Utilities.Units.Angle, this.units, Constants.fromDefaultUnit).ToString("N4");
         }
 
         //  Event Handlers
@@ -118,13 +118,13 @@ namespace RetainMaster {
             bool restrainedFromSliding = (bool)this.RestrainedFromSliding.IsChecked;
             // Every field is parsed and converted to stored units before any check, whether or not
             // it is enabled.
-            double soilHeightAboveFooting = Utilities.ConvertUnit(Convert.ToDouble(this.SoilHeightAboveFooting.Text), (int)Utilities.Units.Length, this.units, 1);
-            double heightToIgnore = Utilities.ConvertUnit(Convert.ToDouble(this.HeightToIgnore.Text), (int)Utilities.Units.Length, this.units, 1);
-            double density = Utilities.ConvertUnit(Convert.ToDouble(this.Density.Text), (int)Utilities.Units.UnitWeight, this.units, 1);
+            double soilHeightAboveFooting = Utilities.ConvertUnit(Convert.ToDouble(this.SoilHeightAboveFooting.Text), (int)Utilities.Units.Length, this.units, Constants.toDefaultUnit);
+            double heightToIgnore = Utilities.ConvertUnit(Convert.ToDouble(this.HeightToIgnore.Text), (int)Utilities.Units.Length, this.units, Constants.toDefaultUnit);
+            double density = Utilities.ConvertUnit(Convert.ToDouble(this.Density.Text), (int)Utilities.Units.UnitWeight, this.units, Constants.toDefaultUnit);
             int analysisType = this.AnalysisType.SelectedIndex;
-            double equivalentFluidPressure = Utilities.ConvertUnit(Convert.ToDouble(this.EquivalentFluidPressure.Text), (int)Utilities.Units.UnitWeight1, this.units, 1);
-            double phi = Utilities.ConvertUnit(Convert.ToDouble(this.Phi.Text), (int)Utilities.Units.Angle, this.units, 1);
-            double wallFriction = Utilities.ConvertUnit(Convert.ToDouble(this.WallFriction.Text), (int)Utilities.Units.Angle, this.units, 1);
+            double equivalentFluidPressure = Utilities.ConvertUnit(Convert.ToDouble(this.EquivalentFluidPressure.Text), (int)Utilities.Units.UnitWeight1, this.units, Constants.toDefaultUnit);
+            double phi = Utilities.ConvertUnit(Convert.ToDouble(this.Phi.Text), (int)Utilities.Units.Angle, this.units, Constants.toDefaultUnit);
+            double wallFriction = Utilities.ConvertUnit(Convert.ToDouble(this.WallFriction.Text), (int)Utilities.Units.Angle, this.units, Constants.toDefaultUnit);
 
             // Checks run in order. Only the first failing field gets focus, and the dialog stays
             // open with nothing saved. Soil height must lie between 0 and the total stem height.
