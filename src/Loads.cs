@@ -153,30 +153,30 @@ namespace RetainMaster
             // MemberwiseClone copies value fields and Point structs, but every double[] would
             // still be shared with this object, so each array is cloned here. Any new array field
             // must be added to this list too, or edits to the copy would change the original.
-            Loads obj = (Loads)MemberwiseClone();
-            obj.verticalPointLoads = (double[])verticalPointLoads.Clone();
-            obj.verticalPointLoadsRm = (double[])verticalPointLoadsRm.Clone();
-            obj.momentLoads = (double[])momentLoads.Clone();
-            obj.horizontalPointLoads = (double[])horizontalPointLoads.Clone();
-            obj.horizontalPointLoadsOtm = (double[])horizontalPointLoadsOtm.Clone();
-            obj.horizontalPointLoadsBaseOtm = (double[])horizontalPointLoadsBaseOtm.Clone();
-            obj.horizontalDistributedLoads = (double[])horizontalDistributedLoads.Clone();
-            obj.horizontalDistributedLoadsOtmLoad = (double[])horizontalDistributedLoadsOtmLoad.Clone();
-            obj.horizontalDistributedLoadsOtm = (double[])horizontalDistributedLoadsOtm.Clone();
-            obj.horizontalDistributedLoadsBaseOtm = (double[])horizontalDistributedLoadsBaseOtm.Clone();
-            obj.toeSurchargeLoads = (double[])toeSurchargeLoads.Clone();
-            obj.toeSurchargeLoadsRmLoad = (double[])toeSurchargeLoadsRmLoad.Clone();
-            obj.toeSurchargeLoadsRm = (double[])toeSurchargeLoadsRm.Clone();
-            obj.heelSurchargeLoads = (double[])heelSurchargeLoads.Clone();
-            obj.heelSurchargeLoadsRmLoad = (double[])heelSurchargeLoadsRmLoad.Clone();
-            obj.heelSurchargeLoadsRm = (double[])heelSurchargeLoadsRm.Clone();
-            obj.heelSurchargeLoadsOtmLoad = (double[])heelSurchargeLoadsOtmLoad.Clone();
-            obj.heelSurchargeLoadsOtm = (double[])heelSurchargeLoadsOtm.Clone();
-            obj.heelSurchargeLoadsBaseOtmLoad = (double[])heelSurchargeLoadsBaseOtmLoad.Clone();
-            obj.heelSurchargeLoadsBaseOtm = (double[])heelSurchargeLoadsBaseOtm.Clone();
-            obj.heelSurchargeLoadsStemDesign = (double[])heelSurchargeLoadsStemDesign.Clone();
-            obj.toeSurchargeLoadsSlidingLoad = (double[])toeSurchargeLoadsSlidingLoad.Clone();
-            return obj;
+            Loads copy = (Loads)MemberwiseClone();
+            copy.verticalPointLoads = (double[])verticalPointLoads.Clone();
+            copy.verticalPointLoadsRm = (double[])verticalPointLoadsRm.Clone();
+            copy.momentLoads = (double[])momentLoads.Clone();
+            copy.horizontalPointLoads = (double[])horizontalPointLoads.Clone();
+            copy.horizontalPointLoadsOtm = (double[])horizontalPointLoadsOtm.Clone();
+            copy.horizontalPointLoadsBaseOtm = (double[])horizontalPointLoadsBaseOtm.Clone();
+            copy.horizontalDistributedLoads = (double[])horizontalDistributedLoads.Clone();
+            copy.horizontalDistributedLoadsOtmLoad = (double[])horizontalDistributedLoadsOtmLoad.Clone();
+            copy.horizontalDistributedLoadsOtm = (double[])horizontalDistributedLoadsOtm.Clone();
+            copy.horizontalDistributedLoadsBaseOtm = (double[])horizontalDistributedLoadsBaseOtm.Clone();
+            copy.toeSurchargeLoads = (double[])toeSurchargeLoads.Clone();
+            copy.toeSurchargeLoadsRmLoad = (double[])toeSurchargeLoadsRmLoad.Clone();
+            copy.toeSurchargeLoadsRm = (double[])toeSurchargeLoadsRm.Clone();
+            copy.heelSurchargeLoads = (double[])heelSurchargeLoads.Clone();
+            copy.heelSurchargeLoadsRmLoad = (double[])heelSurchargeLoadsRmLoad.Clone();
+            copy.heelSurchargeLoadsRm = (double[])heelSurchargeLoadsRm.Clone();
+            copy.heelSurchargeLoadsOtmLoad = (double[])heelSurchargeLoadsOtmLoad.Clone();
+            copy.heelSurchargeLoadsOtm = (double[])heelSurchargeLoadsOtm.Clone();
+            copy.heelSurchargeLoadsBaseOtmLoad = (double[])heelSurchargeLoadsBaseOtmLoad.Clone();
+            copy.heelSurchargeLoadsBaseOtm = (double[])heelSurchargeLoadsBaseOtm.Clone();
+            copy.heelSurchargeLoadsStemDesign = (double[])heelSurchargeLoadsStemDesign.Clone();
+            copy.toeSurchargeLoadsSlidingLoad = (double[])toeSurchargeLoadsSlidingLoad.Clone();
+            return copy;
         }
 
         /// <summary>
@@ -337,16 +337,16 @@ namespace RetainMaster
             // The object is built through the setters rather than by assigning fields, so arrays
             // keep the sizes from the field initialisers. SetLoads copies only a fixed count of
             // values, so a stored array shorter than that count throws.
-            Loads obj = new Loads();
-            obj.SetLoads(verticalPointLoads, Constants.vpLoadsType);
-            obj.SetLoads(momentLoads, Constants.momentLoadsType);
-            obj.SetLoads(horizontalPointLoads, Constants.hpLoadsType);
-            obj.SetLoads(horizontalDistributedLoads, Constants.hdLoadsType);
+            Loads loads = new Loads();
+            loads.SetLoads(verticalPointLoads, Constants.vpLoadsType);
+            loads.SetLoads(momentLoads, Constants.momentLoadsType);
+            loads.SetLoads(horizontalPointLoads, Constants.hpLoadsType);
+            loads.SetLoads(horizontalDistributedLoads, Constants.hdLoadsType);
             // The type code passed here must match the array being restored: 5 is toe surcharge
             // and 4 is heel surcharge, even though heel surcharge is stored first.
-            obj.SetLoads(toeSurchargeLoads, Constants.tsLoadsType);
-            obj.SetLoads(heelSurchargeLoads, Constants.hsLoadsType);
-            obj.SetHeelSoilLoads(
+            loads.SetLoads(toeSurchargeLoads, Constants.tsLoadsType);
+            loads.SetLoads(heelSurchargeLoads, Constants.hsLoadsType);
+            loads.SetHeelSoilLoads(
                 soilHeight,
                 soilSlope,
                 soilDensity,
@@ -360,7 +360,7 @@ namespace RetainMaster
                 soilUseVerticalComponentToResistOverturning,
                 soilUseVerticalComponentToResistSliding,
                 soilUseVerticalComponentForBearing);
-            obj.SetToeLoads(
+            loads.SetToeLoads(
                 useSlab,
                 toeSoilHeight,
                 toeIgnoreSoilHeight,
@@ -369,7 +369,7 @@ namespace RetainMaster
                 toeSoilEfp,
                 toeSoilPhi,
                 toeSoilWallFriction);
-            return obj;
+            return loads;
         }
         static double[] ReadArray(
             BinaryReader reader)

@@ -8,12 +8,12 @@ namespace RetainMaster
         public const int Concrete = Constants.materialTypesConcreteId;
 
         private int id;
-        private string materialType;
+        private string name;
 
-        public MaterialType(int id, string materialType)
+        public MaterialType(int id, string name)
         {
             this.id = id;
-            this.materialType = materialType;
+            this.name = name;
         }
 
         public int GetId()
@@ -23,7 +23,7 @@ namespace RetainMaster
 
         public string GetName()
         {
-            return materialType;
+            return name;
         }
     }
 }
