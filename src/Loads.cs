@@ -1027,10 +1027,10 @@ namespace RetainMaster
 
             double stemStart = 0;
             double stemHeight = 0;
-            double bottomThickness = 0;
+            double heelLengthAtWaterLine = 0;
             double topThicknessFeet = 0;
             double bottomThicknessFeet = 0;
-            double thickerHalfOfSlopedStem = 0;
+            double heelLengthAtSegmentBase = 0;
             double trapezoidHeight = 0;
             double trapezoidTopLength = 0;
             double trapezoidBottomLength = 0;
@@ -1090,8 +1090,8 @@ namespace RetainMaster
                             soilRmLoad += load;
                             soilRm += load * (toeWidth + topThicknessFeet + Utilities.TrapezoidCx(trapezoidTopLength, trapezoidBottomLength, trapezoidBottomLength - trapezoidTopLength));
                         }
-                        bottomThickness = trapezoidTopLength;
-                        thickerHalfOfSlopedStem = footingWidth - (toeWidth + bottomThicknessFeet);
+                        heelLengthAtWaterLine = trapezoidTopLength;
+                        heelLengthAtSegmentBase = footingWidth - (toeWidth + bottomThicknessFeet);
                         if (waterHeight < stemEnd)
                         {
                             trapezoidHeight = waterHeight - stemStart;
@@ -1102,9 +1102,9 @@ namespace RetainMaster
                         }
                         // The soil below the water uses the submerged density, which is the
                         // saturated density minus 62.4.
-                        load = Utilities.TrapezoidArea(bottomThickness, thickerHalfOfSlopedStem, trapezoidHeight) * (saturatedSoilDensity - Constants.waterDensity);
+                        load = Utilities.TrapezoidArea(heelLengthAtWaterLine, heelLengthAtSegmentBase, trapezoidHeight) * (saturatedSoilDensity - Constants.waterDensity);
                         saturatedSoilRmLoad += load;
-                        saturatedSoilRm += load * (toeWidth + (heelWidth + bottomThicknessFeet - bottomThickness) + Utilities.TrapezoidCx(thickerHalfOfSlopedStem, bottomThickness, bottomThickness - thickerHalfOfSlopedStem));
+                        saturatedSoilRm += load * (toeWidth + (heelWidth + bottomThicknessFeet - heelLengthAtWaterLine) + Utilities.TrapezoidCx(heelLengthAtSegmentBase, heelLengthAtWaterLine, heelLengthAtWaterLine - heelLengthAtSegmentBase));
                     }
                 }
             }
@@ -1272,7 +1272,7 @@ namespace RetainMaster
 			double heelLengthAtSoilSurface = 0;
 			double soilSlopeRads = 0;
 			double slopedSoilHeight = 0;
-			double waveHeight = 0;
+			double moistSoilHeight = 0;
 			double currentBaseLoad = 0;
 			double currentTotalLoad = 0;
 			double currentTotalArea = 0;
@@ -1296,28 +1296,28 @@ namespace RetainMaster
                 // With water, the moist soil triangle only runs from the sloped surface down to
                 // the water line, and currentdist2 raises its arm by the submerged depth plus the
                 // footing thickness.
-                waveHeight = soilHeight + slopedSoilHeight - waterHeight;
+                moistSoilHeight = soilHeight + slopedSoilHeight - waterHeight;
                 currentdist2 = waterHeight + footingThickness; 
                 currentdist1 = soilHeight - waterHeight; 
             }
             else
             {
-                waveHeight = soilHeight + slopedSoilHeight + footingThickness;
+                moistSoilHeight = soilHeight + slopedSoilHeight + footingThickness;
                 currentdist2 = 0; 
                 currentdist1 = soilHeight;
             }
             horizontalLoadPsf = 0;
-			// A surface that ends at or below the water line leaves waveHeight at 0 or less and
+			// A surface that ends at or below the water line leaves moistSoilHeight at 0 or less and
 			// skips the moist soil thrust.
-			if (waveHeight > 0)
+			if (moistSoilHeight > 0)
 			{
-                soilOtmArm = (waveHeight / 3) + currentdist2;
+                soilOtmArm = (moistSoilHeight / 3) + currentdist2;
                 // This is the pressure at the bottom of the moist triangle, using the horizontal
                 // part of the tilted resultant.
-                horizontalLoadPsf = soilPressure * Math.Cos(soilAngle * (Math.PI / 180)) * waveHeight;
+                horizontalLoadPsf = soilPressure * Math.Cos(soilAngle * (Math.PI / 180)) * moistSoilHeight;
 				// The thrust is the area of the triangle. For example, 0.333 x 110 x cos 0 x 10
 				// gives 366.3 psf at depth, and 366.3 x 10 / 2 gives 1831.5 per foot.
-				soilOtmLoad = horizontalLoadPsf * waveHeight / 2;
+				soilOtmLoad = horizontalLoadPsf * moistSoilHeight / 2;
 				soilOtm = soilOtmLoad * soilOtmArm;
                 soilWallBaseOtmLoad = soilPressure * currentdist1 * currentdist1 / 2;
                 if (waterHeight > 0)
@@ -1336,7 +1336,7 @@ namespace RetainMaster
             {
                 // The submerged soil pressure is a trapezoid: it starts at the moist pressure at
                 // the water line and grows by the submerged pressure per foot down to the base.
-                currentTotalLoad = soilPressure * waveHeight;
+                currentTotalLoad = soilPressure * moistSoilHeight;
                 currentBaseLoad = currentTotalLoad + saturatedSoilPressure * currentdist2;
                 currentCy = Utilities.TrapezoidCy(currentTotalLoad, currentBaseLoad, currentdist2);
                 currentTotalArea = Utilities.TrapezoidArea(currentTotalLoad, currentBaseLoad, currentdist2);
