@@ -1789,15 +1789,15 @@ namespace RetainMaster
             MainWindow mainWindow,
             LoadCombination loadCombination)
         {
-            int imageType = 5;
+            int arrowDirection = 5;
             double rotateRadius = 2 * scale;
-            double xScale = 6 * scale;
-            double yScale = 3 * scale;
+            double arcRadiusX = 6 * scale;
+            double arcRadiusY = 3 * scale;
             double arrowLength = 4 * scale;
             double offset = arrowLength;
-            double maxArrowX = topStemLeft + (topStemWidth / 2) - xScale;
+            double maxArrowX = topStemLeft + (topStemWidth / 2) - arcRadiusX;
             double maxArrowY = topStemHeight - rotateRadius;
-            double minArrowX = maxArrowX + (xScale * 2);
+            double minArrowX = maxArrowX + (arcRadiusX * 2);
             double minArrowY = maxArrowY;
             double baseY = maxArrowY - offset;
             double cwStartX = 0;
@@ -1833,7 +1833,7 @@ namespace RetainMaster
                     if (momentLoad < 0)
                     {
                         // A negative moment flips the arrowhead to the other end of the arc.
-                        imageType = 4;
+                        arrowDirection = 4;
                     }
                     text = Utilities.CreateValueString(
                             Math.Abs(momentLoad),
@@ -1856,7 +1856,7 @@ namespace RetainMaster
                 using (StreamGeometryContext ctx = geometry.Open())
                 {
                     ctx.BeginFigure(new Point(maxArrowX, maxArrowY), false, false);
-                    ctx.ArcTo(new Point(minArrowX, minArrowY), new Size(xScale, yScale), 0, false, SweepDirection.Clockwise, true, false);
+                    ctx.ArcTo(new Point(minArrowX, minArrowY), new Size(arcRadiusX, arcRadiusY), 0, false, SweepDirection.Clockwise, true, false);
                 }
                 System.Windows.Shapes.Path path = new System.Windows.Shapes.Path
                 {
@@ -1865,7 +1865,7 @@ namespace RetainMaster
                     Data = geometry
                 };
                 view.Children.Add(path);
-                if (imageType == 4)
+                if (arrowDirection == 4)
                 {
                     cwStartX = minArrowX;
                     cwStartY = minArrowY;
@@ -1886,14 +1886,14 @@ namespace RetainMaster
                 Utilities.DrawCanvasLine(cwStartX, cwStartY, cwEndX, cwEndY, lineStyle, view, mainWindow);
                 Utilities.DrawCanvasLine(cwStartX, cwStartY, ccwStartX, ccwStartY, lineStyle, view, mainWindow);
                 DrawCanvasDoubleClickRectangle(
-                    xScale * 2,
+                    arcRadiusX * 2,
                     offset,
                     maxArrowX,
                     baseY,
                     RetainMaster.Properties.Resources.LoadsMomentLoadsShortTitle,
                     view,
                     mainWindow);
-                textCwEndX = topStemLeft + (topStemWidth / 2) + xScale + rotateRadius;
+                textCwEndX = topStemLeft + (topStemWidth / 2) + arcRadiusX + rotateRadius;
                 textCwEndY = topStemHeight;
                 horizontalAlignment = 0;
                 if (drawCwTextLine)
@@ -2171,13 +2171,13 @@ namespace RetainMaster
                 Point p2b = new Point(line1X, p1b.Y);
                 Point p3b = new Point(p2b.X, textY + lineHeight);
                 Point p4b = new Point(p1b.X, p3b.Y);
-                PointCollection mov = new PointCollection();
-                mov.Add(p1b);
-                mov.Add(p2b);
-                mov.Add(p3b);
-                mov.Add(p4b);
+                PointCollection infoBoxPoints = new PointCollection();
+                infoBoxPoints.Add(p1b);
+                infoBoxPoints.Add(p2b);
+                infoBoxPoints.Add(p3b);
+                infoBoxPoints.Add(p4b);
                 vbox.Fill = new SolidColorBrush(Colors.Transparent);
-                vbox.Points = mov;
+                vbox.Points = infoBoxPoints;
                 vbox.ToolTip = RetainMaster.Properties.Resources.ToolTipHeelSoil;
                 vbox.MouseEnter += mainWindow.SetCursorToHand;
                 vbox.MouseLeave += mainWindow.SetCursorToArrow;
@@ -2217,13 +2217,13 @@ namespace RetainMaster
                     Point p2c = new Point(line1X, p1c.Y);
                     Point p3c = new Point(p2c.X, textY + lineHeight);
                     Point p4c = new Point(p1c.X, p3c.Y);
-                    PointCollection mov1 = new PointCollection();
-                    mov1.Add(p1c);
-                    mov1.Add(p2c);
-                    mov1.Add(p3c);
-                    mov1.Add(p4c);
+                    PointCollection waterInfoBoxPoints = new PointCollection();
+                    waterInfoBoxPoints.Add(p1c);
+                    waterInfoBoxPoints.Add(p2c);
+                    waterInfoBoxPoints.Add(p3c);
+                    waterInfoBoxPoints.Add(p4c);
                     vbox1.Fill = new SolidColorBrush(Colors.Transparent);
-                    vbox1.Points = mov1;
+                    vbox1.Points = waterInfoBoxPoints;
                     vbox1.ToolTip = RetainMaster.Properties.Resources.ToolTipHeelSoil;
                     vbox1.MouseEnter += mainWindow.SetCursorToHand;
                     vbox1.MouseLeave += mainWindow.SetCursorToArrow;
@@ -2265,13 +2265,13 @@ namespace RetainMaster
             Brush soilBrush = null;
             soilBrush = new SolidColorBrush(Color.FromArgb(Constants.soilColor[0], Constants.soilColor[1], Constants.soilColor[2], Constants.soilColor[3]));
             Polygon vline = new Polygon();
-            Point faceX = new Point(p1x, p1y);
-            Point endX = new Point(p2x, p2y);
-            Point endY = new Point(p3x, p3y);
+            Point faceTopPoint = new Point(p1x, p1y);
+            Point soilEndPoint = new Point(p2x, p2y);
+            Point faceBottomPoint = new Point(p3x, p3y);
             PointCollection toeSoilPoints = new PointCollection();
-            toeSoilPoints.Add(faceX);
-            toeSoilPoints.Add(endX);
-            toeSoilPoints.Add(endY);
+            toeSoilPoints.Add(faceTopPoint);
+            toeSoilPoints.Add(soilEndPoint);
+            toeSoilPoints.Add(faceBottomPoint);
             vline.Stroke = new SolidColorBrush(Color.FromArgb(Constants.edgeColor[0], Constants.edgeColor[1], Constants.edgeColor[2], Constants.edgeColor[3]));
             vline.Fill = soilBrush;
             vline.StrokeThickness = 0.5;
@@ -2286,8 +2286,8 @@ namespace RetainMaster
             view.Children.Add(vline);
             // This overwrites the heel soil points, so the toe surcharge and the distributed load
             // that follow are placed from the toe soil.
-            leftSoilPoint = endX;
-            rightSoilPoint = faceX;
+            leftSoilPoint = soilEndPoint;
+            rightSoilPoint = faceTopPoint;
             if (view.Name == RetainMaster.Properties.Resources.TabGeometryCanvasName)
             {
                 double lineWidth = 12 * scale;
@@ -2296,7 +2296,7 @@ namespace RetainMaster
                 double line1X = 0;
                 double line1Y = 0;
                 textX = leftSoilPoint.X - lineWidth - (8 * scale) - maxTextLineLength;
-                textY = faceX.Y;
+                textY = faceTopPoint.Y;
                 line1X = textX + maxTextLineLength;
                 line1Y = textY;
                 toeSoilInfoLinePoint.X = textX;
@@ -2374,13 +2374,13 @@ namespace RetainMaster
                 Point p5 = new Point(line1X, p4.Y);
                 Point p6 = new Point(p5.X, textY + lineHeight);
                 Point p7 = new Point(p4.X, p6.Y);
-                PointCollection mov1 = new PointCollection();
-                mov1.Add(p4);
-                mov1.Add(p5);
-                mov1.Add(p6);
-                mov1.Add(p7);
+                PointCollection infoBoxPoints = new PointCollection();
+                infoBoxPoints.Add(p4);
+                infoBoxPoints.Add(p5);
+                infoBoxPoints.Add(p6);
+                infoBoxPoints.Add(p7);
                 vbox.Fill = new SolidColorBrush(Colors.Transparent);
-                vbox.Points = mov1;
+                vbox.Points = infoBoxPoints;
                 vbox.ToolTip = RetainMaster.Properties.Resources.ToolTipToeSoil;
                 vbox.MouseEnter += mainWindow.SetCursorToHand;
                 vbox.MouseLeave += mainWindow.SetCursorToArrow;
