@@ -1809,7 +1809,7 @@ namespace RetainMaster
             double textCwEndX = 0;
             double textCwEndY = 0;
             int lineStyle = 3;
-            int horizontalAlignment = 0;
+            int horizontalAlignment = Constants.alignmentLeft;
             double lineWidth = 2;
             int canvasId = Utilities.GetCanvasId(view.Name);
             bool drawCwTextLine = view.Name.Contains(RetainMaster.Properties.Resources.TabResultsDiagramsGeometryName);
@@ -1895,11 +1895,11 @@ namespace RetainMaster
                     mainWindow);
                 textCwEndX = topStemLeft + (topStemWidth / 2) + arcRadiusX + rotateRadius;
                 textCwEndY = topStemHeight;
-                horizontalAlignment = 0;
+                horizontalAlignment = Constants.alignmentLeft;
                 if (drawCwTextLine)
                 {
                     textCwEndX = topStemLeft - rotateRadius;
-                    horizontalAlignment = 2;
+                    horizontalAlignment = Constants.alignmentRight;
                 }
                 var tb = new CanvasTextBlock(true, canvasId);
                 tb.Text = RetainMaster.Properties.Resources.LoadsMomentLoadsShortTitle;
@@ -1920,7 +1920,7 @@ namespace RetainMaster
                         textCwEndY = ccwStartY;
                     }
                 }
-                DrawLoadArrowTextBlock(text, isGeometryLoad, textCwEndX, textCwEndY, horizontalAlignment, 5, view, mainWindow);
+                DrawLoadArrowTextBlock(text, isGeometryLoad, textCwEndX, textCwEndY, horizontalAlignment, Constants.alignmentBottom, view, mainWindow);
             }
             return baseY;
         }
@@ -1975,8 +1975,8 @@ namespace RetainMaster
                     isGeometryLoad,
                     loadArrowStartX,
                     arrowEndY,
-                    1,
-                    5,
+                    Constants.alignmentCenter,
+                    Constants.alignmentBottom,
                     view,
                     mainWindow);
             }
@@ -2032,8 +2032,8 @@ namespace RetainMaster
                     isGeometryLoad,
                     arrowEndX - loadArrowOffset,
                     loadArrowStartY,
-                    2,
-                    4,
+                    Constants.alignmentRight,
+                    Constants.alignmentMiddle,
                     view,
                     mainWindow);
             }
@@ -2475,8 +2475,8 @@ namespace RetainMaster
                     isGeometryLoad,
                     (point1.X + point4.X) / 2,
                     ((point1.Y + point4.Y) / 2) - (loadArrowOffset * soilSlopeTan),
-                    1,
-                    5,
+                    Constants.alignmentCenter,
+                    Constants.alignmentBottom,
                     view,
                     mainWindow);
             }
@@ -2560,8 +2560,8 @@ namespace RetainMaster
                     isGeometryLoad,
                     (arrow1X + arrow2X) / 2,
                     line1Y,
-                    1,
-                    5,
+                    Constants.alignmentCenter,
+                    Constants.alignmentBottom,
                     view,
                     mainWindow);
             }
@@ -2640,8 +2640,8 @@ namespace RetainMaster
                     isGeometryLoad,
                     arrow1X - loadArrowOffset,
                     (line1Y + line2Y) / 2,
-                    2,
-                    4,
+                    Constants.alignmentRight,
+                    Constants.alignmentMiddle,
                     view,
                     mainWindow);
             }
@@ -2772,24 +2772,24 @@ namespace RetainMaster
             double height = tb.MeasureText().Height;
             switch (horizontalAlignment)
             {
-                case 1:
+                case Constants.alignmentCenter:
                     x = left - width / 2;
                     break;
-                case 2:
+                case Constants.alignmentRight:
                     x = left - width;
                     break;
-                case 0:
+                case Constants.alignmentLeft:
                     break;
             }
             switch (verticalAlignment)
             {
-                case 4:
+                case Constants.alignmentMiddle:
                     y = top - height / 2;
                     break;
-                case 5:
+                case Constants.alignmentBottom:
                     y = top - height;
                     break;
-                case 3:
+                case Constants.alignmentTop:
                     break;
             }
             Canvas.SetLeft(tb, x);
