@@ -2150,21 +2150,21 @@ namespace RetainMaster
                     view,
                     mainWindow);
                 Utilities.DrawCanvasTextBlock(
-                    CreateSoilHeightString(units), textX, textY, 0, 3, view);
+                    CreateSoilHeightString(units), textX, textY, Constants.alignmentLeft, Constants.alignmentTop, view);
                 textY += lineHeight;
                 Utilities.DrawCanvasTextBlock(
-                    CreateSoilSlopeString(units), textX, textY, 0, 3, view);
+                    CreateSoilSlopeString(units), textX, textY, Constants.alignmentLeft, Constants.alignmentTop, view);
                 textY += lineHeight;
                 Utilities.DrawCanvasTextBlock(
-                    CreateSoilDensityString(units), textX, textY, 0, 3, view);
+                    CreateSoilDensityString(units), textX, textY, Constants.alignmentLeft, Constants.alignmentTop, view);
                 textY += lineHeight;
                 Utilities.DrawCanvasTextBlock(
-                    CreateSoilAnalysisTypeString(units), textX, textY, 0, 3, view);
+                    CreateSoilAnalysisTypeString(units), textX, textY, Constants.alignmentLeft, Constants.alignmentTop, view);
                 if (soilAnalysisType == App.analysisTypeCoulomb)
                 {
                     textY += lineHeight;
                     Utilities.DrawCanvasTextBlock(
-                        CreateWallFrictionString(units), textX, textY, 0, 3, view);
+                        CreateWallFrictionString(units), textX, textY, Constants.alignmentLeft, Constants.alignmentTop, view);
                 }
                 Polygon vbox = new Polygon();
                 Point p1b = new Point(textX, p1a.Y);
@@ -2205,13 +2205,13 @@ namespace RetainMaster
                     }
                     Utilities.DrawCanvasLine(textX, textY, line1X, line1Y, 0, view, mainWindow);
                     Utilities.DrawCanvasTextBlock(
-                        CreateWaterHeightString(units), textX, textY, 0, 3, view);
+                        CreateWaterHeightString(units), textX, textY, Constants.alignmentLeft, Constants.alignmentTop, view);
                     textY += lineHeight;
                     Utilities.DrawCanvasTextBlock(
-                        CreateDensitySaturatedString(units), textX, textY, 0, 3, view);
+                        CreateDensitySaturatedString(units), textX, textY, Constants.alignmentLeft, Constants.alignmentTop, view);
                     textY += lineHeight;
                     Utilities.DrawCanvasTextBlock(
-                        CreatePhiSaturatedString(units), textX, textY, 0, 3, view);
+                        CreatePhiSaturatedString(units), textX, textY, Constants.alignmentLeft, Constants.alignmentTop, view);
                     Polygon vbox1 = new Polygon();
                     Point p1c = new Point(textX, line1Y);
                     Point p2c = new Point(line1X, p1c.Y);
@@ -2313,8 +2313,8 @@ namespace RetainMaster
                     CreateToeSoilHeightString(units),
                     textX,
                     textY,
-                    0,
-                    3,
+                    Constants.alignmentLeft,
+                    Constants.alignmentTop,
                     view);
                 textY += lineHeight;
                 // The condition is the same as in CreateToeIgnoreSoilHeightString, so the line is
@@ -2325,8 +2325,8 @@ namespace RetainMaster
                         CreateToeIgnoreSoilHeightString(units),
                         textX,
                         textY,
-                        0,
-                        3,
+                        Constants.alignmentLeft,
+                        Constants.alignmentTop,
                         view);
                     textY += lineHeight;
                 }
@@ -2334,8 +2334,8 @@ namespace RetainMaster
                     CreateToeSoilDensityString(units),
                     textX,
                     textY,
-                    0,
-                    3,
+                    Constants.alignmentLeft,
+                    Constants.alignmentTop,
                     view);
                 textY += lineHeight;
                 if (!useSlab)
@@ -2344,8 +2344,8 @@ namespace RetainMaster
                         CreateToeSoilAnalysisTypeString(units),
                         textX,
                         textY,
-                        0,
-                        3,
+                        Constants.alignmentLeft,
+                        Constants.alignmentTop,
                         view);
                     if (toeSoilAnalysisType == App.analysisTypeCoulomb)
                     {
@@ -2354,8 +2354,8 @@ namespace RetainMaster
                             CreateToeWallFrictionString(units),
                             textX,
                             textY,
-                            0,
-                            3,
+                            Constants.alignmentLeft,
+                            Constants.alignmentTop,
                             view);
                     }
                 }
@@ -2365,8 +2365,8 @@ namespace RetainMaster
                         CreateUseSlabString(),
                         textX,
                         textY,
-                        0,
-                        3,
+                        Constants.alignmentLeft,
+                        Constants.alignmentTop,
                         view);
                 }
                 Polygon vbox = new Polygon();
