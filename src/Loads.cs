@@ -1808,7 +1808,7 @@ namespace RetainMaster
             double ccwStartY = 0;
             double textCwEndX = 0;
             double textCwEndY = 0;
-            int lineStyle = 3;
+            int lineStyle = Constants.typeLoadArrowLine;
             int horizontalAlignment = Constants.alignmentLeft;
             double lineWidth = 2;
             int canvasId = Utilities.GetCanvasId(view.Name);
@@ -1849,7 +1849,7 @@ namespace RetainMaster
             {
                 if (drawCwTextLine)
                 {
-                    lineStyle = 4;
+                    lineStyle = Constants.typeDiagramLoadArrowLine;
                     lineWidth = 1;
                 }
                 StreamGeometry geometry = new StreamGeometry();
@@ -2129,7 +2129,7 @@ namespace RetainMaster
                         waterHeadY1,
                         waterHeadX2,
                         waterHeadY2,
-                        1,
+                        Constants.typeWaterLine,
                         view,
                         mainWindow);
                 }
@@ -2146,7 +2146,7 @@ namespace RetainMaster
                     textY,
                     line1X,
                     line1Y,
-                    0,
+                    Constants.typeDimensionLine,
                     view,
                     mainWindow);
                 Utilities.DrawCanvasTextBlock(
@@ -2203,7 +2203,7 @@ namespace RetainMaster
                         textY += 2 * lineHeight;
                         line1Y = textY;
                     }
-                    Utilities.DrawCanvasLine(textX, textY, line1X, line1Y, 0, view, mainWindow);
+                    Utilities.DrawCanvasLine(textX, textY, line1X, line1Y, Constants.typeDimensionLine, view, mainWindow);
                     Utilities.DrawCanvasTextBlock(
                         CreateWaterHeightString(units), textX, textY, Constants.alignmentLeft, Constants.alignmentTop, view);
                     textY += lineHeight;
@@ -2306,7 +2306,7 @@ namespace RetainMaster
                     textY,
                     line1X,
                     line1Y,
-                    0,
+                    Constants.typeDimensionLine,
                     view,
                     mainWindow);
                 Utilities.DrawCanvasTextBlock(
@@ -2403,7 +2403,7 @@ namespace RetainMaster
             double arrow1Y = leftSoilPoint.Y - ((offset + loadArrowOffset) * soilSlopeTan) - loadArrowOffset;
             double arrow2X = rightSoilPoint.X - offset;
             double arrow2Y = rightSoilPoint.Y + ((offset - loadArrowOffset) * soilSlopeTan) - loadArrowOffset;
-            int lineType = 3;
+            int lineType = Constants.typeLoadArrowLine;
             double line1Y = 0;
             double line2Y = 0;
 
@@ -2436,7 +2436,7 @@ namespace RetainMaster
             {
                 if (isResults)
                 {
-                    lineType = 4;
+                    lineType = Constants.typeDiagramLoadArrowLine;
                 }
                 // This moves the first arrow right, clear of the moment title, when it would reach
                 // up into it. It relies on momentTitleRightBottomPoint from this or an earlier
@@ -2491,7 +2491,7 @@ namespace RetainMaster
             double arrow1Y = leftSoilPoint.Y - loadArrowOffset;
             double arrow2X = rightSoilPoint.X - offset;
             double arrow2Y = arrow1Y;
-            int lineType = 3;
+            int lineType = Constants.typeLoadArrowLine;
             double line1Y = 0;
             double line2Y = 0;
             double restraintTopY = 0;
@@ -2526,7 +2526,7 @@ namespace RetainMaster
             {
                 if (view.Name.Contains(RetainMaster.Properties.Resources.TabResultsDiagramsGeometryName))
                 {
-                    lineType = 4;
+                    lineType = Constants.typeDiagramLoadArrowLine;
                 }
                 if (wallRestraint.UseWallRestraint())
                 {
@@ -2579,7 +2579,7 @@ namespace RetainMaster
             double arrow1Y = startPoint.Y - (horizontalDistributedLoads[Constants.hdTop] * Constants.inchesInAFoot * scale);
             double arrow2X = arrow1X;
             double arrow2Y = startPoint.Y - (horizontalDistributedLoads[Constants.hdBase] * Constants.inchesInAFoot * scale);
-            int lineType = 3;
+            int lineType = Constants.typeLoadArrowLine;
             double arrowX = 0;
             double line1X = arrow1X;
             double line1Y = arrow1Y;
@@ -2615,7 +2615,7 @@ namespace RetainMaster
             {
                 if (view.Name.Contains(RetainMaster.Properties.Resources.TabResultsDiagramsGeometryName))
                 {
-                    lineType = 4;
+                    lineType = Constants.typeDiagramLoadArrowLine;
                     // On the results diagram a negative load points the arrows the other way, so
                     // the connecting line moves to the tail ends.
                     if (load < 0)
@@ -2675,10 +2675,10 @@ namespace RetainMaster
                 point3Y = point2Y + arrowTipWidth;
                 point4Y = point3Y;
             }
-            int lineType = 3;
+            int lineType = Constants.typeLoadArrowLine;
             if (view.Name.Contains(RetainMaster.Properties.Resources.TabResultsDiagramsGeometryName))
             {
-                lineType = 4;
+                lineType = Constants.typeDiagramLoadArrowLine;
             }
             Utilities.DrawCanvasLine(loadArrowStartX, loadArrowStartY, point1X, point1Y, lineType, view, mainWindow);
             Utilities.DrawCanvasLine(point2X, point2Y, point3X, point3Y, lineType, view, mainWindow);
@@ -2714,10 +2714,10 @@ namespace RetainMaster
                 point3X = point2X - arrowTipWidth;
                 point4X = point3X;
             }
-            int lineType = 3;
+            int lineType = Constants.typeLoadArrowLine;
             if (view.Name.Contains(RetainMaster.Properties.Resources.TabResultsDiagramsGeometryName))
             {
-                lineType = 4;
+                lineType = Constants.typeDiagramLoadArrowLine;
             }
             Utilities.DrawCanvasLine(loadArrowStartX, loadArrowStartY, point1X, loadArrowStartY, lineType, view, mainWindow);
             Utilities.DrawCanvasLine(point2X, point2Y, point3X, point3Y, lineType, view, mainWindow);
