@@ -1736,7 +1736,7 @@ namespace RetainMaster
         {
             double scale = mainWindow.GetScale();
             Stem topStem = stemList.Last();
-            Point topStemLeftTop = topStem.GetStemShapePoint(1);
+            Point topStemLeftTop = topStem.GetStemShapePoint(Constants.stemLeftTop);
             bool useWallRestraint = wallRestraint.UseWallRestraint();
             double loadArrowOffset = 2 * scale;
             double restraintOffset = 8 * scale;
@@ -2063,8 +2063,8 @@ namespace RetainMaster
             double maxTextLineLength = mainWindow.GetMaxTextLineLength();
             double maxDimLineLength = mainWindow.GetMaxDimensionLineLength();
             Stem currentStem = mainWindow.GetStemAtHeight(soilHeight);
-            Point p2 = currentStem.GetStemShapePoint(3);
-            Point p0 = baseStem.GetStemShapePoint(3);
+            Point p2 = currentStem.GetStemShapePoint(Constants.stemRightBottom);
+            Point p0 = baseStem.GetStemShapePoint(Constants.stemRightBottom);
             // These are heights in inches from the base of the stem that holds the soil surface.
             // They position the soil edge on the sloped stem face.
             double baseHeight = mainWindow.GetStemBaseHeight(currentStem) * Constants.inchesInAFoot;
@@ -2254,7 +2254,7 @@ namespace RetainMaster
             double maxTextLineLength = mainWindow.GetMaxTextLineLength();
             double maxDimLineLength = mainWindow.GetMaxDimensionLineLength();
 
-            Point p1 = baseStem.GetStemShapePoint(0);
+            Point p1 = baseStem.GetStemShapePoint(Constants.stemLeftBottom);
             double soilBaseWidth = GetSoilBaseWidth(Constants.footingToeElement, footing) * scale;
             double p1x = p1.X;
             double p1y = p1.Y - (toeSoilHeight * Constants.inchesInAFoot * scale);
