@@ -1789,7 +1789,7 @@ namespace RetainMaster
             MainWindow mainWindow,
             LoadCombination loadCombination)
         {
-            int arrowDirection = 5;
+            int arrowDirection = Constants.ccw;
             double rotateRadius = 2 * scale;
             double arcRadiusX = 6 * scale;
             double arcRadiusY = 3 * scale;
@@ -1833,7 +1833,7 @@ namespace RetainMaster
                     if (momentLoad < 0)
                     {
                         // A negative moment flips the arrowhead to the other end of the arc.
-                        arrowDirection = 4;
+                        arrowDirection = Constants.cw;
                     }
                     text = Utilities.CreateValueString(
                             Math.Abs(momentLoad),
@@ -1865,7 +1865,7 @@ namespace RetainMaster
                     Data = geometry
                 };
                 view.Children.Add(path);
-                if (arrowDirection == 4)
+                if (arrowDirection == Constants.cw)
                 {
                     cwStartX = minArrowX;
                     cwStartY = minArrowY;
