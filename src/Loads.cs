@@ -1141,12 +1141,12 @@ namespace RetainMaster
                 // The wedge of sloped soil is a triangle: half the length squared times
                 // tan(slope), multiplied by the density. For example, a length of 6 ft, a slope of
                 // 20 degrees and a density of 110 gives 36 x 0.364 / 2 x 110, which is about 720.
-                soilSlopeRmLoad = heelLengthAtSoilSurface * heelLengthAtSoilSurface * Math.Tan(soilSlope * (Math.PI / 180)) / 2 * soilDensity;
+                soilSlopeRmLoad = heelLengthAtSoilSurface * heelLengthAtSoilSurface * Math.Tan(soilSlope * Constants.degreeToRadian) / 2 * soilDensity;
                 soilSlopeRmArm = distance;
                 soilSlopeRm = soilSlopeRmLoad * distance;
-                vuSoilSlopeStartLoad = (heelLengthAtSoilSurface - heelWidth) * Math.Tan(soilSlope * (Math.PI / 180)) * soilDensity;
-                vuSoilSlopeEndLoad = heelLengthAtSoilSurface * Math.Tan(soilSlope * (Math.PI / 180)) * soilDensity;
-                muSoilSlopeStartLoad = (heelLengthAtSoilSurface - heelWidth) * Math.Tan(soilSlope * (Math.PI / 180)) * soilDensity;
+                vuSoilSlopeStartLoad = (heelLengthAtSoilSurface - heelWidth) * Math.Tan(soilSlope * Constants.degreeToRadian) * soilDensity;
+                vuSoilSlopeEndLoad = heelLengthAtSoilSurface * Math.Tan(soilSlope * Constants.degreeToRadian) * soilDensity;
+                muSoilSlopeStartLoad = (heelLengthAtSoilSurface - heelWidth) * Math.Tan(soilSlope * Constants.degreeToRadian) * soilDensity;
                 muSoilSlopeEndLoad = vuSoilSlopeEndLoad;
             }
             else
@@ -1168,7 +1168,7 @@ namespace RetainMaster
             {
                 if ((soilAnalysisType == App.analysisTypeCoulomb) || (soilAnalysisType == Constants.soilAnalysisTypeRankineId))
                 {
-                    slopedSoilHeight = Math.Tan(soilSlope * (Math.PI / 180)) * heelLengthAtSoilSurface;
+                    slopedSoilHeight = Math.Tan(soilSlope * Constants.degreeToRadian) * heelLengthAtSoilSurface;
                     if (waterHeight > 0)
                     {
                         vuSoilSlopeRightHeight = soilHeight + slopedSoilHeight - waterHeight;
@@ -1179,7 +1179,7 @@ namespace RetainMaster
                     }
                     // The vertical part of the active thrust is the pressure times sin(angle)
                     // times H^2/2. It acts at the heel end, so its arm is the full footing width.
-                    verticalActivePressureRmLoad = soilPressure * Math.Sin(soilAngle * (Math.PI / 180)) * vuSoilSlopeRightHeight * vuSoilSlopeRightHeight / 2;
+                    verticalActivePressureRmLoad = soilPressure * Math.Sin(soilAngle * Constants.degreeToRadian) * vuSoilSlopeRightHeight * vuSoilSlopeRightHeight / 2;
                     verticalActivePressureRmArm = footingWidth;
                     verticalActivePressureRm = verticalActivePressureRmLoad * verticalActivePressureRmArm;
                 }
@@ -1190,7 +1190,7 @@ namespace RetainMaster
                 {
                     // As for the moist soil above, this is the saturated soil pressure times
                     // sin(angle) over the water height.
-                    verticalSaturatedActivePressureRmLoad = saturatedSoilPressure * Math.Sin(saturatedSoilAngle * (Math.PI / 180)) * waterHeight * waterHeight / 2;
+                    verticalSaturatedActivePressureRmLoad = saturatedSoilPressure * Math.Sin(saturatedSoilAngle * Constants.degreeToRadian) * waterHeight * waterHeight / 2;
                     verticalSaturatedActivePressureRmArm = footingWidth;
                     verticalSaturatedActivePressureRm = verticalSaturatedActivePressureRmLoad * verticalSaturatedActivePressureRmArm;
                 }
@@ -1289,7 +1289,7 @@ namespace RetainMaster
             double trapezoidPortionOfSlope = (bottomThicknessFeet - topThicknessFeet) / trapezoidHeight;
             trapezoidPortionOfSlopeHeight = (trapezoidHeight + mainWindow.GetStemBaseHeight(currentStem) - soilHeight) * trapezoidPortionOfSlope;
             heelLengthAtSoilSurface = footingWidth - (toeWidth + topThicknessFeet + trapezoidPortionOfSlopeHeight);
-			soilSlopeRads = soilSlope * (Math.PI / 180);
+			soilSlopeRads = soilSlope * Constants.degreeToRadian;
 			slopedSoilHeight = Math.Tan(soilSlopeRads) * heelLengthAtSoilSurface;
             if (waterHeight > 0)
             {
@@ -1314,7 +1314,7 @@ namespace RetainMaster
                 soilOtmArm = (moistSoilHeight / 3) + currentdist2;
                 // This is the pressure at the bottom of the moist triangle, using the horizontal
                 // part of the tilted resultant.
-                horizontalLoadPsf = soilPressure * Math.Cos(soilAngle * (Math.PI / 180)) * moistSoilHeight;
+                horizontalLoadPsf = soilPressure * Math.Cos(soilAngle * Constants.degreeToRadian) * moistSoilHeight;
 				// The thrust is the area of the triangle. For example, 0.333 x 110 x cos 0 x 10
 				// gives 366.3 psf at depth, and 366.3 x 10 / 2 gives 1831.5 per foot.
 				soilOtmLoad = horizontalLoadPsf * moistSoilHeight / 2;
@@ -1340,7 +1340,7 @@ namespace RetainMaster
                 currentBaseLoad = currentTotalLoad + saturatedSoilPressure * currentdist2;
                 currentCy = Utilities.TrapezoidCy(currentTotalLoad, currentBaseLoad, currentdist2);
                 currentTotalArea = Utilities.TrapezoidArea(currentTotalLoad, currentBaseLoad, currentdist2);
-                saturatedSoilOtmLoad = currentTotalArea * Math.Cos(saturatedSoilAngle * (Math.PI / 180));
+                saturatedSoilOtmLoad = currentTotalArea * Math.Cos(saturatedSoilAngle * Constants.degreeToRadian);
                 saturatedSoilOtmArm = currentCy;
                 saturatedSoilOtm = saturatedSoilOtmLoad * saturatedSoilOtmArm;
                 // For the results at the stem base the footing thickness is removed, leaving only
@@ -1905,7 +1905,7 @@ namespace RetainMaster
                 tb.Text = RetainMaster.Properties.Resources.LoadsMomentLoadsShortTitle;
                 // This is where the soil surface meets the label. If the stem top is below the
                 // soil, the label is lifted to the soil line so it is not hidden.
-                var belowSoilY = mainWindow.GetStartPoint().Y - ((soilHeight * Constants.inchesInAFoot) * scale) - (tb.MeasureText().Width * Math.Tan(soilSlope * (Math.PI / 180)));
+                var belowSoilY = mainWindow.GetStartPoint().Y - ((soilHeight * Constants.inchesInAFoot) * scale) - (tb.MeasureText().Width * Math.Tan(soilSlope * Constants.degreeToRadian));
                 if ((belowSoilY <= topStemHeight) && (!drawCwTextLine))
                 {
                     textCwEndY = belowSoilY;
@@ -2077,7 +2077,7 @@ namespace RetainMaster
             double p2x = p0.X + soilBaseWidth;
             // The slope rises across the soil block plus the offset of the stem face from the
             // heel, so the drawn surface lines up with the wall.
-            double p2y = p1y - (Math.Tan(soilSlope * (Math.PI / 180)) * (soilBaseWidth + (mainWindow.GetStemOffsetAtHeelSoilFromBase() * scale)));
+            double p2y = p1y - (Math.Tan(soilSlope * Constants.degreeToRadian) * (soilBaseWidth + (mainWindow.GetStemOffsetAtHeelSoilFromBase() * scale)));
             double p3x = p1x + (12 * stemSlope);
             // The soil triangle is given a thickness of at most 12 drawing units, less when the
             // soil surface is closer to the base than that.
@@ -2394,7 +2394,7 @@ namespace RetainMaster
             double scale = mainWindow.GetScale();
             int units = mainWindow.GetUnits();
             double topStemHeight = mainWindow.GetTotalStemHeight();
-            double soilSlopeTan = Math.Tan(soilSlope * (Math.PI / 180));
+            double soilSlopeTan = Math.Tan(soilSlope * Constants.degreeToRadian);
             double offset = 3 * scale;
             double arrowHeight = 12 * scale;
             double arrow1X = leftSoilPoint.X + offset;
