@@ -60,10 +60,10 @@ namespace RetainMaster
             double soilHeight;
             double soilHeightInches;
             double waterHeightInches;
-            double[] _f = new double[4];
+            double[] bandLoads = new double[4];
 
-            double _d;
-            double _e;
+            double bandTopInches;
+            double bandBottomInches;
 
             double axial;
             double shear;
@@ -85,16 +85,16 @@ namespace RetainMaster
             /* loads */
             double sv1 = loads.GetSoilLoadCalculatedValue(Constants.soilPressureType) * soilFactor;
             double sh1 = loads.GetSoilLoadCalculatedValue(Constants.saturatedSoilPressureType) * soilFactor;
-            double[] ll1 = loads.GetLoads(Constants.hdLoadsType);
-            _f[Constants.hdWind] = ll1[Constants.hdWind] * windFactor;
-            _f[Constants.hdSeismic] = ll1[Constants.hdSeismic] * seismicFactor;
-            _f[Constants.hdTop] = ll1[Constants.hdTop];
-            _f[Constants.hdBase] = ll1[Constants.hdBase];
+            double[] horizontalDistributedLoads = loads.GetLoads(Constants.hdLoadsType);
+            bandLoads[Constants.hdWind] = horizontalDistributedLoads[Constants.hdWind] * windFactor;
+            bandLoads[Constants.hdSeismic] = horizontalDistributedLoads[Constants.hdSeismic] * seismicFactor;
+            bandLoads[Constants.hdTop] = horizontalDistributedLoads[Constants.hdTop];
+            bandLoads[Constants.hdBase] = horizontalDistributedLoads[Constants.hdBase];
 
             // Segment loads are skipped when this sum is zero. The band points are added whenever a
             // band load is entered, so every combination has the same points: CalculateNow compares
             // section indices across combinations.
-            double llv = _f[Constants.hdWind] + _f[Constants.hdSeismic];
+            double factoredBandLoad = bandLoads[Constants.hdWind] + bandLoads[Constants.hdSeismic];
 
             double[] stemLoads = loads.GetLoadCalculatedValue(Constants.hsLoadsStemDesignType);
 
@@ -250,10 +250,10 @@ namespace RetainMaster
             }
 
             /* add location for lx and ly if there is line load */
-            if (ll1[Constants.hdWind] != 0.0 || ll1[Constants.hdSeismic] != 0.0)
+            if (horizontalDistributedLoads[Constants.hdWind] != 0.0 || horizontalDistributedLoads[Constants.hdSeismic] != 0.0)
             {
-                _d = _f[Constants.hdTop] * 12.0;
-                _e = _f[Constants.hdBase] * 12.0;
+                bandTopInches = bandLoads[Constants.hdTop] * 12.0;
+                bandBottomInches = bandLoads[Constants.hdBase] * 12.0;
 
                 b_flag = false;
                 n = stemVmaList.Count;
@@ -261,8 +261,8 @@ namespace RetainMaster
                 // Both bounds are inserted so the whole-segment line-load test is exact.
                 for (int loop = 1; loop < n; loop++)
                 {
-                    if (stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaLocationType) > _e
-                        && stemVmaList[loop - 1].GetStemVmaProperty(Constants.stemVmaLocationType) < _e)
+                    if (stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaLocationType) > bandBottomInches
+                        && stemVmaList[loop - 1].GetStemVmaProperty(Constants.stemVmaLocationType) < bandBottomInches)
                     {
                         p = loop;
                         b_flag = true;
@@ -273,7 +273,7 @@ namespace RetainMaster
                 if (b_flag)
                 {
                     vma = new StemVma();
-                    vma.SetLocation(_e);
+                    vma.SetLocation(bandBottomInches);
                     stemVmaList.Insert(p, vma);
                 }
 
@@ -282,8 +282,8 @@ namespace RetainMaster
 
                 for (int loop = 1; loop < n; loop++)
                 {
-                    if (stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaLocationType) > _d
-                        && stemVmaList[loop - 1].GetStemVmaProperty(Constants.stemVmaLocationType) < _d)
+                    if (stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaLocationType) > bandTopInches
+                        && stemVmaList[loop - 1].GetStemVmaProperty(Constants.stemVmaLocationType) < bandTopInches)
                     {
                         p = loop;
                         b_flag = true;
@@ -294,7 +294,7 @@ namespace RetainMaster
                 if (b_flag)
                 {
                     vma = new StemVma();
-                    vma.SetLocation(_d);
+                    vma.SetLocation(bandTopInches);
                     stemVmaList.Insert(p, vma);
                 }
             }
@@ -425,10 +425,10 @@ namespace RetainMaster
                 }
 
                 /* Lx and Ly */
-                if ((_f[Constants.hdTop] * 12.0) >= wall_d && (_f[Constants.hdBase] * 12.0) <= wall_e && llv != 0.0)
+                if ((bandLoads[Constants.hdTop] * 12.0) >= wall_d && (bandLoads[Constants.hdBase] * 12.0) <= wall_e && factoredBandLoad != 0.0)
                 {
-                    shear = shear - (llv * wall_l);
-                    moment = moment + ((llv * wall_l * wall_l) / 2.0);
+                    shear = shear - (factoredBandLoad * wall_l);
+                    moment = moment + ((factoredBandLoad * wall_l * wall_l) / 2.0);
                 }
 
                 // calculate soil load
