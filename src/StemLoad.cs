@@ -83,8 +83,8 @@ namespace RetainMaster
             double soilFactor = loadCombination.GetLoadFactor(Constants.loadFactorHType);
 
             /* loads */
-            double sv1 = loads.GetSoilLoadCalculatedValue(Constants.soilPressureType) * soilFactor;
-            double sh1 = loads.GetSoilLoadCalculatedValue(Constants.saturatedSoilPressureType) * soilFactor;
+            double soilPressure = loads.GetSoilLoadCalculatedValue(Constants.soilPressureType) * soilFactor;
+            double saturatedSoilPressure = loads.GetSoilLoadCalculatedValue(Constants.saturatedSoilPressureType) * soilFactor;
             double[] horizontalDistributedLoads = loads.GetLoads(Constants.hdLoadsType);
             bandLoads[Constants.hdWind] = horizontalDistributedLoads[Constants.hdWind] * windFactor;
             bandLoads[Constants.hdSeismic] = horizontalDistributedLoads[Constants.hdSeismic] * seismicFactor;
@@ -96,7 +96,7 @@ namespace RetainMaster
             // section indices across combinations.
             double factoredBandLoad = bandLoads[Constants.hdWind] + bandLoads[Constants.hdSeismic];
 
-            double[] stemLoads = loads.GetLoadCalculatedValue(Constants.hsLoadsStemDesignType);
+            double[] heelSurchargeLoads = loads.GetLoadCalculatedValue(Constants.hsLoadsStemDesignType);
 
             double localStemHeight = (stem.GetStemHeight()) * 12.0;    // inches
             // Rounded up so whole-inch points cover the full height. For 4.3 ft, 51.6 in gives
@@ -457,9 +457,9 @@ namespace RetainMaster
                         moment = moment + (wall_m * wall_y);
 
                         // lower
-                        wall_p = sv1 * soilHeight;
-                        wall_p = wall_p + ((waterHeightInches - wall_d) / 12.0 * sh1);
-                        wall_q = wall_p + wall_l * sh1;
+                        wall_p = soilPressure * soilHeight;
+                        wall_p = wall_p + ((waterHeightInches - wall_d) / 12.0 * saturatedSoilPressure);
+                        wall_q = wall_p + wall_l * saturatedSoilPressure;
 
                         wall_m = Utilities.TrapezoidArea(wall_p, wall_q, wall_l);
                         wall_y = wall_l - Utilities.TrapezoidCy(wall_p, wall_q, wall_l);
@@ -472,11 +472,11 @@ namespace RetainMaster
                         /* all lower */
                         soilHeight = loads.GetSoilLoadProperty(Constants.soilHeightType);
 
-                        // Pressure grows with depth below soilHeight. Example: soilHeight 6 ft, sv1 30,
+                        // Pressure grows with depth below soilHeight. Example: soilHeight 6 ft, soilPressure 30,
                         // segment 36 to 37 in: q = (6 - 3) × 30 = 90 at the bottom, p = (6 -
                         // 3.0833) × 30 = 87.5 at the top.
-                        wall_q = (soilHeight - wall_e / 12.0) * sv1;
-                        wall_p = (soilHeight - wall_d / 12.0) * sv1;
+                        wall_q = (soilHeight - wall_e / 12.0) * soilPressure;
+                        wall_p = (soilHeight - wall_d / 12.0) * soilPressure;
 
                         wall_m = Utilities.TrapezoidArea(wall_p, wall_q, wall_l);
                         wall_y = wall_l - Utilities.TrapezoidCy(wall_p, wall_q, wall_l);
@@ -486,7 +486,7 @@ namespace RetainMaster
                     }
 
                     // fv
-                    wall_p = (soilFactor / deadFactor) * (stemLoads[0] * deadFactor + stemLoads[1] * liveFactor + stemLoads[2] * snowFactor);
+                    wall_p = (soilFactor / deadFactor) * (heelSurchargeLoads[0] * deadFactor + heelSurchargeLoads[1] * liveFactor + heelSurchargeLoads[2] * snowFactor);
                     // deadFactor divides the line above, so it must not be zero. A
                     // uniform load w over length l adds w × l to shear and w × l² / 2 to moment.
                     if (wall_p != 0.0)
