@@ -46,16 +46,16 @@ namespace RetainMaster
 
             bool b_flag = false;
 
-            double wall_b;
-            double wall_d;
+            double upperThickness;
+            double upperLocation;
             double wall_e;
-            double wall_f;
-            double wall_l;
-            double wall_m;
+            double thicknessChangePerInch;
+            double segmentLength;
+            double pressureForce;
             double wall_p;
-            double wall_q;
-            double wall_w;
-            double wall_y;
+            double lowerPressure;
+            double factoredWeight;
+            double pressureArm;
             double thickness;
             double soilHeight;
             double soilHeightInches;
@@ -356,25 +356,25 @@ namespace RetainMaster
                 // Thickness change per inch, 0 for masonry. GetStemThickness(true) applies at the
                 // lowest point. Example: 12 there and 8 at the top over 48 in gives 4 / 48 =
                 // 0.0833 per inch.
-                wall_f = (stem.GetStemThickness(true, app) - stem.GetStemThickness(false, app)) / localStemHeight;
+                thicknessChangePerInch = (stem.GetStemThickness(true, app) - stem.GetStemThickness(false, app)) / localStemHeight;
             }
             else
             {
-                wall_f = 0.0;
+                thicknessChangePerInch = 0.0;
             }
 
-            wall_w = stem.GetMaterialWeight(app, mainWindow) * deadFactor;
+            factoredWeight = stem.GetMaterialWeight(app, mainWindow) * deadFactor;
 
             pp = stemVmaList.Count;
 
             for (int loop = 1; loop < pp; loop++)
             {
                 // location
-                wall_d = stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaLocationType);
+                upperLocation = stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaLocationType);
                 wall_e = stemVmaList[loop - 1].GetStemVmaProperty(Constants.stemVmaLocationType);
 
-                // wall_l length of segment in feet
-                wall_l = (wall_d - wall_e) / 12.0;
+                // segmentLength length of segment in feet
+                segmentLength = (upperLocation - wall_e) / 12.0;
 
                 // Cl
                 axial = stemVmaList[loop - 1].GetStemVmaProperty(Constants.stemVmaAxialType);
@@ -383,11 +383,11 @@ namespace RetainMaster
 
                 // moment steps with the shear from the lower point before shear changes. Moving this
                 // later would put the segment's own loads into its moment step.
-                moment = stemVmaList[(loop - 1)].GetStemVmaProperty(Constants.stemVmaMomentType) - shear * wall_l;
+                moment = stemVmaList[(loop - 1)].GetStemVmaProperty(Constants.stemVmaMomentType) - shear * segmentLength;
                 // Added after moment, so the restraint step changes the moment only from the next
                 // segment up. It is taken in the zero-length segment between the two copies of the
                 // restraint location (b may have moved with the soil and band points inserted since).
-                if (useWallRestraint && wall_l == 0.0)
+                if (useWallRestraint && segmentLength == 0.0)
                 {
                     shear = shear + loadCombination.GetCalculatedWallValue(Constants.totalHorizontalLoadBaseType) + loadCombination.GetCalculatedWallValue(Constants.wallBaseShearType);
                 }
@@ -399,36 +399,36 @@ namespace RetainMaster
                     if (stem.GetStemThickness(true, app) != stem.GetStemThickness(false, app))
                     {
                         /* tapered */
-                        wall_b = stem.GetStemThickness(true, app) - (wall_f * (wall_d - lastHeight));
+                        upperThickness = stem.GetStemThickness(true, app) - (thicknessChangePerInch * (upperLocation - lastHeight));
                         // With 0.0833 per inch and 12 at the bottom, a point 24 in above
                         // lastHeight is 12 - 2 = 10 thick.
-                        thickness = wall_b;
+                        thickness = upperThickness;
                         // The segment weight uses the mean of its two thicknesses, as Stem.CalculateRm does.
-                        axial = axial - wall_l * wall_w * (wall_b + stemVmaList[loop - 1].GetStemVmaProperty(Constants.stemVmaThicknessType)) / 24.0;
+                        axial = axial - segmentLength * factoredWeight * (upperThickness + stemVmaList[loop - 1].GetStemVmaProperty(Constants.stemVmaThicknessType)) / 24.0;
                     }
                     else
                     {
                         /* uniform */
                         thickness = stem.GetStemThickness(true, app);
 
-                        // Uniform concrete reduces axial by the segment weight, wall_w times length
-                        // times thickness / 12. Masonry below uses wall_w times length, without
+                        // Uniform concrete reduces axial by the segment weight, factoredWeight times length
+                        // times thickness / 12. Masonry below uses factoredWeight times length, without
                         // thickness.
-                        axial = axial - wall_l * wall_w * stem.GetStemThickness(true, app) / 12.0;
+                        axial = axial - segmentLength * factoredWeight * stem.GetStemThickness(true, app) / 12.0;
                     }
                 }
                 else
                 {
                     thickness = stem.GetStemThickness(true, app);
 
-                    axial = axial - wall_l * wall_w;
+                    axial = axial - segmentLength * factoredWeight;
                 }
 
                 /* Lx and Ly */
-                if ((bandLoads[Constants.hdTop] * 12.0) >= wall_d && (bandLoads[Constants.hdBase] * 12.0) <= wall_e && factoredBandLoad != 0.0)
+                if ((bandLoads[Constants.hdTop] * 12.0) >= upperLocation && (bandLoads[Constants.hdBase] * 12.0) <= wall_e && factoredBandLoad != 0.0)
                 {
-                    shear = shear - (factoredBandLoad * wall_l);
-                    moment = moment + ((factoredBandLoad * wall_l * wall_l) / 2.0);
+                    shear = shear - (factoredBandLoad * segmentLength);
+                    moment = moment + ((factoredBandLoad * segmentLength * segmentLength) / 2.0);
                 }
 
                 // calculate soil load
@@ -440,32 +440,32 @@ namespace RetainMaster
                 }
 
                 /* calculate soil load */
-                if (soilHeightInches >= wall_d)
+                if (soilHeightInches >= upperLocation)
                 {
                     // Segments at or below waterHeightInches take an upper and a lower trapezoid. With
                     // waterHeightInches at zero, every segment uses the all-lower branch.
-                    if (waterHeightInches >= wall_d)
+                    if (waterHeightInches >= upperLocation)
                     {
                         // upper
-                        wall_q = (waterHeightInches - wall_e) / 12.0 * soilFactor * Constants.waterDensity;
-                        wall_p = (waterHeightInches - wall_d) / 12.0 * soilFactor * Constants.waterDensity;
+                        lowerPressure = (waterHeightInches - wall_e) / 12.0 * soilFactor * Constants.waterDensity;
+                        wall_p = (waterHeightInches - upperLocation) / 12.0 * soilFactor * Constants.waterDensity;
 
-                        wall_m = Utilities.TrapezoidArea(wall_p, wall_q, wall_l);
-                        wall_y = wall_l - Utilities.TrapezoidCy(wall_p, wall_q, wall_l);
+                        pressureForce = Utilities.TrapezoidArea(wall_p, lowerPressure, segmentLength);
+                        pressureArm = segmentLength - Utilities.TrapezoidCy(wall_p, lowerPressure, segmentLength);
 
-                        shear = shear - wall_m;
-                        moment = moment + (wall_m * wall_y);
+                        shear = shear - pressureForce;
+                        moment = moment + (pressureForce * pressureArm);
 
                         // lower
                         wall_p = soilPressure * soilHeight;
-                        wall_p = wall_p + ((waterHeightInches - wall_d) / 12.0 * saturatedSoilPressure);
-                        wall_q = wall_p + wall_l * saturatedSoilPressure;
+                        wall_p = wall_p + ((waterHeightInches - upperLocation) / 12.0 * saturatedSoilPressure);
+                        lowerPressure = wall_p + segmentLength * saturatedSoilPressure;
 
-                        wall_m = Utilities.TrapezoidArea(wall_p, wall_q, wall_l);
-                        wall_y = wall_l - Utilities.TrapezoidCy(wall_p, wall_q, wall_l);
+                        pressureForce = Utilities.TrapezoidArea(wall_p, lowerPressure, segmentLength);
+                        pressureArm = segmentLength - Utilities.TrapezoidCy(wall_p, lowerPressure, segmentLength);
 
-                        shear = shear - wall_m;
-                        moment = moment + (wall_m * wall_y);
+                        shear = shear - pressureForce;
+                        moment = moment + (pressureForce * pressureArm);
                     }
                     else
                     {
@@ -475,14 +475,14 @@ namespace RetainMaster
                         // Pressure grows with depth below soilHeight. Example: soilHeight 6 ft, soilPressure 30,
                         // segment 36 to 37 in: q = (6 - 3) × 30 = 90 at the bottom, p = (6 -
                         // 3.0833) × 30 = 87.5 at the top.
-                        wall_q = (soilHeight - wall_e / 12.0) * soilPressure;
-                        wall_p = (soilHeight - wall_d / 12.0) * soilPressure;
+                        lowerPressure = (soilHeight - wall_e / 12.0) * soilPressure;
+                        wall_p = (soilHeight - upperLocation / 12.0) * soilPressure;
 
-                        wall_m = Utilities.TrapezoidArea(wall_p, wall_q, wall_l);
-                        wall_y = wall_l - Utilities.TrapezoidCy(wall_p, wall_q, wall_l);
+                        pressureForce = Utilities.TrapezoidArea(wall_p, lowerPressure, segmentLength);
+                        pressureArm = segmentLength - Utilities.TrapezoidCy(wall_p, lowerPressure, segmentLength);
 
-                        shear = shear - wall_m;
-                        moment = moment + (wall_m * wall_y);
+                        shear = shear - pressureForce;
+                        moment = moment + (pressureForce * pressureArm);
                     }
 
                     // fv
@@ -491,8 +491,8 @@ namespace RetainMaster
                     // uniform load w over length l adds w × l to shear and w × l² / 2 to moment.
                     if (wall_p != 0.0)
                     {
-                        shear = shear - (wall_p * wall_l);
-                        moment = moment + ((wall_p * wall_l * wall_l) / 2.0);
+                        shear = shear - (wall_p * segmentLength);
+                        moment = moment + ((wall_p * segmentLength * segmentLength) / 2.0);
                     }
                 }
 
