@@ -40,11 +40,11 @@ namespace RetainMaster
         {
             // Locations are in inches, offset by lastHeight. Each segment runs from point loop - 1
             // up to point loop and carries values upward.
-            int b = 0;
-            int p = 0;
-            int pp = 0;
+            int restraintIndex = 0;
+            int insertIndex = 0;
+            int pointCount = 0;
 
-            bool b_flag = false;
+            bool found = false;
 
             double upperThickness;
             double upperLocation;
@@ -67,7 +67,7 @@ namespace RetainMaster
 
             double axial;
             double shear;
-            int n;
+            int searchCount;
             double moment;
             double effectiveDepth;
             double rebarCl;
@@ -158,95 +158,95 @@ namespace RetainMaster
             {
                 // Total stem height less the restraint distance, in inches.
                 wall_e = (mainWindow.GetTotalStemHeight() - wallRestraint.GetWallRestraintDistance()) * 12.0;  // inches
-                b_flag = false;
-                n = stemVmaList.Count;
+                found = false;
+                searchCount = stemVmaList.Count;
 
                 // Finds the first point at or above wall_e whose predecessor is below it, where two
-                // copies of wall_e are inserted; if there is none, b becomes -1 and none are. The
-                // restraint step is taken later on the zero-length segment between the copies, not at b.
-                for (int loop = 1; loop < n; loop++)
+                // copies of wall_e are inserted; if there is none, restraintIndex becomes -1 and none are. The
+                // restraint step is taken later on the zero-length segment between the copies, not at restraintIndex.
+                for (int loop = 1; loop < searchCount; loop++)
                 {
                     if (stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaLocationType) >= (wall_e)
                         && stemVmaList[loop - 1].GetStemVmaProperty(Constants.stemVmaLocationType) < (wall_e))
                     {
-                        b = loop;
-                        b_flag = true;
+                        restraintIndex = loop;
+                        found = true;
                         break;
                     }
                 }
 
-                if (b_flag)
+                if (found)
                 {
                     vma = new StemVma();
                     vma.SetLocation(wall_e);
                     // After these inserts wall_e appears twice, as the inserted copy beside an
-                    // existing point or as two inserted copies. b ends on the point that
+                    // existing point or as two inserted copies. restraintIndex ends on the point that
                     // originally followed.
-                    stemVmaList.Insert(b, vma);
-                    b++;
+                    stemVmaList.Insert(restraintIndex, vma);
+                    restraintIndex++;
 
-                    if (stemVmaList[b - 1].GetStemVmaProperty(Constants.stemVmaLocationType) !=
-                        stemVmaList[b].GetStemVmaProperty(Constants.stemVmaLocationType))
+                    if (stemVmaList[restraintIndex - 1].GetStemVmaProperty(Constants.stemVmaLocationType) !=
+                        stemVmaList[restraintIndex].GetStemVmaProperty(Constants.stemVmaLocationType))
                     {
                         vma = new StemVma();
                         vma.SetLocation(wall_e);
-                        stemVmaList.Insert(b - 1, vma);
-                        b++;
+                        stemVmaList.Insert(restraintIndex - 1, vma);
+                        restraintIndex++;
                     }
                 }
                 else
-                { b = -1; }
+                { restraintIndex = -1; }
             }
 
             /* add location to consider SoilSlope */
             soilHeightInches = loads.GetSoilLoadProperty(Constants.soilHeightType) * 12.0;    // inches
-            b_flag = false;
-            n = stemVmaList.Count;
+            found = false;
+            searchCount = stemVmaList.Count;
 
             // A point is added only strictly between two existing points, so a location already on
             // the grid or outside the stem adds nothing. Inserting it keeps any segment from
             // straddling soilHeightInches, since the soil load below tests whole segments.
-            for (int loop = 1; loop < n; loop++)
+            for (int loop = 1; loop < searchCount; loop++)
             {
                 if (stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaLocationType) > (soilHeightInches) &&
                     stemVmaList[loop - 1].GetStemVmaProperty(Constants.stemVmaLocationType) < (soilHeightInches))
                 {
-                    p = loop;
-                    b_flag = true;
+                    insertIndex = loop;
+                    found = true;
                     break;
                 }
             }
 
-            if (b_flag)
+            if (found)
             {
                 vma = new StemVma();
                 vma.SetLocation(soilHeightInches);
-                stemVmaList.Insert(p, vma);
+                stemVmaList.Insert(insertIndex, vma);
             }
 
             /* add location to consider SoilSlope_Height if exists */
             waterHeightInches = loads.GetSoilLoadProperty(Constants.waterHeightType) * 12.0;    // inches
-            b_flag = false;
-            n = stemVmaList.Count;
+            found = false;
+            searchCount = stemVmaList.Count;
 
             // Same rule for waterHeightInches, which splits segments between the upper and lower soil
             // branches.
-            for (int loop = 1; loop < n; loop++)
+            for (int loop = 1; loop < searchCount; loop++)
             {
                 if (stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaLocationType) > (waterHeightInches) &&
                     stemVmaList[loop - 1].GetStemVmaProperty(Constants.stemVmaLocationType) < (waterHeightInches))
                 {
-                    p = loop;
-                    b_flag = true;
+                    insertIndex = loop;
+                    found = true;
                     break;
                 }
             }
 
-            if (b_flag)
+            if (found)
             {
                 vma = new StemVma();
                 vma.SetLocation(waterHeightInches);
-                stemVmaList.Insert(p, vma);
+                stemVmaList.Insert(insertIndex, vma);
             }
 
             /* add location for lx and ly if there is line load */
@@ -255,47 +255,47 @@ namespace RetainMaster
                 bandTopInches = bandLoads[Constants.hdTop] * 12.0;
                 bandBottomInches = bandLoads[Constants.hdBase] * 12.0;
 
-                b_flag = false;
-                n = stemVmaList.Count;
+                found = false;
+                searchCount = stemVmaList.Count;
 
                 // Both bounds are inserted so the whole-segment line-load test is exact.
-                for (int loop = 1; loop < n; loop++)
+                for (int loop = 1; loop < searchCount; loop++)
                 {
                     if (stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaLocationType) > bandBottomInches
                         && stemVmaList[loop - 1].GetStemVmaProperty(Constants.stemVmaLocationType) < bandBottomInches)
                     {
-                        p = loop;
-                        b_flag = true;
+                        insertIndex = loop;
+                        found = true;
                         break;
                     }
                 }
 
-                if (b_flag)
+                if (found)
                 {
                     vma = new StemVma();
                     vma.SetLocation(bandBottomInches);
-                    stemVmaList.Insert(p, vma);
+                    stemVmaList.Insert(insertIndex, vma);
                 }
 
-                b_flag = false;
-                n = stemVmaList.Count;
+                found = false;
+                searchCount = stemVmaList.Count;
 
-                for (int loop = 1; loop < n; loop++)
+                for (int loop = 1; loop < searchCount; loop++)
                 {
                     if (stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaLocationType) > bandTopInches
                         && stemVmaList[loop - 1].GetStemVmaProperty(Constants.stemVmaLocationType) < bandTopInches)
                     {
-                        p = loop;
-                        b_flag = true;
+                        insertIndex = loop;
+                        found = true;
                         break;
                     }
                 }
 
-                if (b_flag)
+                if (found)
                 {
                     vma = new StemVma();
                     vma.SetLocation(bandTopInches);
-                    stemVmaList.Insert(p, vma);
+                    stemVmaList.Insert(insertIndex, vma);
                 }
             }
 
@@ -365,9 +365,9 @@ namespace RetainMaster
 
             factoredWeight = stem.GetMaterialWeight(app, mainWindow) * deadFactor;
 
-            pp = stemVmaList.Count;
+            pointCount = stemVmaList.Count;
 
-            for (int loop = 1; loop < pp; loop++)
+            for (int loop = 1; loop < pointCount; loop++)
             {
                 // location
                 upperLocation = stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaLocationType);
@@ -386,7 +386,7 @@ namespace RetainMaster
                 moment = stemVmaList[(loop - 1)].GetStemVmaProperty(Constants.stemVmaMomentType) - shear * segmentLength;
                 // Added after moment, so the restraint step changes the moment only from the next
                 // segment up. It is taken in the zero-length segment between the two copies of the
-                // restraint location (b may have moved with the soil and band points inserted since).
+                // restraint location (restraintIndex may have moved with the soil and band points inserted since).
                 if (useWallRestraint && segmentLength == 0.0)
                 {
                     shear = shear + loadCombination.GetCalculatedWallValue(Constants.totalHorizontalLoadBaseType) + loadCombination.GetCalculatedWallValue(Constants.wallBaseShearType);
@@ -529,7 +529,7 @@ namespace RetainMaster
                 stemVmaList[0].GetStemVmaProperty(Constants.stemVmaShearType), stemVmaList[0].GetStemVmaProperty(Constants.stemVmaMomentType), stemVmaList[0].GetStemVmaProperty(Constants.stemVmaDType));
             stemMasonryCalculationValuesList.Add(mcv);
 
-            for (int loop = 1; loop < pp; loop++)
+            for (int loop = 1; loop < pointCount; loop++)
             {
                 /* calculation values */
                 ccv = new ConcreteCalculationValues();
@@ -547,7 +547,7 @@ namespace RetainMaster
             calculationError = Constants.noCalculationError;
             // Point 0 is not checked. Any later point with negative axial, read as property 3, sets
             // error 6.
-            for (int loop = 1; loop < pp; loop++)
+            for (int loop = 1; loop < pointCount; loop++)
             {
                 if (stemVmaList[loop].GetStemVmaProperty(Constants.stemVmaAxialType) < 0.0)
                 {
