@@ -49,9 +49,9 @@ namespace RetainMaster {
 		public void SetMasonryCalculationValues(double fvActual, double fvAllowable, double faActual,
 			double faAllowable, double fbActual, double fbAllowable, double fsActual, double fsAllowable,
 			string rebarSize, double nominalDiameter, double actualDiameter, double rebarArea,
-			double rebarSpacingDouble, double areaSteel) {
+			double rebarSpacing, double areaSteel) {
 			
-			RebarSpacing rs = null;
+			RebarSpacing rebarSpacingEntry = null;
 			
 			this.fvActual = fvActual;
 			this.fvAllowable = fvAllowable;
@@ -82,9 +82,9 @@ namespace RetainMaster {
 			// The list is rebuilt on every call, so it only ever holds the latest rebar entry.
 			rebarSpacingList = new List<RebarSpacing>();
 
-			rs = new RebarSpacing();
-			rs.SetRebarSpacing(rebarSize, nominalDiameter, actualDiameter, rebarArea, rebarSpacingDouble, areaSteel);
-			rebarSpacingList.Add(rs);
+			rebarSpacingEntry = new RebarSpacing();
+			rebarSpacingEntry.SetRebarSpacing(rebarSize, nominalDiameter, actualDiameter, rebarArea, rebarSpacing, areaSteel);
+			rebarSpacingList.Add(rebarSpacingEntry);
 		}
 		
 		public void SetHorizontalSteel(double horizontalSteel) {
