@@ -90,7 +90,7 @@ namespace RetainMaster
         /// <param name="titleBlock5"></param>
         public void SetPreferences(string titleBlock1, string titleBlock2, string titleBlock3, string titleBlock4, string titleBlock5,
             int units, int buildingCode, int stabilityLoadCombinations, int masonryLoadCombinations, int concreteLoadCombinations, bool neglectHeelBearing, 
-            double safetyFactorOverTurning, double safetyFactorOverturningSeismic, double safetyFactorSliding, double safetyFactorSlidingSeismic, 
+            double safetyFactorOverTurning, double safetyFactorOverTurningSeismic, double safetyFactorSliding, double safetyFactorSlidingSeismic, 
             double minSteelFooting, double minSteelConcreteWall, double minSteelMasonryWall, 
             double minTsSteelFooting, double minTsSteelConcreteWall, double minTsSteelMasonryWall, 
             double fc, double concreteWeight, double fm, int masonryBlockWeight, double fy, double fs, double allowableSoilBearing, double coefficientFriction)
@@ -105,9 +105,7 @@ namespace RetainMaster
             this.concreteLoadCombinations = concreteLoadCombinations;
             this.neglectHeelBearing = neglectHeelBearing;
             this.safetyFactorOverTurning = safetyFactorOverTurning;
-            // The parameter name differs from the field in the case of "turning"; this line is
-            // where the seismic overturning factor is stored.
-            this.safetyFactorOverTurningSeismic = safetyFactorOverturningSeismic;
+            this.safetyFactorOverTurningSeismic = safetyFactorOverTurningSeismic;
             this.safetyFactorSliding = safetyFactorSliding;
             this.safetyFactorSlidingSeismic = safetyFactorSlidingSeismic;
             this.minSteelFooting = minSteelFooting;
