@@ -535,7 +535,7 @@ namespace RetainMaster
 
             stemPolygon.Stroke = new SolidColorBrush( Color.FromArgb( Constants.edgeColor[0], Constants.edgeColor[1], Constants.edgeColor[2], Constants.edgeColor[3] ) );
             stemPolygon.Fill = fillBrush;
-            stemPolygon.StrokeThickness = 0.5;
+            stemPolygon.StrokeThickness = Constants.edgeThickness;
             stemPolygon.Points = polyPointCollection;
             stemPolygon.Name = stemName;
 
