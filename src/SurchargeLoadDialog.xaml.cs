@@ -57,11 +57,11 @@ namespace RetainMaster
             // Magnitudes are shown with one decimal place, so a stored sign is not displayed, and
             // saving writes non-negative values.
             this.DeadLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[(int)SurchargeLoad.Dead]),
-                    (int)UnitsName.LoadPerArea, this.units, 2).ToString("N1");
+                    (int)UnitsName.LoadPerArea, this.units, Constants.fromDefaultUnit).ToString("N1");
             this.LiveLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[(int)SurchargeLoad.Live]),
-                    (int)UnitsName.LoadPerArea, this.units, 2).ToString("N1");
+                    (int)UnitsName.LoadPerArea, this.units, Constants.fromDefaultUnit).ToString("N1");
             this.SnowLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[(int)SurchargeLoad.Snow]),
-                    (int)UnitsName.LoadPerArea, this.units, 2).ToString("N1");
+                    (int)UnitsName.LoadPerArea, this.units, Constants.fromDefaultUnit).ToString("N1");
         }
 
         private void OnOK(object sender, RoutedEventArgs e)
