@@ -38,11 +38,11 @@ namespace RetainMaster
             // Only the magnitude is shown because the box cannot hold a minus sign; the direction
             // button carries the sign. For example, -12.5 shows as "12.5" with the clockwise
             // arrow.
-            DeadLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[Constants.momentDead]), Constants.Moment, units, 2).ToString("N1");
-            LiveLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[Constants.momentLive]), Constants.Moment, units, 2).ToString("N1");
-            SnowLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[Constants.momentSnow]), Constants.Moment, units, 2).ToString("N1");
-            WindLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[Constants.momentWind]), Constants.Moment, units, 2).ToString("N1");
-            SeismicLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[Constants.momentSeismic]), Constants.Moment, units, 2).ToString("N1");
+            DeadLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[Constants.momentDead]), Constants.Moment, units, Constants.fromDefaultUnit).ToString("N1");
+            LiveLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[Constants.momentLive]), Constants.Moment, units, Constants.fromDefaultUnit).ToString("N1");
+            SnowLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[Constants.momentSnow]), Constants.Moment, units, Constants.fromDefaultUnit).ToString("N1");
+            WindLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[Constants.momentWind]), Constants.Moment, units, Constants.fromDefaultUnit).ToString("N1");
+            SeismicLoad.Text = Utilities.ConvertUnit(Math.Abs(loads[Constants.momentSeismic]), Constants.Moment, units, Constants.fromDefaultUnit).ToString("N1");
 
             // Zero and positive values show counterclockwise, which OnOK reads back as positive.
             DeadButton.Content = GetButtonArrow("DeadButton", loads[Constants.momentDead] >= 0);
@@ -146,11 +146,11 @@ namespace RetainMaster
             // Slots outside the five load types stay 0.
             double[] moment = new double[5];
 
-            moment[Constants.momentDead] = Utilities.ConvertUnit(Convert.ToDouble(DeadLoad.Text), Constants.Moment, units, 1);
-            moment[Constants.momentLive] = Utilities.ConvertUnit(Convert.ToDouble(LiveLoad.Text), Constants.Moment, units, 1);
-            moment[Constants.momentSnow] = Utilities.ConvertUnit(Convert.ToDouble(SnowLoad.Text), Constants.Moment, units, 1);
-            moment[Constants.momentWind] = Utilities.ConvertUnit(Convert.ToDouble(WindLoad.Text), Constants.Moment, units, 1);
-            moment[Constants.momentSeismic] = Utilities.ConvertUnit(Convert.ToDouble(SeismicLoad.Text), Constants.Moment, units, 1);
+            moment[Constants.momentDead] = Utilities.ConvertUnit(Convert.ToDouble(DeadLoad.Text), Constants.Moment, units, Constants.toDefaultUnit);
+            moment[Constants.momentLive] = Utilities.ConvertUnit(Convert.ToDouble(LiveLoad.Text), Constants.Moment, units, Constants.toDefaultUnit);
+            moment[Constants.momentSnow] = Utilities.ConvertUnit(Convert.ToDouble(SnowLoad.Text), Constants.Moment, units, Constants.toDefaultUnit);
+            moment[Constants.momentWind] = Utilities.ConvertUnit(Convert.ToDouble(WindLoad.Text), Constants.Moment, units, Constants.toDefaultUnit);
+            moment[Constants.momentSeismic] = Utilities.ConvertUnit(Convert.ToDouble(SeismicLoad.Text), Constants.Moment, units, Constants.toDefaultUnit);
 
             // Only a clockwise arrow negates the value; anything else stays positive, matching how
             // SetValues chose the arrows.
