@@ -52,17 +52,17 @@ namespace RetainMaster
             FsDim.Text = Utilities.GetUnitString(Constants.MaterialStrength, units, false);
             AllowableSoilBearingDim.Text = Utilities.GetUnitString(Constants.MaterialSoilBearing, units, false);
 
-            // Values are converted with 2 for display here and with 1 in OnOK. The "N1" format can
+            // Shown with fromDefaultUnit here, read back with toDefaultUnit in OnOK. The "N1" format can
             // add group separators, which the DoubleTextBox.Text setter strips: 4000 shows as
             // "4000.0". The value is rounded to one decimal, so an untouched field is still saved
             // in rounded form.
-            Fc.Text = Utilities.ConvertUnit(fc, Constants.MaterialStrength, units, 2).ToString("N1");
-            ConcreteWeight.Text = Utilities.ConvertUnit(concreteWeight, Constants.MaterialUnitWeight, units, 2).ToString("N1");
-            Fm.Text = Utilities.ConvertUnit(fm, Constants.MaterialStrength, units, 2).ToString("N1");
+            Fc.Text = Utilities.ConvertUnit(fc, Constants.MaterialStrength, units, Constants.fromDefaultUnit).ToString("N1");
+            ConcreteWeight.Text = Utilities.ConvertUnit(concreteWeight, Constants.MaterialUnitWeight, units, Constants.fromDefaultUnit).ToString("N1");
+            Fm.Text = Utilities.ConvertUnit(fm, Constants.MaterialStrength, units, Constants.fromDefaultUnit).ToString("N1");
             MasonryBlockWeight.SelectedIndex = masonryBlockWeightIndex;
-            Fy.Text = Utilities.ConvertUnit(fy, Constants.MaterialStrength, units, 2).ToString("N1");
-            Fs.Text = Utilities.ConvertUnit(fs, Constants.MaterialStrength, units, 2).ToString("N1");
-            AllowableSoilBearing.Text = Utilities.ConvertUnit(allowableSoilBearing, Constants.MaterialSoilBearing, units, 2).ToString("N1");
+            Fy.Text = Utilities.ConvertUnit(fy, Constants.MaterialStrength, units, Constants.fromDefaultUnit).ToString("N1");
+            Fs.Text = Utilities.ConvertUnit(fs, Constants.MaterialStrength, units, Constants.fromDefaultUnit).ToString("N1");
+            AllowableSoilBearing.Text = Utilities.ConvertUnit(allowableSoilBearing, Constants.MaterialSoilBearing, units, Constants.fromDefaultUnit).ToString("N1");
             // The friction coefficient has no unit, so it skips conversion and keeps two decimals.
             CoefficientFriction.Text = coefficientFriction.ToString("N2");
         }
@@ -71,14 +71,14 @@ namespace RetainMaster
         {
             double fc, concreteWeight, fm, fy, fs, allowableSoilBearing, coefficientFriction;
 
-            // Each entry is converted back with 1 before validation, so the range checks see the
+            // Each entry is converted with toDefaultUnit before validation, so the range checks see the
             // same units that are stored.
-            fc = Utilities.ConvertUnit(Convert.ToDouble(Fc.Text), Constants.MaterialStrength, units, 1);
-            concreteWeight = Utilities.ConvertUnit(Convert.ToDouble(ConcreteWeight.Text), Constants.MaterialUnitWeight, units, 1);
-            fm = Utilities.ConvertUnit(Convert.ToDouble(Fm.Text), Constants.MaterialStrength, units, 1);
-            fy = Utilities.ConvertUnit(Convert.ToDouble(Fy.Text), Constants.MaterialStrength, units, 1);
-            fs = Utilities.ConvertUnit(Convert.ToDouble(Fs.Text), Constants.MaterialStrength, units, 1);
-            allowableSoilBearing = Utilities.ConvertUnit(Convert.ToDouble(AllowableSoilBearing.Text), Constants.MaterialSoilBearing, units, 1);
+            fc = Utilities.ConvertUnit(Convert.ToDouble(Fc.Text), Constants.MaterialStrength, units, Constants.toDefaultUnit);
+            concreteWeight = Utilities.ConvertUnit(Convert.ToDouble(ConcreteWeight.Text), Constants.MaterialUnitWeight, units, Constants.toDefaultUnit);
+            fm = Utilities.ConvertUnit(Convert.ToDouble(Fm.Text), Constants.MaterialStrength, units, Constants.toDefaultUnit);
+            fy = Utilities.ConvertUnit(Convert.ToDouble(Fy.Text), Constants.MaterialStrength, units, Constants.toDefaultUnit);
+            fs = Utilities.ConvertUnit(Convert.ToDouble(Fs.Text), Constants.MaterialStrength, units, Constants.toDefaultUnit);
+            allowableSoilBearing = Utilities.ConvertUnit(Convert.ToDouble(AllowableSoilBearing.Text), Constants.MaterialSoilBearing, units, Constants.toDefaultUnit);
             coefficientFriction = Convert.ToDouble(CoefficientFriction.Text);
 
             // Check for errors
