@@ -17,7 +17,7 @@ namespace RetainMaster
 
         public void InitializeResultsMasonryGrid(MainWindow mainWindow)
         {
-            double bt = 0; double bb = 0; double bl = 0; double br = 0.25;
+            double borderTop = 0; double borderBottom = 0; double borderLeft = 0; double borderRight = 0.25;
             FontWeight weight = FontWeights.Normal;
             HorizontalAlignment hAlign = HorizontalAlignment.Right;
 
@@ -51,11 +51,11 @@ namespace RetainMaster
 
                 if (i == numColumns - 1)
                 {
-                    br = 0;
+                    borderRight = 0;
                 }
                 else
                 {
-                    br = 0.25;
+                    borderRight = 0.25;
                 }
 
                 for (int j = 0; j < numRows; j++)
@@ -78,14 +78,14 @@ namespace RetainMaster
                     // Bottom borders separate rows except under the first and last rows.
                     if (j > 0 && j < numRows - 1)
                     {
-                        bb = 0.25;
+                        borderBottom = 0.25;
                     }
                     else
                     {
-                        bb = 0;
+                        borderBottom = 0;
                     }
 
-                    CreateResultsViewGridCell(j, i, 1, weight, hAlign, bl, bt, br, bb);
+                    CreateResultsViewGridCell(j, i, 1, weight, hAlign, borderLeft, borderTop, borderRight, borderBottom);
                 }
             }
 
@@ -102,7 +102,7 @@ namespace RetainMaster
         {
             Border border;
             int ii = 0;
-            double br = 0.0, bb = 0.0;
+            double borderRight = 0.0, borderBottom = 0.0;
             int dataRow;
             // Entry i of this list belongs to data row i; its stem index picks the stem load.
             List<ControllingStemDesignIndex> controllingMasonryStemDesignIndexList = mainWindow.GetCalculateNow().GetControllingMasonryStemDesignIndexList();
@@ -147,53 +147,53 @@ namespace RetainMaster
                         // border; only column 2 keeps a bottom border, except on the last stem.
                         if (i > 1 && i < numColumns)
                         {
-                            br = 0;
+                            borderRight = 0;
                             if (i == 2 && j < nStems - 1)
                             {
-                                bb = 0.25;
+                                borderBottom = 0.25;
                             }
                             else
                             {
-                                bb = 0;
+                                borderBottom = 0;
                             }
                         }
                         else
                         {
                             if (i < numColumns - 1)
                             {
-                                br = 0.25;
+                                borderRight = 0.25;
                             }
                             else
                             {
-                                br = 0;
+                                borderRight = 0;
                             }
                             // Other columns keep the bottom border set when the cell was created.
-                            bb = border.BorderThickness.Bottom;
+                            borderBottom = border.BorderThickness.Bottom;
                         }
 
-                        border.BorderThickness = new Thickness(border.BorderThickness.Left, border.BorderThickness.Top, br, bb);
+                        border.BorderThickness = new Thickness(border.BorderThickness.Left, border.BorderThickness.Top, borderRight, borderBottom);
                     }
                     else
                     {
                         if (i < numColumns - 1)
                         {
-                            br = 0.25;
+                            borderRight = 0.25;
                         }
                         else
                         {
-                            br = 0;
+                            borderRight = 0;
                         }
 
                         // As the cells were built, only the last stem row has no bottom border.
                         if (j < nStems - 1)
                         {
-                            bb = 0.25;
+                            borderBottom = 0.25;
                         }
                         else
                         {
-                            bb = 0;
+                            borderBottom = 0;
                         }
-                        border.BorderThickness = new Thickness(border.BorderThickness.Left, border.BorderThickness.Top, br, bb);
+                        border.BorderThickness = new Thickness(border.BorderThickness.Left, border.BorderThickness.Top, borderRight, borderBottom);
                     }
                 }
             }
