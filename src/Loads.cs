@@ -867,9 +867,9 @@ namespace RetainMaster
                     }
     				break;
 				case App.analysisTypeCoulomb:  // KA = f( Phi, Wall Friction, Soil Slope  )
-					soilSlopeRads = soilSlope * (Math.PI / 180);
-					phiRads = soilPhi * (Math.PI / 180);
-                    wallFrictionRads = soilWallFriction * (Math.PI / 180);
+					soilSlopeRads = soilSlope * Constants.degreeToRadian;
+					phiRads = soilPhi * Constants.degreeToRadian;
+                    wallFrictionRads = soilWallFriction * Constants.degreeToRadian;
                     // Coulomb active coefficient, using the back face angle alpha, phi, the wall
                     // friction and the backfill slope. Math.Sqrt returns NaN when phi is less than
                     // the soil slope, and that NaN carries through every result that follows.
@@ -880,7 +880,7 @@ namespace RetainMaster
                     soilPressure = ka * soilDensity;
                     if (waterHeight > 0)
                     {
-                        phiSaturatedRads = soilPhiSaturated * (Math.PI / 180);
+                        phiSaturatedRads = soilPhiSaturated * Constants.degreeToRadian;
                         kaSaturated = Math.Pow(Math.Sin(alpha + phiSaturatedRads), 2) / (Math.Pow(Math.Sin(alpha), 2) * Math.Sin(alpha - wallFrictionRads) * Math.Pow(1 + Math.Sqrt(Math.Sin(phiSaturatedRads + wallFrictionRads) * Math.Sin(phiSaturatedRads - soilSlopeRads) / (Math.Sin(alpha - wallFrictionRads) * Math.Sin(alpha + soilSlopeRads))), 2)); 
                         saturatedSoilAngle = soilAngle;
                         soilDensityEff = saturatedSoilDensity - Constants.waterDensity;
@@ -888,8 +888,8 @@ namespace RetainMaster
                     }
                     break;
 				case Constants.soilAnalysisTypeRankineId:  // KA = f( Phi, Soil Slope)
-					soilSlopeRads = soilSlope * (Math.PI / 180);
-					phiRads = soilPhi * (Math.PI / 180);
+					soilSlopeRads = soilSlope * Constants.degreeToRadian;
+					phiRads = soilPhi * Constants.degreeToRadian;
 					cosOfSoilSlope = Math.Cos(soilSlopeRads);
 					cosOfPhi = Math.Cos(phiRads);
 					// Rankine active coefficient for a sloping backfill. If the slope is greater than
@@ -902,7 +902,7 @@ namespace RetainMaster
 					soilPressure = ka * soilDensity;
                     if (waterHeight > 0)
                     {
-                        phiSaturatedRads = soilPhiSaturated * (Math.PI / 180);
+                        phiSaturatedRads = soilPhiSaturated * Constants.degreeToRadian;
                         cosOfPhi = Math.Cos(phiSaturatedRads);
                         inner = Math.Sqrt(Math.Pow(cosOfSoilSlope, 2) - Math.Pow(cosOfPhi, 2));
                         kaSaturated = cosOfSoilSlope * (cosOfSoilSlope - inner) / (cosOfSoilSlope + inner);
@@ -912,8 +912,8 @@ namespace RetainMaster
                     }
                     break;
 				case App.analysisTypeAtRest:  // KA = f( Phi, Soil Slope, CTV )
-					soilSlopeRads = soilSlope * (Math.PI / 180);
-					phiRads = soilPhi * (Math.PI / 180);
+					soilSlopeRads = soilSlope * Constants.degreeToRadian;
+					phiRads = soilPhi * Constants.degreeToRadian;
 					// Simplified formula: (1 - sin phi) / (1 + sin slope). For a phi of 30 and a
 					// slope of 0, ka is 0.5.
 					ka = (1 - Math.Sin(phiRads)) / (1 + Math.Sin(soilSlopeRads));
@@ -921,7 +921,7 @@ namespace RetainMaster
                     soilPressure = ka * soilDensity;
                     if (waterHeight > 0)
                     {
-                        phiSaturatedRads = soilPhiSaturated * (Math.PI / 180);
+                        phiSaturatedRads = soilPhiSaturated * Constants.degreeToRadian;
                         kaSaturated = (1 - Math.Sin(phiSaturatedRads)) / (1 + Math.Sin(soilSlopeRads));
                         saturatedSoilAngle = 0; 
                         soilDensityEff = saturatedSoilDensity - Constants.waterDensity;
@@ -949,8 +949,8 @@ namespace RetainMaster
                         toeSoilAngle = 0;
                         break;
 					case App.analysisTypeCoulomb:  // KP = f( Phi, Wall Friction )
-						phiRads = toeSoilPhi * (Math.PI / 180);
-						wallFrictionRads = toeSoilWallFriction * (Math.PI / 180);
+						phiRads = toeSoilPhi * Constants.degreeToRadian;
+						wallFrictionRads = toeSoilWallFriction * Constants.degreeToRadian;
 						// Coulomb passive coefficient for a vertical face and level toe soil. The
 						// denominator becomes 0 when the square root term reaches 1, which gives
 						// an infinite kp.
@@ -959,7 +959,7 @@ namespace RetainMaster
                         passivePressure = kp * toeSoilDensity;
                         break;
 					case Constants.soilAnalysisTypeRankineId:  // KP = f( Phi )
-						phiRads = toeSoilPhi * (Math.PI / 180);
+						phiRads = toeSoilPhi * Constants.degreeToRadian;
 						// Level toe soil: with the "slope" term 1 this is the Rankine passive form.
 						// With a phi of 30, inner is 0.5 and kp = 1 x 1.5 / 0.5 = 3.
 						sinOfSoilSlope = 1;
@@ -970,7 +970,7 @@ namespace RetainMaster
 						passivePressure = kp * toeSoilDensity;
                         break;
 					case App.analysisTypeAtRest:  // KP = f( Phi, CTV )
-						phiRads = toeSoilPhi * (Math.PI / 180);
+						phiRads = toeSoilPhi * Constants.degreeToRadian;
 						// This gives 0.5 for a phi of 30, the same form as the active simplified
 						// coefficient for level soil.
 						kp = 1 - Math.Sin(phiRads);
